@@ -1,0 +1,55 @@
+using Club;
+using DG.Tweening;
+using GameDefine;
+using Manage;
+using Manage.Option;
+using RTRecording;
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Match-start sub-scene; it only shows the start UI, and back handling is left to the default.
+/// </summary>
+public class ClubOccupyMatchStartScene : ClubSubScene
+{
+	public ClubOccupyMatchStartScene(ClubScene root)
+		: base(root, Type.OccupyMatchStart)
+	{
+	}
+
+    #region Fields
+
+    public ClubOccupyMatchStartSceneUI subSceneUI { get; private set; }
+
+    #endregion
+
+    #region Override
+
+    public override void Enter()
+	{
+		base.Enter();
+		MainBottomUI.Active(MainBottomUI.Type.Default, Utility.GetString(970600));
+
+        subSceneUI = sceneUI.ActiveClubSceneUI<ClubOccupyMatchStartSceneUI>(ClubSceneUI.UIType.OccupyMatchStart);
+        subSceneUI.Apply();
+
+        // Hidden right after Apply; this scene never shows it again itself.
+        UIUtil.SetActive(subSceneUI, false);
+    }
+
+	public override void Exit()
+	{
+		subSceneUI = null;
+		if (null != sceneUI)
+			sceneUI.InactiveClubSceneUI<ClubOccupyMatchStartSceneUI>(ClubSceneUI.UIType.OccupyMatchStart);
+
+		base.Exit();
+	}
+
+	public override bool OnBack()
+	{
+        return false;
+	}
+
+    #endregion
+}

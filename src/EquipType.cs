@@ -1,0 +1,26 @@
+public enum EquipType
+{
+    /// <summary>
+    /// Bat gear is in the 10s and pitcher gear in the 20s; Uniform is 1.
+    /// </summary>
+    Uniform			= 1,
+	Bat				= 11,
+	BatterGlove		= 12,
+	ElbowGuard		= 13,
+	AnkleGuard		= 14,
+	BatterGoggles	= 15,
+	BatterDefGlove	= 16,
+	BatterSpikes	= 17,
+	BatterNecklace	= 18,
+	BatterGuard		= 19,
+	PitcherGoggles	= 21,
+	PitcherGlove	= 22,
+	PitcherSpikes	= 23,
+	PitcherNecklace	= 24,
+	PitcherRosinbag	= 25,
+    PitcherBubblegum= 26,
+    /// <summary>
+    /// Max follows PitcherBubblegum, so it is 27 and not a count of types.
+    /// </summary>
+    Max
+}

@@ -1,0 +1,25 @@
+using Match;
+
+
+/// <summary>
+/// Strikeout state; leaving resets the attacking situation for this role to 0.
+/// </summary>
+public class PlayerBatterStateSO : PlayerStateMachineBase
+{
+	public PlayerBatterStateSO() :
+		base()
+	{
+		this.m_szHashPath = "ATTACKER.SITUATION.B_SO";
+		this.m_nStateMachineHash = UnityEngine.Animator.StringToHash(this.m_szHashPath);
+		
+		this.AddHash("SO_1", true);
+	}
+	
+	public override void OnStateMachineExit(UnityEngine.Animator animator, int stateMachinePathHash)
+	{
+		if( null == this.m_Player)
+			return;
+
+		GameGlobal.Inst.playerMgr.SetAtkSituation(this.m_Player.playerRole , 0);
+	}
+}

@@ -1,0 +1,218 @@
+/// <summary>
+/// Match message codes. Members after PROTOCOL_BEGIN take implicit values, so each code comes from
+/// its place in the list. Inserting or removing a member shifts every later code and breaks peers
+/// that use the old numbers.
+/// </summary>
+public enum PROTOCOL_TYPE_AX
+{
+    /// <summary>
+    /// Sets the base of the match range. R_USER_JOIN is 10001 and A_USER_JOIN is 10002.
+    /// </summary>
+    PROTOCOL_BEGIN = 10000,
+
+    R_USER_JOIN = PROTOCOL_BEGIN + 1,
+    A_USER_JOIN,
+
+    N_PLAYER_STATUS,    // 유저 (동기화)
+    E_PLAYER_STATUS,
+
+    N_MATCH_STATUS,     // 매치 (전역)
+    E_MATCH_STATUS,
+
+    N_MATCH_BUFFITEM,
+
+    E_MATCH_INFO,
+
+    N_MATCH_LATENCY,
+    E_MATCH_LATENCY,
+
+    E_MATCH_BATTER_ADMISSION,
+
+    E_MATCH_RUNNER_INFO,
+
+    N_MATCH_BALL_COUNT,
+    E_MATCH_BALL_COUNT,
+
+    E_MATCH_PREPARE2THROW,
+
+    N_MATCH_PREPARE2THROW_BATTER_COMPLETE,
+    N_MATCH_PREPARE2THROW_PITCHER_COMPLETE,
+    E_MATCH_PREPARE2THROW_PITCHER_COMPLETE,
+    E_MATCH_THROW,
+    E_MATCH_TURNEND,
+
+    N_MATCH_BUNT,
+    E_MATCH_BUNT,
+    N_MATCH_SWING,
+    E_MATCH_SWING,
+    N_MATCH_HIT,
+    E_MATCH_HIT,
+
+    N_MATCH_THROWEND,
+    E_MATCH_THROWEND,
+
+    N_MATCH_ATTACKER_BASE_REACH,
+    E_MATCH_ATTACKER_BASE_REACH,
+    N_MATCH_ATTACKER_CHANGE_TOBASE,
+    E_MATCH_ATTACKER_CHANGE_TOBASE,
+
+    N_MATCH_DEFENDER_THROW,
+    E_MATCH_DEFENDER_THROW,
+    N_MATCH_DEFENDER_RUN_TO_BASE,
+    E_MATCH_DEFENDER_RUN_TO_BASE,
+    N_MATCH_DEFENDER_BASE_REACH,
+    E_MATCH_DEFENDER_BASE_REACH,
+    N_MATCH_DEFENDER_BASE_TAG,
+    E_MATCH_DEFENDER_BASE_TAG,
+
+    N_MATCH_LEAD,
+    E_MATCH_LEAD,
+    /// <summary>
+    /// These placeholders hold 10044 and 10045 so the codes after them keep their values. Don't
+    /// remove them.
+    /// </summary>
+    NOT_USED_10044,
+    NOT_USED_10045,
+    N_MATCH_SWITCH_DEFFORM,
+    E_MATCH_SWITCH_DEFFORM,
+
+    N_MATCH_PAUSE,
+    E_MATCH_PAUSE,
+    N_MATCH_PLAYER_CHANGE,
+    E_MATCH_PLAYER_CHANGE,
+    E_MATCH_INNING_CHANGE,
+    E_MATCH_GAME_SCORE,
+    E_MATCH_GAME_RESULT,
+
+    N_MATCH_EMOTICON,
+    E_MATCH_EMOTICON,
+    N_MATCH_DEFENDER_ERROR,
+
+    N_MATCH_SITUATION,
+    E_MATCH_SITUATION,
+
+    E_MATCH_TEAM_ADJUST,
+
+    N_MATCH_TAG,
+    E_MATCH_TAG,
+
+    E_BM_USER_OUT,
+
+    /// <summary>
+    /// Equals the last code plus one. It works as an end bound, so don't send it.
+    /// </summary>
+    VERSUS_MAX
+}
+
+/// <summary>
+/// Club message codes start at 11001. They count up implicitly like the match codes, so the same
+/// ordering rule applies.
+/// </summary>
+public enum PROTOCOL_TYPE_CX
+{
+    /// <summary>
+    /// Ends at E_CLUB_BUFF_CHANGE. This block must stay below 11100, or its codes will collide with
+    /// the occupation block.
+    /// </summary>
+    PROTOCOL_BEGIN = 11000,
+
+    R_CLUB_USERJOIN = PROTOCOL_BEGIN + 1,
+    A_CLUB_USERJOIN,
+    R_CLUB_INFO,
+    A_CLUB_INFO,
+    R_CLUB_QUIT,
+    A_CLUB_QUIT,
+
+    R_CLUB_JOIN_RECV_INFO,
+    A_CLUB_JOIN_RECV_INFO,
+    R_CLUB_JOIN_RECV_CONFIRM,
+    A_CLUB_JOIN_RECV_CONFIRM,
+    R_CLUB_JOIN_RECV_DENY,
+    A_CLUB_JOIN_RECV_DENY,
+    E_CLUB_NEW_MEMBERJOIN,
+
+    R_CLUB_CHAT,
+    A_CLUB_CHAT,
+
+    R_CLUB_OCCUPY_MATCH_INFO,
+    A_CLUB_OCCUPY_MATCH_INFO,
+
+    R_CLUB_MEMBER_LEVEL_CHANGE,
+    A_CLUB_MEMBER_LEVEL_CHANGE,
+    E_CLUB_LEVEL_UP,
+
+    R_CLUB_ATTENDANCE_RECV,
+    A_CLUB_ATTENDANCE_RECV,
+
+    R_CLUB_MISSION_INFO,
+    A_CLUB_MISSION_INFO,
+    R_CLUB_MISSION_REWARD,
+    A_CLUB_MISSION_REWARD,
+    N_CLUB_DAILY_UPDATE,
+
+    R_CLUB_MEMBER_EXPEL,
+    A_CLUB_MEMBER_EXPEL,
+    E_CLUB_OTHER_MEMBER_EXPEL,
+
+    R_CLUB_REGIST_NOTICE,
+    A_CLUB_REGIST_NOTICE,
+
+    R_CLUB_COMMUNITY_INFO,
+    A_CLUB_COMMUNITY_INFO,
+    E_CLUB_NEWSFEED,
+    E_CLUB_NOTICE,
+    E_CLUB_CHAT,
+
+    R_CLUB_NEWSFEED_INFO,
+    A_CLUB_NEWSFEED_INFO,
+
+    R_CLUB_ONLINE_MEMBER,
+    A_CLUB_ONLINE_MEMBER,
+
+    E_CLUB_REDBEAN_UPDATE,
+
+    R_CLUB_BUFF_CHANGE_CONFIRM,
+    A_CLUB_BUFF_CHANGE_CONFIRM,
+
+    E_CLUB_BUFF_CHANGE,
+
+    // ClubOccupy
+    R_CLUB_OCCUPY_PARTY_LIST = 11100,
+    /// <summary>
+    /// Continues from 11100, so R_CLUB_OCCUPY_PARTY_LIST is 11100 and this member is 11101.
+    /// </summary>
+    A_CLUB_OCCUPY_PARTY_LIST,
+
+    R_CLUB_OCCUPY_PARTY_DETAIL,
+    A_CLUB_OCCUPY_PARTY_DETAIL,
+
+    R_CLUB_OCCUPY_PARTY_REGIST,
+    A_CLUB_OCCUPY_PARTY_REGIST,
+
+    R_CLUB_OCCUPY_PARTY_REGIST_CANCLE,
+    A_CLUB_OCCUPY_PARTY_REGIST_CANCLE,
+
+    R_CLUB_OCCUPY_PARTY_CHANGE_SEND,
+    A_CLUB_OCCUPY_PARTY_CHANGE_SEND,
+
+    R_CLUB_OCCUPY_PARTY_CHANGE_CANCLE,
+    A_CLUB_OCCUPY_PARTY_CHANGE_CANCLE,
+
+    R_CLUB_OCCUPY_PARTY_CHANGE_CONFIRM,
+    A_CLUB_OCCUPY_PARTY_CHANGE_CONFIRM,
+
+    R_CLUB_OCCUPY_PARTY_CHANGE_DENY,
+    A_CLUB_OCCUPY_PARTY_CHANGE_DENY,
+
+    R_CLUB_OCCUPY_PARTYMATCH_INFO,
+    A_CLUB_OCCUPY_PARTYMATCH_INFO,
+
+    R_CLUB_OCCUPY_PARTYMATCH_NEW_MATCH,
+    A_CLUB_OCCUPY_PARTYMATCH_NEW_MATCH,
+    E_CLUB_OCCUPY_PARTYMATCH_NEW_MATCH,
+
+    R_CLUB_OCCUPY_RECORD_CLUB,
+    A_CLUB_OCCUPY_RECORD_CLUB,
+
+    PROTOCOL_END
+}

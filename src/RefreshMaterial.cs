@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// This has no members; attaching it does nothing at runtime.
+/// </summary>
+public class RefreshMaterial : MonoBehaviour
+{
+}

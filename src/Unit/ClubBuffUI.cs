@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Unit
+{
+	/// <summary>
+	/// Has no behaviour beyond UIBase.
+	/// </summary>
+	public class ClubBuffUI : UIBase
+	{
+	}
+}

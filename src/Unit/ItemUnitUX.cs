@@ -1,0 +1,63 @@
+using UnityEngine;
+
+using System;
+
+namespace Unit
+{
+	/// <summary>
+	/// Value type, so an assignment to gcItemUnit only lasts when the call is made on the stored
+	/// field and not on a copy.
+	/// </summary>
+	[System.Serializable]
+	public struct ItemUnitUX
+	{
+		#region Variable
+		public GameObject	goItemRoot;
+
+		public ItemUnitUI	gcItemUnit;
+		#endregion Variable
+
+		#region Function
+		/// <summary>
+		/// Builds the cell only once. Later calls keep the existing cell and its active state.
+		/// </summary>
+		public void Init( UIResc rcItem, bool active ){
+			if( null == gcItemUnit ) {
+				gcItemUnit				= ItemUnitUI.MakeUI<ItemUnitUI>( goItemRoot, rcItem, active );
+			}
+		}
+		public void Init( UIResc rcItem, ItemUnitUI.ToolTip tooltip = null ) {
+			if( null == gcItemUnit ) {
+				gcItemUnit				= ItemUnitUI.MakeUI<ItemUnitUI>( goItemRoot, rcItem );
+			}
+			if( gcItemUnit != null ) {
+				gcItemUnit.SetToolTip( tooltip );
+			}
+		}
+
+		public void Apply( ItemUnit item, bool check, bool enableOption = false ){
+			if( null == gcItemUnit ) {
+				return;
+			}
+			if( check ) {
+				// With check, an invalid item hides the root. Without it, the root's current state
+				// decides whether Apply runs.
+				goItemRoot.SetActive( item.isValid );
+			}
+			if( goItemRoot.activeSelf ) {
+				gcItemUnit.Apply( item, enableOption );
+			}
+		}
+
+		public void SetStringColor( Color _color )
+		{
+			gcItemUnit.SetStringColor( _color );
+		}
+
+		public void ActiveName( bool bActive )
+		{
+			gcItemUnit.ActiveName( bActive );
+		}
+		#endregion Function
+	}
+}
