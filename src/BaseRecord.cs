@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class Match
+namespace Match
 {
     /// <summary>
     /// A team's hit, walk and error totals; there is no range check, so any value, negative

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public partial class Match
+namespace Match
 {
 /// <summary>
 /// Holds the missions of one match and drives them all together.

@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-public partial class Match
+namespace Match
 {
 /// <summary>
 /// Base for play modes; each subclass overrides the hooks it needs, and the type is Max when not

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class Match
+namespace Match
 {
 public abstract class ModuleUI
 {

@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-public partial class Match
+namespace Match
 {
     /// <summary>
     /// Decides winning, losing and saving pitchers and holds from score changes and pitching

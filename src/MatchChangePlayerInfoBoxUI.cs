@@ -101,7 +101,7 @@ public class MatchChangePlayerInfoBoxUI : UIBase
 				}
 
 				// [QATest] BM1-668, BM1-667 - 선발교체 산발출장 연장 교체 불가 수정. (예외 핸들링) - 1회엔 무조건 선발 가능
-				if (Match.Match.Instance.gameMgr.gameInfo.inning != 1 && outPlayer.position == Match.PlayerPosition.SP)
+				if (Match.Instance.gameMgr.gameInfo.inning != 1 && outPlayer.position == Match.PlayerPosition.SP)
 				{
 					bNullPitcher = false;
 				}

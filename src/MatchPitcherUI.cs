@@ -67,7 +67,7 @@ public class MatchPitcherUI : UIManager, IGameStateUI
     }
 
     private GameStateUI stateUIs { get; set; }
-    private GameManager gameMgr { get { return Match.Match.Instance.gameMgr; } }
+    private GameManager gameMgr { get { return Match.Instance.gameMgr; } }
     private GameInfo gameInfo { get { return gameMgr.gameInfo; } }
     private GameInterface gameInterface { get { return gameMgr.gameInterface; } }
     /// <summary>

@@ -36,7 +36,7 @@ public class MatchPlayerChangeUI : UIBase, IGameStateUI
     }
 
     private TStateManager<PopupState> stateMgr { get; set; }
-    private GameManager gameMgr { get { return Match.Match.Instance.gameMgr; } }
+    private GameManager gameMgr { get { return Match.Instance.gameMgr; } }
 
     public override void Init ()
     {

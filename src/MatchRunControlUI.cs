@@ -32,7 +32,7 @@ public class MatchRunControlUI : UIBase, IGameStateUI
     [SerializeField]
     private Unit.StringUIs unit_StaticString = new Unit.StringUIs(7);    
 
-    private GameManager gameMgr { get { return Match.Match.Instance.gameMgr; } }
+    private GameManager gameMgr { get { return Match.Instance.gameMgr; } }
     private GameInterface gameInterface { get { return gameMgr.gameInterface; } }
     private PlayerManager playerMgr { get { return gameMgr.playerMgr; } }
 

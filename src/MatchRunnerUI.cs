@@ -24,7 +24,7 @@ public class MatchRunnerUI : UIManager, IGameStateUI
     public MatchMinimapUI minimapUI { get; private set; }
 
     private GameStateUI stateUIs { get; set; }
-    private GameManager gameMgr { get { return Match.Match.Instance.gameMgr; } }
+    private GameManager gameMgr { get { return Match.Instance.gameMgr; } }
     private GameInfo gameInfo { get { return gameMgr.gameInfo; } }
     private GameInterface gameInterface { get { return gameMgr.gameInterface; } }
     

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class Match
+namespace Match
 {
 /// <summary>
 /// A mission pairs a completion test (terms) with optional per-frame control (controls); state

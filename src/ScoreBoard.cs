@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public partial class Match
+namespace Match
 {
     /// <summary>
     /// Runs per inning, stored in the order they were added.

@@ -4,6 +4,7 @@ namespace Manage
     using System.Collections.Generic;
     using System.Text;
     using System.Text.RegularExpressions;
+    using Match = global::Match;
     using UnityEngine;
 
     /// <summary>

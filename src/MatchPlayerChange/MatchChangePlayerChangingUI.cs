@@ -59,7 +59,7 @@ namespace MatchPlayerChange
 			/// Read from the match singleton on every access, so Apply and Update always follow the
 			/// current mode.
 			/// </summary>
-			private GameMode gameMode { get { return Match.Match.Instance.gameMode; } }
+			private GameMode gameMode { get { return Match.Instance.gameMode; } }
 
 			public void Apply()
 			{
@@ -82,7 +82,7 @@ namespace MatchPlayerChange
 							UIUtil.SetActive(group_Multy, true);
 							// The change time is cut to whole seconds, so 12.8 shows as 12.
 							if(label_Timer != null)
-								UIUtil.SetLabel(label_Timer, ((int)Match.Match.Instance.gameMgr.gameInfo.changePlayerTime).ToString());
+								UIUtil.SetLabel(label_Timer, ((int)Match.Instance.gameMgr.gameInfo.changePlayerTime).ToString());
 						}
 					break;
 				}
@@ -93,7 +93,7 @@ namespace MatchPlayerChange
 				{
 					case GameMode.Versus:
 						// Runs every frame through Execute to keep the countdown label current.
-						UIUtil.SetLabel(label_Timer, ((int)Match.Match.Instance.gameMgr.gameInfo.changePlayerTime).ToString());
+						UIUtil.SetLabel(label_Timer, ((int)Match.Instance.gameMgr.gameInfo.changePlayerTime).ToString());
 					break;
 				}
 			}

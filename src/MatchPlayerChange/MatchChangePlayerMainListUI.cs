@@ -320,7 +320,7 @@ namespace MatchPlayerChange
 						}
 
 						// [QATest] BM1-668, BM1-667 - 선발교체 산발출장 연장 교체 불가 수정. (예외 핸들링) - 1회엔 무조건 선발 가능
-						if (outPlayer != null && Match.Match.Instance.gameMgr.gameInfo.inning != 1 && outPlayer.position == Match.PlayerPosition.SP)
+						if (outPlayer != null && Match.Instance.gameMgr.gameInfo.inning != 1 && outPlayer.position == Match.PlayerPosition.SP)
 						{
 							bChangeAble = true;
 						}

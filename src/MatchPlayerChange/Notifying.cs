@@ -32,7 +32,7 @@ namespace MatchPlayerChange
 		/// <summary>
 		/// Read through the match singleton on every access.
 		/// </summary>
-		private Match.GameManager gameMgr { get { return Match.Match.Instance.gameMgr; } }
+		private Match.GameManager gameMgr { get { return Match.Instance.gameMgr; } }
 
 		///////////////////////////////////////////////////////////////////////
 		// Operation Function

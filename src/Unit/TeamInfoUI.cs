@@ -41,7 +41,7 @@ namespace Unit
 		/// <summary>
 		/// 최소치에 적용하는 기능
 		/// </summary>
-		public void Apply(Team team)
+		public void Apply(Season.Team team)
 		{
 			// The user-name label is filled with the team name in full Korean form, and the nation
 			// is cleared.
