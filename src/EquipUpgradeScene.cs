@@ -1,4 +1,4 @@
-using Net.GProtocol;
+using static Net.GProtocol;
 using System.Collections.Generic;
 
 /// <summary>

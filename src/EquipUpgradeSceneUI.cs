@@ -1,4 +1,4 @@
-using Net.GProtocol;
+using static Net.GProtocol;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

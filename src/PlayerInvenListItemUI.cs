@@ -6,7 +6,6 @@ using Net;
 using Net.Msg;
 using App;
 using Manage;
-using UI;
 
 /// <summary>
 /// Row holding one card; sprite colour marks the active state.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using ProtocolEnum;
 using Protocol;
-using UI.Lobby;
 
 public class PlayerSelectScene : TeamCreateSubScene
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
-public class QuickMenuItem : UI.UIBase
+public class QuickMenuItem : UIBase
 {
     public enum type
     {

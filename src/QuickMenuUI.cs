@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
-public class QuickMenuUI : UI.UIBase
+public class QuickMenuUI : UIBase
 {
     [SerializeField]
     private UIPanel uiPanel;

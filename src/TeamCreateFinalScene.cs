@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using ProtocolEnum;
 using Protocol;
-using UI.Lobby;
 public class TeamCreateFinalScene : TeamCreateSubScene
 {
     TeamCreateFinalSceneUI ui;

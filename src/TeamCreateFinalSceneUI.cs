@@ -1,6 +1,4 @@
 using UnityEngine;
-using UI.Login.TeamCreate;
-using UI.Common;
 using Manage;
 
 public class TeamCreateFinalSceneUI : UIBase

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using Net.Common;
 using App;
-using UI;
 
 
 /// <summary>

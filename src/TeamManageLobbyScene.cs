@@ -4,7 +4,6 @@ using App;
 using Net.Common;
 using Net;
 using Manage;
-using UI;
 
 /// <summary>
 /// Lobby sub-scene; it changes sub-scene on a tile click, except that a locked roster B opens the

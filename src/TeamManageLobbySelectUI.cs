@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using App;
-using UI;
 using Net;
 using Net.Common;
 using Manage;

@@ -2,7 +2,6 @@ using System;
 using Net;
 using Net.Common;
 using App;
-using UI;
 
 /// <summary>
 /// Sub-scene for the uniform screen; it turns the UI's equip, unequip, delete and expire requests

@@ -5,7 +5,6 @@ using Data;
 using Versus;
 using Manage;
 using TeamName;
-using UI;
 using Resource;
 
 /// <summary>

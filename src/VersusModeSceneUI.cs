@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using UI;
 using Data;
 using Resource;
 

@@ -4,7 +4,7 @@ using Versus;
 /// <summary>
 /// One row of the weekly ranking. A prevRanking of 0 or less means there was no previous rank.
 /// </summary>
-public class VersusModeWeeklyRankItemUI : UI.UIBase
+public class VersusModeWeeklyRankItemUI : UIBase
 {
     // property
 

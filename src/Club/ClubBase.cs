@@ -1,5 +1,5 @@
 using System;
-using GameMoney;
+using static GameMoney;
 
 namespace Club
 {

@@ -1,4 +1,3 @@
-using GameMoney;
 using Manage.Table;
 
 namespace Club

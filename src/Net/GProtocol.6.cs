@@ -8,7 +8,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using Base = Net.GProtocol.Base;
 using static Net.GProtocol;
 
 namespace Net

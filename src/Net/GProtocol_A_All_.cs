@@ -6,7 +6,6 @@ namespace Net {
 
   using Match;
   using Manage;
-  using UI;
 
   using JsonFx.Json;
   using LitJson;
@@ -733,7 +732,6 @@ namespace Net {
   using Versus;
   using Match;
   using Manage;
-  using UI;
 
   using JsonFx.Json;
   using LitJson;
