@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public partial class DefenseAIManager {
-    public E_PLAYER_POSITION ErrorJudgeThrowPlayer = E_PLAYER_POSITION.ePP_NONE;
 
     public float GetExpectedThrowTime(int nBase, bool bThrow = false) {
         if (CatchPlayerPosition == E_PLAYER_POSITION.ePP_NONE) {

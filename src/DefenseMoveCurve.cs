@@ -1,7 +1,5 @@
 using UnityEngine;
 
-public delegate Vector3 GetFrontDelegate();
-public delegate void LookAtDelegate(Vector3 vLookAt);
 
 public class DefenseMoveCurve : DefenseMove
 {

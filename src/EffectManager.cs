@@ -2,28 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 
-/// <summary>
-/// Values run from 0 in declaration order; Initialize preloads every value below Max, so Max must
-/// stay one past the last effect.
-/// </summary>
-public enum EffectType {
-
-	PitchPowderL,
-	PitchPowderR,
-
-	HitLow,
-	HitNormal,
-	HitCritical,
-	HitCritical_UI,
-	CollisionTarget,
-	HomeRun,
-
-	/// <summary>
-	/// Equals the count of the eight effects above plus HitNormal's slot; adding an effect means
-	/// raising this number.
-	/// </summary>
-	Max = 9,
-}
 
 public class EffectManager : MonoBehaviour {
 

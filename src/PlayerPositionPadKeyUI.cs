@@ -1,7 +1,6 @@
 using Manage;
 using UnityEngine;
 
-public delegate void dgOnClickPadKey( PlayerPositionPadKeyUI.KeyType keyType, bool isOn );
 
 public class PlayerPositionPadKeyUI : MonoBehaviour
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Manage;
 
-public delegate void dgOnClickScouter(byte scoutKind);
 
 /// <summary>
 /// List entry for one scout type; filled either from the table row alone (ApplyDefault) or from an

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Manage;
 
-public delegate void dgOnClickScouterOption(SCOUTER_OPTION_TYPE optionType, byte value);
 
 /// <summary>
 /// Send-screen entry: it shows either the selected scout (isOptionState false) or the toggles for

@@ -10,7 +10,7 @@ using Manage.Record;
 /// Root of season mode: owns the protocol, the sub-scene state manager and the UI, and reads season
 /// state from the shared SeasonManager.
 /// </summary>
-public class SeasonScene : MonoBehaviour, IScene
+public partial class SeasonScene : MonoBehaviour, IScene
 {
     public SeasonSceneProtocol sceneProtocol { get; private set; }
     public SeasonSceneUI sceneUI { get; private set; }

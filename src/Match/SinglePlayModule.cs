@@ -970,7 +970,7 @@ namespace Match
 			    || ( gameInfo.pitchRelease == PitchRelease.Best && Utility.CheckRandomPer100( 30.0f ) )
 			    || ( gameInfo.pitchRelease == PitchRelease.Normal && Utility.CheckRandomPer100( WaitTime ) ) )
 			{
-				gameMgr.effectMgr.PlayEffectByPos( defenseTeam.pitcher.isLeftHand ? EffectType.PitchingEffect_L : EffectType.PitchingEffect_R, defenseTeam.pitcher.playerThrowHand.transform.position );
+				gameMgr.effectMgr.PlayEffectByPos( defenseTeam.pitcher.isLeftHand ? EffectType.PitchPowderL : EffectType.PitchPowderR, defenseTeam.pitcher.playerThrowHand.transform.position );
 			}
 
 			if( gameInfo.aiBunt )
@@ -1086,7 +1086,7 @@ namespace Match
 
 		protected virtual void OnExitThrow()
 		{
-			gameMgr.effectMgr.StopEffect( defenseTeam.pitcher.isLeftHand ? EffectType.PitchingEffect_L : EffectType.PitchingEffect_R );
+			gameMgr.effectMgr.StopEffect( defenseTeam.pitcher.isLeftHand ? EffectType.PitchPowderL : EffectType.PitchPowderR );
 		}
 		#endregion
 
