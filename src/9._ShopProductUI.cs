@@ -86,7 +86,7 @@ public class ShopProductUI : UIBase
 	/// </summary>
 	public void Setup()
 	{
-		this.listUI.onClickSlot = new UIBase.dgOnUIEventArg1(this.OnClick_Slot);
+		this.listUI.onClickSlot = new dgOnUIEventArg1(this.OnClick_Slot);
 		this.listUI.Setup();
 	}
 

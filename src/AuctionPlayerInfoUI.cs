@@ -41,7 +41,7 @@ public class AuctionPlayerInfoUI : UIBase {
 
 		// Created only once; Init may run again without making duplicate child panels.
 		if( null == uiAbility ) {
-			uiAbility = MakeUI<AuctionAbilityUI>( goRoot_Ability, new UIBase.UIResc( "PlayerRecruit/AuctionAbilityUI", prefab_Ability ) );
+			uiAbility = MakeUI<AuctionAbilityUI>( goRoot_Ability, new UIResc( "PlayerRecruit/AuctionAbilityUI", prefab_Ability ) );
         }
 
 		if( null == uiPitchPosition ) {

@@ -2,6 +2,7 @@ using Club;
 using DG.Tweening;
 using GameDefine;
 using Manage;
+using Utility = Manage.Utility;
 using Manage.Option;
 using RTRecording;
 using System;

@@ -1,5 +1,6 @@
 using Club;
 using Manage;
+using Utility = Manage.Utility;
 using System;
 using UnityEngine;
 

@@ -4,6 +4,7 @@ using Club;
 using Match;
 using Unit;
 using Manage;
+using Utility = Manage.Utility;
 
 /// <summary>
 /// Match-start panel for a territory battle: both teams with their starting pitchers, stadium,

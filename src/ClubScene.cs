@@ -6,6 +6,7 @@ using Match;
 using Network;
 using Guild;
 using Manage;
+using Utility = Manage.Utility;
 
 
 /// <summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using TeamManage;
 using Manage;
+using Utility = Manage.Utility;
 
 /// <summary>
 /// Substate of the derby scene for picking a batter, pitcher hand and boosters before spending a

@@ -35,7 +35,7 @@ public class ManageLevelupResetPointTBL : Singleton<ManageLevelupResetPointTBL>,
             return false;
         // Each line is player kind, then point. A repeated player kind makes Dictionary.Add throw
         // and stops the load.
-        while (tableReader.ReadLine(out var field))
+        while (tableReader.ReadLine(out string[] field))
         {
             var num = 0;
             int playerKind = int.Parse(field[num++]);

@@ -42,7 +42,7 @@ public class ManageReleaseTBL : Singleton<ManageReleaseTBL>, ITable
         TableReader tableReader = new TableReader();
         if (!tableReader.Open(path, file, false))
             return false;
-        while (tableReader.ReadLine(out var field))
+        while (tableReader.ReadLine(out string[] field))
         {
             var managementReleaseData = new ManageReleaseData();
             var num = 0;

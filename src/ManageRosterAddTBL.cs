@@ -40,7 +40,7 @@ public class ManageRosterAddTBL : Singleton<ManageRosterAddTBL>, ITable
         TableReader tableReader = new TableReader();
         if (!tableReader.Open(path, file, false))
             return false;
-        while (tableReader.ReadLine(out var field))
+        while (tableReader.ReadLine(out string[] field))
         {
             var managementRosterAddData = new ManageRosterAddData();
             var num = 0;

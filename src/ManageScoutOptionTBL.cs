@@ -44,7 +44,7 @@ public class ManageScoutOptionTBL : Singleton<ManageScoutOptionTBL>, ITable
         TableReader tableReader = new TableReader();
         if (!tableReader.Open(path, file, false))
             return false;
-        while (tableReader.ReadLine(out var field))
+        while (tableReader.ReadLine(out string[] field))
         {
             var scoutOptionData = new ManageScoutOptionData();
             var num = 0;

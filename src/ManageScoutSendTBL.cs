@@ -56,7 +56,7 @@ public class ManageScoutSendTBL : Singleton<ManageScoutSendTBL>, ITable
         TableReader tableReader = new TableReader();
         if (!tableReader.Open(path, file, false))
             return false;
-        while (tableReader.ReadLine(out var field))
+        while (tableReader.ReadLine(out string[] field))
         {
             var managementScoutSendData = new ManageScoutSendData();
             var num1 = 0;

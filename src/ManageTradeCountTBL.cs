@@ -50,7 +50,7 @@ public class ManageTradeCountTBL : Singleton<ManageTradeCountTBL>, ITable
         TableReader tableReader = new TableReader();
         if (!tableReader.Open(path, file, false))
             return false;
-        while (tableReader.ReadLine(out var field))
+        while (tableReader.ReadLine(out string[] field))
         {
             var managementTradeCountData = new ManageTradeCountData();
             var num = 0;

@@ -49,7 +49,7 @@ public class ManageTradeOfferOverallTBL : Singleton<ManageTradeOfferOverallTBL>,
         TableReader tableReader = new TableReader();
         if (!tableReader.Open(path, file, false))
             return false;
-        while (tableReader.ReadLine(out var field))
+        while (tableReader.ReadLine(out string[] field))
         {
             var managementTradeOfferOverallTblData = new ManageTradeOfferOverallTBLData();
             var num = 0;

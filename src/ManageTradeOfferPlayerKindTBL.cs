@@ -40,7 +40,7 @@ public class ManageTradeOfferPlayerKindTBL : Singleton<ManageTradeOfferPlayerKin
         TableReader tableReader = new TableReader();
         if (!tableReader.Open(path, file, false))
             return false;
-        while (tableReader.ReadLine(out var field))
+        while (tableReader.ReadLine(out string[] field))
         {
             var managementTradeOfferPlayerKindTblData = new ManageTradeOfferPlayerKindTBLData();
             var num = 0;

@@ -38,7 +38,7 @@ public class ManageTradeOptionTBL : Singleton<ManageTradeOptionTBL>, ITable
         TableReader tableReader = new TableReader();
         if (!tableReader.Open(path, file, false))
             return false;
-        while (tableReader.ReadLine(out var field))
+        while (tableReader.ReadLine(out string[] field))
         {
             var tradeOptionData = new TradeOptionData();
             var num = 0;

@@ -35,7 +35,7 @@ public class ManageTradePlayerPointTBL : Singleton<ManageTradePlayerPointTBL>, I
         TableReader tableReader = new TableReader();
         if (!tableReader.Open(path, file, false))
             return false;
-        while (tableReader.ReadLine(out var field))
+        while (tableReader.ReadLine(out string[] field))
         {
             var tradePlayerPointTblData = new ManageTradePlayerPointTBLData();
             var num = 0;

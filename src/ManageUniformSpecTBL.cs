@@ -80,7 +80,7 @@ public class ManageUniformSpecTBL : Singleton<ManageUniformSpecTBL>, ITable
         TableReader tableReader = new TableReader();
         if (!tableReader.Open(path, file, false))
             return false;
-        while (tableReader.ReadLine(out var field))
+        while (tableReader.ReadLine(out string[] field))
         {
             var uniformBuffData = new UniformBuffData();
             var num = 0;

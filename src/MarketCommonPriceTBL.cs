@@ -41,7 +41,7 @@ public class MarketCommonPriceTBL : Singleton<MarketCommonPriceTBL>, ITable
         TableReader tableReader = new TableReader();
         if (!tableReader.Open(path, file, false))
             return false;
-        while (tableReader.ReadLine(out var field))
+        while (tableReader.ReadLine(out string[] field))
         {
             var commonPriceData = new MarketCommonPriceData();
             var num = 0;

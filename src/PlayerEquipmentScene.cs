@@ -233,7 +233,7 @@ public class PlayerEquipmentScene : TeamManageSubScene, EquipManageScene.IRefres
 
 		switch (setInfo.playerSortType)
 		{
-			case PlayerSortType.LatestObtained:
+			case PlayerSortType.Latest:
 				pbs.Sort(Utility.GetPlayerCompareLatest);
 				break;
 			case PlayerSortType.HighOverall:

@@ -33,7 +33,7 @@ public class RouletteSceneProtocol : IProtocol
         // has been released.
         netMgr.CallBackRecv(GlobalProtocol.OnRecvMessage);
     }
-    public void OnRecvMessage(PROTOCOL_TYPE pType, Net.PacketRead reader)
+    public void OnRecvMessage(PROTOCOL_TYPE pType, PacketRead reader)
     {
         switch (pType)
         {

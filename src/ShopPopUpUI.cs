@@ -124,7 +124,7 @@ public class ShopPopUpUI : UIBase
 	/// Write-only property. Setting it hands the delegate to every ShopChildTapUI under the
 	/// registered sub tabs. Those tabs must already be in dicSubTab, which Awake fills.
 	/// </summary>
-	public UIBase.dgOnUIEventArg1 onClick_ChildToggle
+	public dgOnUIEventArg1 onClick_ChildToggle
 	{
 		set
 		{
@@ -552,7 +552,7 @@ public class ShopPopUpUI : UIBase
 		}
 	}
 
-	private void SetChildToggleDelegate(UIBase.dgOnUIEventArg1 dg)
+	private void SetChildToggleDelegate(dgOnUIEventArg1 dg)
 	{
 		foreach (KeyValuePair<GoodsCategory, UIToggle[]> current in this.dicSubTab)
 		{

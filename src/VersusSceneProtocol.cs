@@ -1,6 +1,7 @@
 using Net;
 using Versus;
 using Manage;
+using Utility = Manage.Utility;
 
 using Album;
 using Debug = UnityEngine.Debug;

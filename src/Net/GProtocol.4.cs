@@ -23,8 +23,8 @@ namespace Net
 
                 if (info == null)
                 {
-                    global::Debug.LogError("!!!--ERROR--!!!");
-                    global::Debug.Break();
+                    UnityEngine.Debug.LogError("!!!--ERROR--!!!");
+                    UnityEngine.Debug.Break();
                 }
 
                 pw.Serialize(info.playerID);
@@ -64,8 +64,8 @@ namespace Net
         {
             if (gKeeper == null)
             {
-                global::Debug.LogError("!!!--ERROR--!!!");
-                global::Debug.Break();
+                UnityEngine.Debug.LogError("!!!--ERROR--!!!");
+                UnityEngine.Debug.Break();
                 return new Result(0, 1001);
             }
 
@@ -87,7 +87,7 @@ namespace Net
 
             if (pw.SendPacketEx() == false)
             {
-                global::Debug.LogError("[INGAME] OnSend_R_CLUB_OCCUPY_MATCH_INNING_CHANGE error!");
+                UnityEngine.Debug.LogError("[INGAME] OnSend_R_CLUB_OCCUPY_MATCH_INNING_CHANGE error!");
                 // The lock is released on send failure so the request can be retried; the reply
                 // handler is otherwise the only place that unlocks it.
                 Packet.Unlock(PROTOCOL_TYPE.R_CLUB_OCCUPY_MATCH_INNING_CHANGE);
@@ -118,7 +118,7 @@ namespace Net
                 // resume info is still set from the local keeper values, not from the echoed ones.
                 if ((gKeeper.playInning != pInng) || ((byte)gKeeper.playInningType != pType))
                 {
-                    global::Debug.LogError("[INGAME] OnRecv_A_CLUB_OCCUPY_MATCH_INNING_CHANGE error!");
+                    UnityEngine.Debug.LogError("[INGAME] OnRecv_A_CLUB_OCCUPY_MATCH_INNING_CHANGE error!");
                 }
                 // Resume info records the inning so an interrupted match can continue from here.
                 seasonMgr.resumeInfo.SetInning(gKeeper.playInning, gKeeper.playInningType);
@@ -152,7 +152,7 @@ namespace Net
 
             if (pw.SendPacketEx() == false)
             {
-                global::Debug.LogError("[INGAME] OnSend_R_CLUB_OCCUPY_MATCH_PLAYER_CHANGE error!");
+                UnityEngine.Debug.LogError("[INGAME] OnSend_R_CLUB_OCCUPY_MATCH_PLAYER_CHANGE error!");
                 Packet.Unlock(PROTOCOL_TYPE.R_CLUB_OCCUPY_MATCH_PLAYER_CHANGE);
                 return Result.Failed;
             }

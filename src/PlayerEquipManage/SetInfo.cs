@@ -73,7 +73,7 @@ namespace PlayerEquipManage
             get { return playerSetInfo.filterType; }
         }
 
-        public PlayerSortType playerSortType
+        public TeamManage.Equip.PlayerSortType playerSortType
         {
             get { return playerSetInfo.sortType; }
         }
@@ -136,7 +136,7 @@ namespace PlayerEquipManage
             showItemID = itemID;
         }
 
-        public void SetSortType(PlayerSortType type)
+        public void SetSortType(TeamManage.Equip.PlayerSortType type)
         {
             playerSetInfo.SetSortType(type);
         }
