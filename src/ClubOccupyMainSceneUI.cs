@@ -1,4 +1,5 @@
 using Club;
+using Utility = Manage.Utility;
 using System;
 using System.Text;
 using UnityEngine;

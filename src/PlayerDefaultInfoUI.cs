@@ -103,7 +103,7 @@ public class PlayerDefaultInfoUI : MonoBehaviour
 
 	void SetFavoriteIcon(int _playerID)
 	{
-		SetFavoriteIcon(App.Utility.IsFavorite(_playerID));
+		SetFavoriteIcon(Auction.App.Utility.IsFavorite(_playerID));
 	}
 
 	void SetFavoriteIcon(bool bActive)
@@ -116,7 +116,7 @@ public class PlayerDefaultInfoUI : MonoBehaviour
 	{
 		AppSound.PlayUISound(UIEffectSound.MenuSelect);
 		// The icon takes the returned state, so one tap toggles the favourite on or off.
-		bool result = App.Utility.ApplyFavoritePlayer(playerBase.playerID);
+		bool result = Auction.App.Utility.ApplyFavoritePlayer(playerBase.playerID);
 		SetFavoriteIcon(result);
 	}
 	

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using TeamManage;
 using TeamManage.Equip;
+using Utility = Manage.Utility;
 
 /// <summary>
 /// Screen with two steps, player selection and equipment selection, that share one SetInfo; each
@@ -34,16 +35,16 @@ public class PlayerEquipmentScene : TeamManageSubScene, EquipManageScene.IRefres
 
 		// A player chosen on another screen takes priority: its position and roster become the
 		// initial filters, and the handoff is cleared so it applies only once.
-		if (App.Utility.isSelPlayer)
+		if (TeamManage.App.Utility.isSelPlayer)
 		{
-			setInfo.SetPlayer(App.Utility.selPlayer);
+			setInfo.SetPlayer(TeamManage.App.Utility.selPlayer);
 			setInfo.SetPosFilterType(GetConvertPosFilterType(setInfo.selPlayer.mainPosition));
-			setInfo.SetRosterFilterType((RosterType)App.Utility.rosterNo);
-			App.Utility.ClearSelPlayer();
+			setInfo.SetRosterFilterType((RosterType)TeamManage.App.Utility.rosterNo);
+			TeamManage.App.Utility.ClearSelPlayer();
 		}
 
 		MainBottomUI.Active(MainBottomUI.Type.Default,
-			Utility.GetCurrSceneName(TeamManageSubScene.Type.EquipManage), null);
+			TeamManage.Utility.GetCurrSceneName(TeamManageSubScene.Type.EquipManage), null);
 
 		// The scene type is switched before the UI is activated, so the step UIs are built under
 		// this scene.
@@ -234,15 +235,15 @@ public class PlayerEquipmentScene : TeamManageSubScene, EquipManageScene.IRefres
 		switch (setInfo.playerSortType)
 		{
 			case PlayerSortType.Latest:
-				pbs.Sort(Utility.GetPlayerCompareLatest);
+				pbs.Sort(TeamManage.Utility.GetPlayerCompareLatest);
 				break;
 			case PlayerSortType.HighOverall:
-				pbs.Sort(Utility.GetRosterInvenCompare);
+				pbs.Sort(TeamManage.Utility.GetRosterInvenCompare);
 				break;
 			// Low overall is the high-overall order reversed, so players with equal ratings also
 			// come out in reverse order.
 			case PlayerSortType.LowOverall:
-				pbs.Sort(Utility.GetRosterInvenCompare);
+				pbs.Sort(TeamManage.Utility.GetRosterInvenCompare);
 				pbs.Reverse();
 				break;
 		}
@@ -471,8 +472,8 @@ public class PlayerEquipmentScene : TeamManageSubScene, EquipManageScene.IRefres
 					}
 
 					// When the balance check fails, the method returns before any dialog opens.
-					if (App.Utility.IsValidByMoney(E_GAME_MONEY.eGM_POINT, costPoint) == false) return;
-					if (App.Utility.IsValidByMoney(E_GAME_MONEY.eGM_CASH, costCash) == false) return;
+					if (Manage.App.Utility.IsValidByMoney(E_GAME_MONEY.eGM_POINT, costPoint) == false) return;
+					if (Manage.App.Utility.IsValidByMoney(E_GAME_MONEY.eGM_CASH, costCash) == false) return;
 				}
 
 				// Unequip sends an array of unique IDs, but here it always holds a single item.
