@@ -1,0 +1,953 @@
+// Stand-in for the Unity engine, written from what src/ calls: not Unity's code.
+// EngineLoop: the stand-in's own runner (not a Unity type). It keeps the live objects and runs the
+// life cycle: Awake/OnEnable/Start/Update/LateUpdate/OnDisable/OnDestroy, coroutines, Invoke, messages
+// by method name, Destroy at the end of the frame, scene loads and Resources placeholders.
+// A player calls RunFrame() once per frame.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public static class EngineLoop
+    {
+        const int PlaceholderDepthMax = 3;
+
+        static readonly List<GameObject> s_roots = new List<GameObject>();
+        static readonly List<MonoBehaviour> s_behaviours = new List<MonoBehaviour>();
+        static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
+        static readonly List<InvokeEntry> s_invokes = new List<InvokeEntry>();
+        static readonly List<Object> s_pendingDestroy = new List<Object>();
+        static readonly List<KeyValuePair<Object, float>> s_timedDestroy = new List<KeyValuePair<Object, float>>();
+        static readonly Dictionary<(Type, string), MethodInfo> s_methods = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<Type, FieldInfo[]> s_serialized = new Dictionary<Type, FieldInfo[]>();
+        static readonly Dictionary<string, Type> s_types = new Dictionary<string, Type>();
+        static string s_pendingScene;
+
+        sealed class InvokeEntry
+        {
+            public MonoBehaviour owner;
+            public string name;
+            public float due;
+            public float rate;
+        }
+
+        /// <summary>The name of the scene loaded last.</summary>
+        public static string sceneName { get; private set; } = "";
+
+        /// <summary>The root objects of the live hierarchy.</summary>
+        public static GameObject[] roots { get { return s_roots.ToArray(); } }
+
+        // ---- frames ----
+
+        /// <summary>Runs one frame: a pending scene load, Start, Update, Invoke, coroutines, LateUpdate,
+        /// end-of-frame coroutines, then the Destroy calls of the frame.</summary>
+        public static void RunFrame()
+        {
+            Time.Advance();
+            if (s_pendingScene != null)
+            {
+                ApplySceneLoad();
+            }
+            foreach (KeyValuePair<Object, float> d in s_timedDestroy.ToArray())
+            {
+                if (Time.time >= d.Value)
+                {
+                    s_timedDestroy.Remove(d);
+                    s_pendingDestroy.Add(d.Key);
+                }
+            }
+            foreach (MonoBehaviour mb in s_behaviours.ToArray())
+            {
+                if (!mb.m_destroyed && !mb.m_started && mb.isActiveAndEnabled)
+                {
+                    mb.m_started = true;
+                    if (CallMessage(mb, "Start") is IEnumerator routine)
+                    {
+                        StartCoroutine(mb, routine, "Start");
+                    }
+                }
+            }
+            CallEach("FixedUpdate");
+            CallEach("Update");
+            RunInvokes();
+            ResumeCoroutines(false);
+            CallEach("LateUpdate");
+            ResumeCoroutines(true);
+            FlushDestroys();
+        }
+
+        static void CallEach(string method)
+        {
+            foreach (MonoBehaviour mb in s_behaviours.ToArray())
+            {
+                if (!mb.m_destroyed && mb.m_started && mb.isActiveAndEnabled)
+                {
+                    CallMessage(mb, method);
+                }
+            }
+        }
+
+        // ---- messages by name ----
+
+        static MethodInfo FindMethod(Type type, string name)
+        {
+            if (s_methods.TryGetValue((type, name), out MethodInfo found))
+            {
+                return found;
+            }
+            for (Type t = type; t != null && found == null; t = t.BaseType)
+            {
+                foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (m.Name == name && m.GetParameters().Length <= 1 && !m.ContainsGenericParameters)
+                    {
+                        if (found == null || m.GetParameters().Length == 0)
+                        {
+                            found = m;
+                        }
+                    }
+                }
+            }
+            s_methods[(type, name)] = found;
+            return found;
+        }
+
+        static object Call(MethodInfo m, object target, object arg)
+        {
+            try
+            {
+                ParameterInfo[] ps = m.GetParameters();
+                return m.Invoke(target, ps.Length == 0 ? null : new object[] { arg });
+            }
+            catch (TargetInvocationException ex)
+            {
+                Debug.Exception(ex.InnerException ?? ex);
+            }
+            catch (ArgumentException ex)
+            {
+                Debug.Exception(ex);
+            }
+            return null;
+        }
+
+        /// <summary>Calls the method of that name on the target, if it has one; returns what it returns.</summary>
+        internal static object CallMessage(object target, string name)
+        {
+            MethodInfo m = FindMethod(target.GetType(), name);
+            return m == null ? null : Call(m, target, null);
+        }
+
+        internal static void SendMessage(GameObject go, string name, object value, bool hasArg, SendMessageOptions options)
+        {
+            bool received = false;
+            foreach (Component c in go.m_components.ToArray())
+            {
+                if (c is MonoBehaviour && !c.m_destroyed)
+                {
+                    MethodInfo m = FindMethod(c.GetType(), name);
+                    if (m != null)
+                    {
+                        received = true;
+                        Call(m, c, value);
+                    }
+                }
+            }
+            if (!received && options == SendMessageOptions.RequireReceiver)
+            {
+                Debug.LogError(string.Format("SendMessage {0} has no receiver!", name));
+            }
+        }
+
+        internal static void BroadcastMessage(GameObject go, string name, object value, bool hasArg)
+        {
+            if (!go.activeInHierarchy)
+            {
+                return;
+            }
+            SendMessage(go, name, value, hasArg, SendMessageOptions.DontRequireReceiver);
+            foreach (Transform child in go.transform.m_children.ToArray())
+            {
+                BroadcastMessage(child.gameObject, name, value, hasArg);
+            }
+        }
+
+        // ---- components and activation ----
+
+        internal static Component AddComponent(GameObject go, Type type)
+        {
+            if (type == typeof(Transform))
+            {
+                return go.transform;
+            }
+            if (type.IsAbstract || !typeof(Component).IsAssignableFrom(type))
+            {
+                Debug.LogError(string.Format("AddComponent: {0} is not a component that can be added", type));
+                return null;
+            }
+            Component c = (Component)Activator.CreateInstance(type, true);
+            c.m_go = go;
+            go.m_components.Add(c);
+            MonoBehaviour mb = c as MonoBehaviour;
+            if (mb != null)
+            {
+                s_behaviours.Add(mb);
+            }
+            if (go.m_placeholder)
+            {
+                FillPlaceholder(c, go);
+            }
+            if (mb != null && go.activeInHierarchy)
+            {
+                Wake(mb);
+            }
+            return c;
+        }
+
+        static void Wake(MonoBehaviour mb)
+        {
+            if (!mb.m_awoken)
+            {
+                mb.m_awoken = true;
+                CallMessage(mb, "Awake");
+            }
+            if (mb.m_enabled && !mb.m_live && !mb.m_destroyed && mb.m_go.activeInHierarchy)
+            {
+                mb.m_live = true;
+                CallMessage(mb, "OnEnable");
+            }
+        }
+
+        static void Sleep(MonoBehaviour mb)
+        {
+            if (mb.m_live)
+            {
+                mb.m_live = false;
+                CallMessage(mb, "OnDisable");
+            }
+        }
+
+        internal static void ActiveChanged(GameObject go, bool becameActive)
+        {
+            foreach (Component c in go.m_components.ToArray())
+            {
+                if (c is MonoBehaviour mb && !mb.m_destroyed)
+                {
+                    if (becameActive)
+                    {
+                        if (go.activeInHierarchy)
+                        {
+                            Wake(mb);
+                        }
+                    }
+                    else
+                    {
+                        Sleep(mb);
+                        StopCoroutines(mb, co => true);
+                    }
+                }
+            }
+            foreach (Transform child in go.transform.m_children.ToArray())
+            {
+                if (child.gameObject.m_activeSelf)
+                {
+                    ActiveChanged(child.gameObject, becameActive);
+                }
+            }
+        }
+
+        internal static void EnabledChanged(Behaviour b)
+        {
+            if (b is MonoBehaviour mb && mb.m_go != null && mb.m_go.activeInHierarchy && !mb.m_destroyed)
+            {
+                if (mb.m_enabled)
+                {
+                    Wake(mb);
+                }
+                else
+                {
+                    Sleep(mb);
+                }
+            }
+        }
+
+        // ---- the hierarchy ----
+
+        internal static void AddRoot(GameObject go)
+        {
+            if (!s_roots.Contains(go))
+            {
+                s_roots.Add(go);
+            }
+        }
+
+        internal static void RemoveRoot(GameObject go) { s_roots.Remove(go); }
+
+        internal static void KeepOnLoad(Object target)
+        {
+            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
+            if (go != null)
+            {
+                go.transform.root.gameObject.m_keep = true;
+            }
+        }
+
+        /// <summary>An object by path from a root ("Root/Child/Leaf"), or by name anywhere when the
+        /// path has no '/'.</summary>
+        public static Transform FindPath(string path, bool includeInactive)
+        {
+            if (string.IsNullOrEmpty(path))
+            {
+                return null;
+            }
+            string p = path.TrimStart('/');
+            int slash = p.IndexOf('/');
+            foreach (GameObject root in s_roots.ToArray())
+            {
+                if (!includeInactive && !root.activeInHierarchy)
+                {
+                    continue;
+                }
+                if (slash < 0 && !path.StartsWith("/"))
+                {
+                    Transform t = FindByName(root.transform, p, includeInactive);
+                    if (t != null)
+                    {
+                        return t;
+                    }
+                }
+                else if (root.name == (slash < 0 ? p : p.Substring(0, slash)))
+                {
+                    Transform t = slash < 0 ? root.transform : root.transform.Find(p.Substring(slash + 1));
+                    if (t != null && (includeInactive || t.gameObject.activeInHierarchy))
+                    {
+                        return t;
+                    }
+                }
+            }
+            return null;
+        }
+
+        static Transform FindByName(Transform t, string name, bool includeInactive)
+        {
+            if (!includeInactive && !t.gameObject.activeInHierarchy)
+            {
+                return null;
+            }
+            if (t.gameObject.name == name)
+            {
+                return t;
+            }
+            foreach (Transform c in t.m_children)
+            {
+                Transform found = FindByName(c, name, includeInactive);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+
+        internal static IEnumerable<Object> FindAll(Type type)
+        {
+            List<Object> list = new List<Object>();
+            foreach (GameObject root in s_roots.ToArray())
+            {
+                if (root.activeInHierarchy)
+                {
+                    foreach (Component c in root.GetComponentsInChildren<Component>())
+                    {
+                        if (type.IsInstanceOfType(c))
+                        {
+                            list.Add(c);
+                        }
+                    }
+                }
+            }
+            return list;
+        }
+
+        // ---- destroy ----
+
+        internal static void Destroy(Object obj, float delay)
+        {
+            if ((object)obj == null || obj.m_destroyed)
+            {
+                return;
+            }
+            if (delay > 0f)
+            {
+                s_timedDestroy.Add(new KeyValuePair<Object, float>(obj, Time.time + delay));
+            }
+            else if (!s_pendingDestroy.Contains(obj))
+            {
+                s_pendingDestroy.Add(obj);
+            }
+        }
+
+        static void FlushDestroys()
+        {
+            while (s_pendingDestroy.Count > 0)
+            {
+                Object[] list = s_pendingDestroy.ToArray();
+                s_pendingDestroy.Clear();
+                foreach (Object o in list)
+                {
+                    DestroyNow(o);
+                }
+            }
+        }
+
+        internal static void DestroyNow(Object obj)
+        {
+            if ((object)obj == null || obj.m_destroyed)
+            {
+                return;
+            }
+            if (obj is GameObject go)
+            {
+                if (go.activeInHierarchy)
+                {
+                    ActiveChanged(go, false);
+                }
+                DestroyTree(go);
+                Transform p = go.transform.m_parent;
+                if (p != null)
+                {
+                    p.m_children.Remove(go.transform);
+                }
+                s_roots.Remove(go);
+            }
+            else if (obj is Transform)
+            {
+                Debug.LogError("Destroying the Transform of an object is not allowed; destroy the GameObject.");
+            }
+            else if (obj is Component c)
+            {
+                if (c is MonoBehaviour mb)
+                {
+                    Sleep(mb);
+                    DestroyBehaviour(mb);
+                }
+                c.m_destroyed = true;
+                c.m_go?.m_components.Remove(c);
+            }
+            else
+            {
+                obj.m_destroyed = true;
+            }
+        }
+
+        static void DestroyTree(GameObject go)
+        {
+            foreach (Component c in go.m_components.ToArray())
+            {
+                if (c is MonoBehaviour mb)
+                {
+                    DestroyBehaviour(mb);
+                }
+                c.m_destroyed = true;
+            }
+            foreach (Transform child in go.transform.m_children.ToArray())
+            {
+                DestroyTree(child.gameObject);
+            }
+            go.m_destroyed = true;
+        }
+
+        static void DestroyBehaviour(MonoBehaviour mb)
+        {
+            if (mb.m_awoken && !mb.m_destroyed)
+            {
+                CallMessage(mb, "OnDestroy");
+            }
+            StopCoroutines(mb, co => true);
+            s_invokes.RemoveAll(e => e.owner == (object)mb);
+            s_behaviours.Remove(mb);
+            mb.m_destroyed = true;
+        }
+
+        // ---- coroutines ----
+
+        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string methodName)
+        {
+            if (routine == null)
+            {
+                return null;
+            }
+            if (!mb.m_go.activeInHierarchy)
+            {
+                Debug.LogError(string.Format("Coroutine couldn't be started because the game object '{0}' is inactive!", mb.name));
+                return null;
+            }
+            Coroutine co = new Coroutine(mb, routine, methodName);
+            s_coroutines.Add(co);
+            Step(co);
+            return co;
+        }
+
+        internal static Coroutine StartCoroutine(MonoBehaviour mb, string methodName, object value, bool hasArg)
+        {
+            MethodInfo m = FindMethod(mb.GetType(), methodName);
+            if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
+            {
+                Debug.LogError(string.Format("Coroutine '{0}' couldn't be started: {1} has no such coroutine method", methodName, mb.GetType().Name));
+                return null;
+            }
+            if (!mb.m_go.activeInHierarchy)
+            {
+                Debug.LogError(string.Format("Coroutine couldn't be started because the game object '{0}' is inactive!", mb.name));
+                return null;
+            }
+            return StartCoroutine(mb, (IEnumerator)Call(m, mb, value), methodName);
+        }
+
+        internal static void StopCoroutines(MonoBehaviour mb, Func<Coroutine, bool> which)
+        {
+            foreach (Coroutine co in s_coroutines)
+            {
+                if (co.m_owner == (object)mb && which(co))
+                {
+                    co.m_done = true;
+                }
+            }
+        }
+
+        static void Step(Coroutine co)
+        {
+            co.m_lastStepFrame = Time.frameCount;
+            while (!co.m_done)
+            {
+                if (co.m_stack.Count == 0)
+                {
+                    co.m_done = true;
+                    break;
+                }
+                IEnumerator top = co.m_stack.Peek();
+                bool moved;
+                try
+                {
+                    moved = top.MoveNext();
+                }
+                catch (Exception ex)
+                {
+                    Debug.Exception(ex);
+                    co.m_done = true;
+                    break;
+                }
+                if (!moved)
+                {
+                    co.m_stack.Pop();
+                    continue;
+                }
+                object y = top.Current;
+                if (y is IEngineWait other)
+                {
+                    co.m_wait = Coroutine.Wait.Other;
+                    co.m_waitOther = other;
+                    return;
+                }
+                if (y is IEnumerator nested)
+                {
+                    co.m_stack.Push(nested);
+                    continue;
+                }
+                if (y is Coroutine routine)
+                {
+                    if (routine.m_done)
+                    {
+                        continue;
+                    }
+                    co.m_wait = Coroutine.Wait.Routine;
+                    co.m_waitRoutine = routine;
+                    return;
+                }
+                if (y is WaitForSeconds seconds)
+                {
+                    co.m_wait = Coroutine.Wait.Seconds;
+                    co.m_resumeAt = Time.time + seconds.m_seconds;
+                    return;
+                }
+                co.m_wait = y is WaitForEndOfFrame ? Coroutine.Wait.EndOfFrame : Coroutine.Wait.NextFrame;
+                return;
+            }
+        }
+
+        static void ResumeCoroutines(bool endOfFrame)
+        {
+            foreach (Coroutine co in s_coroutines.ToArray())
+            {
+                if (co.m_done || co.m_owner.m_destroyed)
+                {
+                    co.m_done = true;
+                    continue;
+                }
+                bool go;
+                if (endOfFrame)
+                {
+                    go = co.m_wait == Coroutine.Wait.EndOfFrame;
+                }
+                else if (co.m_lastStepFrame == Time.frameCount)
+                {
+                    go = false;
+                }
+                else
+                {
+                    switch (co.m_wait)
+                    {
+                        case Coroutine.Wait.NextFrame: go = true; break;
+                        case Coroutine.Wait.Seconds: go = Time.time >= co.m_resumeAt; break;
+                        case Coroutine.Wait.Routine: go = co.m_waitRoutine.m_done; break;
+                        case Coroutine.Wait.Other: go = !co.m_waitOther.keepWaiting; break;
+                        default: go = false; break;
+                    }
+                }
+                if (go)
+                {
+                    Step(co);
+                }
+            }
+            s_coroutines.RemoveAll(co => co.m_done);
+        }
+
+        // ---- Invoke ----
+
+        internal static void AddInvoke(MonoBehaviour mb, string name, float time, float rate)
+        {
+            s_invokes.Add(new InvokeEntry { owner = mb, name = name, due = Time.time + time, rate = rate });
+        }
+
+        internal static void CancelInvoke(MonoBehaviour mb, string name)
+        {
+            s_invokes.RemoveAll(e => e.owner == (object)mb && (name == null || e.name == name));
+        }
+
+        internal static bool IsInvoking(MonoBehaviour mb, string name)
+        {
+            return s_invokes.Any(e => e.owner == (object)mb && (name == null || e.name == name));
+        }
+
+        static void RunInvokes()
+        {
+            foreach (InvokeEntry e in s_invokes.ToArray())
+            {
+                if (!s_invokes.Contains(e) || Time.time < e.due)
+                {
+                    continue;
+                }
+                if (e.rate < 0f)
+                {
+                    s_invokes.Remove(e);
+                }
+                else
+                {
+                    e.due = Math.Max(e.due + e.rate, Time.time + 1e-4f);
+                }
+                if (e.owner.m_destroyed)
+                {
+                    continue;
+                }
+                MethodInfo m = FindMethod(e.owner.GetType(), e.name);
+                if (m == null)
+                {
+                    Debug.LogError(string.Format("Trying to Invoke method: {0}.{1} couldn't be called.", e.owner.GetType().Name, e.name));
+                    continue;
+                }
+                Call(m, e.owner, null);
+            }
+        }
+
+        // ---- Instantiate ----
+
+        internal static Object Clone(Object original, Transform parent)
+        {
+            if ((object)original == null || original.m_destroyed)
+            {
+                Debug.LogError("The Object you want to instantiate is null.");
+                return null;
+            }
+            GameObject source = original as GameObject ?? (original as Component)?.gameObject;
+            if (source == null)
+            {
+                return original.Copy();
+            }
+            Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
+            GameObject copy = CloneTree(source, parent, map);
+            copy.name = source.name + "(Clone)";
+            foreach (KeyValuePair<Object, Object> pair in map)
+            {
+                if (pair.Key is Component c && !(c is Transform))
+                {
+                    CopyFields(c, (Component)pair.Value, map);
+                }
+            }
+            if (copy.activeInHierarchy)
+            {
+                ActiveChanged(copy, true);
+            }
+            return map[original];
+        }
+
+        static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
+        {
+            GameObject copy = new GameObject(source.name, false);
+            copy.m_activeSelf = source.m_activeSelf;
+            copy.tag = source.tag;
+            copy.layer = source.layer;
+            copy.m_placeholder = source.m_placeholder;
+            copy.m_placeholderDepth = source.m_placeholderDepth;
+            Transform t = copy.transform;
+            t.localPosition = source.transform.localPosition;
+            t.localRotation = source.transform.localRotation;
+            t.localScale = source.transform.localScale;
+            if (parent != null)
+            {
+                RemoveRoot(copy);
+                t.m_parent = parent;
+                parent.m_children.Add(t);
+            }
+            map[source] = copy;
+            map[source.transform] = t;
+            foreach (Component c in source.m_components)
+            {
+                if (c is Transform || c.m_destroyed)
+                {
+                    continue;
+                }
+                Component cc = (Component)Activator.CreateInstance(c.GetType(), true);
+                cc.m_go = copy;
+                copy.m_components.Add(cc);
+                if (cc is MonoBehaviour mb)
+                {
+                    s_behaviours.Add(mb);
+                }
+                map[c] = cc;
+            }
+            foreach (Transform child in source.transform.m_children)
+            {
+                CloneTree(child.gameObject, t, map);
+            }
+            return copy;
+        }
+
+        static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
+        {
+            if (from is Behaviour fb)
+            {
+                ((Behaviour)to).m_enabled = fb.m_enabled;
+            }
+            bool engine = from.GetType().Assembly == typeof(EngineLoop).Assembly;
+            for (Type t = from.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsInitOnly || !(engine || IsSerialized(f)))
+                    {
+                        continue;
+                    }
+                    f.SetValue(to, Remap(f.GetValue(from), map));
+                }
+            }
+        }
+
+        static object Remap(object value, Dictionary<Object, Object> map)
+        {
+            if (value is Object o)
+            {
+                return map.TryGetValue(o, out Object mapped) ? mapped : o;
+            }
+            if (value is Array array)
+            {
+                Array copy = (Array)array.Clone();
+                if (typeof(Object).IsAssignableFrom(array.GetType().GetElementType()))
+                {
+                    for (int i = 0; i < copy.Length; i++)
+                    {
+                        copy.SetValue(Remap(copy.GetValue(i), map), i);
+                    }
+                }
+                return copy;
+            }
+            if (value is IList list && value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(List<>))
+            {
+                IList copy = (IList)Activator.CreateInstance(value.GetType());
+                foreach (object item in list)
+                {
+                    copy.Add(Remap(item, map));
+                }
+                return copy;
+            }
+            return value;
+        }
+
+        static bool IsSerialized(FieldInfo f)
+        {
+            return !f.IsStatic && !f.IsInitOnly && !f.IsLiteral && !f.IsNotSerialized
+                && (f.IsPublic || f.IsDefined(typeof(SerializeField), true));
+        }
+
+        // ---- Resources placeholders ----
+
+        // A component added to a placeholder gets, for each serialized field of type GameObject or
+        // a Component that is still empty, a placeholder child named after the field holding that
+        // component. Arrays and lists stay empty.
+        static void FillPlaceholder(Component c, GameObject go)
+        {
+            if (go.m_placeholderDepth >= PlaceholderDepthMax)
+            {
+                return;
+            }
+            foreach (FieldInfo f in SerializedFields(c.GetType()))
+            {
+                Type ft = f.FieldType;
+                bool isGo = ft == typeof(GameObject);
+                if (!isGo && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract))
+                {
+                    continue;
+                }
+                if (f.GetValue(c) is Object existing && existing)
+                {
+                    continue;
+                }
+                GameObject child = new GameObject(f.Name, go.m_asset);
+                child.m_placeholder = true;
+                child.m_placeholderDepth = go.m_placeholderDepth + 1;
+                RemoveRoot(child);
+                child.transform.m_parent = go.transform;
+                go.transform.m_children.Add(child.transform);
+                f.SetValue(c, isGo ? child : (object)child.GetComponent(ft));
+            }
+        }
+
+        static FieldInfo[] SerializedFields(Type type)
+        {
+            if (!s_serialized.TryGetValue(type, out FieldInfo[] fields))
+            {
+                List<FieldInfo> list = new List<FieldInfo>();
+                for (Type t = type; t != null && t.Assembly != typeof(EngineLoop).Assembly; t = t.BaseType)
+                {
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        if (IsSerialized(f))
+                        {
+                            list.Add(f);
+                        }
+                    }
+                }
+                fields = list.ToArray();
+                s_serialized[type] = fields;
+            }
+            return fields;
+        }
+
+        /// <summary>A blank prefab for a Resources path: outside the scene; its components are
+        /// added when asked for.</summary>
+        internal static GameObject MakePrefab(string name)
+        {
+            GameObject go = new GameObject(name, true);
+            go.m_placeholder = true;
+            return go;
+        }
+
+        // ---- scenes ----
+
+        internal static void LoadScene(string name)
+        {
+            s_pendingScene = name;
+        }
+
+        internal static void LoadScene(int index)
+        {
+            Type sceneType = FindType("SceneType");
+            string name = sceneType != null && sceneType.IsEnum ? Enum.GetName(sceneType, index) : null;
+            if (name == null)
+            {
+                Debug.LogError(string.Format("Scene with build index {0} couldn't be loaded: no such scene", index));
+                return;
+            }
+            LoadScene(name);
+        }
+
+        // The scene is a blank placeholder: one root object named after the scene, holding the
+        // component of the class of that name.
+        static void ApplySceneLoad()
+        {
+            string name = s_pendingScene;
+            s_pendingScene = null;
+            foreach (GameObject root in s_roots.ToArray())
+            {
+                if (!root.m_keep)
+                {
+                    DestroyNow(root);
+                }
+            }
+            sceneName = name;
+            Time.LevelLoaded();
+            Debug.Log(string.Format("Scene loaded: {0}", name));
+            GameObject go = new GameObject(name);
+            go.m_placeholder = true;
+            Type type = FindType(name);
+            if (type != null && typeof(Component).IsAssignableFrom(type))
+            {
+                go.AddComponent(type);
+            }
+            else
+            {
+                Debug.LogWarning(string.Format("Scene {0}: no component class of that name", name));
+            }
+        }
+
+        /// <summary>A type by full name, in the loaded assemblies or the *.dll files beside the program.</summary>
+        internal static Type FindType(string fullName)
+        {
+            if (s_types.TryGetValue(fullName, out Type found))
+            {
+                return found;
+            }
+            found = Search(AppDomain.CurrentDomain.GetAssemblies(), fullName);
+            if (found == null)
+            {
+                HashSet<string> loaded = new HashSet<string>(AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetName().Name));
+                foreach (string dll in Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
+                {
+                    if (loaded.Contains(Path.GetFileNameWithoutExtension(dll)))
+                    {
+                        continue;
+                    }
+                    try
+                    {
+                        Assembly a = Assembly.LoadFrom(dll);
+                        found = Search(new[] { a }, fullName);
+                    }
+                    catch (Exception)
+                    {
+                        // not a .NET assembly
+                    }
+                    if (found != null)
+                    {
+                        break;
+                    }
+                }
+            }
+            s_types[fullName] = found;
+            return found;
+        }
+
+        static Type Search(IEnumerable<Assembly> assemblies, string fullName)
+        {
+            foreach (Assembly a in assemblies.OrderBy(a => a.GetName().Name == "Game" ? 0 : 1))
+            {
+                Type t = a.GetType(fullName, false);
+                if (t != null)
+                {
+                    return t;
+                }
+            }
+            return null;
+        }
+    }
+}

@@ -1,0 +1,376 @@
+// Stand-in for the Unity engine, written from what src/ calls: not Unity's code.
+// Rendering, animation, audio, physics, cameras and immediate GUI: they keep what is set and
+// draw, play or hit nothing.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Shader : Object { }
+
+    public class Texture : Object { }
+
+    public class Texture2D : Texture { }
+
+    public class Material : Object
+    {
+        readonly Dictionary<string, object> m_values = new Dictionary<string, object>();
+
+        public Material(Shader shader) { this.shader = shader; }
+        public Material(Material source)
+        {
+            shader = source.shader;
+            name = source.name;
+            m_values = new Dictionary<string, object>(source.m_values);
+        }
+
+        public Shader shader { get; set; }
+        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
+
+        T Get<T>(string key, T fallback) { return m_values.TryGetValue(key, out object v) ? (T)v : fallback; }
+
+        public void SetColor(string name, Color value) { m_values[name] = value; }
+        public Color GetColor(string name) { return Get(name, Color.white); }
+        public void SetTexture(string name, Texture value) { m_values[name] = value; }
+        public Texture GetTexture(string name) { return Get<Texture>(name, null); }
+        public void SetFloat(string name, float value) { m_values[name] = value; }
+        public float GetFloat(string name) { return Get(name, 0f); }
+        public void SetTextureOffset(string name, Vector2 value) { m_values[name + "_ST.offset"] = value; }
+        public Vector2 GetTextureOffset(string name) { return Get(name + "_ST.offset", Vector2.zero); }
+        public void SetTextureScale(string name, Vector2 value) { m_values[name + "_ST.scale"] = value; }
+        public Vector2 GetTextureScale(string name) { return Get(name + "_ST.scale", Vector2.one); }
+    }
+
+    public class Renderer : Component
+    {
+        Material[] m_shared = new Material[0];
+        Material[] m_own;
+
+        public bool enabled { get; set; } = true;
+        public bool isVisible { get { return false; } }
+
+        public Material[] sharedMaterials { get { return (Material[])m_shared.Clone(); } set { m_shared = value ?? new Material[0]; m_own = null; } }
+        public Material sharedMaterial { get { return m_shared.Length > 0 ? m_shared[0] : null; } set { sharedMaterials = new[] { value }; } }
+
+        // The renderer's own copies, made on first use, as Unity does.
+        public Material[] materials
+        {
+            get
+            {
+                if (m_own == null)
+                {
+                    m_own = new Material[m_shared.Length];
+                    for (int i = 0; i < m_shared.Length; i++)
+                    {
+                        m_own[i] = m_shared[i] != null ? new Material(m_shared[i]) : null;
+                    }
+                }
+                return (Material[])m_own.Clone();
+            }
+            set { m_shared = value ?? new Material[0]; m_own = m_shared; }
+        }
+        public Material material
+        {
+            get
+            {
+                Material[] all = materials;
+                if (all.Length == 0)
+                {
+                    m_own = m_shared = new[] { new Material((Shader)null) };
+                    all = m_own;
+                }
+                return all[0];
+            }
+            set { materials = new[] { value }; }
+        }
+    }
+
+    public class MeshRenderer : Renderer { }
+
+    public class SkinnedMeshRenderer : Renderer
+    {
+        public bool updateWhenOffscreen { get; set; }
+    }
+
+    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
+
+    public class Camera : Behaviour
+    {
+        public float fieldOfView { get; set; } = 60f;
+        public float nearClipPlane { get; set; } = 0.3f;
+        public float farClipPlane { get; set; } = 1000f;
+        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
+        public Color backgroundColor { get; set; }
+        public float depth { get; set; }
+
+        // The first enabled camera tagged MainCamera.
+        public static Camera main
+        {
+            get
+            {
+                foreach (Object o in EngineLoop.FindAll(typeof(Camera)))
+                {
+                    Camera c = (Camera)o;
+                    if (c.enabled && c.CompareTag("MainCamera"))
+                    {
+                        return c;
+                    }
+                }
+                return null;
+            }
+        }
+
+        public void CopyFrom(Camera other)
+        {
+            fieldOfView = other.fieldOfView;
+            nearClipPlane = other.nearClipPlane;
+            farClipPlane = other.farClipPlane;
+            clearFlags = other.clearFlags;
+            backgroundColor = other.backgroundColor;
+            depth = other.depth;
+            transform.position = other.transform.position;
+            transform.rotation = other.transform.rotation;
+        }
+    }
+
+    public class Light : Behaviour
+    {
+        public Color color { get; set; } = Color.white;
+        public float intensity { get; set; } = 1f;
+        public float shadowStrength { get; set; } = 1f;
+    }
+
+    public class Projector : Behaviour
+    {
+        public float orthographicSize { get; set; } = 10f;
+    }
+
+    public static class RenderSettings
+    {
+        public static Color ambientSkyColor { get; set; }
+        public static Color ambientEquatorColor { get; set; }
+        public static Color ambientGroundColor { get; set; }
+    }
+
+    public static class Gizmos
+    {
+        public static Color color { get; set; } = Color.white;
+        public static void DrawLine(Vector3 from, Vector3 to) { }
+    }
+
+    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+
+    public class GUIStyle
+    {
+        public GUIStyle() { }
+        public GUIStyle(GUIStyle other) { fontSize = other.fontSize; }
+        public int fontSize { get; set; }
+    }
+
+    public class GUISkin : Object
+    {
+        public GUIStyle button { get; set; } = new GUIStyle();
+        public GUIStyle label { get; set; } = new GUIStyle();
+    }
+
+    // Immediate-mode GUI: nothing is drawn and no button is ever pressed.
+    public static class GUI
+    {
+        public static GUISkin skin { get; set; } = new GUISkin();
+        public static bool Button(Rect position, string text) { return false; }
+        public static bool Button(Rect position, string text, GUIStyle style) { return false; }
+    }
+
+    public static class GUILayout
+    {
+        public static void Label(string text) { }
+    }
+
+    public class AudioClip : Object { }
+
+    public class AudioSource : Behaviour
+    {
+        public float volume { get; set; } = 1f;
+        public AudioClip clip { get; set; }
+    }
+
+    public class Collider : Component
+    {
+        public bool enabled { get; set; } = true;
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 size { get; set; } = Vector3.one;
+        public Vector3 center { get; set; }
+    }
+
+    public struct RaycastHit
+    {
+        public Vector3 point { get; set; }
+        public Vector3 normal { get; set; }
+        public Collider collider { get; set; }
+        public Transform transform { get { return collider != null ? collider.transform : null; } }
+    }
+
+    // No physics world: a ray hits nothing.
+    public static class Physics
+    {
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+        {
+            hitInfo = default(RaycastHit);
+            return false;
+        }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
+        {
+            hitInfo = default(RaycastHit);
+            return false;
+        }
+    }
+
+    // ---- animation ----
+
+    public sealed class AnimationEvent
+    {
+        public string functionName { get; set; }
+        public float time { get; set; }
+    }
+
+    public class AnimationClip : Object
+    {
+        readonly List<AnimationEvent> m_events = new List<AnimationEvent>();
+
+        public float length { get; set; }
+        public void AddEvent(AnimationEvent evt) { m_events.Add(evt); }
+        public void SampleAnimation(GameObject go, float time) { }
+    }
+
+    public class AnimationState
+    {
+        public AnimationClip clip { get; internal set; }
+        public string name { get; internal set; }
+        public float speed { get; set; } = 1f;
+        public float time { get; set; }
+        public float normalizedTime { get; set; }
+        public float length { get { return clip != null ? clip.length : 0f; } }
+    }
+
+    // Keeps its clips and what it was told to play; no clip ever plays.
+    public class Animation : Behaviour
+    {
+        readonly Dictionary<string, AnimationState> m_states = new Dictionary<string, AnimationState>();
+
+        public AnimationClip clip { get; set; }
+        public bool playAutomatically { get; set; } = true;
+        public bool isPlaying { get { return false; } }
+
+        public AnimationState this[string name] { get { return m_states.TryGetValue(name, out AnimationState s) ? s : null; } }
+
+        public void AddClip(AnimationClip clip, string newName)
+        {
+            m_states[newName] = new AnimationState { clip = clip, name = newName };
+        }
+        public AnimationClip GetClip(string name) { return this[name]?.clip; }
+        public bool Play() { return clip != null; }
+        public bool Play(string animation) { return m_states.ContainsKey(animation); }
+        public void Stop() { }
+        public void Rewind() { }
+        public void Rewind(string name) { }
+        public bool IsPlaying(string name) { return false; }
+        public void Sample() { }
+    }
+
+    public class RuntimeAnimatorController : Object
+    {
+        public virtual AnimationClip[] animationClips { get { return new AnimationClip[0]; } }
+    }
+
+    public class AnimatorOverrideController : RuntimeAnimatorController
+    {
+        readonly Dictionary<string, AnimationClip> m_overrides = new Dictionary<string, AnimationClip>();
+
+        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+        public override AnimationClip[] animationClips
+        {
+            get { return runtimeAnimatorController != null ? runtimeAnimatorController.animationClips : new AnimationClip[0]; }
+        }
+        public AnimationClip this[string name]
+        {
+            get { return m_overrides.TryGetValue(name, out AnimationClip c) ? c : null; }
+            set { m_overrides[name] = value; }
+        }
+    }
+
+    public struct AnimatorStateInfo
+    {
+        public int fullPathHash { get; internal set; }
+        public float length { get; internal set; }
+        public float normalizedTime { get; internal set; }
+    }
+
+    public struct AnimatorClipInfo
+    {
+        public AnimationClip clip { get; internal set; }
+    }
+
+    public abstract class StateMachineBehaviour : ScriptableObject
+    {
+        public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+        public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+        public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+        public virtual void OnStateMove(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+        public virtual void OnStateIK(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+        public virtual void OnStateMachineEnter(Animator animator, int stateMachinePathHash) { }
+        public virtual void OnStateMachineExit(Animator animator, int stateMachinePathHash) { }
+    }
+
+    // Keeps its parameters and the state it was told to play; nothing animates.
+    public class Animator : Behaviour
+    {
+        readonly Dictionary<int, object> m_params = new Dictionary<int, object>();
+        int m_stateHash;
+
+        public Vector3 rootPosition { get; set; }
+        public Quaternion rootRotation { get; set; } = Quaternion.identity;
+        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+
+        // A stable hash of the name (FNV-1a).
+        public static int StringToHash(string name)
+        {
+            unchecked
+            {
+                uint h = 2166136261;
+                foreach (char c in name)
+                {
+                    h = (h ^ c) * 16777619;
+                }
+                return (int)h;
+            }
+        }
+
+        public void Play(string stateName) { Play(StringToHash(stateName), -1); }
+        public void Play(string stateName, int layer) { Play(StringToHash(stateName), layer); }
+        public void Play(int stateNameHash) { Play(stateNameHash, -1); }
+        public void Play(int stateNameHash, int layer) { m_stateHash = stateNameHash; }
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { fullPathHash = m_stateHash }; }
+        public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) { return default(AnimatorStateInfo); }
+        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) { return new AnimatorClipInfo[0]; }
+        public T[] GetBehaviours<T>() where T : StateMachineBehaviour { return new T[0]; }
+
+        T Get<T>(string name) { return m_params.TryGetValue(StringToHash(name), out object v) && v is T t ? t : default(T); }
+
+        public void SetBool(string name, bool value) { m_params[StringToHash(name)] = value; }
+        public bool GetBool(string name) { return Get<bool>(name); }
+        public void SetInteger(string name, int value) { m_params[StringToHash(name)] = value; }
+        public int GetInteger(string name) { return Get<int>(name); }
+        public void SetFloat(string name, float value) { m_params[StringToHash(name)] = value; }
+        public float GetFloat(string name) { return Get<float>(name); }
+        public void SetTrigger(string name) { m_params[StringToHash(name)] = true; }
+        public void ResetTrigger(string name) { m_params.Remove(StringToHash(name)); }
+        public void SetLookAtPosition(Vector3 lookAtPosition) { }
+        public void SetLookAtWeight(float weight) { }
+        public void Rebind() { m_params.Clear(); m_stateHash = 0; }
+    }
+}
