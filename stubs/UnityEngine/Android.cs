@@ -17,11 +17,11 @@ namespace UnityEngine
         {
             m_className = className;
             m_type = EngineLoop.FindType(className);
-            if (m_type == null)
+            if (m_type == null && instantiate)
             {
                 Debug.LogError(string.Format("AndroidJavaObject: java class {0} not found", className));
             }
-            else if (instantiate)
+            else if (m_type != null && instantiate)
             {
                 m_instance = Activator.CreateInstance(m_type, Unwrap(args));
             }

@@ -38,6 +38,12 @@ namespace UnityEngine
         /// <summary>The name of the scene loaded last.</summary>
         public static string sceneName { get; private set; } = "";
 
+        /// <summary>True while a coroutine waits on a download.</summary>
+        public static bool waitingOnDownload
+        {
+            get { return s_coroutines.Any(co => !co.m_done && co.m_wait == Coroutine.Wait.Other && co.m_waitOther.keepWaiting); }
+        }
+
         /// <summary>The root objects of the live hierarchy.</summary>
         public static GameObject[] roots { get { return s_roots.ToArray(); } }
 
@@ -121,13 +127,23 @@ namespace UnityEngine
             try
             {
                 ParameterInfo[] ps = m.GetParameters();
-                return m.Invoke(target, ps.Length == 0 ? null : new object[] { arg });
+                if (ps.Length == 0)
+                {
+                    return m.Invoke(target, null);
+                }
+                Type pt = ps[0].ParameterType;
+                if (arg is string text && pt != typeof(string) && pt != typeof(object))
+                {
+                    // a message sent with a text argument to a method taking a number or an enum
+                    arg = pt.IsEnum ? Enum.Parse(pt, text) : Convert.ChangeType(text, pt, System.Globalization.CultureInfo.InvariantCulture);
+                }
+                return m.Invoke(target, new object[] { arg });
             }
             catch (TargetInvocationException ex)
             {
                 Debug.Exception(ex.InnerException ?? ex);
             }
-            catch (ArgumentException ex)
+            catch (Exception ex) when (ex is ArgumentException || ex is FormatException || ex is InvalidCastException)
             {
                 Debug.Exception(ex);
             }
@@ -804,6 +820,12 @@ namespace UnityEngine
             foreach (FieldInfo f in SerializedFields(c.GetType()))
             {
                 Type ft = f.FieldType;
+                if (f.GetValue(c) == null && (ft.IsArray || ft == typeof(string) || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))))
+                {
+                    // the serializer leaves no array, list or string null: they stay empty
+                    f.SetValue(c, ft.IsArray ? Array.CreateInstance(ft.GetElementType(), 0) : ft == typeof(string) ? "" : Activator.CreateInstance(ft));
+                    continue;
+                }
                 bool isGo = ft == typeof(GameObject);
                 if (!isGo && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract))
                 {
@@ -920,7 +942,15 @@ namespace UnityEngine
                     }
                     try
                     {
-                        Assembly a = Assembly.LoadFrom(dll);
+                        Assembly a;
+                        try
+                        {
+                            a = Assembly.Load(new AssemblyName(Path.GetFileNameWithoutExtension(dll)));
+                        }
+                        catch (Exception)
+                        {
+                            a = Assembly.LoadFrom(dll);
+                        }
                         found = Search(new[] { a }, fullName);
                     }
                     catch (Exception)
