@@ -51,7 +51,6 @@ namespace UnityEngine
         public bool isVisible { get { return false; } }
 
         public Material[] sharedMaterials { get { return (Material[])m_shared.Clone(); } set { m_shared = value ?? new Material[0]; m_own = null; } }
-        public Material sharedMaterial { get { return m_shared.Length > 0 ? m_shared[0] : null; } set { sharedMaterials = new[] { value }; } }
 
         // The renderer's own copies, made on first use, as Unity does.
         public Material[] materials
@@ -102,7 +101,6 @@ namespace UnityEngine
         public float farClipPlane { get; set; } = 1000f;
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public Color backgroundColor { get; set; }
-        public float depth { get; set; }
 
         // The first enabled camera tagged MainCamera.
         public static Camera main
@@ -112,7 +110,7 @@ namespace UnityEngine
                 foreach (Object o in EngineLoop.FindAll(typeof(Camera)))
                 {
                     Camera c = (Camera)o;
-                    if (c.enabled && c.CompareTag("MainCamera"))
+                    if (c.enabled && c.gameObject.tag == "MainCamera")
                     {
                         return c;
                     }
@@ -128,7 +126,6 @@ namespace UnityEngine
             farClipPlane = other.farClipPlane;
             clearFlags = other.clearFlags;
             backgroundColor = other.backgroundColor;
-            depth = other.depth;
             transform.position = other.transform.position;
             transform.rotation = other.transform.rotation;
         }
@@ -171,7 +168,6 @@ namespace UnityEngine
     public class GUISkin : Object
     {
         public GUIStyle button { get; set; } = new GUIStyle();
-        public GUIStyle label { get; set; } = new GUIStyle();
     }
 
     // Immediate-mode GUI: nothing is drawn and no button is ever pressed.
@@ -192,7 +188,6 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public float volume { get; set; } = 1f;
-        public AudioClip clip { get; set; }
     }
 
     public class Collider : Component
@@ -203,7 +198,6 @@ namespace UnityEngine
     public class BoxCollider : Collider
     {
         public Vector3 size { get; set; } = Vector3.one;
-        public Vector3 center { get; set; }
     }
 
     public struct RaycastHit
@@ -250,9 +244,8 @@ namespace UnityEngine
     {
         public AnimationClip clip { get; internal set; }
         public string name { get; internal set; }
-        public float speed { get; set; } = 1f;
+        public bool enabled { get; set; }
         public float time { get; set; }
-        public float normalizedTime { get; set; }
         public float length { get { return clip != null ? clip.length : 0f; } }
     }
 
@@ -329,7 +322,6 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         readonly Dictionary<int, object> m_params = new Dictionary<int, object>();
-        int m_stateHash;
 
         public Vector3 rootPosition { get; set; }
         public Quaternion rootRotation { get; set; } = Quaternion.identity;
@@ -349,12 +341,8 @@ namespace UnityEngine
             }
         }
 
-        public void Play(string stateName) { Play(StringToHash(stateName), -1); }
-        public void Play(string stateName, int layer) { Play(StringToHash(stateName), layer); }
-        public void Play(int stateNameHash) { Play(stateNameHash, -1); }
-        public void Play(int stateNameHash, int layer) { m_stateHash = stateNameHash; }
-
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { fullPathHash = m_stateHash }; }
+        public void Play(string stateName) { }
+        public void Play(string stateName, int layer) { }
         public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) { return default(AnimatorStateInfo); }
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) { return new AnimatorClipInfo[0]; }
         public T[] GetBehaviours<T>() where T : StateMachineBehaviour { return new T[0]; }
@@ -371,6 +359,6 @@ namespace UnityEngine
         public void ResetTrigger(string name) { m_params.Remove(StringToHash(name)); }
         public void SetLookAtPosition(Vector3 lookAtPosition) { }
         public void SetLookAtWeight(float weight) { }
-        public void Rebind() { m_params.Clear(); m_stateHash = 0; }
+        public void Rebind() { m_params.Clear(); }
     }
 }

@@ -93,7 +93,7 @@ namespace UnityEngine
         }
     }
 
-    public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
+    internal enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
 
     public sealed class GameObject : Object
     {
@@ -110,13 +110,6 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
-        public GameObject(string name, params Type[] components) : this(name, false)
-        {
-            foreach (Type t in components)
-            {
-                AddComponent(t);
-            }
-        }
 
         internal GameObject(string name, bool asset)
         {
@@ -160,8 +153,6 @@ namespace UnityEngine
                 EngineLoop.ActiveChanged(this, !was);
             }
         }
-
-        public bool CompareTag(string tag) { return this.tag == tag; }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type type) { return EngineLoop.AddComponent(this, type); }
@@ -254,7 +245,6 @@ namespace UnityEngine
 
         public void SendMessage(string methodName) { EngineLoop.SendMessage(this, methodName, null, false, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { EngineLoop.SendMessage(this, methodName, value, true, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { EngineLoop.SendMessage(this, methodName, value, true, options); }
         public void BroadcastMessage(string methodName) { EngineLoop.BroadcastMessage(this, methodName, null, false); }
         public void BroadcastMessage(string methodName, object value) { EngineLoop.BroadcastMessage(this, methodName, value, true); }
 
@@ -279,7 +269,6 @@ namespace UnityEngine
         }
         public string tag { get { return m_go.tag; } set { m_go.tag = value; } }
 
-        public bool CompareTag(string tag) { return m_go.tag == tag; }
         public T GetComponent<T>() { return m_go.GetComponent<T>(); }
         public Component GetComponent(Type type) { return m_go.GetComponent(type); }
         public Component GetComponent(string type) { return m_go.GetComponent(type); }
@@ -291,7 +280,6 @@ namespace UnityEngine
         public T GetComponentInParent<T>() { return m_go.GetComponentInParent<T>(); }
         public void SendMessage(string methodName) { m_go.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { m_go.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { m_go.SendMessage(methodName, value, options); }
         public void BroadcastMessage(string methodName) { m_go.BroadcastMessage(methodName); }
         public void BroadcastMessage(string methodName, object value) { m_go.BroadcastMessage(methodName, value); }
     }

@@ -155,7 +155,6 @@ namespace UnityEngine
     public static class Screen
     {
         public static int width { get { return 1280; } }
-        public static int height { get { return 720; } }
         public static int sleepTimeout = SleepTimeout.SystemSetting;
     }
 
@@ -168,7 +167,6 @@ namespace UnityEngine
     public static class QualitySettings
     {
         static int s_level;
-        public static int GetQualityLevel() { return s_level; }
         public static void SetQualityLevel(int index, bool applyExpensiveChanges) { s_level = index; }
     }
 

@@ -30,14 +30,11 @@ namespace UnityEngine
             get { return m_parent != null ? m_parent.rotation * m_localRotation : m_localRotation; }
             set { m_localRotation = m_parent != null ? Quaternion.Inverse(m_parent.rotation) * value : value; }
         }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 lossyScale
+        internal Vector3 lossyScale
         {
             get { return m_parent != null ? Vector3.Scale(m_parent.lossyScale, m_localScale) : m_localScale; }
         }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
         public Vector3 TransformPoint(Vector3 p)
         {
