@@ -1,6 +1,5 @@
 using UnityEngine;
 using Manage;
-using Protocol;
 using System.Collections.Generic;
 
 public class Achievement : MissionSubScene

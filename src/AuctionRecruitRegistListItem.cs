@@ -1,6 +1,4 @@
-using DG.Tweening;
 using Manage;
-using Manage.Tutorial;
 using PlayerRecruit;
 using UnityEngine;
 

@@ -1,8 +1,5 @@
 using UnityEngine;
-using Common;
 using Lorrotix.Platform;
-using FD.Proto;
-using Manage.Account;
 
 /// <summary>
 /// Authentication (login)

@@ -1,7 +1,5 @@
 using UnityEngine;
 using Match;
-using DG.Tweening;
-using Seltanex;
 
 public class BallPhysics : MonoBehaviour
 {

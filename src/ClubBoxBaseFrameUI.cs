@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 
 /// <summary>
 /// Wrapper that builds a shared dialog frame from a Resources prefab at Awake and pushes its own

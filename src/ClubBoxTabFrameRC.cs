@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using DG.Tweening;
 
 /// <summary>
 /// Holds the tab items found under this object and turns them on or off to match the requested

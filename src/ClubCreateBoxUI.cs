@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using GameDB;
 using Manage;
-using DG.Tweening;
 using Club;
 
 /// <summary>

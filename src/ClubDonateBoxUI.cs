@@ -1,4 +1,3 @@
-using DEFINE;
 using GProtocol = Net.GProtocol;
 using Manage;
 using Net;

@@ -1,4 +1,3 @@
-using DEFINE;
 using Manage;
 using System;
 using System.Collections.Generic;

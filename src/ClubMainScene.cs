@@ -1,5 +1,4 @@
 using UnityEngine;
-using Manage.DataProtocol;
 
 public class ClubMainScene : ClubSubScene
 {

@@ -2,7 +2,6 @@ using Club;
 using System;
 using System.Text;
 using UnityEngine;
-using GameDefine;
 
 /// <summary>
 /// Stadium list, selected-stadium panel and the main action button for the occupation screen; the

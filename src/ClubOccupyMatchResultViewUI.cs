@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using GameDefine;
 using Manage;
 using Club;
 

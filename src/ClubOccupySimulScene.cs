@@ -1,9 +1,5 @@
 using Club;
-using DG.Tweening;
-using GameDefine;
 using Manage;
-using Manage.Option;
-using RTRecording;
 using System;
 using UnityEngine;
 

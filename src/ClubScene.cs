@@ -3,8 +3,6 @@ using UnityEngine;
 using System;
 using Club;
 using Match;
-using Network;
-using Guild;
 using Manage;
 
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 
 /// <summary>
 /// Sliding frame prefab that copies its parent panel's depth on Load so it sorts with the panel

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 
 /// <summary>
 /// Builds the slide frame prefab and slides it along the x axis from fromX to endX with the

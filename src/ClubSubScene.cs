@@ -1,5 +1,4 @@
 using UnityEngine;
-using Guild;
 
 /// <summary>
 /// Base for all club sub-scenes; shared managers are read through the owning scene so they follow

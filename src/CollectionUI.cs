@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using TBL;
 
 /// <summary>
 /// Collection screen with two pooled lists, team tabs and the sets of the chosen team; the type

@@ -1,4 +1,3 @@
-using GAME;
 using Match;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using Manage;
-using Table;
 
 /// <summary>
 /// Controller for the attendance window; the open instance is kept in the static inst so server

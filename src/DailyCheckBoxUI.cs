@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine;
 
 using Manage;
-using Table;
 
 /// <summary>
 /// Window view with three tab pages sharing one remaining-time display; tab clicks and close are

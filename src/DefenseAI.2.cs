@@ -1,8 +1,6 @@
 using UnityEngine;
-using GameDefine;
 using System;
 using Match;
-using PitchingNamespace;
 
 public partial class DefenseAI : PlayerAI
 {

@@ -1,6 +1,5 @@
 using System;
 using Match;
-using DG.Tweening;
 using UnityEngine;
 
 public partial class DefenseAIManager

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Match;
-using Chronos;
-using DG.Tweening;
 
 public partial class DefenseAIManager
 {

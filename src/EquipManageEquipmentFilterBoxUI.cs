@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using TeamManage.Equip;
-using DG.Tweening;
 
 /// <summary>
 /// Drop-down box listing equipment filters; picking one reports it and closes the box.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Text;
 using System;
-using DG.Tweening;
 using Manage;
 
 public class EquipManageSceneUI : UIManager

@@ -1,4 +1,3 @@
-using GameDataSheet;
 using System;
 using UnityEngine;
 

@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Melvezo;
 
 #region internal
-using NetGame;
 using Net;
-using NetGameType;
 #endregion
 
 public class FriendSceneProtocol : IProtocol

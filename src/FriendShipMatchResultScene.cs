@@ -1,11 +1,8 @@
 using System;
-using Select;
 using Versus;
 using Match;
 using Auction.App;
-using Manage.Local;
 using Manage.App;
-using Record;
 
 /// <summary>
 /// Sub-scene that steps through the friendly-match result pages in enum order, skipping the reward

@@ -1,6 +1,4 @@
 using UnityEngine;
-using SpriteImages;
-using UIEnum;
 
 /// <summary>
 /// 견제/이닝교대 메시지 UI

@@ -1,6 +1,4 @@
 using UnityEngine;
-using SpriteImages;
-using UIEnum;
 using Unit;
 
 /// <summary>

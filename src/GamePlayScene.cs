@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Net;
 using Match;
-using MatchEvent;
 
 /*-----------------------------------------------------------------------------------
  * @ <file>	        GamePlayScene.cs   

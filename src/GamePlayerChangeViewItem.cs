@@ -1,5 +1,4 @@
 using UnityEngine;
-using UIEnum;
 
 /// <summary>
 /// 선수 교체 정보 아이템

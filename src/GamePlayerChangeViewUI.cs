@@ -1,5 +1,4 @@
 using UnityEngine;
-using UIEnum;
 
 /// <summary>
 /// 게임의 대타, 대주자 뷰 화면

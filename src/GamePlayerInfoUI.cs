@@ -1,11 +1,8 @@
 using UnityEngine;
 using System.Collections;
 using Manage;
-using Manage.Table;
-using Gsc.Core;
 using Match;
 using Coroutine = System.Collections.IEnumerator;
-using Gsc.Atlas.MetaAssets;
 using Unit;
 
 /// <summary>

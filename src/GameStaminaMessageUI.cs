@@ -1,6 +1,4 @@
 using UnityEngine;
-using SpriteImages;
-using UIEnum;
 
 /// <summary>
 /// 스테미너 경고 메시지 UI

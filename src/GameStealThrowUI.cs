@@ -1,6 +1,4 @@
 using UnityEngine;
-using SpriteImages;
-using UIEnum;
 
 /// <summary>
 /// 도루 견제 UI 입니다.

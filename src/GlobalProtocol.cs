@@ -1,6 +1,5 @@
 using System.Net.Sockets;
 using UnityEngine;
-using Zalvito;
 using Manage;
 
 /// <summary>

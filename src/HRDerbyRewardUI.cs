@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using CustomDataStruct;
 
 /** @brief  홈런 더비 모드 뷰어 ui
  */

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using Manage;
 using Unit;
-using Metadata;
 using Match;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using Manage;
-using Metadata;
 using Match;
 
 /// <summary>

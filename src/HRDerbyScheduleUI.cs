@@ -1,5 +1,4 @@
 using UnityEngine;
-using CustomDataStruct;
 
 /** @brief  홈런 더비 모드 뷰어 컨텐츠 단
  */

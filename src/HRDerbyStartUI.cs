@@ -1,4 +1,3 @@
-using CustomDataStruct;
 using UnityEngine;
 
 /** @brief  홈런 더비 시작 화면

@@ -1,10 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using DG.Tweening;
 using LitJson;
 using System.Security.Cryptography;
-using GameDataEditor;
 
 //----------------------------------------------------------------------
 //

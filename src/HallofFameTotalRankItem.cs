@@ -1,6 +1,4 @@
 using System;
-using Con;
-using Network;
 using UnityEngine;
 
 /// <summary>

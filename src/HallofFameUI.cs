@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Con;
 using UnityEngine;
 
 public class HallofFameUI : UIBase {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Manage;
-using Message;
 using Homerun;
 using Match;
 

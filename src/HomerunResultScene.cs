@@ -1,5 +1,4 @@
 using UnityEngine;
-using Manage.UI;
 
 /// <summary>
 /// Result sub-scene: shows the result UI, and on OK or back returns to the main homerun state.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Manage;
 using Unit;
-using DG.Tweening;
 using MLibCs = M2.MLib;
 using UnityEngine.Assertions;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 
-using Constants;
 using Manage;
 
 

@@ -1,15 +1,8 @@
 using System;
 using UnityEngine;
 using Unit;
-using Priority_Queue;
 using MLibCs = M2.MLib;
-using UniRx;
-using UniRx.Triggers;
-using BestHTTP;
-using DG.Tweening;
 using Manage;
-using Manage.Local;
-using Table;
 
 /// <summary>
 /// Login entry scene: sets up the app, network and UI, then runs the CDN, patch, auth and login

@@ -1,7 +1,5 @@
 using UnityEngine;
 using Net;
-using Engine.Util;
-using Garlania.Analytics;
 using Lorrotix.Platform;
 
 /// <summary>

@@ -1,6 +1,4 @@
 using Net;
-using Memory;
-using Invoke;
 using Manage;
 using UnityEngine;
 

@@ -1,10 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Manage;
-using Manage.Localization;
-using AppAD;
 using System.Linq;
-using Protocol;
 using Unit;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 
-using NsCharacterProfile;
 
 // 다승 변경 UI
 // [MatchPopup Changing]

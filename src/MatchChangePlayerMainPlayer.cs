@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 
-using NsCharacterProfile;
 using Card;
 using Match;
 using Unit;

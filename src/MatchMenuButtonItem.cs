@@ -1,5 +1,4 @@
 using UnityEngine;
-using UIEnum;
 
 public class MatchMenuButtonItem : UIBase {
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.ootii.Messages;
 using Manage;
 using Unit;
 using Match;

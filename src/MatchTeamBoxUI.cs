@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DataTable;
 using Season;
 /**
 *  @brief      Season Matchbox UI

@@ -2,7 +2,6 @@ using System;
 
 using UnityEngine;
 
-using Manage.Local;
 using Manage;
 using Unit;
 

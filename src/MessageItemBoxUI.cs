@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using Manage.Local;
 using Manage;
 using Unit;
 

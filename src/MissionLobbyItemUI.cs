@@ -1,5 +1,4 @@
 using System;
-using Con;
 using UnityEngine;
 
 public class MissionLobbyItemUI : UIBase {

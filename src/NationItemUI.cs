@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Manager;
 
 /// <summary>
 /// One nation in the nation grid; it reports its nation ID to the owner when clicked.

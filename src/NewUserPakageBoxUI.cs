@@ -1,5 +1,4 @@
 using UnityEngine;
-using Toast.Gwm;
 
 public class NewUserPakageBoxUI : SpecialUserPakageBoxUI
 {

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Player;
 using Unit;
 using Auction;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Player;
 
 /// <summary>
 /// 통합UI - 카드 정면 그룹

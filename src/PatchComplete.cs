@@ -1,6 +1,5 @@
 using System.Collections;
 using System.IO;
-using Manage.Login;
 using UnityEngine;
 
 public class PatchComplete : LoginState

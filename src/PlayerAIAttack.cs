@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
-using Dw;
 using System.Linq;
-using DG.Tweening;
 using System.Collections.Generic;
 
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Manage;
-using Manage.Local;
 using Manage.App;
 using Auction.App;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Auction;
 using Manage;
 using Net;
-using Protocol;
 using UnityEngine;
 
 public class PlayerDetailUI : MonoBehaviour

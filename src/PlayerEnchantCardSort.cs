@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using System;
 using UnityEngine;
-using Catfish;
 
 /// <summary>
 /// Orders cards for upgrading so that all copies of one player stay together.

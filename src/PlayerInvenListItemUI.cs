@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using Net.Common;
 using Net;
-using Net.Msg;
 using App;
 using Manage;
 using UI;

@@ -1,5 +1,4 @@
 using LitJson;
-using DG.Tweening;
 
 /// <summary>
 /// Has no fields or behaviour of its own yet.

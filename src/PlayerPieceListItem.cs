@@ -1,4 +1,3 @@
-using Manage.Data.TBL;
 using Net;
 using UnityEngine;
 using Manage;

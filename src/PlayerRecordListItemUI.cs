@@ -2,7 +2,6 @@ using UnityEngine;
 using Unit;
 using Manage;
 using TeamManage;
-using Manage.Local;
 
 public class PlayerRecordListItemUI : UIBase
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Auction;
-using Player;
 using PlayerPiece;
 
 /// <summary>

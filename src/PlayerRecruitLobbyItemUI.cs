@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
 using Manage;
-using Manage.Data;
-using Manage.Data.TBL;
 
 /// <summary>
 /// 선수 모집 메인 목록 아이템 ui

@@ -7,7 +7,6 @@ using Net;
 
 using Auction;
 using PlayerPiece;
-using Packet;
 
 public class PlayerRecruitSceneProtocol : IProtocol
 {

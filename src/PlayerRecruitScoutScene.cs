@@ -1,6 +1,4 @@
 using System;
-using Protocols;
-using GAME;
 
 /// <summary>
 /// Scout sub-scene: sends scouts, shows their reports and counts each scout's expiry down every

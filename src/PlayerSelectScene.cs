@@ -1,6 +1,4 @@
 using UnityEngine;
-using ProtocolEnum;
-using Protocol;
 using UI.Lobby;
 
 public class PlayerSelectScene : TeamCreateSubScene

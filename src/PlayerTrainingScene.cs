@@ -1,4 +1,3 @@
-using D2D.Util;
 using Manage;
 using System;
 using System.Collections.Generic;

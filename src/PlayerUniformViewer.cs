@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DG.Tweening;
 
 /// <summary>
 /// Uniform browser that lists every uniform as a button and re-dresses a viewer model when the

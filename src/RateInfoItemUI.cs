@@ -1,9 +1,6 @@
 using UnityEngine;
 
-using Constants;
-using Message;
 using Manage;
-using Detail;
 
 /// <summary>
 /// One record value label. The value shown depends on recordType, which the owning panel sets by

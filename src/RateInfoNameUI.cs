@@ -1,9 +1,6 @@
 using UnityEngine;
 
-using Constants;
-using Message;
 using Manage;
-using Detail;
 
 /// <summary>
 /// One record caption label, driven only by recordType.

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.IO;
 using Match;
-using DG.Tweening;
 
 /// <summary>
 /// 선수 스키닝 Bone의 Scale 값 조절을 위함

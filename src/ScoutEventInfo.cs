@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using Protocol;
-using GameDataConstants;
 
 /// <summary>
 /// Per-kind event state for scouting. Every array slot is filled at construction, so the null

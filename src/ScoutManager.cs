@@ -1,8 +1,6 @@
 using System;
-using Protocol;
 using System.Collections.Generic;
 
-using GameDataConstants;
 
     /// <summary>
     /// Holds the scout lists and the current selection. selectedScouterIndex stores the scout kind,

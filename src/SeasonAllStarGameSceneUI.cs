@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Define;
 using Manage;
 using Season;
 using Unit;

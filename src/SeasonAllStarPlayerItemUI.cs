@@ -1,8 +1,6 @@
 using UnityEngine;
-using Define;
 using Match;
 using Manage;
-using Ui;
 
 /// <summary>
 /// One roster slot bound to a fixed field position, showing the player's card and a mark when it

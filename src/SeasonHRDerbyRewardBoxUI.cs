@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using Define;
-using Define.Match;
 using Manage;
 using Match;
 using Season;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Define;
 using Manage;
 using Season;
 using Match;

@@ -1,8 +1,4 @@
 using UnityEngine;
-using Define;
-using Define.DBTable;
-using Log.Tracker;
-using Protocol;
 
 //=================================================
 // game state

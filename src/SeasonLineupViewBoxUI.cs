@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Unit;
-using DG.Tweening;
 
 /// <summary>
 /// Season lineup viewer that lets the player spend condition or stamina items on the selected

@@ -1,9 +1,7 @@
 using App;
-using Value;
 using System;
 using System.Collections.Generic;
 using Manage;
-using Manage.Local;
 using UnityEngine;
 
 /// <summary>

@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Excel;
-using Value;
 using Manage;
 
-using Game.UI;
 using UnityEngine;
-using Manage.Local;
 
 /// <summary>
 /// Container for the season main tab strip and its three pages. Page events are forwarded to

@@ -1,8 +1,6 @@
 using App;
 using UnityEngine;
-using Value;
 using Manage;
-using Manage.Local;
 
 /// <summary>
 /// Tab strip for the main season pages. Toggles are indexed by the Page value.

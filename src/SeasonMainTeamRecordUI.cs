@@ -1,9 +1,7 @@
 using System;
 using System.Text;
-using Value;
 using Manage;
 using UnityEngine;
-using Manage.Local;
 
 /// <summary>
 /// Two-column team record: the current season (left) and the combined total (right). Each column

@@ -2,13 +2,8 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Manage;
-using Manage.Table;
-using Manage.Localization;
 using Card;
 using Unit;
-using Pvp;
-using Log;
-using Report;
 
 /// <summary>
 /// Progress bar of combo rewards. Each reward slot is placed along the bar at its combo target, and

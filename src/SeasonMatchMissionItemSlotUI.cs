@@ -1,13 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Manage;
-using Manage.Table;
-using Manage.Localization;
 using Card;
 using Unit;
-using Pvp;
-using Log;
-using Report;
 
 /// <summary>
 /// A single combo reward slot, placed horizontally at its combo target on the progress bar.

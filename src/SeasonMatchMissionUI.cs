@@ -1,8 +1,6 @@
 using System.Text;
-using Value;
 using Manage;
 using UnityEngine;
-using Manage.Local;
 
 /// <summary>
 /// Match mission panel. It shows the mission text plus either the target player or, when no player

@@ -1,11 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Manage;
-using Manage.Table;
-using Manage.Localization;
 using Card;
 using Unit;
-using Log;
 using Match;
 
 

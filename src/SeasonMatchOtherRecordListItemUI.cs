@@ -3,8 +3,6 @@ using Manage;
 using Card;
 using Unit;
 using Match;
-using Manage.Table;
-using Manage.Localization;
 
 public class SeasonMatchOtherRecordListItemUI : UIBase
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Net;
 using Match;
-using Manage.Local;
 
 /// <summary>
 /// Wrappers for in-game season messages; each returns whether the protocol call succeeded.

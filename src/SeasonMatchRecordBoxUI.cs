@@ -2,14 +2,9 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Manage;
-using Manage.Table;
-using Manage.Localization;
 using Card;
 using Unit;
-using Log;
 using Match;
-using Report;
-using Pvp;
 
 /// <summary>
 /// Tabbed record box for a season match: one tab each for the match situation, pitcher records and

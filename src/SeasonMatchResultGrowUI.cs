@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using Manage;
-using Manage.Table;
-using Manage.Localization;
 using Card;
 using Unit;
 using Match;

@@ -1,7 +1,5 @@
 using UnityEngine;
 using Manage;
-using Manage.Table;
-using Manage.Localization;
 using Card;
 using Unit;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 using System.Collections.Generic;
 using System.Linq;
 using Match;

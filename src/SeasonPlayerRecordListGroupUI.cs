@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Vocabulary;
 
 /// <summary>
 /// Base class for sortable season record lists; subclasses fill rows in RefreshRecordList and

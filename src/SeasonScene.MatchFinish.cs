@@ -1,5 +1,4 @@
 using UnityEngine;
-using Playseason;
 using Season;
 using System.Collections.Generic;
 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Match;
 using Season;
 using Manage;
-using Manage.Local;
-using Manage.Record;
 
 /// <summary>
 /// Root of season mode: owns the protocol, the sub-scene state manager and the UI, and reads season

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using DG.Tweening;
 
 /// <summary>
 /// Popup where the buyer picks a package's quantity slot and four filter options. The chosen values

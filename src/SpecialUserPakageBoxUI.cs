@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Toast.Gwm;
 
 /// <summary>
 /// Popup that sells the comeback package bundle; isReturnUser picks the banner image, 1 for new

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.IO;
 using UnityEngine;
-using DG.Tweening;
 using LitJson;
 
 public class StadiumTool : MonoBehaviour {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using ProtocolEnum;
-using Protocol;
 using UI.Lobby;
 public class TeamCreateFinalScene : TeamCreateSubScene
 {

@@ -1,5 +1,4 @@
 using System;
-using Manager;
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using Manager;
 
 /// <summary>
 /// State machine over the five creation steps; each Type maps to exactly one sub-scene.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Manage;
-using Manage.Local;
 
 public class TeamDeckIDsInfoUI : UIBase
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using App;
-using Net.Common;
 using Net;
 using Manage;
 using UI;

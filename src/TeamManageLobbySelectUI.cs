@@ -3,7 +3,6 @@ using UnityEngine;
 using App;
 using UI;
 using Net;
-using Net.Common;
 using Manage;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using Manage;
-using Manage.Services;
 
 public class TeamManageRosterScene : TeamManageSubScene
 {

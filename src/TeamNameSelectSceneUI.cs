@@ -1,6 +1,4 @@
 using System;
-using Lorrotix.Localization;
-using Manager;
 using UnityEngine;
 
 public class TeamNameSelectSceneUI : UIBase {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Manager;
 
 /// <summary>
 /// Home nation step; a nation value of -1 means none is chosen.

@@ -2,7 +2,6 @@ using UnityEngine;
 using Unit;
 using System.Collections.Generic;
 using System;
-using Manager;
 
 /// <summary>
 /// Team list shown as a centring carousel; the intro state is shown before the list.

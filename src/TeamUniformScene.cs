@@ -1,6 +1,5 @@
 using System;
 using Net;
-using Net.Common;
 using App;
 using UI;
 

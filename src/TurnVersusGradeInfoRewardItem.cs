@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameEnum;
 using UnitEnum;
 using Manage;
 using Unit;

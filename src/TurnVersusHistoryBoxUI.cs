@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Manage;
-using Manage.Local;
 
 /// <summary>
 /// Popup showing match info, the situation log and pitcher and batter records, with one page

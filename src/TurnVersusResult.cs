@@ -2,10 +2,6 @@ using System;
 
 using UnityEngine;
 using Manage;
-using Manage.Pitching;
-using Manage.Batting;
-using Definitions;
-using DeviceIndependent;
 
 /// <summary>
 /// Sub-scene shown after a turn-versus match; it has one page and leads back to the main sub-scene.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameEnum;
 using Manage;
 using Unit;
 using System.Collections.Generic;

@@ -1,9 +1,6 @@
 using System;
 using GameDB;
 using Match;
-using Message;
-using Ball;
-using Game;
 
 /// <summary>
 /// Drives the in-match tutorial; each Play call dequeues one step from the queue and runs it, so

@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using Constants;
-using Message;
 using Manage;
 using UnitEnum;
-using Detail;
 
 /// <summary>
 /// Shows the active roster's team emblem, deck, uniform and lineup, and both versus modes' records.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 
 /// <summary>
 /// One list row per versus mode, filled by Apply and forwarding clicks to the owner through the

@@ -1,12 +1,9 @@
 using UnityEngine;
 using System;
 
-using Data;
 using Versus;
 using Manage;
-using TeamName;
 using UI;
-using Resource;
 
 /// <summary>
 /// Bottom bar of a friendly match. The local user is the host unless the away team is the playing

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Manager;
 using Random = System.Random;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Manager;
 
 /// <summary>
 /// Bottom panel under the match intro: rank, ranking points, win streak, grade emblem and flag for

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Manager;
 
 /// <summary>
 /// Title strip: result-risk colour and heading, mode name and season for ranked play, team names

@@ -1,9 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Data;
-using Ingame;
-using Message;
-using Red;
 
 /// <summary>
 /// Sub-scene for the action or simulation versus lobby. It wires the shared UI's callbacks on

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using UI;
-using Data;
-using Resource;
 
 /// <summary>
 /// View for the versus lobby. It forwards child widget events to the scene through the public

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using Data;
-using Resource;
 
 /// <summary>
 /// Tab button for one versus mode. The serialized modeType decides both its label and whether it

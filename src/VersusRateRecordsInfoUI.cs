@@ -1,9 +1,6 @@
 using UnityEngine;
 
-using Constants;
-using Message;
 using Manage;
-using Detail;
 
 /// <summary>
 /// Action and Simulation record columns with a shared caption column, aligned by array index.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Manager;
 using Random = System.Random;
 
 /// <summary>

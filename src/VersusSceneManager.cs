@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Manager;
 
 /// <summary>
 /// Holds one sub-scene instance per type, all created up front in Initialize.

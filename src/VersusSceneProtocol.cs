@@ -2,7 +2,6 @@ using Net;
 using Versus;
 using Manage;
 
-using Album;
 using Debug = UnityEngine.Debug;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Manage;
-using Manage.Table;
 
 namespace Club
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Manage;
-using Manage.Table;
 using Unit;
-using GameContents;
 
 namespace Club
 {

@@ -1,6 +1,3 @@
-using Manage.Localization;
-using Manage.Data;
-using GameStatusType;
 
 
 

@@ -1,5 +1,4 @@
 using GameMoney;
-using Manage.Table;
 
 namespace Club
 {

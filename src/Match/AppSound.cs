@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Timers;
 
 /// <summary>
 /// 게임에서 사용되는 사운드를 관리하는 클래스.

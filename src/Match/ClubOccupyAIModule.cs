@@ -1,6 +1,5 @@
 using UnityEngine;
 using Season;
-using Community;
 
 namespace Match
 {

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
-using Common;
-using Data;
 using Manage;
 using UnityEngine;
-using Lobby;
 
 namespace Match
 {

@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Common;
-using Data;
-using Lobby;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

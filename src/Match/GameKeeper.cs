@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using LitJson;
-using DG.Tweening;
 
 namespace Match
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Ball;
 using Unit;
 using UnityEngine;
 

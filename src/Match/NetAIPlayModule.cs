@@ -1,4 +1,3 @@
-using Melvezo;
 using Match;
 using UnityEngine;
 

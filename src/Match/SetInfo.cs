@@ -1,5 +1,3 @@
-using Common;
-using Data;
 using UnityEngine;
 
 namespace Match

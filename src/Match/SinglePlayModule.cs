@@ -1,6 +1,4 @@
 using UnityEngine;
-using Markup;
-using ParameterBase;
 using System.Linq;
 
 namespace Match

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Common;
-using Data;
-using Lobby;
 using Manage;
 
 namespace Match

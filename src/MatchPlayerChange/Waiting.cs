@@ -1,9 +1,7 @@
 using UnityEngine;
 using Unit;
 using Manage;
-using DG.Tweening;
 using Net;
-using DG.Tweening.Core;
 using System;
 using Match;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Match;
 using Season;
-using NewGame;
 using LitJson;
 using System.Net.Sockets;
 using System.Threading;

@@ -2,11 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-using Manage.Local;
-using Manage.Local.Encryption;
-using Manage.Data;
-using Manage.Effect;
-using Soccer;
 
 namespace Net
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Versus;
 using Manage;
-using BackEnd;
 using System;
 
 namespace Net

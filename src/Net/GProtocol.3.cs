@@ -3,11 +3,8 @@ using System;
 using System.Collections.Generic;
 
 using Club;
-using Text;
 using Match;
 using Manage;
-using Manage.Local;
-using InGame;
 
 
 //-------------------------------------------------------------------------------------------------

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Tornefen;
 using Club;
 using Match;
 

@@ -1,9 +1,5 @@
-using DG.Tweening;
-using GameTable;
 using LitJson;
 using Manage;
-using Zalvevio.Library.Json;
-using RapidXml;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -4,7 +4,6 @@ using System;
 using Manage;
 using UnityEngine;
 
-using ProEvo;
 
 namespace Net {
 	public static partial class GProtocol

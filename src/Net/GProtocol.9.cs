@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using Match;
 using Manage;
-using Player;
 
 using Debug = UnityEngine.Debug;
 

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using DG.Tweening;
-using Ingame;
 using Manage;
 using Match;
 using Season;

@@ -8,7 +8,6 @@ namespace Net {
   using Manage;
   using UI;
 
-  using JsonFx.Json;
   using LitJson;
 
   public static partial class GProtocol {
@@ -735,7 +734,6 @@ namespace Net {
   using Manage;
   using UI;
 
-  using JsonFx.Json;
   using LitJson;
 
   public static partial class GProtocol {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Manage;
-using Message;
 
 namespace Season
 {

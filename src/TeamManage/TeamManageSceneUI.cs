@@ -3,11 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using Manage;
-using Manage.Local;
 using TeamManage;
-using Manage.Hangar;
-using Manage.Store;
-using Manage.Hangar.Player;
 
 /// <summary>
 /// Hosts the team-management subscreens, one slot per UIType value, and opens or hides each by that

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using Equip;
-using Manage.Local;
 
 namespace Unit
 {

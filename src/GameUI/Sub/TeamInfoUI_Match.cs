@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 
 using Match;
-using Bubble;
 
 namespace GameUI.Sub
 {

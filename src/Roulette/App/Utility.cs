@@ -1,4 +1,3 @@
-using RouletteEnum;
 
 namespace Roulette.App
 {
