@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Serialization;
 using Homerun;
 
 public class HomerunBuffItemInfoUI : UIBase

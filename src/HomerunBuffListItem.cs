@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Serialization;
 using Homerun;
 
 public class HomerunBuffListItem : UIBase

@@ -2,7 +2,6 @@ using UnityEngine;
 using Manage;
 using Unit;
 using MLibCs = M2.MLib;
-using UnityEngine.Assertions;
 
 /// <summary>
 /// Weekly derby result popup: title with week index, rank, record and up to four prize slots.
