@@ -4,6 +4,7 @@ using System;
 using Club;
 using Match;
 using Manage;
+using Utility = Manage.Utility;
 
 
 /// <summary>

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Net;
 using App;
 using Manage;
-using UI;
 
 /// <summary>
 /// Row holding one card; sprite colour marks the active state.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UI.Lobby;
 
 public class PlayerSelectScene : TeamCreateSubScene
 {

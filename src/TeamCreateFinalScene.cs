@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using UI.Lobby;
 public class TeamCreateFinalScene : TeamCreateSubScene
 {
     TeamCreateFinalSceneUI ui;

@@ -3,7 +3,6 @@ using UnityEngine;
 using App;
 using Net;
 using Manage;
-using UI;
 
 /// <summary>
 /// Lobby sub-scene; it changes sub-scene on a tile click, except that a locked roster B opens the

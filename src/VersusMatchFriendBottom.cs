@@ -3,7 +3,6 @@ using System;
 
 using Versus;
 using Manage;
-using UI;
 
 /// <summary>
 /// Bottom bar of a friendly match. The local user is the host unless the away team is the playing

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using UI;
 
 /// <summary>
 /// View for the versus lobby. It forwards child widget events to the scene through the public

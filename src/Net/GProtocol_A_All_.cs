@@ -6,7 +6,6 @@ namespace Net {
 
   using Match;
   using Manage;
-  using UI;
 
   using LitJson;
 
@@ -732,7 +731,6 @@ namespace Net {
   using Versus;
   using Match;
   using Manage;
-  using UI;
 
   using LitJson;
 
