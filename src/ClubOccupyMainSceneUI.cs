@@ -3,7 +3,6 @@ using Utility = Manage.Utility;
 using System;
 using System.Text;
 using UnityEngine;
-using GameDefine;
 
 /// <summary>
 /// Stadium list, selected-stadium panel and the main action button for the occupation screen; the

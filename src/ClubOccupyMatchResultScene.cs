@@ -1,10 +1,6 @@
 using Club;
-using DG.Tweening;
-using GameDefine;
 using Manage;
 using Utility = Manage.Utility;
-using Manage.Option;
-using RTRecording;
 using System;
 using UnityEngine;
 

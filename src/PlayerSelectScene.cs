@@ -1,6 +1,4 @@
 using UnityEngine;
-using ProtocolEnum;
-using Protocol;
 
 public class PlayerSelectScene : TeamCreateSubScene
 {

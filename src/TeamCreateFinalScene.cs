@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using ProtocolEnum;
-using Protocol;
 public class TeamCreateFinalScene : TeamCreateSubScene
 {
     TeamCreateFinalSceneUI ui;

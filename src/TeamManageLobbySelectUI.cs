@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using App;
 using Net;
-using Net.Common;
 using Manage;
 
 /// <summary>

@@ -3,7 +3,6 @@ using Versus;
 using Manage;
 using Utility = Manage.Utility;
 
-using Album;
 using Debug = UnityEngine.Debug;
 using System;
 using System.Collections.Generic;

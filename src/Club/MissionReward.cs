@@ -1,4 +1,3 @@
-using Manage.Table;
 
 namespace Club
 {

@@ -7,7 +7,6 @@ namespace Net {
   using Match;
   using Manage;
 
-  using JsonFx.Json;
   using LitJson;
 
   public static partial class GProtocol {
@@ -733,7 +732,6 @@ namespace Net {
   using Match;
   using Manage;
 
-  using JsonFx.Json;
   using LitJson;
 
   public static partial class GProtocol {
