@@ -1,5 +1,6 @@
 using System;
 using Manage;
+using Utility = Manage.Utility;
 using Unit;
 using UnityEngine;
 

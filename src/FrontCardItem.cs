@@ -1,5 +1,6 @@
 using UnityEngine;
 using Card;
+using Utility = Card.Utility;
 using Unit;
 using UnitEnum;
 

@@ -2,6 +2,7 @@ using UnityEngine;
 
 using Match;
 using Manage;
+using Utility = Manage.Utility;
 
 public class GameHRModeHitResultItem : UIBase
 {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using Manage;
+using Utility = Manage.Utility;
 using Match;
 using Coroutine = System.Collections.IEnumerator;
 using Unit;

@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using Manage;
+using Utility = Manage.Utility;
 using UnityEngine;
 using Unit;
 using Match;

@@ -2,6 +2,7 @@ using UnityEngine;
 using Unit;
 using Match;
 using Manage;
+using Utility = Manage.Utility;
 
 /// <summary>
 /// Round result panel: the user is always shown on the away side and the AI on the home side, each

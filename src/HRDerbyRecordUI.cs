@@ -2,6 +2,7 @@ using UnityEngine;
 using Match;
 using Unit;
 using Manage;
+using Utility = Manage.Utility;
 
 /// <summary>
 /// Live home-run record for the user and the rival: count, current distance and best distance.

@@ -1,6 +1,7 @@
 using UnityEngine;
 using Unit;
 using Manage;
+using Utility = Manage.Utility;
 
 /// <summary>
 /// Detail panel for the selected batter: base card and stats, plus a button to open the full player

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Manage;
+using Utility = Manage.Utility;
 using Unit;
 using MLibCs = M2.MLib;
 

@@ -3,6 +3,7 @@ using System;
 using UnityEngine;
 
 using Manage;
+using Utility = Manage.Utility;
 using Unit;
 
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using Manage;
+using Utility = Manage.Utility;
 using Unit;
 
 public class MessageItemBoxUI : UIBase

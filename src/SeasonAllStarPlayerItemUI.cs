@@ -1,6 +1,7 @@
 using UnityEngine;
 using Match;
 using Manage;
+using Utility = Manage.Utility;
 
 /// <summary>
 /// One roster slot bound to a fixed field position, showing the player's card and a mark when it

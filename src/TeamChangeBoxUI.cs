@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using Unit;
 using Manage;
+using Utility = Manage.Utility;
 
 public class TeamChangeBoxUI : UIBase 
 {

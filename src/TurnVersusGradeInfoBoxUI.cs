@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnitEnum;
 using Manage;
+using Utility = Manage.Utility;
 using Unit;
 
 //==================================================================//

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Manage;
+using Utility = Manage.Utility;
 using Unit;
 using UnityEngine;
 using UnitEnum;

@@ -5,6 +5,7 @@ using Data = TutorialInGameData;
 using Table = TutorialInGameTBL;
 using Match;
 using Manage;
+using Utility = Manage.Utility;
 
 public static class TutorialLoader
 {
