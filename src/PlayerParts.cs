@@ -818,7 +818,7 @@ public class PlayerParts
         ToggleDisplayGoggle();
 
         if (null != player.setEquipIDs)
-            ActiveSetItemEffect(-1, ((player.playerRole == E_PLAYER_POSITION.ePP_P || Match.E_PLAYER_POSITION.ePP_BATTER == player.playerRole) ? true : false));
+            ActiveSetItemEffect(-1, ((player.playerRole == E_PLAYER_POSITION.ePP_P || E_PLAYER_POSITION.ePP_BATTER == player.playerRole) ? true : false));
     }
 
     public void ActivePartsRole(PartsType eType)

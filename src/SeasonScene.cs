@@ -67,7 +67,7 @@ public partial class SeasonScene : MonoBehaviour, IScene
 
         // Season games use their own inning limit from the common table, set before any match can
         // start.
-        Match.Config.OnGameMaxInning(GameCommonTBL.GetData(GameCommonData.Season_GamePlay_MaxInning));
+        Config.OnGameMaxInning(GameCommonTBL.GetData(GameCommonData.Season_GamePlay_MaxInning));
 
         AdjustScene();
 

@@ -90,8 +90,8 @@ namespace TurnVersus
 			// Only Home and Away are assigned; other field types leave both teams' records
 			// unchanged.
 			switch (teamInfo.fieldType) {
-				case Match.FieldType.Home: gameLoader.homeTeamInfo.seasonRecords = realRecords; break;
-				case Match.FieldType.Away: gameLoader.awayTeamInfo.seasonRecords = realRecords; break;
+				case FieldType.Home: gameLoader.homeTeamInfo.seasonRecords = realRecords; break;
+				case FieldType.Away: gameLoader.awayTeamInfo.seasonRecords = realRecords; break;
 			}
 
 			return true;
