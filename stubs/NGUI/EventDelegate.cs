@@ -38,6 +38,8 @@ public class EventDelegate
     /// <summary>Runs the callback, or the target's parameterless method of that name.</summary>
     public bool Execute()
     {
+        // A target that has been destroyed is not called any more.
+        if ((object)mTarget != null && mTarget == null) return false;
         if (mCallback != null)
         {
             mCallback();
