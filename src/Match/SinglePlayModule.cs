@@ -93,7 +93,7 @@ namespace Match
 			{
 				// In single play, seasons of CakeWalk difficulty lower the global level, but only
 				// from Original.
-				if( Season.Utility.GetSeasonDifficultAISensitive(Singleton<SeasonManager>.Inst.seasonLevel) == GlobalConstLevel.CakeWalk &&
+				if( (GlobalConstLevel)Season.Utility.GetSeasonDifficultAISensitive(Singleton<SeasonManager>.Inst.seasonLevel) == GlobalConstLevel.CakeWalk &&
 					GlobalConstTBL.level == GlobalConstLevel.Original )
 				{
 					GlobalConstTBL.SetLevel( GlobalConstLevel.CakeWalk );
