@@ -32,6 +32,7 @@ namespace UnityEngine
     public static class Resources
     {
         static readonly Dictionary<string, Object> s_loaded = new Dictionary<string, Object>();
+        static readonly Dictionary<string, GameObject> s_prefabs = new Dictionary<string, GameObject>();
 
         static string Root { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
 
@@ -97,11 +98,11 @@ namespace UnityEngine
             }
             else if (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(GameObject))
             {
-                result = EngineLoop.MakePrefab(name);
+                return Prefab(path, name);
             }
             else if (typeof(Component).IsAssignableFrom(systemTypeInstance))
             {
-                result = EngineLoop.MakePrefab(name).GetComponent(systemTypeInstance);
+                return Prefab(path, name).GetComponent(systemTypeInstance);
             }
             else if (!systemTypeInstance.IsAbstract)
             {
@@ -113,6 +114,17 @@ namespace UnityEngine
                 s_loaded[key] = result;
             }
             return result;
+        }
+
+        // One blank prefab per path, whatever type it is asked as.
+        static GameObject Prefab(string path, string name)
+        {
+            if (!s_prefabs.TryGetValue(path, out GameObject prefab) || !prefab)
+            {
+                prefab = EngineLoop.MakePrefab(name);
+                s_prefabs[path] = prefab;
+            }
+            return prefab;
         }
 
         // Text assets: every file of the folder. Other kinds: none.
