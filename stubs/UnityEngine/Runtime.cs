@@ -18,7 +18,7 @@ namespace UnityEngine
         {
             lock (s_lock)
             {
-                Console.Out.WriteLine("[{0}] {1}", level, message);
+                Console.Out.WriteLine("[{0}] {1}", level, message ?? "Null");
                 Console.Out.Flush();
             }
         }
