@@ -20,7 +20,7 @@ public class ClubOccupySimulScene : ClubSubScene
     {
         base.Enter();
 
-        Manage.WaitingUI.Active(true);
+        WaitingUI.Active(true);
 
         Match.Instance.Initialize(clubMgr.occupyMgr.matchDataMgr);
         Match.Instance.Loading();
@@ -50,7 +50,7 @@ public class ClubOccupySimulScene : ClubSubScene
 
     public override void Exit()
     {
-        Manage.WaitingUI.Active(false);
+        WaitingUI.Active(false);
 
         base.Exit();
     }

@@ -70,7 +70,7 @@ public static class GameObjectUtil
         return null;
     }
 
-    public static T FindChildComponentByName<T>(Transform rootObj, string findname) where T : Component
+    public static T FindChildComponentByName<T>(this Transform rootObj, string findname) where T : Component
     {
         // A name match returns its T or null; a matching node's descendants are never searched,
         // but its siblings still are.
@@ -90,7 +90,7 @@ public static class GameObjectUtil
         return null;
     }
 
-    public static T FindChildInComponent<T>(Transform root) where T : Component
+    public static T FindChildInComponent<T>(this Transform root) where T : Component
     {
         // The root counts as a candidate before any descendant.
         T comp = root.GetComponent<T>();

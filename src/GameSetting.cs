@@ -21,7 +21,8 @@ public class GameSetting
         /// <summary>
         /// Count of quality levels, not a selectable level.
         /// </summary>
-        total
+        total,
+        MAX = total
     }
 
     public enum LANGUAGE

@@ -163,6 +163,6 @@ public class LoginScene : MonoBehaviour, IScene
 
         // Every state is registered before the first transition so any state can move to any
         // other, including Error.
-        loginStateMgr.ChangeState(LoginSceneSeq.CDNCheck);
+        loginStateMgr.ChangeState(LoginSceneSeq.CDNCheck, true);
     }
 }

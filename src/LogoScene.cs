@@ -75,7 +75,7 @@ public class LogoScene : MonoBehaviour, IScene
             stepMgr.Add(LogoSceneSeq.FenreTo, sceneUI.uiFenretoLogo);
             stepMgr.Add(LogoSceneSeq.Google, sceneUI.uiGoogleLogo);
             
-            stepMgr.ChangeState(LogoSceneSeq.Google);
+            stepMgr.ChangeState(LogoSceneSeq.Google, true);
         }
 
         return true;
@@ -93,6 +93,14 @@ public class LogoScene : MonoBehaviour, IScene
             sceneUI = null;
             MainUI.CleanUIs();
         }
+    }
+
+    /// <summary>
+    /// The platform's own logo finished (GPListener): go on to the next scene.
+    /// </summary>
+    public void goNextScene()
+    {
+        OnNextStep(LogoSceneSeq.End);
     }
 
     void OnNextEndScene()

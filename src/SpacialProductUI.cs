@@ -238,7 +238,7 @@ public class SpacialProductUI : UIBase
                         // With countryCode always empty this comparison is always false.
                         group_Withdrawal.SetActive(countryCode != null && countryCode == "KR");
                     }
-                    else if (Config.isMLB && GameSetting.Language == GameSetting.LanguageType.English)
+                    else if (Config.isMLB && GameSetting.Language == GameSetting.LANGUAGE.ENG)
                     {
                         group_Withdrawal.SetActive(true);
                     }

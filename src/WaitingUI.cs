@@ -78,12 +78,21 @@ public class WaitingUI : UIBase
 	}
 
 	public static WaitingUI main { get; set; }
-	public static void Active(bool value, string text = null) {
+	public static void Active(bool value = true, string text = null) {
 		if (null != main) {
 			main.SetText (text);
 			main.SetActive (value, false);
         }
     }
+
+	/// <summary>
+	/// Same as above; onHide runs after a call that hides the overlay.
+	/// </summary>
+	public static void Active(bool value, System.Action onHide, string text = null) {
+		Active(value, text);
+		if (false == value && null != onHide)
+			onHide();
+	}
 
     public static void Break()
     {

@@ -1,0 +1,89 @@
+using UnityEngine;
+
+/// <summary>
+/// The app's settings, applied once before anything else runs (LogoScene's Awake, or a scene
+/// started on its own such as GamePlayScene).
+/// </summary>
+public static class AppConfig
+{
+    /// <summary>
+    /// The market whose goods prices apply: the market this build is made for.
+    /// </summary>
+    public static int goodsMarket { get { return BuildConfig.buildMarket; } }
+
+    /// <summary>
+    /// Puts Config in the state this build runs in: the MLB project, data under the app's own
+    /// folder, and the settings files read from the bundled Resources (no CDN patch).
+    /// </summary>
+    public static void Setting()
+    {
+        Config.OnProjectType(Config.ProjectType.MLB);
+        Config.OnDataPath(Application.persistentDataPath);
+        Config.OnSecurity(false);
+        Config.OnPatchMode(false);
+    }
+}
+
+/// <summary>
+/// What the build was made with: its version, the market it is sold in.
+/// </summary>
+public static class BuildConfig
+{
+    public static string VersionName { get { return "1.0.0"; } }
+
+    public static int buildMarket { get { return Service.APP_MARKET_INFO.APP_MARKET_GOOGLE; } }
+
+    /// <summary>
+    /// The language of the device, from which the game's language is chosen on first run.
+    /// </summary>
+    public static SystemLanguage FindLanagage()
+    {
+        return Application.systemLanguage;
+    }
+}
+
+/// <summary>
+/// The addresses of the settings files and patch files on the CDN, under one root.
+/// </summary>
+public static class URL
+{
+    public static string rootURL { get; private set; }
+
+    public static void SetRootURL(string root)
+    {
+        rootURL = root.TrimEnd('/');
+    }
+
+    public static string whiteListURL { get { return rootURL + "/white_list.json"; } }
+    public static string marketConfigURL { get { return rootURL + "/market_config.json"; } }
+    public static string serverConfigURL { get { return rootURL + "/server_config.json"; } }
+    public static string appConfigURL { get { return rootURL + "/app_config.json"; } }
+
+    /// <summary>
+    /// The patch files sit under the server config's patch root when it names one, else under the
+    /// CDN root.
+    /// </summary>
+    public static string resourcesDirURL
+    {
+        get
+        {
+            string root = (null != LoginStateCDNCheck.serverConfig && !string.IsNullOrEmpty(LoginStateCDNCheck.serverConfig.patchRootURL))
+                ? LoginStateCDNCheck.serverConfig.patchRootURL.TrimEnd('/') : rootURL;
+            return root + "/resources";
+        }
+    }
+    public static string resourcesJsonURL { get { return resourcesDirURL + "/resources.json"; } }
+}
+
+/// <summary>
+/// The platform service's constants.
+/// </summary>
+public static class Service
+{
+    public static class APP_MARKET_INFO
+    {
+        public const int APP_MARKET_GOOGLE = 1;
+        public const int APP_MARKET_ONESTORE = 2;
+        public const int APP_MARKET_APPSTORE = 3;
+    }
+}

@@ -1,0 +1,52 @@
+using UnityEngine;
+
+/// <summary>
+/// A colour of the UI, given as 0-255 components (or 0-1 floats), usable wherever an engine Color
+/// is, and written as NGUI's colour code ("[rrggbb]") for coloured text.
+/// </summary>
+public class UIColor
+{
+    public Color color;
+
+    public UIColor(int r, int g, int b, int a = 255) : this(r / 255f, g / 255f, b / 255f, a / 255f) { }
+
+    public UIColor(float r, float g, float b, float a = 1f)
+    {
+        color = new Color(r, g, b, a);
+    }
+
+    public static UIColor WHITE { get { return new UIColor(255, 255, 255); } }
+    public static UIColor White { get { return WHITE; } }
+    public static UIColor Black { get { return new UIColor(0, 0, 0); } }
+    public static UIColor Red { get { return new UIColor(255, 0, 0); } }
+    public static UIColor Blue { get { return new UIColor(0, 0, 255); } }
+    public static UIColor Yellow { get { return new UIColor(255, 255, 0); } }
+    public static UIColor LightGray { get { return new UIColor(192, 192, 192); } }
+
+    public static implicit operator Color(UIColor c)
+    {
+        return null == c ? Color.white : c.color;
+    }
+
+    public static implicit operator UIColor(Color c)
+    {
+        return new UIColor(c.r, c.g, c.b, c.a);
+    }
+
+    static int Byte(float v)
+    {
+        return Mathf.Clamp(Mathf.RoundToInt(v * 255f), 0, 255);
+    }
+
+    /// "[rrggbb]"
+    public override string ToString()
+    {
+        return string.Format("[{0:x2}{1:x2}{2:x2}]", Byte(color.r), Byte(color.g), Byte(color.b));
+    }
+
+    /// text in this colour: "[rrggbb]text[-]"
+    public string ToString(string text)
+    {
+        return string.Format("{0}{1}[-]", ToString(), text);
+    }
+}
