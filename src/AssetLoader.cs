@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 
 /// <summary>
@@ -8,68 +6,26 @@ using UnityEngine;
 /// loaded as static stay for the whole run; the others are dropped by UnloadUnstaticBundle when a
 /// scene ends.
 /// </summary>
-public static class AssetLoader
+public static partial class AssetLoader
 {
-    class Bundle
-    {
-        public AssetBundle bundle;
-        public bool isStatic;
-    }
-
-    static Dictionary<string, Bundle> bundles = new Dictionary<string, Bundle>();
-
-    static string BundleName(string name)
-    {
-        return name.Trim('/').Replace('/', '_').ToLowerInvariant();
-    }
+    // The bundle side (AssetLoader.Bundle.cs) fills these in over the engine's AssetBundle.
+    static partial void OpenBundle(string name, bool isStatic, ref bool opened);
+    static partial void CloseUnstaticBundles();
+    static partial void LoadFromBundle<T>(string bundleName, string name, ref T asset) where T : Object;
 
     /// <summary>
-    /// Loads the bundle file of that name, once; null when the patch did not download it.
+    /// Opens the bundle file of that name, once; false when the patch did not download it.
     /// </summary>
-    public static AssetBundle LoadAssetBundle(string name, bool isStatic = false)
+    public static bool LoadAssetBundle(string name, bool isStatic = false)
     {
-        string key = BundleName(name);
-        Bundle loaded;
-        if (bundles.TryGetValue(key, out loaded))
-        {
-            loaded.isStatic |= isStatic;
-            return loaded.bundle;
-        }
-
-        string path = Path.Combine(Config.assetBundleDir, name);
-        if (!File.Exists(path))
-            path = Path.Combine(Config.assetBundleDir, key);
-        if (!File.Exists(path))
-            return null;
-
-        AssetBundle bundle = AssetBundle.LoadFromFile(path);
-        if (null == bundle)
-        {
-            Debug.LogErrorFormat("[ASSET] bundle load failed : {0}", path);
-            return null;
-        }
-
-        loaded = new Bundle();
-        loaded.bundle = bundle;
-        loaded.isStatic = isStatic;
-        bundles[key] = loaded;
-        return bundle;
+        bool opened = false;
+        OpenBundle(name, isStatic, ref opened);
+        return opened;
     }
 
     public static void UnloadUnstaticBundle()
     {
-        List<string> keys = new List<string>();
-        foreach (KeyValuePair<string, Bundle> pair in bundles)
-        {
-            if (!pair.Value.isStatic)
-                keys.Add(pair.Key);
-        }
-
-        foreach (string key in keys)
-        {
-            bundles[key].bundle.Unload(false);
-            bundles.Remove(key);
-        }
+        CloseUnstaticBundles();
     }
 
     /// <summary>
@@ -86,13 +42,10 @@ public static class AssetLoader
     /// </summary>
     public static T LoadAsset<T>(string bundleName, string name) where T : Object
     {
-        AssetBundle bundle = LoadAssetBundle(bundleName);
-        if (null != bundle)
-        {
-            T asset = bundle.LoadAsset<T>(name);
-            if (null != asset)
-                return asset;
-        }
+        T asset = null;
+        LoadFromBundle<T>(bundleName, name, ref asset);
+        if (null != asset)
+            return asset;
 
         return Resources.Load<T>(bundleName.TrimEnd('/') + "/" + name);
     }

@@ -42,8 +42,8 @@ static public class MainUI {
 		MessageBoxUI.main		= mgr.AddByMake<MessageBoxUI>((int)UI.MessageBox,	new UIResc("BoxUI/MessageBox"));
 
 		// 고정 UI
-		MainBottomUI.main		= mgr.AddByMake<MainBottomUI>((int)UI.MainBottom,	new UIResc("Common/MainBottomUI"));
-		MainTopUI.main			= mgr.AddByMake<MainTopUI>((int)UI.MainTop,	new UIResc("Common/MainTopUI"));
+		MainBottomUI.main		= mgr.AddByMake<MainBottomUI>((int)UI.MainBottomUI,	new UIResc("Common/MainBottomUI"));
+		MainTopUI.main			= mgr.AddByMake<MainTopUI>((int)UI.MainTopUI,	new UIResc("Common/MainTopUI"));
 
 		return true;
 	}
