@@ -1,9 +1,6 @@
 using Club;
-using DG.Tweening;
-using GameDefine;
 using Manage;
-using Manage.Option;
-using RTRecording;
+using Utility = Manage.Utility;
 using System;
 using UnityEngine;
 

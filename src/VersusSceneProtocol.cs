@@ -1,8 +1,8 @@
 using Net;
 using Versus;
 using Manage;
+using Utility = Manage.Utility;
 
-using Album;
 using Debug = UnityEngine.Debug;
 using System;
 using System.Collections.Generic;

@@ -6,9 +6,7 @@ namespace Net {
 
   using Match;
   using Manage;
-  using UI;
 
-  using JsonFx.Json;
   using LitJson;
 
   public static partial class GProtocol {
@@ -733,9 +731,7 @@ namespace Net {
   using Versus;
   using Match;
   using Manage;
-  using UI;
 
-  using JsonFx.Json;
   using LitJson;
 
   public static partial class GProtocol {
