@@ -429,7 +429,7 @@ public class VersusSceneProtocol : IProtocol
 		if (MsgID.Ok == id)
 		{
 			//#Server Request
-			NetworkManager.Inst.UpdateServerInfo(SERVER_TYPE.ASERVER, versusMgr.matchNetIP, versusMgr.matchNetPort);
+			NetworkManager.Inst.UpdateAddress(SERVER_TYPE.ASERVER, versusMgr.matchNetIP, versusMgr.matchNetPort);
 			// R_USER_JOIN is sent only from the connect callback, once the outcome is known.
 			NetworkManager.Inst.ConnectToServerEx(OnSend_R_USER_JOIN, SERVER_TYPE.ASERVER);
 			netMgr.CallBackRecvAx(OnRecvMessageAX);

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using PACKET_PROTOCOL = GStructure.PROTOCOL_TYPE;
-using PROTOCOL_TYPE = Net.Packet.PROTOCOL_TYPE;
 
 namespace Net
 {
