@@ -3,9 +3,8 @@ using UnityEngine;
 using System;
 using Club;
 using Match;
-using Network;
-using Guild;
 using Manage;
+using Utility = Manage.Utility;
 
 
 /// <summary>

@@ -1,9 +1,7 @@
 using UnityEngine;
 using Manage;
 using Unit;
-using DG.Tweening;
 using MLibCs = M2.MLib;
-using UnityEngine.Assertions;
 
 /// <summary>
 /// Weekly derby result popup: title with week index, rank, record and up to four prize slots.

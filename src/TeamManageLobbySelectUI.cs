@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
 using App;
-using UI;
 using Net;
-using Net.Common;
 using Manage;
 
 /// <summary>

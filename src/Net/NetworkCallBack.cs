@@ -9,16 +9,3 @@ public static class NetworkCallBack
     public delegate void OnRecvMessageCx(PROTOCOL_TYPE_CX type, PacketRead reader);
     public delegate void OnConnectResult(NetworkResult result);
 }
-
-/// <summary>
-/// The outcome of NetworkManager.ConnectToServerEx.
-/// </summary>
-public class NetworkResult
-{
-    public readonly bool bResult;
-
-    public NetworkResult(bool bResult)
-    {
-        this.bResult = bResult;
-    }
-}

@@ -149,7 +149,7 @@ public partial class NetworkManager : Singleton<NetworkManager>
             {
                 client.Dispose();
                 Debug.LogWarningFormat("[NET] {0} connect to {1}:{2} failed: {3}", type, host, port, e.Message);
-                Post(() => { if (callback != null) callback(new NetworkResult(false)); });
+                Post(() => { if (callback != null) callback(Outcome(type, e.Message)); });
                 return;
             }
             Post(() => OnConnected(type, generation, client, callback));
@@ -164,7 +164,7 @@ public partial class NetworkManager : Singleton<NetworkManager>
             // Disconnect or another connect came first: this connection is not wanted any more.
             client.Dispose();
             if (callback != null)
-                callback(new NetworkResult(false));
+                callback(Outcome(type, "connection dropped"));
             return;
         }
         s.client = client;
@@ -183,7 +183,12 @@ public partial class NetworkManager : Singleton<NetworkManager>
             Send(type, data.protocol, data.encrypt, data.body, false);
 
         if (callback != null)
-            callback(new NetworkResult(true));
+            callback(Outcome(type, null));
+    }
+
+    private static NetworkResult Outcome(SERVER_TYPE type, string error)
+    {
+        return new NetworkResult { bResult = error == null, strErrorMessage = error, ServerType = type };
     }
 
     public void Disconnect(SERVER_TYPE type)
