@@ -26,7 +26,7 @@ public class AppString : Singleton<AppString>
         Inst.lstString.Clear();
         // The list is cleared before loading, so on failure it stays empty and GetString can only
         // return table text.
-        if ( !Inst.lstString.Load( "AppStringTBL" ) )
+        if ( !Inst.lstString.Load( "AppStringTBL", true ) )
         {
             Debug.LogError( "[TBL] AppStringTBL load failed!" );
             return false;

@@ -58,7 +58,7 @@ public class MissionPackagePurchaseBoxUI : UIBase
         UIUtil.SetLabel(label_Cancel, Manage.Utility.GetString(900082));
         if (!Config.isKBO)
         {
-            if (Config.isMLB && GameSetting.Language == Language.English)
+            if (Config.isMLB && GameSetting.Language == GameSetting.LANGUAGE.ENG)
             {
                 UIUtil.SetActive(go_WithdrawalGroup, true);
                 UIUtil.SetLabel(label_Withdrawal, 936331);

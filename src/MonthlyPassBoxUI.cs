@@ -39,7 +39,7 @@ public class MonthlyPassBoxUI : UIBase
 		monthlyDescUI.Init();
         if (!Config.isKBO)
         {
-            if (Config.isMLB && GameSetting.Language == Language.English)
+            if (Config.isMLB && GameSetting.Language == GameSetting.LANGUAGE.ENG)
             {
                 UIUtil.SetActive(withdrawalGroup, true);
                 UIUtil.SetLabel(label_withdrawal, 936331);                

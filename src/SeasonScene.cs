@@ -342,7 +342,7 @@ public class SeasonScene : MonoBehaviour, IScene
     /// The dialog result is handled only on Ok. A waiting derby starts fresh; one already playing
     /// first reloads its state from the server.
     /// </summary>
-    public void OnHRDerbyStart(Manage.MsgID id)
+    public void OnHRDerbyStart(MsgID id)
     {
         if (MsgID.Ok != id) return;
 
@@ -435,7 +435,7 @@ public class SeasonScene : MonoBehaviour, IScene
     /// Ok asks the server for the season list to start a new season; any other answer returns to
     /// the main menu.
     /// </summary>
-    public void OnNextSeason(Manage.MsgID id)
+    public void OnNextSeason(MsgID id)
     {
         if (MsgID.Ok == id)
         {

@@ -92,7 +92,7 @@ public class TutorialAction_Training : TutorialAction
     {
         training = ActionObject as PlayerTrainingScene;
 
-        List<GameDB.TutorialTrainingData> data = TutorialTrainingTBL.GetData();
+        List<TutorialTrainingData> data = TutorialTrainingTBL.GetData();
         for (int i = 0; i < data.Count; i++)
         {
             PlayerBase player = new PlayerBase(i + 1, data[i].PlayerID);

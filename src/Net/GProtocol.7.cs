@@ -186,7 +186,7 @@ namespace Net
                 // no table row exists for the category the amount is still paid but not shown.
                 if (0 < rewardMoney)
                 {
-                    ItemTBLData data = Manage.ItemTBL.GetDataByCategory(ITEM_EFFECT_CATEGORY.GameMoney);
+                    ItemTBLData data = ItemTBL.GetDataByCategory(ITEM_EFFECT_CATEGORY.GameMoney);
                     if (data != null)
                     {
                         ItemUnitEx unitEx = new ItemUnitEx(data.uID, rewardMoney);
@@ -197,7 +197,7 @@ namespace Net
 
                 if (0 < rewardCash)
                 {
-                    ItemTBLData data = Manage.ItemTBL.GetDataByCategory(ITEM_EFFECT_CATEGORY.Cash);
+                    ItemTBLData data = ItemTBL.GetDataByCategory(ITEM_EFFECT_CATEGORY.Cash);
                     if (data != null)
                     {
                         ItemUnitEx unitEx = new ItemUnitEx(data.uID, rewardCash);
@@ -515,7 +515,7 @@ namespace Net
 
             if (0 < gainMoney)
             {
-                ItemTBLData data = Manage.ItemTBL.GetDataByCategory(ITEM_EFFECT_CATEGORY.GameMoney);
+                ItemTBLData data = ItemTBL.GetDataByCategory(ITEM_EFFECT_CATEGORY.GameMoney);
                 if (data != null)
                     openInfo.obtainItems.Add(new ItemUnitEx(data.uID, gainMoney));
             }
@@ -538,10 +538,10 @@ namespace Net
                 // The piece count is an unsigned 16-bit value, so one player can give up to 65535
                 // pieces.
                 UInt16 pieceCount = reader.ReadUInt16();
-                Manage.PlayerData playerData = Manage.PlayerTBL.GetData(playerKind);
+                PlayerData playerData = PlayerTBL.GetData(playerKind);
                 if (playerData != null)
                 {
-                    int pieceItemID = Manage.PlayerDefineKindTBL.GetPieceItemID(playerData.kind);
+                    int pieceItemID = PlayerDefineKindTBL.GetPieceItemID(playerData.kind);
                     if (0 < pieceItemID)
                     {
                         for (int j = 0; j < pieceCount; j++)
@@ -561,7 +561,7 @@ namespace Net
 
             if (0 < gainMoneyCount)
             {
-                ItemTBLData data = Manage.ItemTBL.GetDataByCategory(ITEM_EFFECT_CATEGORY.GameMoney);
+                ItemTBLData data = ItemTBL.GetDataByCategory(ITEM_EFFECT_CATEGORY.GameMoney);
                 if (data != null)
                     openInfo.obtainItems.Add(new ItemUnitEx(data.uID, gainMoneyCount));
             }
@@ -893,21 +893,21 @@ namespace Net
 
             if (0 < obtainPoint)
             {
-                ItemTBLData data = Manage.ItemTBL.GetDataByCategory(ITEM_EFFECT_CATEGORY.GameMoney);
+                ItemTBLData data = ItemTBL.GetDataByCategory(ITEM_EFFECT_CATEGORY.GameMoney);
                 if (data != null)
                     openInfo.AddObtainItem(data.uID, obtainPoint);
             }
 
             if (0 < obtainCash)
             {
-                ItemTBLData data = Manage.ItemTBL.GetDataByCategory(ITEM_EFFECT_CATEGORY.Cash);
+                ItemTBLData data = ItemTBL.GetDataByCategory(ITEM_EFFECT_CATEGORY.Cash);
                 if (data != null)
                     openInfo.AddObtainItem(data.uID, obtainCash);
             }
 
             if (0 < obtainMileage)
             {
-                ItemTBLData data = Manage.ItemTBL.GetDataByCategory(ITEM_EFFECT_CATEGORY.Mileage);
+                ItemTBLData data = ItemTBL.GetDataByCategory(ITEM_EFFECT_CATEGORY.Mileage);
                 if (data != null)
                     openInfo.AddObtainItem(data.uID, obtainMileage);
             }
@@ -930,7 +930,7 @@ namespace Net
                     if( item.effectCategory == ITEM_EFFECT_CATEGORY.UserPack )
                     {
                         // For user-pack items the count field holds a player kind, not an amount.
-                        Manage.PlayerData player = Manage.PlayerTBL.GetData(nItemCount);
+                        PlayerData player = PlayerTBL.GetData(nItemCount);
                         if( player != null )
                         {
                             PlayerBase new_Player = PlayerFactory.BuildNewCard(nItemCount, enchantLevel, 0);

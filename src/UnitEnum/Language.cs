@@ -13,5 +13,10 @@ namespace UnitEnum
         /// Max is 2, the language count, and can size a per-language table.
         /// </summary>
         Max,
+
+        // Other names callers use for the same two languages.
+        Eng = English,
+        ENG = English,
+        KOR = Korean,
     }
 }
