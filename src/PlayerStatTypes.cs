@@ -1,0 +1,42 @@
+/// <summary>
+/// The batting stats of a PlayerTBL row, in column order (the B_ stats of PlayerAddStat).
+/// </summary>
+public enum BatterStatType
+{
+    LContact = 0,
+    RContact,
+    Power,
+    Throw,
+    Speed,
+    Defense,
+    Eye,
+    Max,
+}
+
+/// <summary>
+/// The pitch slots of a PlayerTBL row: eight, as PitchType.
+/// </summary>
+public enum PitcherPitchType
+{
+    Pitch1 = 0,
+    Pitch2,
+    Pitch3,
+    Pitch4,
+    Pitch5,
+    Pitch6,
+    Pitch7,
+    Pitch8,
+    Max,
+}
+
+/// <summary>
+/// The stats of one pitch, in column order after the pitch id.
+/// </summary>
+public enum PitcherStatType
+{
+    Control = 0,
+    Speed,
+    Move,
+    Power,
+    Max,
+}
