@@ -1,12 +1,9 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using Net.Common;
 using Net;
-using Net.Msg;
 using App;
 using Manage;
-using UI;
 
 /// <summary>
 /// Row holding one card; sprite colour marks the active state.

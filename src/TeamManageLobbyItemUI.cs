@@ -2,9 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
-using Net.Common;
 using App;
-using UI;
 
 
 /// <summary>
