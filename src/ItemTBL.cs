@@ -19,6 +19,14 @@ public class ItemOptionData
 
 public class ItemTBLData
 {
+    /// <summary>
+    /// Item kinds as the shop's main category that sells them.
+    /// </summary>
+    public static class Type
+    {
+        public const int EQUIP_BOX = 3;
+    }
+
     public int uID;
 	public int itemName;
 	public int itemFilter;
