@@ -125,6 +125,7 @@ public class GoodsManager : Singleton<GoodsManager>
 
     public GoodsManager()
 	{
+		InitIAP(new Iap());
 	}
 
 	// 만료시간
@@ -304,7 +305,7 @@ public class GoodsManager : Singleton<GoodsManager>
         return null;
     }
 
-    public void Purchase(string pid, IAP.OnPurchase onPurchase)
+    public void Purchase(string pid, IAP.OnPurchase onPurchase = null)
     {
         if ( appIAP != null )
             appIAP.Purchase( pid, onPurchase );
