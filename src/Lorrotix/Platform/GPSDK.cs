@@ -197,6 +197,13 @@ namespace Lorrotix.Platform
 		/// </summary>
 		public static void InitSDK()
 		{
+			// The plugin calls back by message to the object named GPListener; make it once.
+			if(GameObject.Find("GPListener") == null)
+			{
+				GameObject listener = new GameObject("GPListener");
+				listener.AddComponent<GPListener>();
+				DontDestroyOnLoad(listener);
+			}
 			GPListener.initListener();
 			
 			string gameKey = GPSDKSettings.GameKey;
