@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using Match;
 using Season;
 using Manage;
-using Manage.Local;
-using Manage.Record;
 
 /// <summary>
 /// Root of season mode: owns the protocol, the sub-scene state manager and the UI, and reads season
 /// state from the shared SeasonManager.
 /// </summary>
-public class SeasonScene : MonoBehaviour, IScene
+public partial class SeasonScene : MonoBehaviour, IScene
 {
     public SeasonSceneProtocol sceneProtocol { get; private set; }
     public SeasonSceneUI sceneUI { get; private set; }

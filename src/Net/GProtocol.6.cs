@@ -1,14 +1,9 @@
-using DG.Tweening;
-using GameTable;
 using LitJson;
 using Manage;
-using Zalvevio.Library.Json;
-using RapidXml;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using Base = Net.GProtocol.Base;
 using static Net.GProtocol;
 
 namespace Net
