@@ -113,6 +113,12 @@ public enum DEFENSE_ACTION
 	eDR_1B_SITUATION_END_THROW,
 	eDR_1B_CATCH_GO_DUGOUT,
 
+	// 대기 (명령 없이 안정 상태)
+	eDR_IDLE,
+
+	// 베이스 커버: 달려가서 잡기 / 태그
+	eDR_COVER_BASE_RUN_AND_CATCH = eDR_BASE_RUN_AND_STEP,
+	eDR_COVER_BASE_RUN_AND_TAG = eDR_BASE_RUN_AND_TAG,
 }
 
 /// <summary>

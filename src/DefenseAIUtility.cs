@@ -53,7 +53,7 @@ public class DefenseAIUtility {
 		// 이미 수비해야하는 선수가 포구 했을 경우
 		float fThrowDelayTime = -1.0f;
 
-		Match.PlayerPosition curThrowPlayer = catchPlayerAI.m_Player.position;
+		PlayerPosition curThrowPlayer = catchPlayerAI.m_Player.position;
 		E_PLAYER_POSITION curRelayPlayer = E_PLAYER_POSITION.ePP_NONE;
 
 		// The fielder who has or will have the ball is the one covering nBase, so no throw is

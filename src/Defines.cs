@@ -13,7 +13,7 @@ public enum GlobalConstLevel
 }
 
 /// <summary>
-/// Implicit values in declaration order, and Max is 90, the key count. Hit_Focus_MAX (44) is an
+/// Implicit values in declaration order, and Max is 96, the key count. Hit_Focus_MAX (44) is an
 /// ordinary key, not a bound.
 /// </summary>
 public enum GlobalConstType
@@ -124,6 +124,13 @@ public enum GlobalConstType
 	AIPitchingInside_STRIKE_MIN,
 	AIPitchingInside_BALL_MAX,
 	AIPitchingInside_BALL_MIN,
+
+	Swing_LOCATION_OUTSIDE_HIGH_LEFT,
+	Swing_LOCATION_OUTSIDE_HIGH_RIGHT,
+	Swing_LOCATION_OUTSIDE_LEFT,
+	Swing_LOCATION_OUTSIDE_RIGHT,
+	Swing_LOCATION_OUTSIDE_LOW_LEFT,
+	Swing_LOCATION_OUTSIDE_LOW_RIGHT,
 	Max
 }
 
@@ -335,6 +342,12 @@ public enum HITBALL_CATCH_TYPE
     OutfieldHit_Short,
     OutfieldHit_Long,
     HomeRun,
+    OutfieldHR = HomeRun,
+    // 투수 앞 내야 안타
+    InfieldHit_Pitcher,
+    Max = InfieldHit_Pitcher,
+
+    INVALID = -1,
 }
 
 public enum HOTTIME_EVENT_TYPE
@@ -519,6 +532,8 @@ public enum MOVE_CATCH_TYPE
 	None = 0,
 	Step,
 	Tag,
+
+	NONE = None,
 }
 
 public delegate float ManagerTimeDelegate();

@@ -113,6 +113,7 @@ public enum PlayerAddStat
   , B_Eye               // 선구안
 
   , Max                 // 최대 스탯의 수
+  , MAX = Max
 }
 
 /// <summary>
@@ -205,8 +206,19 @@ public enum PlayerPosition
     P,  C,  FB, SB, TB, SS, LF, CF, RF,
     SP, RP, CP,
 
+    // 대타
+    PH,
+
     // 최대 포지션 번호
-    Max
+    Max,
+
+    NONE = None,
+    MAX = Max,
+    FP_C = C,
+    _1B = FB,
+    ePP_1B = FB,
+    SPITCHER = SP,
+    RPITCHER = RP,
 }
 
 public enum PlayerResourceType
@@ -1004,6 +1016,19 @@ public enum SwingType
 	BuntSwing,
 	BuntFoul,
 	Homerun2,
+
+	// 홈런 모드 / 큰 홈런 스윙
+	DefectFly_Release_Powe,
+	Hit_Downsmall,
+	Non_SwingS1_000,
+	Non_SwingStrike_000,
+
+	// 2스트라이크 헛스윙 (SwingStrike01 ~ SwingBall 중 무작위)
+	SwingStrike01,
+	SwingBall,
+
+	Hut_Center_1_Down,
+	Hut_Center_1_Up,
 }
 
 /// <summary>
@@ -1025,6 +1050,9 @@ public enum THROW_ERROR_TYPE
 	LeftRight,		// 좌우 벗어남
 	High,			// 높이 벗어남
 	Juggle,			// 저글링
+
+	NONE = None,
+	Normal = None,	// 정상 송구 (오류 없음)
 }
 
 public enum TeamCheerCount

@@ -438,10 +438,18 @@ public enum IngameDirectionType
     Contend_home = 69,
 
     /// <summary>
-    /// Values are explicit and run 0 to 69 with no gaps, so Max (70) is both one past the last
+    /// 빠른 포구 (좌타 / 우타)
+    /// </summary>
+    [EnumStringer(Description = "수비 포구 좌")]
+    Catch_IL = 70,
+    [EnumStringer(Description = "수비 포구 우")]
+    Catch_IR = 71,
+
+    /// <summary>
+    /// Values are explicit and run 0 to 71 with no gaps, so Max (72) is both one past the last
     /// value and the member count. A new type takes the next number, and Max moves up with it.
     /// Reordering lines changes no value, but renumbering does. An unset field is 0, which is
     /// Default.
     /// </summary>
-    Max = 70,
+    Max = 72,
 }

@@ -89,7 +89,7 @@ public class MatchChangePlayerInfoBoxUI : UIBase
 			{
 				if (outPlayer.isPitcher)
 				{
-					if (outPlayer.playerBase.mainPosition == Match.PlayerPosition.P || outPlayer.playerBase.mainPosition == Match.PlayerPosition.SP || outPlayer.playerBase.mainPosition == Match.PlayerPosition.RP || outPlayer.playerBase.mainPosition == Match.PlayerPosition.CP)
+					if (outPlayer.playerBase.mainPosition == PlayerPosition.P || outPlayer.playerBase.mainPosition == PlayerPosition.SP || outPlayer.playerBase.mainPosition == PlayerPosition.RP || outPlayer.playerBase.mainPosition == PlayerPosition.CP)
 					{
 						int inning_pitching_outs = outPlayer.recorder.pitcherRecord.record[5];
 						if (inning_pitching_outs == 0)
@@ -100,7 +100,7 @@ public class MatchChangePlayerInfoBoxUI : UIBase
 				}
 
 				// [QATest] BM1-668, BM1-667 - 선발교체 산발출장 연장 교체 불가 수정. (예외 핸들링) - 1회엔 무조건 선발 가능
-				if (Match.Instance.gameMgr.gameInfo.inning != 1 && outPlayer.position == Match.PlayerPosition.SP)
+				if (Match.Instance.gameMgr.gameInfo.inning != 1 && outPlayer.position == PlayerPosition.SP)
 				{
 					bNullPitcher = false;
 				}

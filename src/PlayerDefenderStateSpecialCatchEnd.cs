@@ -74,7 +74,7 @@ public class PlayerDefenderStateSpecialCatchEnd: PlayerStateMachineBase
 
             // With three outs on a fly or line catch type, the inning is over and the fielder
             // heads to the dugout after a random delay.
-            if (Singleton<GameGlobal>.Inst.gameMgr.defenseAIMgr.HitBallCatchType <= DefenseAIMgr.E_HIT_BALL_CATCH_TYPE.ALL_FLY_BACK
+            if (Singleton<GameGlobal>.Inst.gameMgr.defenseAIMgr.HitBallCatchType <= HITBALL_CATCH_TYPE.HardOutfieldFly
                 && Singleton<GameGlobal>.Inst.gameMgr.gameInfo.outCount >= 3)
             {
                 m_Player.aiDefense.ReserveAction_AfterRandomTime(DEFENSE_ACTION.eDR_GO_DUGOUT, true);

@@ -20,7 +20,7 @@ public class PlayerReportPitcherData
 	public PlayerReportPitcherData()
 	{
         courseWeight = new int[(int)PitcherCourse.Max];
-        pitchWeight = new int[(int)PitcherPitchType.Max];
+        pitchWeight = new int[(int)PitchType.Max];
     }
 }
 
@@ -75,7 +75,7 @@ public class PlayerReportPitcherTBL : Singleton<PlayerReportPitcherTBL>, ITable
             {
                 data.courseWeight[i] = int.Parse( strData[n++] );
             }
-            for( int i=0 ; i<(int)PitcherPitchType.Max ; ++i )
+            for( int i=0 ; i<(int)PitchType.Max ; ++i )
             {
                 data.pitchWeight[i] = int.Parse( strData[n++] );
             }

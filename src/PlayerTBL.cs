@@ -211,7 +211,7 @@ public class PlayerData
     /// Fixed at three entries, filled in file order by the loader.
     /// </summary>
     public int[]        pitcherStat = new int[ 3 ];
-    public PlayerPitchStat[] pitchStat = new PlayerPitchStat[ (int)PitcherPitchType.Max ];
+    public PlayerPitchStat[] pitchStat = new PlayerPitchStat[ (int)PitchType.Max ];
 
     // 타자에서만 쓰는거
     public int          hitParamID;
@@ -432,7 +432,7 @@ public class PlayerTBL : Singleton< PlayerTBL >, ITable
             }
 
             // Per pitch type: one pitch ID followed by PitcherStatType.Max stat columns.
-            for (int i = 0; i < (int)PitcherPitchType.Max; ++i)
+            for (int i = 0; i < (int)PitchType.Max; ++i)
             {
                 data.pitchStat[i] = new PlayerPitchStat();
                 data.pitchStat[i].pitchID = int.Parse(strData[n++]);

@@ -1117,7 +1117,7 @@ namespace Match
 				gameInterface.OnTurnResult(gameInfo.turnResult);
 
 				// Home-plate calls use their own sounds, told apart by the runner's target base.
-				if (runner.targetBase == (int)BaseType.Home)
+				if (runner.targetBase == (int)BaseType.Home + 1)
 					gameSound.PlaySound(EffectSoundType.CallHomeOut);
 				else
 					gameSound.PlaySound(EffectSoundType.CallOut);
@@ -1177,7 +1177,7 @@ namespace Match
 
 				gameInterface.OnTurnResult(gameInfo.turnResult, successedPlayer);
 
-				if (runner.targetBase == (int)BaseType.Home)
+				if (runner.targetBase == (int)BaseType.Home + 1)
 					gameSound.PlaySound(EffectSoundType.CallHomeSafe);
 				else
 					gameSound.PlaySound(EffectSoundType.CallSafe);

@@ -26,6 +26,12 @@ namespace Match
         Base_3 = 2,
         Base_H = 3,
         Max = 4,
+
+        First = Base_1,
+        Second = Base_2,
+        Third = Base_3,
+        Home = Base_H,
+        BaseMax = Max,
     }
 
     public enum BuntType : int
@@ -301,6 +307,9 @@ namespace Match
         Power = 2,
         Best = 3,
         Max = 4,
+
+        Fastball = Power,
+        Perfect = Best,
     }
 
     /// <summary>
