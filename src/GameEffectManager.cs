@@ -87,5 +87,7 @@ public enum FieldType
     /// </summary>
     Away = 0,
     Home = 1,
-    Max
+    Max,
+    ChangeAway,
+    ChangeHome,
 }

@@ -3,39 +3,6 @@ using System.Collections.Generic;
 namespace Match
 {
     /// <summary>
-    /// The two sides of a match. Away is 0 and Home 1 (the packets send the side as that byte),
-    /// Max is the count; ChangeAway/ChangeHome name the side whose player change is being applied.
-    /// </summary>
-    public enum FieldType : int
-    {
-        Away = 0,
-        Home = 1,
-        Max = 2,
-
-        ChangeAway,
-        ChangeHome,
-    }
-
-    /// <summary>
-    /// Match settings that a content mode sets before the match is made.
-    /// </summary>
-    public static class Config
-    {
-        public const int defaultMaxInning = 9;
-
-        /// <summary>
-        /// Innings a match is played over; a mode (season, turn versus) sets its own before the
-        /// match starts.
-        /// </summary>
-        public static int gameMaxInning { get; private set; } = defaultMaxInning;
-
-        public static void OnGameMaxInning(int maxInning)
-        {
-            gameMaxInning = (0 < maxInning) ? maxInning : defaultMaxInning;
-        }
-    }
-
-    /// <summary>
     /// The panels of a play screen that follow the match state: each registered panel hears the
     /// state's enter, update and exit.
     /// </summary>
