@@ -67,7 +67,7 @@ public partial class SeasonScene : MonoBehaviour, IScene
 
         // Season games use their own inning limit from the common table, set before any match can
         // start.
-        Match.Config.OnGameMaxInning(GameCommonTBL.GetData(GameCommonData.Season_GamePlay_MaxInning));
+        Config.OnGameMaxInning(GameCommonTBL.GetData(GameCommonData.Season_GamePlay_MaxInning));
 
         AdjustScene();
 
@@ -340,7 +340,7 @@ public partial class SeasonScene : MonoBehaviour, IScene
     /// The dialog result is handled only on Ok. A waiting derby starts fresh; one already playing
     /// first reloads its state from the server.
     /// </summary>
-    public void OnHRDerbyStart(Manage.MsgID id)
+    public void OnHRDerbyStart(MsgID id)
     {
         if (MsgID.Ok != id) return;
 
@@ -433,7 +433,7 @@ public partial class SeasonScene : MonoBehaviour, IScene
     /// Ok asks the server for the season list to start a new season; any other answer returns to
     /// the main menu.
     /// </summary>
-    public void OnNextSeason(Manage.MsgID id)
+    public void OnNextSeason(MsgID id)
     {
         if (MsgID.Ok == id)
         {
