@@ -7,6 +7,15 @@ using UnityEngine;
 /// </summary>
 public static class UIUtil
 {
+    /// <summary>
+    /// The text of a string id in the game's language; the id itself when the table has none.
+    /// </summary>
+    static string TextOf(int textID)
+    {
+        string text = AppString.GetString(textID, (int)GameSetting.Language);
+        return string.IsNullOrEmpty(text) ? textID.ToString() : text;
+    }
+
     //------------------------------------------------------------------ label
     public static void SetLabel(this UILabel label, string text, UIColor color = null)
     {
@@ -20,7 +29,7 @@ public static class UIUtil
 
     public static void SetLabel(UILabel label, int textID, UIColor color = null)
     {
-        SetLabel(label, Manage.Utility.GetString(textID), color);
+        SetLabel(label, TextOf(textID), color);
     }
 
     /// <summary>
@@ -34,7 +43,7 @@ public static class UIUtil
 
     public static void SetLabel(Component root, string childName, int textID, UIColor color = null)
     {
-        SetLabel(root, childName, Manage.Utility.GetString(textID), color);
+        SetLabel(root, childName, TextOf(textID), color);
     }
 
     public static void SetLabel(GameObject root, string childName, string text, UIColor color = null)
@@ -139,7 +148,7 @@ public static class UIUtil
 
     public static void SetButton(UIButton button, bool enable, int textID, UIColor color = null)
     {
-        SetButton(button, enable, Manage.Utility.GetString(textID), color);
+        SetButton(button, enable, TextOf(textID), color);
     }
 
     public static void SetToggle(UIToggle toggle, bool value = true)

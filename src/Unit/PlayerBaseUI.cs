@@ -72,7 +72,7 @@ namespace Unit
 
             // The position shown is the main position when PosType is Main, otherwise the current
             // position; English names unless the setting is another language.
-            SetPlayerPosition(position.enum_PosType == PosType.Main ? playerBase.mainPosition : playerBase.position, position.enum_Language == Language.English);
+            SetPlayerPosition(position.enum_PosType == PositionType.MainPos ? playerBase.mainPosition : playerBase.position, position.enum_Language == Language.English);
         }
 
         #region PlayerNameData
