@@ -23,7 +23,7 @@ public class ClubInterface
 	{
 		get
 		{ 
-			if( clubScene != null && clubScene.sceneMgr.currentScene == ClubSceneType.MAIN ) 
+			if( clubScene != null && clubScene.sceneMgr.currentScene == ClubSubScene.Type.Main ) 
 				return clubScene.sceneMgr.currentObject as ClubMainScene ;
 			
 			return null ;

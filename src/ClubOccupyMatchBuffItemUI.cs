@@ -71,7 +71,7 @@ public class ClubOccupyMatchBuffItemUI : UIBase
 
         if (data.isCashUse)
         {
-            var isOver = Singleton<ClubManager>.Inst.occupyMgr.IsLakeMoney(GameDefine.E_GAME_MONEY.eGM_CASH);
+            var isOver = Singleton<ClubManager>.Inst.occupyMgr.IsLakeMoney(E_GAME_MONEY.eGM_CASH);
             if (isOver)
             {
                 MessageUI.Active(970660);
@@ -82,7 +82,7 @@ public class ClubOccupyMatchBuffItemUI : UIBase
         }
         else
         {
-            var isOver = Singleton<ClubManager>.Inst.occupyMgr.IsLakeMoney(GameDefine.E_GAME_MONEY.eGM_POINT);
+            var isOver = Singleton<ClubManager>.Inst.occupyMgr.IsLakeMoney(E_GAME_MONEY.eGM_POINT);
             if (isOver)
             {
                 MessageUI.Active(970659);

@@ -41,7 +41,7 @@ public class ClubOccupySimulScene : ClubSubScene
 		// scores follows later in OnMatchQuick.
 		Match.GameKeeper.OnSend_INGAME_GAMEEND();
 
-		MessageUI.Active(911177, GameDefine.SystemDefine.SeasonAutoStartDelay, true, false, OnMatchQuick);
+		MessageUI.Active(911177, SystemDefine.SeasonAutoStartDelay, true, false, OnMatchQuick);
     }
 
     public override void Exit()

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class SeasonScene : BaseScene
+public partial class SeasonScene : IScene
 {
 
 }

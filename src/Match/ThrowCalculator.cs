@@ -36,10 +36,10 @@ namespace Match
 			{
 				return false;
 			}
-			PlayerAIAttack runner = GameScene.Instance.gameMgr.playerMgr.runnerMgr.GetRunner(E_PLAYER_POSITION.ePP_BATTER);
+			PlayerAIAttack runner = Instance.gameMgr.playerMgr.runnerMgr.GetRunner(E_PLAYER_POSITION.ePP_BATTER);
 			// The batter must be the runner heading for first base; otherwise the play at first is
 			// not a plain batter race.
-			if (runner.m_Player.playerRole != GameScene.Instance.gameMgr.playerMgr.runnerMgr.GetRunnerAheadToBase(1))
+			if (runner.m_Player.playerRole != Instance.gameMgr.playerMgr.runnerMgr.GetRunnerAheadToBase(1))
 			{
 				return false;
 			}
@@ -89,10 +89,10 @@ namespace Match
 			case DEFENSE_ACTION_BASE.Base1:
 			case DEFENSE_ACTION_BASE.Base2:
 			case DEFENSE_ACTION_BASE.Base3:
-				playerAIAttack = GameScene.Instance.gameMgr.playerMgr.runnerMgr.GetRunner(GameScene.Instance.gameMgr.playerMgr.runnerMgr.GetRunnerAheadToBase((int)TargetBase));
+				playerAIAttack = Instance.gameMgr.playerMgr.runnerMgr.GetRunner(Instance.gameMgr.playerMgr.runnerMgr.GetRunnerAheadToBase((int)TargetBase));
 				break;
 			case DEFENSE_ACTION_BASE.BaseH:
-				playerAIAttack = GameScene.Instance.gameMgr.playerMgr.runnerMgr.GetRunnerByCurrentTargetBase(4, false);
+				playerAIAttack = Instance.gameMgr.playerMgr.runnerMgr.GetRunnerByCurrentTargetBase(4, false);
 				break;
 			}
 			if (playerAIAttack == null)
