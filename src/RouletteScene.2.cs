@@ -55,7 +55,7 @@ public class RouletteSceneProtocol : IProtocol
     {
         Net.GProtocol.OnSend_R_ROULETTE_INFO();
     }
-    private void OnRecv_A_ROULETTE_INFO(Net.PacketRead reader)
+    private void OnRecv_A_ROULETTE_INFO(PacketRead reader)
     {
         Result result = Net.GProtocol.OnRecv_A_ROULETTE_INFO(reader);
 
@@ -85,7 +85,7 @@ public class RouletteSceneProtocol : IProtocol
     {
         return Net.GProtocol.OnSend_R_ROULETTE_RECV(rouletteIndex, btRouletteType, isFreeRoulette, nItemUID).isOK;
     }
-    private void OnRecv_A_ROULETTE_RECV(Net.PacketRead reader)
+    private void OnRecv_A_ROULETTE_RECV(PacketRead reader)
     {
         RouletteResultInfo resultInfo = null;
         Result result = Net.GProtocol.OnRecv_A_ROULETTE_RECV(reader, ref resultInfo);
