@@ -206,11 +206,11 @@ public enum PlayerPosition
     P,  C,  FB, SB, TB, SS, LF, CF, RF,
     SP, RP, CP,
 
-    // 대타
-    PH,
-
     // 최대 포지션 번호
     Max,
+
+    // 대타 (포지션 테이블 밖)
+    PH,
 
     NONE = None,
     MAX = Max,

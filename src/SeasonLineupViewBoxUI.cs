@@ -236,7 +236,7 @@ public class SeasonLineupViewBoxUI : UIBase
             {
                 // Counts players below Normal condition and those at or under half stamina; a null
                 // list leaves both labels unchanged.
-                if (player.condition < PlayerBase.ConditionType.Normal) maxCount++;
+                if (player.condition < ConditionState.Normal) maxCount++;
                 if (player.staminaRate <= 0.5f) maxStamina++;
             }
 
