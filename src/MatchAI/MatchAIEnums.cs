@@ -111,35 +111,47 @@ public static class AttackConst
 }
 
 /// <summary>
-/// Throw motions by the fielder's position and the base thrown to.
+/// The fielders' throw motions that the throw AI tells apart. A fielder's fast throw motion is
+/// kept as the E_DEF_THROW_TYPE_NEW code (family x 100 + variant, e.g. 703 a hook turn), so these
+/// are int codes of that numbering.
 /// </summary>
-public enum DefenseConst
+public static class DefenseConst
 {
-	THROW_MOTION_TOSS_OVER_1B = 0,
-	THROW_MOTION_TOSS_OVER_2B,
-	THROW_MOTION_TOSS_OVER_2B_TURN,
-	THROW_MOTION_TOSS_OVER_3B,
-	THROW_MOTION_TOSS_OVER_3B_TURN,
-	THROW_MOTION_TOSS_OVER_B3_BACK,
-	THROW_MOTION_TOSS_OVER_SS,
-	THROW_MOTION_TOSS_OVER_SS_TURN,
-	THROW_MOTION_TOSS_SIDE_3B,
+	// 토스 (6xx)
+	public const int THROW_MOTION_TOSS_OVER_1B		= 602;
+	public const int THROW_MOTION_TOSS_OVER_2B		= 603;
+	public const int THROW_MOTION_TOSS_OVER_3B		= 604;
+	public const int THROW_MOTION_TOSS_OVER_SS		= 605;
+	public const int THROW_MOTION_TOSS_OVER_3B_TURN	= 606;
+	public const int THROW_MOTION_TOSS_OVER_2B_TURN	= 608;
+	public const int THROW_MOTION_TOSS_OVER_SS_TURN	= 609;
+	public const int THROW_MOTION_TOSS_OVER_B3_BACK	= 610;
+	public const int THROW_MOTION_TOSS_SIDE_3B		= 611;
 
-	THROW_MOTION_THROW_SIDE_1B,
-	THROW_MOTION_THROW_SIDE_2B,
-	THROW_MOTION_THROW_SIDE_RIGHT_1B,
-	THROW_MOTION_THROW_SIDE_RIGHT_3B,
-	THROW_MOTION_THROW_SIDE_RIGHT_SS,
+	// 사이드 스로 (5xx)
+	public const int THROW_MOTION_THROW_SIDE_1B			= 501;
+	public const int THROW_MOTION_THROW_SIDE_2B			= 502;
+	public const int THROW_MOTION_THROW_SIDE_RIGHT_1B	= 503;
+	public const int THROW_MOTION_THROW_SIDE_RIGHT_3B	= 504;
+	public const int THROW_MOTION_THROW_SIDE_RIGHT_SS	= 505;
 
-	THROW_MOTION_THROW_KNEE,
-	THROW_MOTION_THROW_KNEE_2B,
-	THROW_MOTION_THROW_KNEE_3B,
+	// 백사이드 (4xx)
+	public const int THROW_MOTION_THROW_REVERSE		= 401;
 
-	THROW_MOTION_THROW_EASY_BALL,
-	THROW_MOTION_THROW_EASY_BALL_2B,
-	THROW_MOTION_THROW_REVERSE,
-	THROW_MOTION_THROW_JUGGLIGN_01,
-	THROW_MOTION_GO_TO_NEXTBASE,
+	// 베이스 스텝 (8xx)
+	public const int THROW_MOTION_GO_TO_NEXTBASE	= 801;
+
+	// 무릎 (10xx)
+	public const int THROW_MOTION_THROW_KNEE		= 1001;
+	public const int THROW_MOTION_THROW_KNEE_2B		= 1002;
+	public const int THROW_MOTION_THROW_KNEE_3B		= 1003;
+
+	// 쉬운 송구 (12xx)
+	public const int THROW_MOTION_THROW_EASY_BALL		= 1201;
+	public const int THROW_MOTION_THROW_EASY_BALL_2B	= 1202;
+
+	// 저글링 (15xx)
+	public const int THROW_MOTION_THROW_JUGGLIGN_01	= 1501;
 }
 
 /// <summary>
@@ -556,12 +568,13 @@ public enum AnimationShadowType
 }
 
 /// <summary>
-/// Fielder motions that are told apart by number (a fast throw motion is kept as an int).
+/// Fielder motions that the fast-throw timing tells apart; a fast throw motion is kept as an int
+/// code of the E_DEF_THROW_TYPE_NEW numbering (family x 100 + variant).
 /// </summary>
 public enum HumanAction
 {
 	None = 0,
-	TOSS_001,
-	CATCH001_Return,
-	THROW_008,
+	THROW_008 = 108,		// 노멀 송구 8
+	TOSS_001 = 601,			// 토스 1
+	CATCH001_Return = 1801,	// 포구 후 바로 송구
 }
