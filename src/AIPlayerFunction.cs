@@ -263,7 +263,7 @@ public class AIPlayerFunction {
 		if (gameMgr.defenseTeam.pitcher.playerBase.overall - gameMgr.attackTeam.curBatter.playerBase.overall >= 20) bResult = true;
 
 		//! 추가되는 기준 (투수/타자의 컨택과 파워가 평균적으로 낮을 때
-		float fContact = batter.playerStatus.GetStatus(pitcher.isLeftHand ? PlayerStatusType.B_ContactLeft : PlayerStatusType.B_ContactRight);
+		float fContact = batter.playerStatus.GetStatus(pitcher.isLeftHand ? PlayerStatusType.B_ContactL : PlayerStatusType.B_ContactR);
 		float fPower = batter.playerStatus.GetStatus(PlayerStatusType.B_Power);
 
 		// Average of matchup contact and power. With maxStatusLimit 100, an average of 60 or less
@@ -286,7 +286,7 @@ public class AIPlayerFunction {
 	public bool CalcActiveBunt(Player pitcher, Player batter)
 	{
 		//! 타자의 컨택, 파워, 스피드를 체크
-		float fContact = batter.playerStatus.GetStatus(pitcher.isLeftHand ? PlayerStatusType.B_ContactLeft : PlayerStatusType.B_ContactRight);
+		float fContact = batter.playerStatus.GetStatus(pitcher.isLeftHand ? PlayerStatusType.B_ContactL : PlayerStatusType.B_ContactR);
 		float fPower = batter.playerBase.GetStat(PlayerAddStat.B_Power);
 		float fSpeed = batter.playerBase.GetStat(PlayerAddStat.B_Speed);
 
@@ -1358,7 +1358,7 @@ public class AIPlayerFunction {
 					break;	//! 타자 결정
 				} else if (data.statType == 0)	{
 					//! contactRight or contactLeft
-					PlayerStatusType statType = pitcher.isLeftHand ? PlayerStatusType.B_ContactLeft : PlayerStatusType.B_ContactRight;
+					PlayerStatusType statType = pitcher.isLeftHand ? PlayerStatusType.B_ContactL : PlayerStatusType.B_ContactR;
 					if (batter.playerStatus.GetStatus(statType) < pPlayer.playerStatus.GetStatus(statType)) {
 						selectBatterIdx = pPlayer.playerBase.batterIndex;
 						batter = pPlayer;

@@ -712,7 +712,7 @@ public partial class DefenseAI :  PlayerAI
 
             // A new throw scenario is made only when no throw target or throw action exists yet
             // and the runners' turn cannot end yet.
-            if (m_Manager.ThrowTargetPlayer == ROLE.NONE && ThrowAction == DEFENSE_ACTION.eDR_NONE)
+            if (m_Manager.ThrowTargetPlayer == E_PLAYER_POSITION.ePP_NONE && ThrowAction == DEFENSE_ACTION.eDR_NONE)
             {
                 if (m_Manager.playerMgr.runnerMgr.IsEnableTurnEnd() == false)
                 {

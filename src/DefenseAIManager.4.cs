@@ -715,8 +715,8 @@ public partial class DefenseAIManager
             DefenseAI playerPlay = GetDefensePlayer(position);
 			// The base is worked out from the position order, which assumes 1B to 3B line up with
 			// eBase1 onward.
-			playerPlay.MyBase = (DEFENSE_ACTION_BASE)(position - E_PLAYER_POSITION.eBase1 + 1);
-            playerPlay.ActionBase = (DEFENSE_ACTION_BASE)(position - E_PLAYER_POSITION.eBase1 + 1);
+			playerPlay.MyBase = (DEFENSE_ACTION_BASE)(position - E_PLAYER_POSITION.ePP_1B + 1);
+            playerPlay.ActionBase = (DEFENSE_ACTION_BASE)(position - E_PLAYER_POSITION.ePP_1B + 1);
             playerPlay.m_Player.SetPosition(Utility.GetBasePos((int)playerPlay.ActionBase));
             playerPlay.m_Player.LookAt(Vector3.zero);
             playerPlay.SetAction(DEFENSE_ACTION.eDR_ON_BASE, Vector3.zero, -1f, DEFENSE_ACTION.eDR_NONE);

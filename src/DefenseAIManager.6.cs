@@ -256,7 +256,7 @@ public partial class DefenseAIManager {
     private bool IsEnableTryDivingFlyCatch() {
         // Positive when the fielding side leads: if the home team is batting, the score difference
         // is away minus home.
-        int scoreDifferent = gameMgr.gameInfo.inningType == E_INTEAM.eTA_HOME ?
+        int scoreDifferent = gameMgr.gameInfo.inningType == Match.InningType.Bottom ?
             gameMgr.gameInfo.awayScore - gameMgr.gameInfo.homeScore :
             gameMgr.gameInfo.homeScore - gameMgr.gameInfo.awayScore;
         int baseRunnerCount = playerMgr.runnerMgr.GetBaseRunnerCount();

@@ -261,27 +261,27 @@ public class FriendShipMatchMainUI : UIManager
     /// </summary>
     public void OnInningAction1()
     {
-        onModeChange.Invoke(1, (int)GameRule.BestPractice, (int)PlayType.Action);
+        onModeChange.Invoke(1, (int)GameRule.Normal, (int)PlayType.Play);
     }
 
     public void OnInningAction4()
     {
-        onModeChange.Invoke(4, (int)GameRule.BestPractice, (int)PlayType.Action);
+        onModeChange.Invoke(4, (int)GameRule.Normal, (int)PlayType.Play);
     }
 
     public void OnInningAction9()
     {
-        onModeChange.Invoke(9, (int)GameRule.BestPractice, (int)PlayType.Action);
+        onModeChange.Invoke(9, (int)GameRule.Normal, (int)PlayType.Play);
     }
 
     public void OnInningFullCount()
     {
-        onModeChange.Invoke(9, (int)GameRule.FullCount, (int)PlayType.Action);
+        onModeChange.Invoke(9, (int)GameRule.FullCount, (int)PlayType.Play);
     }
 
     public void OnInningSimul()
     {
-        onModeChange.Invoke(9, (int)GameRule.BestPractice, (int)PlayType.Simul);
+        onModeChange.Invoke(9, (int)GameRule.Normal, (int)PlayType.Simul);
     }
 
     public void OnShowGround()

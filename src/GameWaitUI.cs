@@ -34,7 +34,7 @@ public class GameWaitUI : UIBase, IGameStateUI
         string message = Manage.Utility.GetStringFormat(910330, new object[]{
                         team.teamInfo.teamName,
                         gameScore.inning,
-                        Manage.Utility.GetString(gameScore.inningType == GameInfo.InningType.Top ? 910020 : 910021),
+                        Manage.Utility.GetString(gameScore.inningType == InningType.Top ? 910020 : 910021),
                         Manage.Utility.GetString(bWhat == false ? 910073 : 910072) });
         // A max-float duration keeps the message up until OnExit closes it.
         MessageUI.Active(message, float.MaxValue);

@@ -374,7 +374,7 @@ public class HomerunManager : Singleton<HomerunManager>
     private bool ApplyHRGameInfo()
     {
         const int roundNo = 1;
-        DerbyRound derbyRounds = null;
+        Match.HRDerbyRounds derbyRounds = null;
 
         Match.HRDerby hrInfo = new Match.HRDerby(roundNo);
         hrInfo.info.Reset(HRDerbyStatus.Playing, 0, false, 0);

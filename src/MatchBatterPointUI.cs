@@ -103,7 +103,7 @@ public class MatchBatterPointUI : UIBase, Match.IGameStateUI
 		// Hidden during homerun mode, but the size is still recomputed.
 		UIUtil.SetActive(this.sprite_ContactBox, !this.gameMgr.isHomerun);
 		// Uses the left-hand contact stat against a left-handed pitcher.
-		float status = this.batter.playerStatus.GetStatus((!this.pitcher.isLeftHand) ? Match.PlayerStatusType.B_Contact : Match.PlayerStatusType.B_ContactLeft);
+		float status = this.batter.playerStatus.GetStatus((!this.pitcher.isLeftHand) ? Match.PlayerStatusType.B_ContactR : Match.PlayerStatusType.B_ContactL);
 		// Normalises the stat into 0..1 between the global limits, then sizes the box between the
 		// configured min and max extents; e.g. a ratio of 0.5 with min 0.2 and max 0.4 gives 0.3.
 		float num = Match.Utility.Ratio(Singleton<GameGlobal>.Inst.minStatusLimit, Singleton<GameGlobal>.Inst.maxStatusLimit, status);

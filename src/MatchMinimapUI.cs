@@ -194,7 +194,7 @@ public class MatchMinimapUI : UIBase, IGameStateUI {
 
 
 
-        if (runner.runState == RunState.NONE) {
+        if (runner.runState == E_RUN_STATE.None) {
 
             return false;
 

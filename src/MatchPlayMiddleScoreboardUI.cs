@@ -32,7 +32,7 @@ public class MatchPlayMiddleScoreboardUI : MonoBehaviour
 		Set(0, gameResult.awayScore, awayTeam.teamNo, awayTeam.teamName);
 		Set(1, gameResult.homeScore, homeTeam.teamNo, homeTeam.teamName);
 
-		if (gameResult.gameScore.inningType == Match.GameScore.InningType.TOP)
+		if (gameResult.gameScore.inningType == Match.InningType.Top)
 		{
 			UIUtil.SetLabel(label_inning, Manage.Utility.GetStringFormat(915021, gameResult.gameScore.inning.ToString()));
 		}
@@ -43,7 +43,7 @@ public class MatchPlayMiddleScoreboardUI : MonoBehaviour
 
 		// The header text depends on whether the user's team is the one batting. Away bats in the
 		// TOP half and home bats otherwise.
-		if (gameResult.gameScore.inningType == Match.GameScore.InningType.TOP)
+		if (gameResult.gameScore.inningType == Match.InningType.Top)
 		{
 			UIUtil.SetLabel(label, awayTeam.isUserTeam ? 915085 : 915086);
 		}

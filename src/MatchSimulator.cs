@@ -731,7 +731,7 @@ public class MatchSimulator
         float rndVal = UnityEngine.Random.Range(0.0f, 100.0f);
 
         // 상대 투수에 따른 타자 스탯 차등 적용..
-        float meAvg = GetStat(batter, pitcher.isLeftHand ? Match.PlayerStatusType.B_AvgAgL : Match.PlayerStatusType.B_AvgAgR);
+        float meAvg = GetStat(batter, pitcher.isLeftHand ? Match.PlayerStatusType.B_ContactL : Match.PlayerStatusType.B_ContactR);
         float powerV = GetStat(batter, Match.PlayerStatusType.B_Power);
         float eyeV = GetStat(batter, Match.PlayerStatusType.B_BattingEye);
         float speedV = GetStat(batter, Match.PlayerStatusType.C_Speed);

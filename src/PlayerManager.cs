@@ -1295,7 +1295,7 @@ public class PlayerManager{
         float bz2 = GameConfigTBL.GetData(GameConfigType.StrikeZoneEndPerone);
         float timingRatio = Utility.Ratio(bz1, bz2, distance); // 0 ~ 1
 
-        float batterContectRate = m_PlayerBatter.playerStatus.GetStatus(m_PlayerPitcher.isLeftHand == false ? PlayerStatusType.B_ContactVsRight : PlayerStatusType.B_ContactVsLeft); // 컨택 능력치
+        float batterContectRate = m_PlayerBatter.playerStatus.GetStatus(m_PlayerPitcher.isLeftHand == false ? PlayerStatusType.B_ContactR : PlayerStatusType.B_ContactL); // 컨택 능력치
 
         float CatchPosX = GameConfigTBL.GetData(GameConfigType.CatcherMotionZone_Width);
         float CatchPosY = GameConfigTBL.GetData(GameConfigType.CatcherMotionZone_Height);
@@ -1446,7 +1446,7 @@ public class PlayerManager{
         float bz2 = GameConfigTBL.GetData(GameConfigType.StrikeZoneEndPerone);
         float timingRatio = Utility.Ratio(bz1, bz2, distance); // 0 ~ 1
 
-        float batterContectRate = m_PlayerBatter.playerStatus.GetStatus(m_PlayerPitcher.isLeftHand == false ? PlayerStatusType.B_ContactVsRight : PlayerStatusType.B_ContactVsLeft); // 컨택 능력치
+        float batterContectRate = m_PlayerBatter.playerStatus.GetStatus(m_PlayerPitcher.isLeftHand == false ? PlayerStatusType.B_ContactR : PlayerStatusType.B_ContactL); // 컨택 능력치
         float batterEyeRate = m_PlayerBatter.playerStatus.GetStatus(PlayerStatusType.B_BattingEye); // 선구안 능력치
         float batterPowerRate = m_PlayerBatter.playerStatus.GetStatus(PlayerStatusType.B_Power); // 파워 능력치
 

@@ -14,7 +14,7 @@ public class SeasonDefaultUpStatData
     public SeasonDefaultUpStatData(int diff, int pos)
     {
         key = new Key(diff, (PlayerPosition)pos);
-        stats = new byte[(int)BatterStat.Max];
+        stats = new byte[(int)PlayerAddStat.Max];
     }
 
     /// <summary>
@@ -64,7 +64,7 @@ public class SeasonDefaultUpStatTBL : Singleton<SeasonDefaultUpStatTBL>, ITable
             return false;
 
         string[] datas;
-        // Each row has difficulty, position and level, followed by exactly BatterStat.Max stat
+        // Each row has difficulty, position and level, followed by exactly PlayerAddStat.Max stat
         // columns. A stat value above 255 makes byte.Parse throw.
         while (tr.ReadLine(out datas))
         {
@@ -75,7 +75,7 @@ public class SeasonDefaultUpStatTBL : Singleton<SeasonDefaultUpStatTBL>, ITable
 
             SeasonDefaultUpStatData data = new SeasonDefaultUpStatData(diff, pos);
             data.level = int.Parse(datas[index++]);
-            for (int k = 0; k < (int)BatterStat.Max; ++k)
+            for (int k = 0; k < (int)PlayerAddStat.Max; ++k)
                 data.stats[k] = byte.Parse(datas[index++]);
 
             // A repeated combination of difficulty and position makes Add throw.

@@ -93,7 +93,7 @@ public class SeasonMatchTopTitleUI : UIBase
     private int     GetStringIDByPlayType(SeasonManager sMgr)
     {
         if (sMgr.playQuick)                         return 910950;  // 퀵모드
-        if (sMgr.playType == Match.PlayType.Normal) return 910951;  // 일반모드
+        if (sMgr.playType == Match.PlayType.Play) return 910951;  // 일반모드
         if (sMgr.playType == Match.PlayType.Simul)  return 910952;  // 시뮬모드
         return  910951;
     }

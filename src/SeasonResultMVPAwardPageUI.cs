@@ -62,19 +62,19 @@ public class SeasonResultMVPAwardPageUI : UIBase
             switch (index)
             {
                 case 0:     //-----타율, 방어율-----
-                    record = (isPitcher == false) ? PlayerRecord.병_타율 : PlayerRecord.투_방어율;
+                    record = (isPitcher == false) ? PlayerRecord.B_AVG : PlayerRecord.P_ERA;
                     break;
                 case 1:     //-----홈런, 다승-----
-                    record = (isPitcher == false) ? PlayerRecord.병_홈런 : PlayerRecord.투_승리;
+                    record = (isPitcher == false) ? PlayerRecord.B_Homerun : PlayerRecord.P_Win;
                     break;
                 case 2:     //-----타점, 구속-----
-                    record = (isPitcher == false) ? PlayerRecord.병_타점 : PlayerRecord.투_구속;
+                    record = (isPitcher == false) ? PlayerRecord.B_RBI : PlayerRecord.투_구속;
                     break;
                 case 3:     //-----도루, 세이브-----
-                    record = (isPitcher == false) ? PlayerRecord.병_도루 : PlayerRecord.투_세이브;
+                    record = (isPitcher == false) ? PlayerRecord.B_StealSuccess : PlayerRecord.P_Save;
                     break;
                 case 4:     //-----출루율, 탈삼진-----
-                    record = (isPitcher == false) ? PlayerRecord.병_출루율 : PlayerRecord.투_삼진;
+                    record = (isPitcher == false) ? PlayerRecord.B_OBP : PlayerRecord.P_PStrikeOut;
                     break;
                 case 5:     //-----WAR, WAR-----
                     record = (isPitcher == false) ? PlayerRecord.병_WAR : PlayerRecord.투_WAR;

@@ -211,7 +211,7 @@ public class TutorialAction_Roaster : TutorialAction
     {
         TeamManageRosterScene scene = ActionObject as TeamManageRosterScene;
 
-        List<GameDB.TutorialRosterLineupData> lineup = GameDB.TutorialRosterLineupTBL.GetData(1);
+        List<TutorialRosterLineupData> lineup = TutorialRosterLineupTBL.GetData(1);
         for(int i = 0; i<lineup.Count; i++)
         {
             // Lineup cards get unique IDs starting at 1 and inventory cards start at 50, so the
@@ -233,7 +233,7 @@ public class TutorialAction_Roaster : TutorialAction
             }
         }
 
-        lineup = GameDB.TutorialRosterLineupTBL.GetData(2);
+        lineup = TutorialRosterLineupTBL.GetData(2);
         for (int i = 0; i < lineup.Count; i++)
         {
             PlayerBase player = new PlayerBase(50 + i, lineup[i].PlayerUID);

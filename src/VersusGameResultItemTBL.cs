@@ -96,7 +96,7 @@ public class VersusGameResultItemTBL : Singleton<VersusGameResultItemTBL>, ITabl
             case Versus.eModeType.Friendly:
                 // A friendly match with any other play type leaves mode at 0, which then only
                 // matches rows whose mode column is 0.
-                if (playType == Match.PlayType.Auto)
+                if (playType == Match.PlayType.Simul)
 	                mode = 3;
 	            else if (playType == Match.PlayType.Simul)
 	                mode = 4;

@@ -34,7 +34,7 @@ public class VersusMatchStartScene : VersusSubScene
 
         // The countdown only runs while the match is in None or Buff status; any other status
         // freezes it.
-        if(versusMgr.matchStatus == Match.MatchStatus.None || versusMgr.matchStatus == Match.MatchStatus.Buff)
+        if(versusMgr.matchStatus == Match.MatchStatus.Init || versusMgr.matchStatus == Match.MatchStatus.Buff)
         {
             // Stops the countdown after the packet goes out, so it is sent only once per Enter.
             if(isPacketSend)

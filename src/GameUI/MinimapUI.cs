@@ -161,7 +161,7 @@ namespace GameUI
 			}
 
 			// Runners that have not started running are hidden as well.
-			if (runner.runState == RunState.None) {
+			if (runner.runState == E_RUN_STATE.None) {
 				return false;
 			}
 

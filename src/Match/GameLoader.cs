@@ -314,15 +314,15 @@ namespace Match
           }
           else if (gameMgr.isTurnVersus)
           {
-              gameMgr.SetGameState(this.isContinue ? StateType.Pitching : StateType.GameStart);
+              gameMgr.SetGameState(this.isContinue ? StateType.PitchAndSteal : StateType.StartWait);
           }
           else if (gameMgr.isTutorial)
           {
-              gameMgr.SetGameState(this.isContinue ? StateType.Pitching : StateType.TutorialGameStart);
+              gameMgr.SetGameState(this.isContinue ? StateType.PitchAndSteal : StateType.StartWait);
           }
           else
           {
-              gameMgr.SetGameState(this.isContinue ? StateType.Pitching : StateType.GameStart);
+              gameMgr.SetGameState(this.isContinue ? StateType.PitchAndSteal : StateType.StartWait);
           }
           return true;
       }

@@ -10,6 +10,11 @@ namespace Match
 		public delegate void delegateVoid();
 		public static delegateVoid onRefreshStrikeZone;
 
+		/// <summary>
+		/// The match's game manager, as Match.Instance holds it.
+		/// </summary>
+		public static GameManager Instance { get { return global::Match.Instance.gameMgr; } }
+
 		public int playCount { get; private set; }
 		public GameInfo gameInfo { get; private set; }                              // 게임의 상태정보
 		GameState gameState { get; set; }                                           // 게임 상태 State 패턴
@@ -85,7 +90,7 @@ namespace Match
 		{
 			get
 			{
-				return curModuleType == PlayModuleType.Local ||
+				return curModuleType == PlayModuleType.Single ||
 					curModuleType == PlayModuleType.SingleAI ||
 					curModuleType == PlayModuleType.SingleView ||
 					isTurnVersus;
@@ -105,7 +110,7 @@ namespace Match
 			get
 			{
 				return
-					curModuleType == PlayModuleType.Local ||
+					curModuleType == PlayModuleType.Single ||
 					curModuleType == PlayModuleType.Network ||
 					isTutorial ||
 					isHomerun ||
@@ -1426,7 +1431,7 @@ namespace Match
 					{
 						switch (gameSituationInfo.situation)
 						{
-							case GameSituationType.PLAYER:
+							case GameSituationType.HIT:
 							case GameSituationType.HIT_2B:
 							case GameSituationType.HIT_3B:
 							case GameSituationType.HR:

@@ -280,8 +280,8 @@ namespace Match
 					if(gameMgr.awayTeam.isMyTeam) gameInfo.mainClient = false;
 				}
 				else
-				if( (MatchPlayerStatus.None == homeMatchPlayerStatus && MatchPlayerStatus.Wait == awayMatchPlayerStatus)
-			   	 ||(MatchPlayerStatus.None == awayMatchPlayerStatus && MatchPlayerStatus.Wait == homeMatchPlayerStatus)	)
+				if( (MatchPlayerStatus.Disconnect == homeMatchPlayerStatus && MatchPlayerStatus.Wait == awayMatchPlayerStatus)
+			   	 ||(MatchPlayerStatus.Disconnect == awayMatchPlayerStatus && MatchPlayerStatus.Wait == homeMatchPlayerStatus)	)
 			   	{
 					OnSend_N_PLAYER_STATUS(MatchPlayerStatus.View);
 			   	}
@@ -334,7 +334,7 @@ namespace Match
 				}
 				
 				// none
-				if(MatchPlayerStatus.None == homeMatchPlayerStatus)
+				if(MatchPlayerStatus.Disconnect == homeMatchPlayerStatus)
 				{
 					if(gameMgr.awayTeam.isControl || MatchPlayerStatus.View == awayMatchPlayerStatus)
 					{
@@ -385,7 +385,7 @@ namespace Match
 				}
 				
 				// none
-				if(MatchPlayerStatus.None == awayMatchPlayerStatus)
+				if(MatchPlayerStatus.Disconnect == awayMatchPlayerStatus)
 				{
 					if(gameMgr.homeTeam.isControl || MatchPlayerStatus.View == homeMatchPlayerStatus)
 					{
@@ -997,7 +997,7 @@ namespace Match
 				writer.Serialize((float)0.0f);	
 				writer.Serialize((byte)0);
 	
-				for(E_PLAYER_POSITION i = E_PLAYER_POSITION.ePP_P ; i <= E_PLAYER_POSITION.ePP_OUT ; ++i)
+				for(E_PLAYER_POSITION i = E_PLAYER_POSITION.ePP_P ; i <= E_PLAYER_POSITION.ePP_RF ; ++i)
 				{
 					DefenseAI defense = gameMgr.defenseAIMgr.GetDefensePlayer(i); 
 					if(null == defense || true == defense.IsBaseCoveringAction())
@@ -1009,7 +1009,7 @@ namespace Match
 						writer.Serialize((byte)defense.CurAction); //각 포지션
 					}
 				}
-				for(E_PLAYER_POSITION i = E_PLAYER_POSITION.ePP_P ; i <= E_PLAYER_POSITION.ePP_OUT ; ++i)
+				for(E_PLAYER_POSITION i = E_PLAYER_POSITION.ePP_P ; i <= E_PLAYER_POSITION.ePP_RF ; ++i)
 				{
 					DefenseAI defense = gameMgr.defenseAIMgr.GetDefensePlayer(i); 
 					if(null == defense || true == defense.IsBaseCoveringAction())
@@ -1062,7 +1062,7 @@ namespace Match
 					writer.Serialize((float)gameMgr.defenseAIMgr.CatchErrorTargetTime);	
 					writer.Serialize((byte)gameMgr.defenseAIMgr.FumblePlayer);
 				}
-				for(E_PLAYER_POSITION i = E_PLAYER_POSITION.ePP_P ; i <= E_PLAYER_POSITION.ePP_OUT ; ++i)
+				for(E_PLAYER_POSITION i = E_PLAYER_POSITION.ePP_P ; i <= E_PLAYER_POSITION.ePP_RF ; ++i)
 				{
 					DefenseAI defense = gameMgr.defenseAIMgr.GetDefensePlayer(i); 
 					if(null == defense || true == defense.IsBaseCoveringAction())
@@ -1074,7 +1074,7 @@ namespace Match
 						writer.Serialize((byte)defense.CurAction); //각 포지션
 					}
 				}
-				for(E_PLAYER_POSITION i = E_PLAYER_POSITION.ePP_P ; i <= E_PLAYER_POSITION.ePP_OUT ; ++i)
+				for(E_PLAYER_POSITION i = E_PLAYER_POSITION.ePP_P ; i <= E_PLAYER_POSITION.ePP_RF ; ++i)
 				{
 					DefenseAI defense = gameMgr.defenseAIMgr.GetDefensePlayer(i); 
 					if(null == defense || true == defense.IsBaseCoveringAction())
@@ -1178,7 +1178,7 @@ namespace Match
 				// Array slot i holds position i+1, so slot 0 is position 1. The first catching
 				// fielder is only forced into fence-play tracking here; its real catch action is
 				// assigned below from action1 and time1.
-				for(int i=0; i<(int)E_PLAYER_POSITION.eDP_MAX; ++i)
+				for(int i=0; i<(int)E_PLAYER_POSITION.ePP_DEF_MAX; ++i)
 				{
 					//AI에게 강제로 동작을 시킨다. 
 					if((int)playerPosition1 == (i+1))//패킷으로 받은 1번수비
@@ -1580,7 +1580,7 @@ namespace Match
 			
 			// Only the batter and the three runners can be judged out. Any other decoded role is
 			// ignored for the out call but still counts a throw error.
-			if(E_PLAYER_POSITION.ePP_BATTER <= role && role <= E_PLAYER_POSITION.eRP_3)
+			if(E_PLAYER_POSITION.ePP_BATTER <= role && role <= E_PLAYER_POSITION.ePP_RUNNER_3B)
 			{
 				gameMgr.OnJudgeRunnerOut(role, bOut);
 			}
@@ -1625,7 +1625,7 @@ namespace Match
 			E_PLAYER_POSITION throwErrorPlayer = (E_PLAYER_POSITION)reader.ReadByte();
 			bool bOut = reader.ReadBoolean();
 			
-			if(E_PLAYER_POSITION.ePP_BATTER <= role && role <= E_PLAYER_POSITION.eRP_3)
+			if(E_PLAYER_POSITION.ePP_BATTER <= role && role <= E_PLAYER_POSITION.ePP_RUNNER_3B)
 			{
 				gameMgr.OnJudgeRunnerOut(role, bOut);
 			}
@@ -1842,7 +1842,7 @@ namespace Match
 				{
 					for(int i = 0 ; i < 3 ; ++i)
 					{
-						runner = gameMgr.playerMgr.GetPlayer((E_PLAYER_POSITION)(E_PLAYER_POSITION.eRP_1 + i));
+						runner = gameMgr.playerMgr.GetPlayer((E_PLAYER_POSITION)(E_PLAYER_POSITION.ePP_RUNNER_1B + i));
 						if(null != runner)	runners[i] = runner.playerID;
 					}
 				}

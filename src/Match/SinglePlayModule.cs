@@ -99,7 +99,7 @@ namespace Match
 					GlobalConstTBL.SetLevel( GlobalConstLevel.CakeWalk );
 				}
 
-				if( gameInfo.playStyle == PlayStyle.Play )
+				if( gameInfo.playStyle == PlayStyle.All )
 				{
 					GameKeeper.OnSend_INGAME_PLAYTYPE( PlayType.Play );
 				}
@@ -1813,7 +1813,7 @@ namespace Match
 			// 주자 심판에게 심판 상태 초기화를 지시
 			for( int i = 0; i < 3; i++ )
 			{
-				Judge judge = gameMgr.playerMgr.GetJudge( E_PLAYER_POSITION.ePP_J_1B + i );
+				Judge judge = gameMgr.playerMgr.GetJudge( E_PLAYER_POSITION.ePP_JUDGE_1B + i );
 				if( judge != null )
 				{
 					judge.Reset( true );
@@ -1871,7 +1871,7 @@ namespace Match
 						if( (gameInfo.passInning == gameInfo.inning + 1) && (gameInfo.inningType == InningType.Bottom) )
 						{
 							// 건너뛰기 후 수비 턴이 되는 경우
-							if( gameInfo.playStyle == PlayStyle.Play )
+							if( gameInfo.playStyle == PlayStyle.All )
 							{
 								// 수동조작으로 변경해준다
 								gameInterface.OnManualMode(false);

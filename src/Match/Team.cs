@@ -28,7 +28,7 @@ namespace Match
         public bool autoDefThrow { get { return isControl == true && gameMgr.isAutoThrow; } }
         public bool autoBaseRun { get { return isControl == true && gameMgr.isAutoRunning; } }
 
-        private GameManager gameMgr { get { return GameManager.Instance.gameMgr; } }
+        private GameManager gameMgr { get { return Instance.gameMgr; } }
 
         public Dictionary<PlayerPosition, Player> defender { get; private set; }
         public Player[] batters { get; private set; }

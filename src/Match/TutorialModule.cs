@@ -263,7 +263,7 @@ namespace Match
 					gameMgr.gameForce.statForce.SetStat( batter.playerID, PlayerAddStat.B_Eye,      statData.stats[ 13 ], bLocal );
 					// A player batting in the pitcher slot gets no position data from the batting
 					// pass; the pitching pass below sets it.
-					if( batter.batterPos != E_PLAYER_POSITION.ePP_PITCHER ) {
+					if( batter.batterPos != PlayerPosition.P ) {
 						gameMgr.gameForce.statForce.SetPosition( batter.playerID, bLocal, statsByPosition );
 					}
 				}
@@ -283,7 +283,7 @@ namespace Match
 					gameMgr.gameForce.statForce.SetStat( batter.playerID, PlayerAddStat.B_Defense,    baseStat, bLocal );
 					gameMgr.gameForce.statForce.SetStat( batter.playerID, PlayerAddStat.B_Eye,        baseStat, bLocal );
 					
-					if( batter.batterPos != E_PLAYER_POSITION.ePP_PITCHER ) {
+					if( batter.batterPos != PlayerPosition.P ) {
 						gameMgr.gameForce.statForce.SetPosition( batter.playerID, bLocal, base_stats );
 					}
 				}
@@ -374,7 +374,7 @@ namespace Match
 					gameMgr.gameForce.statForce.SetStat( pitcher.playerID, PlayerAddStat.B_Speed,    statData.stats[ 11 ], bLocal );
 					gameMgr.gameForce.statForce.SetStat( pitcher.playerID, PlayerAddStat.B_Defense,  statData.stats[ 12 ], bLocal );
 					gameMgr.gameForce.statForce.SetStat( pitcher.playerID, PlayerAddStat.B_Eye,      statData.stats[ 13 ], bLocal );
-					if( pitcher.batterPos != E_PLAYER_POSITION.ePP_PITCHER ) {
+					if( pitcher.batterPos != PlayerPosition.P ) {
 						gameMgr.gameForce.statForce.SetPosition( pitcher.playerID, bLocal, statsByPosition );
 					}
 				}
@@ -394,7 +394,7 @@ namespace Match
 					gameMgr.gameForce.statForce.SetStat( pitcher.playerID, PlayerAddStat.B_Defense,    baseStat, bLocal );
 					gameMgr.gameForce.statForce.SetStat( pitcher.playerID, PlayerAddStat.B_Eye,        baseStat, bLocal );
 					
-					if( pitcher.batterPos != E_PLAYER_POSITION.ePP_PITCHER ) {
+					if( pitcher.batterPos != PlayerPosition.P ) {
 						gameMgr.gameForce.statForce.SetPosition( pitcher.playerID, bLocal, base_stats );
 					}
 				}

@@ -144,7 +144,7 @@ namespace MatchPlayerChange
 		private void SetDisableBG(Player player)
 		{
 			// The background shows while the pitcher record's inning count is zero or below.
-			bool bValue = (player.pitcherRec.record[(int)E_PITCHER_ROLE.ePR_INNING] <= 0) ? true : false;
+			bool bValue = (player.pitcherRec.record[(int)PitcherRecord.Type.Outs] <= 0) ? true : false;
 			UIUtil.SetActive(sprite_DiableBG, bValue);
 		}
 

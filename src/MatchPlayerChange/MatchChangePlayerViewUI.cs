@@ -184,7 +184,7 @@ public class CacheData
 					{	
 						// A player whose main position is a pitching one cannot be changed out
 						// before he has recorded an inning.
-						if (outPlayer.recorder.pitcherRecord.record[(int)E_PITCHER_ROLE.ePR_INNING] == 0)
+						if (outPlayer.recorder.pitcherRecord.record[(int)PitcherRecord.Type.Outs] == 0)
 						{
 							return true;
 						}

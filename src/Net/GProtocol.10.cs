@@ -126,7 +126,7 @@ namespace Net
                     Match.Player player = null;
                     for (int i = 0; i < 3; i++)
                     {
-                        player = gameMgr.playerMgr.GetPlayer(E_PLAYER_POSITION.runner1 + i);
+                        player = gameMgr.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_1B + i);
                         if (player != null)
                         {
                             runnerIDs[i] = player.playerID;

@@ -835,7 +835,7 @@ namespace Net
 					Match.Player player = null;
 					for( int i = 0; i < 3; ++i )
 					{
-						player = gameMgr.playerMgr.GetPlayer( (E_PLAYER_POSITION)( E_PLAYER_POSITION.F_RUNNER1 + i ) );
+						player = gameMgr.playerMgr.GetPlayer( (E_PLAYER_POSITION)( E_PLAYER_POSITION.ePP_RUNNER_1B + i ) );
 						if( player != null )
 						{
 							runnerIDs[i] = player.playerID;

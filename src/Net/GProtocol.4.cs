@@ -180,7 +180,7 @@ namespace Net
                         // The three runner positions are assumed to be consecutive enum values
                         // starting at the first-base runner, so i = 0..2 maps to first, second and
                         // third.
-                        runner = gameMgr.playerMgr.GetPlayer((E_PLAYER_POSITION)(E_PLAYER_POSITION.pP_RUNNER_1B + i));
+                        runner = gameMgr.playerMgr.GetPlayer((E_PLAYER_POSITION)(E_PLAYER_POSITION.ePP_RUNNER_1B + i));
                         if (runner != null)
                         {
                             bkups[i] = runner.playerID;

@@ -86,7 +86,7 @@ namespace Net
 				// In Normal play a resumed match is simulated inning by inning. Innings before
 				// passInning are simulated. From passInning on, only the half the user doesn't
 				// control under the chosen style is simulated.
-				if( seasonMgr.playType == PlayType.Normal ) {
+				if( seasonMgr.playType == PlayType.Play ) {
 					if( gLoader.playInning < seasonMgr.passInning ) {
 						_playType = PlayType.Simul;
 					}

@@ -23,24 +23,24 @@ namespace Season
 
             // 타자
             topBattersList = new List<TopRankers<BatterRecord>>(8);
-            topBattersList.Add(new TopRankers<BatterRecord>(UnitEnum.PlayerRecord.BATTER_AVERAGE, true, BatterRecord.CompareByAVG));
-            topBattersList.Add(new TopRankers<BatterRecord>(UnitEnum.PlayerRecord.BATTER_HIT, false, BatterRecord.CompareByHIT));
-            topBattersList.Add(new TopRankers<BatterRecord>(UnitEnum.PlayerRecord.BATTER_HR, false, BatterRecord.CompareByHomerun));
-            topBattersList.Add(new TopRankers<BatterRecord>(UnitEnum.PlayerRecord.BATTER_SB, false, BatterRecord.CompareByStealSuccess));
-            topBattersList.Add(new TopRankers<BatterRecord>(UnitEnum.PlayerRecord.BATTER_RBI, false, BatterRecord.CompareByRBI));
-            topBattersList.Add(new TopRankers<BatterRecord>(UnitEnum.PlayerRecord.BATTER_RUN, false, BatterRecord.CompareByRuns));
-            topBattersList.Add(new TopRankers<BatterRecord>(UnitEnum.PlayerRecord.BATTER_OBP, true, BatterRecord.CompareByOBP));
-            topBattersList.Add(new TopRankers<BatterRecord>(UnitEnum.PlayerRecord.BATTER_SLG, true, BatterRecord.CompareBySLG));
+            topBattersList.Add(new TopRankers<BatterRecord>(UnitEnum.PlayerRecord.B_AVG, true, BatterRecord.CompareByAVG));
+            topBattersList.Add(new TopRankers<BatterRecord>(UnitEnum.PlayerRecord.B_HIT, false, BatterRecord.CompareByHIT));
+            topBattersList.Add(new TopRankers<BatterRecord>(UnitEnum.PlayerRecord.B_Homerun, false, BatterRecord.CompareByHomerun));
+            topBattersList.Add(new TopRankers<BatterRecord>(UnitEnum.PlayerRecord.B_StealSuccess, false, BatterRecord.CompareByStealSuccess));
+            topBattersList.Add(new TopRankers<BatterRecord>(UnitEnum.PlayerRecord.B_RBI, false, BatterRecord.CompareByRBI));
+            topBattersList.Add(new TopRankers<BatterRecord>(UnitEnum.PlayerRecord.B_Runs, false, BatterRecord.CompareByRuns));
+            topBattersList.Add(new TopRankers<BatterRecord>(UnitEnum.PlayerRecord.B_OBP, true, BatterRecord.CompareByOBP));
+            topBattersList.Add(new TopRankers<BatterRecord>(UnitEnum.PlayerRecord.B_SLG, true, BatterRecord.CompareBySLG));
 
             // 투수
             topPitchersList = new List<TopRankers<PitcherRecord>>(7);
-            topPitchersList.Add(new TopRankers<PitcherRecord>(UnitEnum.PlayerRecord.PITCHER_WIN, false, PitcherRecord.CompareByWin));
-            topPitchersList.Add(new TopRankers<PitcherRecord>(UnitEnum.PlayerRecord.PITCHER_HOLD, false, PitcherRecord.CompareByHold));
-            topPitchersList.Add(new TopRankers<PitcherRecord>(UnitEnum.PlayerRecord.PITCHER_SAVE, false, PitcherRecord.CompareBySave));
-            topPitchersList.Add(new TopRankers<PitcherRecord>(UnitEnum.PlayerRecord.PITCHER_WHIP, true, PitcherRecord.CompareByWHIP));
-            topPitchersList.Add(new TopRankers<PitcherRecord>(UnitEnum.PlayerRecord.PITCHER_INNING, false, PitcherRecord.CompareByInning));
-            topPitchersList.Add(new TopRankers<PitcherRecord>(UnitEnum.PlayerRecord.PITCHER_KBB, false, PitcherRecord.CompareByPStrikeOut));
-            topPitchersList.Add(new TopRankers<PitcherRecord>(UnitEnum.PlayerRecord.PITCHER_ERA, true, PitcherRecord.CompareByERA));
+            topPitchersList.Add(new TopRankers<PitcherRecord>(UnitEnum.PlayerRecord.P_Win, false, PitcherRecord.CompareByWin));
+            topPitchersList.Add(new TopRankers<PitcherRecord>(UnitEnum.PlayerRecord.P_Hold, false, PitcherRecord.CompareByHold));
+            topPitchersList.Add(new TopRankers<PitcherRecord>(UnitEnum.PlayerRecord.P_Save, false, PitcherRecord.CompareBySave));
+            topPitchersList.Add(new TopRankers<PitcherRecord>(UnitEnum.PlayerRecord.P_WHIP, true, PitcherRecord.CompareByWHIP));
+            topPitchersList.Add(new TopRankers<PitcherRecord>(UnitEnum.PlayerRecord.P_Inning, false, PitcherRecord.CompareByInning));
+            topPitchersList.Add(new TopRankers<PitcherRecord>(UnitEnum.PlayerRecord.P_PStrikeOut, false, PitcherRecord.CompareByPStrikeOut));
+            topPitchersList.Add(new TopRankers<PitcherRecord>(UnitEnum.PlayerRecord.P_ERA, true, PitcherRecord.CompareByERA));
         }
 
         //  해제

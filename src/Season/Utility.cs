@@ -77,7 +77,7 @@ namespace Season
 		// プレイスタイル
 		static public PlayStyle playStyle
 		{
-			get{ return (PlayStyle)PlayerPrefs.GetInt("SeasonPlayStyle", (int)PlayStyle.Normal); }
+			get{ return (PlayStyle)PlayerPrefs.GetInt("SeasonPlayStyle", (int)PlayStyle.All); }
 			set{ PlayerPrefs.SetInt("SeasonPlayStyle", (int)value ); }
 		}
 
@@ -281,7 +281,7 @@ namespace Season
 				Match.GameLevel gameLevel = (Match.GameLevel)difficultData.aiSensitive;
 				// Values outside Beginner..Top are handled like missing data: they are logged, the
 				// Editor is paused by Debug.Break, and Normal is returned.
-				if (Match.GameLevel.Beginner <= gameLevel && gameLevel <= Match.GameLevel.Top)
+				if (Match.GameLevel.VeryEasy <= gameLevel && gameLevel <= Match.GameLevel.VeryHard)
 					return gameLevel;
 			}
 			Debug.LogErrorFormat ("!!!--ERROR--!!! : GetSeasonDifficultAISensitive({0})", level);
@@ -395,7 +395,7 @@ namespace Season
 			// Random.Range with ints excludes the maximum, so the inning is 2 to 5 and the half is
 			// Up or Down.
 			data.SetInning (UnityEngine.Random.Range (2, 6));
-			data.SetInningType ((InningType)UnityEngine.Random.Range( (int)InningType.Up, (int)InningType.Down + 1 ));
+			data.SetInningType ((InningType)UnityEngine.Random.Range( (int)InningType.Top, (int)InningType.Bottom + 1 ));
 			
 			// score1 is 3..4, score2 is 0..2 and score3 is 1..3.
 			int score1 = UnityEngine.Random.Range (3, 5);
@@ -410,7 +410,7 @@ namespace Season
 			data.SetInning ((int)Inning.Nine);
 			// A leading home team ends the game in the top of the ninth, since it does not bat in
 			// the bottom half.
-			data.SetInningType( data.awayScore < data.homeScore ? InningType.Up : InningType.Down );
+			data.SetInningType( data.awayScore < data.homeScore ? InningType.Top : InningType.Bottom );
 			
 			// 適当な投手記録
 			TeamRecord away = new TeamRecord( matchMgr.awayTeamID, matchMgr.awayTeamID );
@@ -898,7 +898,7 @@ namespace Season
 			foreach (PlayerBase _pitcher in PlayerBaseList) {
 				if (_pitcher == null) continue;
 				//コンディションがよくない
-				if (_pitcher.condition < Condition.Normal) {
+				if (_pitcher.condition < ConditionState.Normal) {
 					num ++;
 				}
 			}
@@ -910,7 +910,7 @@ namespace Season
 			foreach (PlayerBase _batter in batterBaseList) {
 				if (_batter == null) continue;
 				//コンディションが良くない
-				if (_batter.condition < Condition.Normal) {
+				if (_batter.condition < ConditionState.Normal) {
 					num ++;
 				}
 			}

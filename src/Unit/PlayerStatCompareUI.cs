@@ -226,14 +226,14 @@ namespace Unit
                 // A position of P is replaced by the player's own position. Any other position
                 // passed in is used as the position to evaluate.
                 var positionStat = player.playerBase.GetPositionStat(position != PlayerPosition.P ? position : player.position);                
-                Unit.ConditionState condition = player.playerBase.condition;
+                ConditionState condition = player.playerBase.condition;
                 // When the position stat equals the table's penalty marker, a table-defined
                 // condition replaces the player's own. A table value of -1 or lower turns this
                 // override off.
                 if (positionStat == PlayerDefinePositionPenaltyTBL.GetData(PositionPenaltyType.PositionStat) &&
                     PlayerDefinePositionPenaltyTBL.GetData(PositionPenaltyType.Condition_Penalty) > -1)
                 {
-                    condition = (Unit.ConditionState)PlayerDefinePositionPenaltyTBL.GetData(PositionPenaltyType.Condition_Penalty);
+                    condition = (ConditionState)PlayerDefinePositionPenaltyTBL.GetData(PositionPenaltyType.Condition_Penalty);
                 }                
                 float conditionStat = player.playerStatus.GetConditionStat(condition);           
                 switch (statType)
@@ -302,11 +302,11 @@ namespace Unit
             private float GetPitchStatAVG(Match.Player player, PlayerAddStat statType, PlayerPosition position)
             {
                 var positionStat = player.playerBase.GetPositionStat(position != PlayerPosition.P ? position : player.position);
-                Unit.ConditionState condition = player.playerBase.condition;
+                ConditionState condition = player.playerBase.condition;
                 if (positionStat == PlayerDefinePositionPenaltyTBL.GetData(PositionPenaltyType.PositionStat) &&
                     PlayerDefinePositionPenaltyTBL.GetData(PositionPenaltyType.Condition_Penalty) > -1)
                 {
-                    condition = (Unit.ConditionState)PlayerDefinePositionPenaltyTBL.GetData(PositionPenaltyType.Condition_Penalty);
+                    condition = (ConditionState)PlayerDefinePositionPenaltyTBL.GetData(PositionPenaltyType.Condition_Penalty);
                 }
                 // Unlike GetStatus, the pitch stats are also scaled by the stamina-based decay
                 // rate for the player's current StaminaRate.

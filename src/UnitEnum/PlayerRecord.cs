@@ -74,5 +74,22 @@ namespace UnitEnum
         /// This is not pinned, so it becomes 223 and moves up by one for each entry added above it.
         /// </summary>
         P_MaxRange,
+
+        /// <summary>
+        /// The end of the record list, for loops over every kind.
+        /// </summary>
+        MAX = P_MaxRange,
+
+        /// <summary>
+        /// No pitcher kind picked.
+        /// </summary>
+        P_None = None,
+
+        /// <summary>
+        /// Award page kinds no game record holds (WAR, pitch speed); they show as no record.
+        /// </summary>
+        병_WAR = 300,
+        투_WAR,
+        투_구속,
     }
 }

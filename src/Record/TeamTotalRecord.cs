@@ -1,0 +1,32 @@
+/// <summary>
+/// A team's totals: all its batters' counts in one batter record and all its pitchers' in one
+/// pitcher record, so the team rates come from the same formulas as a player's.
+/// </summary>
+public class TeamTotalRecord
+{
+    public int userID { get; private set; }
+    public int teamID { get; private set; }
+
+    public BatterRecord batterRecords { get; private set; }
+    public PitcherRecord pitcherRecords { get; private set; }
+
+    public TeamTotalRecord(int userID, int teamID)
+    {
+        this.userID = userID;
+        this.teamID = teamID;
+        batterRecords = new BatterRecord(0, 0, teamID);
+        pitcherRecords = new PitcherRecord(0, 0, teamID);
+    }
+
+    public void Add(BatterRecord record)
+    {
+        for (int i = 0; i < BatterRecord.Count; ++i)
+            batterRecords.record[i] += record[i];
+    }
+
+    public void Add(PitcherRecord record)
+    {
+        for (int i = 0; i < PitcherRecord.Count; ++i)
+            pitcherRecords.record[i] += record[i];
+    }
+}
