@@ -70,6 +70,19 @@ public enum PitcherEquipType
 }
 
 /// <summary>
+/// A batter's equip slots; goggle, glove and spike sit in the same slots as the pitcher's.
+/// </summary>
+public enum BatterEquipType
+{
+	goggle = 0,
+	battingglove,
+	bat,
+	glove,
+	guard,
+	spike,
+}
+
+/// <summary>
 /// Starters use 0-4, relievers 5-9 and the closer 10. The slot within a group is the value minus
 /// the group base, so RP3RD - RP1ST = 2.
 /// </summary>
