@@ -3,7 +3,7 @@
 /// </summary>
 public partial class UITweenNumber
 {
-    public void Set(UserBase.Point point)
+    public void Set(GameMoney.Point point)
     {
         if (null == point)
             return;
