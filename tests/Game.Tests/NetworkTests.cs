@@ -11,8 +11,6 @@ namespace Game.Tests
 {
     public class NetworkTests
     {
-        const string Key = "test packet key";
-
         /// <summary>
         /// The account login and team creation over loopback against the stand-in server: an
         /// encrypted request out through PacketWriter, the replies back through the callback on
@@ -21,11 +19,13 @@ namespace Game.Tests
         [Fact]
         public void LoginThenTeamCreateBringsTheLoadPackets()
         {
-            using (StandInServer stand = new StandInServer(Key, null) { log = null })
+            // Both ends take the packet key from the settings (server_config).
+            AppNetwork app = new AppNetwork();
+            Assert.False(string.IsNullOrEmpty(app.packetKey));
+            using (StandInServer stand = new StandInServer(app.packetKey, null) { log = null })
             {
                 int port = stand.Listen(ServerKind.Game, 0);
                 NetworkManager net = new NetworkManager();
-                AppNetwork app = new AppNetwork { packetKey = Key };
                 net.Initialize(app);
                 net.UpdateAddress(SERVER_TYPE.GSERVER, "127.0.0.1", (ushort)port);
 
