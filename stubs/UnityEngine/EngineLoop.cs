@@ -35,6 +35,9 @@ namespace UnityEngine
             public float rate;
         }
 
+        /// <summary>Set by Application.Quit.</summary>
+        public static bool quitRequested { get; internal set; }
+
         /// <summary>The name of the scene loaded last.</summary>
         public static string sceneName { get; private set; } = "";
 

@@ -148,6 +148,9 @@ namespace UnityEngine
 
         public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
 
+        // Ends the program: a player stops once EngineLoop.quitRequested is set.
+        public static void Quit() { EngineLoop.quitRequested = true; }
+
         public static void LoadLevel(string name) { EngineLoop.LoadScene(name); }
         public static void LoadLevel(int index) { EngineLoop.LoadScene(index); }
     }

@@ -23,6 +23,10 @@ static class Program
         Frame();
 
         string line;
+        if (EngineLoop.quitRequested)
+        {
+            return 0;
+        }
         while ((line = Console.In.ReadLine()) != null)
         {
             string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
@@ -43,7 +47,7 @@ static class Program
                             Console.WriteLine("usage: frames N");
                             break;
                         }
-                        for (int i = 0; i < n; i++)
+                        for (int i = 0; i < n && !EngineLoop.quitRequested; i++)
                         {
                             Frame();
                         }
@@ -69,6 +73,11 @@ static class Program
             catch (Exception ex)
             {
                 Console.WriteLine("[Exception] " + ex);
+            }
+            if (EngineLoop.quitRequested)
+            {
+                Console.WriteLine("Application.Quit");
+                return 0;
             }
         }
         return 0;
