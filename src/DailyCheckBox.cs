@@ -36,7 +36,7 @@ public class DailyCheckBox
         
         // Registered under "Attendance" so money changes refresh the top bar; OnClickClose removes
         // the same key, so the two names must match.
-        RefreshUI.Register("Attendance", RefreshType.Money, MainTopUI.RefreshMyMoney, false);
+        RefreshUI.Register("Attendance", RefreshType.Attendance, MainTopUI.RefreshMyMoney, false);
     }
     
     public void OnClickClose()

@@ -78,7 +78,7 @@ public class SeasonMatchMissionBoxUI : UIBase
 			return null;
 		}
 
-		SeasonMatchMissionBoxUI ui = MainUI.ActiveUI<SeasonMatchMissionBoxUI>(MainUI.UI.SeasonMatchMissionBoxUI, new UIResc("Season/SeasonMatchMissionBoxUI"));
+		SeasonMatchMissionBoxUI ui = MainUI.ActiveUI<SeasonMatchMissionBoxUI>(global::UI.SeasonMatchMissionBoxUI, new UIResc("Season/SeasonMatchMissionBoxUI"));
 		if (null != ui)
 		{
 			ui.Apply(type, matchMission, level);
@@ -93,7 +93,7 @@ public class SeasonMatchMissionBoxUI : UIBase
 	public static void Close()
 	{
 		AppSound.PlayUISound(UIEffectSound.Cancel);
-		MainUI.InactiveUI<SeasonMatchMissionBoxUI>(MainUI.UI.SeasonMatchMissionBoxUI);
+		MainUI.InactiveUI<SeasonMatchMissionBoxUI>(global::UI.SeasonMatchMissionBoxUI);
 	}
 
 	/// <summary>

@@ -185,7 +185,7 @@ public class SeasonMatchOtherRecordBoxUI : UIBase
 	//-------------------
 	public static SeasonMatchOtherRecordBoxUI Open(List<Result> results, int roundNo)
 	{
-		SeasonMatchOtherRecordBoxUI ui =  MainUI.ActiveUI<SeasonMatchOtherRecordBoxUI>(MainUI.UI.SeasonMatchOtherRecordBoxUI, new UIResc("Season/SeasonMatchOtherRecordBoxUI"));
+		SeasonMatchOtherRecordBoxUI ui =  MainUI.ActiveUI<SeasonMatchOtherRecordBoxUI>(global::UI.SeasonMatchOtherRecordBoxUI, new UIResc("Season/SeasonMatchOtherRecordBoxUI"));
 		if (null != ui)
 		{
 			ui.Apply(results, roundNo);
@@ -196,6 +196,6 @@ public class SeasonMatchOtherRecordBoxUI : UIBase
 	public static void Close()
 	{
 		AppSound.PlayUISound(UIEffectSound.Cancel);
-		MainUI.InactiveUI<SeasonMatchOtherRecordBoxUI>(MainUI.UI.SeasonMatchOtherRecordBoxUI);
+		MainUI.InactiveUI<SeasonMatchOtherRecordBoxUI>(global::UI.SeasonMatchOtherRecordBoxUI);
 	}
 }

@@ -176,7 +176,7 @@ public class SeasonMatchRecordBoxUI : UIBase
 	//-------------------
 	public static SeasonMatchRecordBoxUI Open(GameSituation situation, TeamRecord records, TeamRecord otherRec, string awayTeam, string homeTeam, bool isInGame = false)
 	{
-		SeasonMatchRecordBoxUI ui = MainUI.ActiveUI<SeasonMatchRecordBoxUI>(MainUI.UI.SeasonMatchResultRecordBoxUI, new UIResc("Season/SeasonMatchRecordBoxUI"));
+		SeasonMatchRecordBoxUI ui = MainUI.ActiveUI<SeasonMatchRecordBoxUI>(global::UI.SeasonMatchResultRecordBoxUI, new UIResc("Season/SeasonMatchRecordBoxUI"));
 		if (null != ui)
 		{
 			ui.Apply(situation, records, otherRec, awayTeam, homeTeam, isInGame);
@@ -186,7 +186,7 @@ public class SeasonMatchRecordBoxUI : UIBase
 
 	public static void Close()
 	{
-		MainUI.InactiveUI<SeasonMatchRecordBoxUI>(MainUI.UI.SeasonMatchResultRecordBoxUI);
+		MainUI.InactiveUI<SeasonMatchRecordBoxUI>(global::UI.SeasonMatchResultRecordBoxUI);
 	}
 
 }

@@ -71,7 +71,7 @@ public class SeasonMatchResultMVPBoxUI : UIBase
 	//-------------
 	public static SeasonMatchResultMVPBoxUI Open(PlayerBase pBase, int round, bool isAllStar, dgOnUIEvent onClick)
 	{
-		SeasonMatchResultMVPBoxUI ui = MainUI.ActiveUI<SeasonMatchResultMVPBoxUI>(MainUI.UI.SeasonMatchResultMVPBoxUI, new UIResc("Season/SeasonMatchResultMVPBoxUI"));
+		SeasonMatchResultMVPBoxUI ui = MainUI.ActiveUI<SeasonMatchResultMVPBoxUI>(global::UI.SeasonMatchResultMVPBoxUI, new UIResc("Season/SeasonMatchResultMVPBoxUI"));
 		if (null != ui)
 		{
 			ui.Apply(pBase, round, isAllStar);
@@ -84,7 +84,7 @@ public class SeasonMatchResultMVPBoxUI : UIBase
 	public static void Close()
 	{
 		AppSound.PlayUISound(UIEffectSound.Cancel);
-		MainUI.InactiveUI<SeasonMatchResultMVPBoxUI>(MainUI.UI.SeasonMatchResultMVPBoxUI);
+		MainUI.InactiveUI<SeasonMatchResultMVPBoxUI>(global::UI.SeasonMatchResultMVPBoxUI);
 	}
 
 	//---------------

@@ -63,7 +63,7 @@ public partial class SeasonScene : MonoBehaviour, IScene
 
         // The protocol and state manager are built before the UI, but AdjustScene runs after it,
         // since the first ChangeState enters a sub-scene that reads sceneUI.
-        sceneUI = MainUI.ActiveUI<SeasonSceneUI>(MainUI.UI.SeasonScene, new UIResc("Season/SeasonSceneUI"));
+        sceneUI = MainUI.ActiveUI<SeasonSceneUI>(global::UI.SeasonScene, new UIResc("Season/SeasonSceneUI"));
 
         // Season games use their own inning limit from the common table, set before any match can
         // start.
