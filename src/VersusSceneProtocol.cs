@@ -528,7 +528,7 @@ public class VersusSceneProtocol : IProtocol
 
 					default:
                         Debug.LogError("재접속 됨 게임시작!!");
-                        AppScene.Load(GOD.SceneType.GamePlayScene, false);
+                        AppScene.Load(SceneType.GamePlayScene, false);
 			        	AppSound.StopBGMSound();
 				    	MainTopUI.Active(false);
 						break;
@@ -587,7 +587,7 @@ public class VersusSceneProtocol : IProtocol
 				// Only Ready is acted on; the other statuses are ignored here.
 				case Match.MatchStatus.Ready:
                     Debug.LogError("게임시작!!");
-                    AppScene.Load(GOD.SceneType.GamePlayScene, false);
+                    AppScene.Load(SceneType.GamePlayScene, false);
 				    AppSound.StopBGMSound();
 				    MainTopUI.Active(false);
 					MainBottomUI.InActive();

@@ -96,5 +96,13 @@ namespace Garlania.Service.Patch
     public class AppConfigJson
     {
         public bool club;
+
+        // the platform service's web pages (ServiceModule); empty when the service has none
+        public string noticeURL;
+        public string eventURL;
+        public string communityURL;
+        public string couponURL;
+        public string privacyURL;
+        public string offerwallURL;
     }
 }
