@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 public class TutorialInGameTBL : Singleton<TutorialInGameTBL>, ITable {
 	Dictionary<int, TutorialInGameData>	dicData	= new Dictionary<int, TutorialInGameData>();
