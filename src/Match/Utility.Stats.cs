@@ -1,0 +1,38 @@
+using UnityEngine;
+
+namespace Match
+{
+    public static partial class Utility
+    {
+        // 스트라이크 존: its center on the plate (x across, y up) and its rect there.
+        public static Vector2 strikeZoneCenter { get; private set; }
+        public static Rect strikeZoneSize { get; private set; }
+
+        // Sets the zone from the game config: width and height, centered at StrikeZonePosY over
+        // the middle of the plate.
+        public static void CalcStrikeZone()
+        {
+            float width = GameConfigTBL.GetData(GameConfigType.StrikeZoneWidth);
+            float height = GameConfigTBL.GetData(GameConfigType.StrikeZoneHeight);
+            float centerY = GameConfigTBL.GetData(GameConfigType.StrikeZonePosY);
+
+            strikeZoneCenter = new Vector2(0.0f, centerY);
+            strikeZoneSize = new Rect(-width * 0.5f, centerY - height * 0.5f, width, height);
+        }
+
+        // 능력치 보간: the value for a stat, 'best' at the top of the stat range and 'worst' at its
+        // bottom, in line between.
+        public static float CalcStatus(float best, float worst, float stat)
+        {
+            float min = GameCommonTBL.GetData(GameCommonData.DefaultStatMin);
+            float max = GameCommonTBL.GetData(GameCommonData.DefaultStatMax);
+            return Mathf.Lerp(worst, best, Ratio(min, max, stat));
+        }
+
+        // The same between two global constants.
+        public static float CalcStatus(GlobalConstType best, GlobalConstType worst, float stat)
+        {
+            return CalcStatus(GlobalConstTBL.GetValue(best), GlobalConstTBL.GetValue(worst), stat);
+        }
+    }
+}
