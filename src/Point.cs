@@ -1,0 +1,12 @@
+/// <summary>
+/// A point total that remembers the value it had before its last change, so a screen can show
+/// the change.
+/// </summary>
+public class Point
+{
+	public long current { get; private set; }
+	public long previous { get; private set; }
+
+	public void SetPreviousValue() { previous = current; }
+	public void SetValue(long value) { current = value; }
+}
