@@ -2,18 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// A player's condition, worst first; the server sends it as this index.
-/// </summary>
-public enum ConditionState
-{
-	Worst = 0,
-	Bad,
-	Normal,
-	Good,
-	Best,
-}
-
-/// <summary>
 /// 선수 카드: a player card as the user holds it (table data plus enchant, training, equipment,
 /// roster and condition), and the base every player on the field is made from.
 /// </summary>
