@@ -89,7 +89,7 @@ public class SeasonMainSceneUI : UIManager
         if (null != ui)
         {
             ui.Apply(scene.seasonMgr);
-            ui.OnClickChangeTab((int)SeasonMainRecordUI.Type.Team);
+            ui.OnClickChangeTab((int)SeasonMainRecordUI.TabType.TeamRecord);
         }
     }
 
