@@ -23,7 +23,7 @@ namespace Match
     public enum LineupIndex
     {
         None = -1,
-        MaxCount = LineupCountDefine.TotalBatterCountEx,
+        MaxCount = (int)LineupCountDefine.TotalBatterCountEx,
     }
 
     /// <summary>

@@ -338,6 +338,13 @@ namespace Match
         All = 0,
         Attack = 1,
         Defense = 2,
+
+        /// <summary>
+        /// Styles the play modules name: None, no half played (the view module sends View);
+        /// TwoMatch, the simulated game (the AI module sends Simul).
+        /// </summary>
+        None = 3,
+        TwoMatch = 4,
     }
 
     public enum PlayType : int
@@ -420,6 +427,11 @@ namespace Match
         GameExit = 26,
         BenchClearing_Test = 27,
         Max = 28,
+
+        /// <summary>
+        /// Named in the home-run derby's timed states; no module enters it.
+        /// </summary>
+        PitchStart = 29,
     }
 
     /// <summary>
