@@ -93,11 +93,11 @@ public class MatchResultVsEffGradeUI : UIBase
         {
         case Versus.eBalanceType.Challenger:
             // A challenger win plays the promotion effect, and a loss plays nothing.
-            effType = isWin ? EffectVersusGrade.Type.RankingUpPromotion : EffectVersusGrade.Type.None;
+            effType = isWin ? EffectVersusGrade.Type.Up : EffectVersusGrade.Type.None;
             break;
         case Versus.eBalanceType.Demotion:
             // A demotion loss plays the demotion effect, and a win plays nothing.
-            effType = isWin ?  EffectVersusGrade.Type.None : EffectVersusGrade.Type.RankingDownPromotion;
+            effType = isWin ?  EffectVersusGrade.Type.None : EffectVersusGrade.Type.Down;
             break;
         }
     }
