@@ -39,18 +39,6 @@ public enum Inning
 }
 
 /// <summary>
-/// A player's condition, worst to best, so a lower value is a worse condition.
-/// </summary>
-public enum ConditionState
-{
-    Worst = 0,
-    Bad,
-    Normal,
-    Good,
-    Best,
-}
-
-/// <summary>
 /// Home-run mode buffs by buff id (HomerunBuffItemTBL): 0 power, 2 the combo shield.
 /// </summary>
 public static class HRBuff
