@@ -3,7 +3,7 @@ namespace Match
     /// <summary>
     /// The score of a match: the inning and half being played, each side's runs in total and by
     /// inning, and each side's hits, walks and errors. The away side bats in the top half, the home
-    /// side in the bottom. inningLimit is the last inning.
+    /// side in the bottom. inningLimit is the last inning a tie may go to.
     /// </summary>
     public class GameScore
     {
@@ -105,18 +105,23 @@ namespace Match
         }
 
         /// <summary>
-        /// From the last inning on: the home side ahead after the top half has ended (it does not
-        /// bat), the home side going ahead in the bottom half, or the bottom half ended.
+        /// Games are decided from the 9th on (a shorter game starts later, not ends sooner): the home
+        /// side ahead once the top half has ended (it does not bat), the home side going ahead in
+        /// the bottom half, or the bottom half ended with a winner. A tie goes on to extra innings
+        /// and is a draw when the bottom of inningLimit ends.
         /// </summary>
         public bool IsGameEnd(int outCount)
         {
-            if (inning < inningLimit)
+            if (inning < (int)Inning.Nine)
                 return false;
 
             if (inningType == InningType.Top)
                 return 3 <= outCount && awayScore < homeScore;
 
-            return awayScore < homeScore || 3 <= outCount;
+            if (awayScore < homeScore)
+                return true;
+
+            return 3 <= outCount && (awayScore != homeScore || inningLimit <= inning);
         }
     }
 }
