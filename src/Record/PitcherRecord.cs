@@ -116,7 +116,7 @@ public class PitcherRecord : IRecord
     public float Inning { get { return GetRecord(Type.Outs) / 3f; } }
 
     /// <summary>
-    /// Innings as whole innings and thirds, e.g. 20 outs give "6 2/3".
+    /// Innings as whole innings and thirds, e.g. 20 outs give "6 2/3" and 1 out "1/3".
     /// </summary>
     public string InningString { get { return ToInningString(GetRecord(Type.Outs)); } }
 
@@ -148,7 +148,9 @@ public class PitcherRecord : IRecord
     internal static string ToInningString(int outs)
     {
         int rest = outs % 3;
-        return rest == 0 ? (outs / 3).ToString() : string.Format("{0} {1}/3", outs / 3, rest);
+        if (rest == 0)
+            return (outs / 3).ToString();
+        return outs < 3 ? string.Format("{0}/3", rest) : string.Format("{0} {1}/3", outs / 3, rest);
     }
 
     #region compare (ranking order: more first; ERA, WHIP and OBA lower first)
