@@ -39,6 +39,19 @@ public enum Inning
 }
 
 /// <summary>
+/// A player's condition, worst to best, so a lower value is a worse condition; the server sends
+/// it as this index.
+/// </summary>
+public enum ConditionState
+{
+    Worst = 0,
+    Bad,
+    Normal,
+    Good,
+    Best,
+}
+
+/// <summary>
 /// Home-run mode buffs by buff id (HomerunBuffItemTBL): 0 power, 2 the combo shield.
 /// </summary>
 public static class HRBuff
