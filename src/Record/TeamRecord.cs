@@ -6,9 +6,7 @@ using System.Collections.Generic;
 /// </summary>
 public class TeamRecord
 {
-    public int userID { get; private set; }
     public int teamID { get; private set; }
-    public bool isUser { get; private set; }
 
     public List<BatterRecord> batterRecords { get; private set; }
     public List<PitcherRecord> pitcherRecords { get; private set; }
@@ -16,9 +14,7 @@ public class TeamRecord
 
     public TeamRecord(int userID, int teamID, bool isUser = false)
     {
-        this.userID = userID;
         this.teamID = teamID;
-        this.isUser = isUser;
         batterRecords = new List<BatterRecord>();
         pitcherRecords = new List<PitcherRecord>();
         streakRecords = isUser ? new List<StreakRecord>() : null;

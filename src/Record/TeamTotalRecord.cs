@@ -4,16 +4,11 @@
 /// </summary>
 public class TeamTotalRecord
 {
-    public int userID { get; private set; }
-    public int teamID { get; private set; }
-
     public BatterRecord batterRecords { get; private set; }
     public PitcherRecord pitcherRecords { get; private set; }
 
     public TeamTotalRecord(int userID, int teamID)
     {
-        this.userID = userID;
-        this.teamID = teamID;
         batterRecords = new BatterRecord(0, 0, teamID);
         pitcherRecords = new PitcherRecord(0, 0, teamID);
     }
