@@ -185,9 +185,20 @@ namespace UnityEngine
 
     public class AudioClip : Object { }
 
+    // Plays nothing: clips have no length here, so only a looping source counts as playing
+    // between Play and Stop.
     public class AudioSource : Behaviour
     {
+        bool m_started;
+
         public float volume { get; set; } = 1f;
+        public AudioClip clip { get; set; }
+        public bool loop { get; set; }
+        public bool isPlaying { get { return m_started && loop && clip != null; } }
+
+        public void Play() { m_started = true; }
+        public void PlayDelayed(float delay) { m_started = true; }
+        public void Stop() { m_started = false; }
     }
 
     public class Collider : Component
