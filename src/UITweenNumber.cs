@@ -24,7 +24,7 @@ public partial class UITweenNumber : MonoBehaviour
 
     void Show(float number)
     {
-        shown = (long)Mathf.Round(number);
+        shown = (long)System.Math.Round(number);
         if (null != label)
             label.text = shown.ToString("#,0");
     }

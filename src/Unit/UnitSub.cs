@@ -54,29 +54,6 @@ namespace Unit.UnitSub
     }
 
     [Serializable]
-    public class PlayerMonthly
-    {
-        public UnitEnum.Size enum_MonthlySize;
-        public UILabel label_MonthlyNo;
-    }
-
-    [Serializable]
-    public class PlayerLiveOverall
-    {
-        public UILabel label_Overall;
-        public UISprite sprite_liveIcon;
-    }
-
-    [Serializable]
-    public class PlayerCardKind
-    {
-        public UnitEnum.CardKind enum_CardKind;
-        public UISprite sprite_KindDeco;
-        public UISprite sprite_ThemeEmblem;
-        public UISprite sprite_KindBar;
-    }
-
-    [Serializable]
     public class TeamBase
     {
         public UnitEnum.Language enum_Language;
