@@ -31,7 +31,6 @@ namespace com.gpsdk
         /// The signed-in user's JSON; empty when nobody is signed in.
         /// </summary>
         static string session = string.Empty;
-        static string lastSession = string.Empty;
         /// <summary>
         /// Set by a logout: auto login then waits for the player to choose a channel.
         /// </summary>
@@ -67,7 +66,6 @@ namespace com.gpsdk
             }
 
             session = GuestJson();
-            lastSession = session;
             loggedOut = false;
             Send("didFinishedLogin", null);
             return type;
@@ -84,12 +82,11 @@ namespace com.gpsdk
         }
 
         /// <summary>
-        /// Brings back the last signed-in user when a link attempt left nobody signed in.
+        /// A link attempt here never replaces the signed-in user, so the session stands as it was.
         /// </summary>
         public static void javaRestoreLogin()
         {
-            if (session.Length == 0 && !loggedOut)
-                session = lastSession;
+            javaPushLog("[JavaPlugin] restore login - signed in : " + (session.Length > 0));
         }
 
         public static void javaLogout()
