@@ -28,6 +28,14 @@ public enum cheatType : int
     utility = 4,
     camera = 5,
     total = 6,
+
+    PITCHER = pitcher,
+    BATTER = batter,
+    RUNNER = runner,
+    DEFENSER = defenser,
+    UTIL = utility,
+    CAMERA = camera,
+    MAX = total,
 }
 
 public enum eEnchantType : int
