@@ -48,5 +48,38 @@ namespace Match
             if (IsFloor_NotCheckFromSky(player.GetPosition(), rootPosition, out floorPos))
                 player.playerObject.transform.position = rootPosition;
         }
+
+        // 점수 차 구분: a lead (or deficit) of up to this many runs is small, and so are this
+        // many runs given up in an inning.
+        public const int smallScoreGap = 2;
+
+        // 이닝 종료 감정: how the fielding side feels as the inning ends, from its lead after the
+        // inning and the runs it gave up in it (inningScore); in the last inning a lead is the win.
+        public static INNING_END_EMOTION_TYPE GetInningEndEmotionType(int homeScore, int awayScore, int inningScore, bool isHomeTeam, int inning)
+        {
+            int lead = isHomeTeam ? homeScore - awayScore : awayScore - homeScore;
+            bool gaveUp = 0 < inningScore;
+
+            if (lead <= 0)
+            {
+                if (gaveUp)
+                    return INNING_END_EMOTION_TYPE.ON_LOSE_LOSE_POINT;
+                return (-lead <= smallScoreGap) ? INNING_END_EMOTION_TYPE.ON_LOSE_SMALL_LEAD_LOSE_POINT_ZERO : INNING_END_EMOTION_TYPE.ON_LOSE_BIG_LEAD_LOSE_POINT_ZERO;
+            }
+
+            if (Config.gameMaxInning <= inning)
+                return gaveUp ? INNING_END_EMOTION_TYPE.ON_FINAL_WIN_LOSE_POINT : INNING_END_EMOTION_TYPE.ON_FINAL_WIN_LOSE_POINT_ZERO;
+
+            if (!gaveUp)
+                return INNING_END_EMOTION_TYPE.ON_WIN_LOSE_POINT_ZERO;
+            if (smallScoreGap < inningScore)
+                return INNING_END_EMOTION_TYPE.ON_WIN_LOSE_POINT_BIG;
+
+            bool wasBigLead = smallScoreGap < lead + inningScore;
+            bool isBigLead = smallScoreGap < lead;
+            if (isBigLead)
+                return INNING_END_EMOTION_TYPE.ON_WIN_LOSE_POINT_SMALL_BIG_LEAD;
+            return wasBigLead ? INNING_END_EMOTION_TYPE.ON_WIN_LOSE_POINT_SMALL_LEAD_CHANGE : INNING_END_EMOTION_TYPE.ON_WIN_LOSE_POINT_SMALL_SMALL_LEAD;
+        }
     }
 }
