@@ -48,8 +48,6 @@ public class BSpline : MonoBehaviour
 		}
 	}
 
-	public Color GetSplineColor() { return splineColor; }
-
 	// The point a share t (0 to 1) along the curve.
 	public Vector3 FindPosition(float t)
 	{

@@ -14,23 +14,20 @@ public class Joystick_N
 		public Vector2 deltaPosition;
 		// Where the stick leans, clockwise from Up; None inside the dead zone.
 		public StickDirections direction = StickDirections.None;
-		// Lean from 0 at the center to 1 at the rim.
-		public float ratio;
 	}
 
 	public class Options
 	{
 		public bool isAvailable = true;
-		// Lean below this share of the rim has no direction.
-		public float deadZone = 0.2f;
 	}
 
 	public class Caches
 	{
 		public bool isDragStart;
-		public Vector2 center;
-		public Vector2 lastPosition;
 	}
+
+	// Lean below this share of the rim has no direction.
+	private const float deadZone = 0.2f;
 
 	public Options options { get; private set; }
 	public Caches caches { get; private set; }
@@ -42,6 +39,8 @@ public class Joystick_N
 
 	private Rect inputArea;
 	private float radius = 1.0f;
+	private Vector2 center;
+	private Vector2 lastPosition;
 	private readonly Result result = new Result();
 
 	public Joystick_N()
@@ -65,16 +64,15 @@ public class Joystick_N
 	public void OnRePotiion(Rect stickBack, Vector2 center)
 	{
 		radius = Mathf.Max(1.0f, Mathf.Min(stickBack.width, stickBack.height) * 0.5f);
-		caches.center = center;
+		center = center;
 	}
 
 	public void ResetData()
 	{
 		caches.isDragStart = false;
-		caches.lastPosition = caches.center;
+		lastPosition = center;
 		result.deltaPosition = Vector2.zero;
 		result.direction = StickDirections.None;
-		result.ratio = 0.0f;
 	}
 
 	public void Clear()
@@ -97,7 +95,7 @@ public class Joystick_N
 				return;
 
 			caches.isDragStart = true;
-			caches.center = pos;
+			center = pos;
 			if (onInit != null) onInit(pos);
 			Read(pos);
 			if (onBegin != null) onBegin(result);
@@ -106,13 +104,13 @@ public class Joystick_N
 
 		if (!Input.GetMouseButton(0) || !options.isAvailable)
 		{
-			Read(caches.lastPosition);
+			Read(lastPosition);
 			caches.isDragStart = false;
 			if (onEnd != null) onEnd(result);
 			return;
 		}
 
-		if (pos != caches.lastPosition)
+		if (pos != lastPosition)
 		{
 			Read(pos);
 			if (onMove != null) onMove(result);
@@ -127,20 +125,19 @@ public class Joystick_N
 
 	private void Read(Vector2 pos)
 	{
-		caches.lastPosition = pos;
-		Vector2 delta = pos - caches.center;
+		lastPosition = pos;
+		Vector2 delta = pos - center;
 		float dist = delta.magnitude;
 		if (radius < dist)
 			delta = delta * (radius / dist);
 
 		result.deltaPosition = delta;
-		result.ratio = Mathf.Clamp01(dist / radius);
-		result.direction = GetDirection(delta, result.ratio);
+		result.direction = GetDirection(delta, Mathf.Clamp01(dist / radius));
 	}
 
 	private StickDirections GetDirection(Vector2 delta, float ratio)
 	{
-		if (ratio < options.deadZone)
+		if (ratio < deadZone)
 			return StickDirections.None;
 		// Clockwise from up, in eight 45 degree sectors.
 		float angle = Mathf.Atan2(delta.x, delta.y) * Mathf.Rad2Deg;

@@ -74,11 +74,6 @@ public class PlayerBase
 				bits &= ~(1 << (int)category);
 		}
 
-		public bool IsActive(StatusCategory category)
-		{
-			return 0 != (bits & (1 << (int)category));
-		}
-
 		public Bit32Flag overallFlag { get { return new Bit32Flag(bits); } }
 
 		public StatusFlag Clone()
@@ -154,7 +149,7 @@ public class PlayerBase
 	}
 
 	// 재계약 최대 횟수
-	public const int maxRecharter = 30;
+	private const int maxRecharter = 30;
 
 	public PlayerBase(int uniqueID, int playerID)
 		: this(uniqueID, PlayerTBL.GetData(playerID))
@@ -278,7 +273,8 @@ public class PlayerBase
 	public bool isTraining { get; private set; }
 	public void SetTrainingState(bool training) { isTraining = training; }
 
-	public int uniformID { get; private set; }
+	// 착용 유니폼
+	int uniformID;
 	public void SetUniformState(int uniformID) { this.uniformID = uniformID; }
 
 	//-< 로스터 >----------------------------------------

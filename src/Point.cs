@@ -5,7 +5,7 @@
 public class Point
 {
 	public long current { get; private set; }
-	public long previous { get; private set; }
+	private long previous;
 
 	public void SetPreviousValue() { previous = current; }
 	public void SetValue(long value) { current = value; }

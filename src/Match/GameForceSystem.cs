@@ -66,7 +66,6 @@ namespace Match
         public HitForceData hitForce { get; private set; }
         public PitchForceData pitchForce { get; private set; }
         public RunForceData runForce { get; private set; }
-        public DefenseForceData defenseForce { get; private set; }
 
         // Forced swings, pitches and steals apply once this is set.
         public bool isActive { get; private set; }
@@ -77,7 +76,6 @@ namespace Match
             hitForce = new HitForceData();
             pitchForce = new PitchForceData();
             runForce = new RunForceData();
-            defenseForce = new DefenseForceData();
         }
 
         // Starts a scripted play: the play forces start clean, the forced stats stay.
@@ -86,7 +84,6 @@ namespace Match
             hitForce.Reset();
             pitchForce.Reset();
             runForce.Reset();
-            defenseForce.Reset();
             isActive = true;
         }
     }

@@ -37,7 +37,6 @@ namespace Match
         protected int doneCount = 0;
 
         public bool isDone { get; protected set; }
-        public bool isFailed { get; protected set; }
 
         public float loadRatio
         {
@@ -54,7 +53,6 @@ namespace Match
             steps.Clear();
             doneCount = 0;
             isDone = false;
-            isFailed = false;
             for (int i = 0; i < pending.Length; ++i)
             {
                 steps.AddRange(pending[i]);
@@ -69,7 +67,6 @@ namespace Match
             if (!load())
             {
                 LOG(string.Format("load step {0} ({1}) failed", doneCount, load.Method.Name));
-                isFailed = true;
                 return false;
             }
             ++doneCount;

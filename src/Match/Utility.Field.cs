@@ -11,13 +11,13 @@ namespace Match
     public static partial class Utility
     {
         // 베이스 간 거리 (m)
-        public const float baseDistance = 27.43f;
+        private const float baseDistance = 27.43f;
         // 홈에서 투수판까지 (m)
-        public const float moundDistance = 18.44f;
+        private const float moundDistance = 18.44f;
         // 공의 반지름 (m)
-        public const float ballRadius = 0.037f;
+        private const float ballRadius = 0.037f;
         // 하늘에서 바닥을 찾는 높이 (m)
-        public const float skyHeight = 100.0f;
+        private const float skyHeight = 100.0f;
 
         private static readonly float baseOffset = baseDistance * 0.70710678f;
 

@@ -51,7 +51,7 @@ namespace Match
 
         // 점수 차 구분: a lead (or deficit) of up to this many runs is small, and so are this
         // many runs given up in an inning.
-        public const int smallScoreGap = 2;
+        private const int smallScoreGap = 2;
 
         // 이닝 종료 감정: how the fielding side feels as the inning ends, from its lead after the
         // inning and the runs it gave up in it (inningScore); in the last inning a lead is the win.

@@ -17,7 +17,7 @@ public delegate void BallReportCallBack(ObjectReportType reportType);
 public static partial class PhysicsUtil
 {
 	// 공의 질량 (kg)
-	public const float cfBallMass = 0.145f;
+	private const float cfBallMass = 0.145f;
 
 	// 바운드 / 롤링 구간 수
 	public const int cfBallImpactCount = 5;
@@ -46,16 +46,16 @@ public static partial class PhysicsUtil
 	public const float cfRollingNormal = 0.5f;
 
 	// 중력 (송구의 첫 비행은 절반의 중력으로 난다)
-	public const float cfGravity = 9.81f;
-	public const float cfThrowGravity = cfGravity * 0.5f;
+	private const float cfGravity = 9.81f;
+	private const float cfThrowGravity = cfGravity * 0.5f;
 
 	// 송구의 수평 감속 (m/s²)
 	public const float cfThrowAirResist = 3.0f;
 
 	// 슬라이스: the most a batted ball's line curves, and where on its flight the curve starts.
-	public const float cfSliceMaxAngle = 12.0f;
-	public const float cfSliceForceMin = 80.0f;
-	public const float cfSliceForceMax = 200.0f;
+	private const float cfSliceMaxAngle = 12.0f;
+	private const float cfSliceForceMin = 80.0f;
+	private const float cfSliceForceMax = 200.0f;
 
 	private const float kmhToMs = 1.0f / 3.6f;
 
