@@ -236,7 +236,7 @@ public class DataGlobalProtocol : Singleton<DataGlobalProtocol>
     {
 		bool inven_notice = false;
 
-		for ( int i=0, iEnd=openInfo.obtainItems.items.Length; i<iEnd; ++i )
+		for ( int i=0, iEnd=openInfo.obtainItems.count; i<iEnd; ++i )
 		{
 			ItemUnitEx item = openInfo.obtainItems.items[i];
 			// Invalid slots are skipped, and the notice is raised only when at least one valid

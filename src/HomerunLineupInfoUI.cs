@@ -1,3 +1,4 @@
+using SmallCardItem = Card.SmallCardItem;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -100,7 +100,7 @@ public class PlayerExp
 		Reset();
 
 		List<ItemData> itemList = null;
-		Singleton<ItemManager>.Inst.GatherItemByEffCategory((int)ItemEffectCategory.ITEM_EXP, out itemList);
+		Singleton<ItemManager>.Inst.GatherItemByEffCategory((int)ITEM_EFFECT_CATEGORY.ExpItem, out itemList);
 
 		if(itemList.Count == 0)
 		{

@@ -13,7 +13,7 @@ public class PlayerParts
             // One list per equip category, indexed by the cast PartsType/EquipItemType value
             // (Common, Atk, Def, Catcher). The pants are kept apart in pantsObject.
             listParts = new List<EquipPartsData>[4];
-            for (int i = 0; i < (int)EquipItemType.length; ++i)
+            for (int i = 0; i < (int)PartsType.total; ++i)
                 listParts[i] = new List<EquipPartsData>();
         }
 
@@ -664,8 +664,8 @@ public class PlayerParts
     {
         // Shows every batting part, then hides bats and guards, leaving only helmet-type Atk parts
         // visible.
-        for (int bc = 0; bc < listParts[(int)EquipItemType.Atk].Count; ++bc)
-            listParts[(int)EquipItemType.Atk][bc].goParts.SetActive(true);
+        for (int bc = 0; bc < listParts[(int)PartsType.Atk].Count; ++bc)
+            listParts[(int)PartsType.Atk][bc].goParts.SetActive(true);
 
         ActiveParts(PartsType.Atk, PlayerEquipParts.batL, false);
         ActiveParts(PartsType.Atk, PlayerEquipParts.batR, false);
@@ -686,7 +686,7 @@ public class PlayerParts
 
         // Starts at 1 so that category 0 (Common: body, face, hair, shoes) is never hidden. Only
         // the role-specific categories are switched off here and re-enabled below.
-        for (int i = 1; i < (int)EquipItemType.length; ++i)
+        for (int i = 1; i < (int)PartsType.total; ++i)
         {
             for (int n = 0; n < listParts[i].Count; ++n)
             {
@@ -709,8 +709,8 @@ public class PlayerParts
             case E_PLAYER_POSITION.ePP_RUNNER_2B:		//러너 2루
             case E_PLAYER_POSITION.ePP_RUNNER_3B:		//러너 3루
                 {
-                    for (int bc = 0; bc < listParts[(int)EquipItemType.Atk].Count; ++bc)
-                        listParts[(int)EquipItemType.Atk][bc].goParts.SetActive(true);
+                    for (int bc = 0; bc < listParts[(int)PartsType.Atk].Count; ++bc)
+                        listParts[(int)PartsType.Atk][bc].goParts.SetActive(true);
 
                     //배트 활성화 : 타자만 
                     bool bController = (player.playerRole == E_PLAYER_POSITION.ePP_BATTER) ? true : false;
@@ -765,8 +765,8 @@ public class PlayerParts
 
             case E_PLAYER_POSITION.ePP_C:
                 {
-                    for (int c = 0; c < listParts[(int)EquipItemType.Catcher].Count; ++c)
-                        listParts[(int)EquipItemType.Catcher][c].goParts.SetActive(true);
+                    for (int c = 0; c < listParts[(int)PartsType.Catcher].Count; ++c)
+                        listParts[(int)PartsType.Catcher][c].goParts.SetActive(true);
 
                     //글러브 손 처리
                     bool bsearch = Utility.IsLeftHand(true, player.playerBase.batterHand);
@@ -795,8 +795,8 @@ public class PlayerParts
             case E_PLAYER_POSITION.ePP_CF:				//중견수
             case E_PLAYER_POSITION.ePP_RF:				//우익수
                 {
-                    for (int d = 0; d < listParts[(int)EquipItemType.Def].Count; ++d)
-                        listParts[(int)EquipItemType.Def][d].goParts.SetActive(true);
+                    for (int d = 0; d < listParts[(int)PartsType.Def].Count; ++d)
+                        listParts[(int)PartsType.Def][d].goParts.SetActive(true);
                 }
                 break;
 
@@ -823,7 +823,7 @@ public class PlayerParts
 
     public void ActivePartsRole(PartsType eType)
     {
-        for (int i = 1; i < (int)EquipItemType.length; ++i)
+        for (int i = 1; i < (int)PartsType.total; ++i)
         {
             if (null != listParts[i])
             {
@@ -1425,7 +1425,7 @@ public class PlayerParts
             {
                 // A part listed in several sets, or matched in several categories, is added more
                 // than once.
-                for (int eachIndex = 0; eachIndex < (int)EquipItemType.length; ++eachIndex)
+                for (int eachIndex = 0; eachIndex < (int)PartsType.total; ++eachIndex)
                 {
                     foreach (EquipPartsData item in listParts[eachIndex])
                     {

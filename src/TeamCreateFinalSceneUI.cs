@@ -1,3 +1,4 @@
+using SmallCardItem = Card.SmallCardItem;
 using UnityEngine;
 using Manage;
 

@@ -1,3 +1,4 @@
+using AddStatViewUI = Unit.AddStatViewUI;
 using UnityEngine;
 using Manage;
 

@@ -4,7 +4,7 @@ namespace Card
 {
     // 작은 선수,감독카드 UI
     [RequireComponent(typeof(Unit.PlayerBaseUI))]
-    public class SmallCardItem : Card.CardUI
+    public class SmallCardItem : CardUI
     {
         public Card.SelectType selectType { get; private set; }
         public bool isSelected { get { return selectType != SelectType.None; } }

@@ -41,7 +41,7 @@ namespace Net
     public class SeasonMatchResult
     {
         public byte result;
-        public GameReward rewardInfo;
+        public Match.GameReward rewardInfo;
         public TimeSpan playTime { get; private set; }
 
         /// <summary>
