@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using TeamManage;
 using TeamManage.Equip;
 using Utility = Manage.Utility;
+using Debug = UnityEngine.Debug;
 
 /// <summary>
 /// Screen with two steps, player selection and equipment selection, that share one SetInfo; each

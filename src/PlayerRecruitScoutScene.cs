@@ -1,4 +1,5 @@
 using System;
+using Debug = UnityEngine.Debug;
 
 /// <summary>
 /// Scout sub-scene: sends scouts, shows their reports and counts each scout's expiry down every

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Manage;
 using Match;
+using Debug = UnityEngine.Debug;
 
 /// <summary>
 /// Sub-scene that fills in simulated results for derby rounds the user does not play, starts the

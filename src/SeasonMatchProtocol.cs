@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Net;
 using Match;
+using Debug = UnityEngine.Debug;
 
 /// <summary>
 /// Wrappers for in-game season messages; each returns whether the protocol call succeeded.

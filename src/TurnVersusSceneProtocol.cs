@@ -1,6 +1,7 @@
 using System;    
 using Match;    
 using Manage; 
+using Debug = UnityEngine.Debug;
 
 
 //TurnVersusScene protocol process------------------------------------

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Debug = UnityEngine.Debug;
 
 public class VersusGameBuffData {
     public int BuffID;

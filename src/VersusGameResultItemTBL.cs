@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Debug = UnityEngine.Debug;
 
 public class VersusGameResultItemTBL : Singleton<VersusGameResultItemTBL>, ITable {
     Dictionary<int, List<ItemUnit>>	dicData;

@@ -1,5 +1,6 @@
 using Versus;
 using Match;
+using Debug = UnityEngine.Debug;
 
 //===============================================================================
 #region // Class : VersusSetInfo

@@ -6,6 +6,7 @@ namespace Net {
 
   using Match;
   using Manage;
+  using Debug = UnityEngine.Debug;
 
   using LitJson;
 
