@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using GameDB;
 using Manage;
 using Club;
 

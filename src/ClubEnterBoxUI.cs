@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameDB;
 using Manage;
 
 /// <summary>

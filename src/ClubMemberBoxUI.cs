@@ -1,6 +1,5 @@
 using UnityEngine;
 using Club;
-using GameDB;
 using Manage;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using GameDB;
 using Match;
 
 /// <summary>

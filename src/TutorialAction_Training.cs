@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameDB;
 
 /// <summary>
 /// Scripted training tutorial; it uses training slot 1 and the player at playerlist[2], so the
