@@ -4,7 +4,7 @@ using UnityEngine;
 /// One list row per versus mode, filled by Apply and forwarding clicks to the owner through the
 /// public delegates.
 /// </summary>
-public class VersusMainListItem : UIBase, Versus.IVersusMode
+public class VersusMainListItem : UIBase, IVersusMode
 {
 	public dgOnClickRule onRule;
 	public dgOnClickPlayType onHistory;

@@ -1,0 +1,6 @@
+/// <summary>
+/// One step of a tutorial sequence (Tutorial keeps them in order).
+/// </summary>
+public interface ITutorial
+{
+}
