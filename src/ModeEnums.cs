@@ -48,7 +48,8 @@ public enum ClubOccupyField
 }
 
 /// <summary>
-/// An achievement in progress, done and waiting for its reward, or done and rewarded.
+/// An achievement still in progress, with its current level's reward ready, or with every level
+/// cleared.
 /// </summary>
 public enum AchievementState
 {
@@ -114,11 +115,12 @@ public enum SCOUTER_HIT_EVENT
 }
 
 /// <summary>
-/// Which roster a card sits in: the A roster, the B roster, or none.
+/// Which roster a card sits in: the A roster, the B roster, or none. A and B are the roster
+/// numbers 1 and 2, as the inventory's list states are.
 /// </summary>
 public enum ROSTER_TYPE
 {
-    AROSTER = 0,
+    AROSTER = 1,
     BROSTER,
     NONROSTER,
 }
