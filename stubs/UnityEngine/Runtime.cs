@@ -31,7 +31,19 @@ namespace UnityEngine
         public static void LogErrorFormat(string format, params object[] args) { Write("Error", string.Format(format, args)); }
 
         // An exception thrown by a script's message method, coroutine or Invoke.
-        internal static void Exception(System.Exception ex) { Write("Exception", ex.ToString()); }
+        // The frames of the reflection call that ran it are left out.
+        internal static void Exception(System.Exception ex)
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (string line in ex.ToString().Split('\n'))
+            {
+                if (!line.TrimStart().StartsWith("at System.Reflection.") && !line.TrimStart().StartsWith("at System.RuntimeMethodHandle."))
+                {
+                    sb.Append(sb.Length > 0 ? "\n" : "").Append(line.TrimEnd('\r'));
+                }
+            }
+            Write("Exception", sb.ToString());
+        }
 
         // Pauses the editor in Unity: there is no editor here.
         public static void Break() { }
