@@ -22,5 +22,22 @@ public enum EquipType
     /// <summary>
     /// Max follows PitcherBubblegum, so it is 27 and not a count of types.
     /// </summary>
-    Max
+    Max,
+
+    /// <summary>
+    /// The names the equip slots (PitcherEquipType, BatterEquipType) match the table's types by.
+    /// </summary>
+    Goggles         = PitcherGoggles,
+    Necklace        = PitcherNecklace,
+    Glove           = PitcherGlove,
+    RosinBag        = PitcherRosinbag,
+    Spike           = PitcherSpikes,
+    Breabub         = PitcherBubblegum,
+    Hostor          = BatterGoggles,
+    BattingGlove    = BatterGlove,
+    Socks           = BatterDefGlove,
+    Lash            = BatterSpikes,
+    Mask            = BatterGuard,
+    Protector       = ElbowGuard,
+    Instep          = AnkleGuard,
 }

@@ -78,22 +78,6 @@ public class ItemOpenInfo
 }
 
 /// <summary>
-/// What a card pack gave: the cards built from it. Valid when at least one card came out.
-/// </summary>
-public class CardOpenInfo
-{
-    public int openItemID;
-    public List<PlayerBase> obtainCards { get; private set; }
-
-    public bool isValid { get { return 0 < obtainCards.Count; } }
-
-    public CardOpenInfo(int capacity)
-    {
-        obtainCards = new List<PlayerBase>(capacity);
-    }
-}
-
-/// <summary>
 /// 조각 교환 결과: a player bought with pieces (A_PIECE_EXCHANGE): the piece slot, the gold paid
 /// and left, the player ID, enchant and price, and the pieces used.
 /// </summary>

@@ -38,7 +38,7 @@ public class PlayerBaseList
 	/// </summary>
 	public PlayerBase BuildCard(int uniqueID, int playerID, int enchant)
 	{
-		PlayerBase newInfo = PlayerFactory.BuildNewCard(playerID,enchant);
+		PlayerBase newInfo = PlayerFactory.BuildNewCard(playerID, enchant, 0);
 		if(null == newInfo)
 		{
 			Debug.LogErrorFormat("[CARD] build is failed! ({0},{1},{2})", uniqueID, playerID, enchant);

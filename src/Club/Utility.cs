@@ -108,7 +108,7 @@ namespace Club
 
             do
             {
-                Manage.EmblemBackColorData data = ClubEmblemBackColorTBL.GetData(uID);
+                EmblemBackColorData data = ClubEmblemBackColorTBL.GetData(uID);
                 if (null == data)
                     break;
 
@@ -125,7 +125,7 @@ namespace Club
                 return null;
             do
             {
-                Manage.EmblemBackDesignData data = ClubEmblemBackDesignTBL.GetData(uID);
+                EmblemBackDesignData data = ClubEmblemBackDesignTBL.GetData(uID);
                 if (null == data)
                     break;
 
@@ -143,7 +143,7 @@ namespace Club
 
             do
             {
-                Manage.EmblemBackSkinData data = ClubEmblemBackSkinTBL.GetData(uID);
+                EmblemBackSkinData data = ClubEmblemBackSkinTBL.GetData(uID);
                 if (null == data)
                     break;
 
