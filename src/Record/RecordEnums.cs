@@ -39,7 +39,8 @@ public enum Inning
 }
 
 /// <summary>
-/// A player's condition, worst to best, so a lower value is a worse condition.
+/// A player's condition, worst to best, so a lower value is a worse condition; the server sends
+/// it as this index.
 /// </summary>
 public enum ConditionState
 {
