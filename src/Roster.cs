@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using GameDB;
 
 /// <summary>
 /// One numbered roster with 11 pitcher slots, 14 batter slots for the DH lineup and 15 for the
