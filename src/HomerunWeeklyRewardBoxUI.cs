@@ -2,7 +2,6 @@ using UnityEngine;
 using Manage;
 using Utility = Manage.Utility;
 using Unit;
-using MLibCs = M2.MLib;
 
 /// <summary>
 /// Weekly derby result popup: title with week index, rank, record and up to four prize slots.

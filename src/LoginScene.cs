@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Unit;
-using MLibCs = M2.MLib;
 using Manage;
 
 /// <summary>
