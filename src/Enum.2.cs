@@ -172,8 +172,17 @@ public enum PlayerEquipParts
 	C_body, C_footGuard, armL, armR,
 	underShirtHalf, beard, hair,
 	neckless,
+	underShirtL, underShirtR,
 	
     total,
+}
+
+/// <summary>
+/// Default-equipment columns of a PlayerPartsTBL row, one per PlayerEquipParts slot and in its order.
+/// </summary>
+public enum EquipmentType
+{
+    Max = PlayerEquipParts.total,
 }
 
 /// <summary>

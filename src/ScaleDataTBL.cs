@@ -2,6 +2,16 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// Columns of ScaleData.fValue: a bone's position and scale.
+/// </summary>
+public enum ScaleDataType
+{
+    PosX, PosY, PosZ,
+    ScaleX, ScaleY, ScaleZ,
+    Max,
+}
+
 public class ScaleData
 {
     public string[]     szName;

@@ -32,6 +32,11 @@ public static class UIUtil
         SetLabel(label, TextOf(textID), color);
     }
 
+    public static void SetLabel(UILabel label, uint textID, UIColor color = null)
+    {
+        SetLabel(label, (int)textID, color);
+    }
+
     /// <summary>
     /// The label named childName under root.
     /// </summary>

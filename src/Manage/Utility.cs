@@ -1043,6 +1043,9 @@ namespace Manage
         public static string GetString(int stringID) => 
             GetString(stringID, (int) GameSetting.Language);
 
+        public static string GetString(uint stringID) => 
+            GetString((int)stringID);
+
         /// <summary>
         /// A missing or empty localized string returns the ID itself, for example "900029". So
         /// GetString never returns null or empty.
@@ -1062,6 +1065,9 @@ namespace Manage
         /// </summary>
         public static string GetStringFormat(int stringID, params object[] args) => 
             string.Format(GetString(stringID), args);
+
+        public static string GetStringFormat(uint stringID, params object[] args) => 
+            GetStringFormat((int)stringID, args);
 
         public static string GetRandomStringTip(int contryType = 0) => 
             StringTipTBL.GetRandomTip(contryType);

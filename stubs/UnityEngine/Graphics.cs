@@ -16,6 +16,7 @@ namespace UnityEngine
     {
         readonly Dictionary<string, object> m_values = new Dictionary<string, object>();
 
+        Material() { } // a loaded material asset: blank
         public Material(Shader shader) { this.shader = shader; }
         public Material(Material source)
         {
