@@ -104,7 +104,7 @@ public class AuctionLineupViewBoxUI : UIBase
         {
             if (null != unit_TeamInfo)
             {
-                this.unit_TeamInfo.SetTeamSymbolFromTeamID(userBase.TeamID, Unit.UnitEnum.TeamSymbol.Symbol_32);
+                this.unit_TeamInfo.SetTeamSymbolFromTeamID(userBase.TeamID, UnitEnum.TeamSymbol.Symbol_32);
                 this.unit_TeamInfo.SetUserName(userBase.TeamName);
                 this.unit_TeamInfo.SetUserNation(userBase.nNation, true);
             }
@@ -134,7 +134,7 @@ public class AuctionLineupViewBoxUI : UIBase
         {
             if (null != unit_TeamInfo)
             {
-                this.unit_TeamInfo.SetTeamSymbolFromTeamID(userBase.TeamID, Unit.UnitEnum.TeamSymbol.Symbol_32);
+                this.unit_TeamInfo.SetTeamSymbolFromTeamID(userBase.TeamID, UnitEnum.TeamSymbol.Symbol_32);
                 this.unit_TeamInfo.SetUserName(userBase.TeamName);
                 this.unit_TeamInfo.SetUserNation(userBase.nNation, true);
             }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Manage;
 using System;
 /// <summary>
 /// Buff slot that is locked, empty or holding a buff with a live expiry timer.

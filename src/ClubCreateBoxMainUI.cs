@@ -287,7 +287,7 @@ public class ClubCreateBoxMainUI : UIBase, ClubCreateBoxUI.IState
 	private void RefreshJoinMenuList(int joinType)
 	{
 		// RequestOn is shown as ApproveOn, so both values highlight the same menu entry.
-		joinType = (joinType == (int)JoinType.RequestOn) ? (int)JoinType.ApproveOn : joinType;
+		joinType = (joinType == (int)JoinType.Signup) ? (int)JoinType.Signup : joinType;
 		for (int i = 0; i < unit_JoinMenu.count; ++i)
 		{
 			ClubMenuListItemUI menuItem = unit_JoinMenu.Get<ClubMenuListItemUI>(i);
@@ -328,7 +328,7 @@ public class ClubCreateBoxMainUI : UIBase, ClubCreateBoxUI.IState
 	private void RefreshAccessMenuList(int accessType)
 	{
 		// OnlyInvitation is shown as TeamNameOn, so both highlight the same entry.
-		accessType = (accessType == (int)AccessType.OnlyInvitation) ? (int)AccessType.TeamNameOn : accessType;
+		accessType = (accessType == (int)AccessType.Private) ? (int)AccessType.Private : accessType;
 		for (int i = 0; i < unit_AccessMenu.count; ++i)
 		{
 			ClubMenuListItemUI menuItem = unit_AccessMenu.Get<ClubMenuListItemUI>(i);

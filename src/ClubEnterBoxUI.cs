@@ -91,7 +91,7 @@ public class ClubEnterBoxUI : UIBase
         frame_BoxUI.SetTitle(970044);
         // A club that is not AutoJoin gets a different OK label from one that admits members at
         // once.
-        frame_BoxUI.SetOKButtonName((setInfo.clubBase.joinType != Club.JoinType.AutoJoin) ? 970010 : 970009);
+        frame_BoxUI.SetOKButtonName((setInfo.clubBase.joinType != Club.JoinType.Auto) ? 970010 : 970009);
         frame_BoxUI.SetCancelButtonName(900082);
         frame_BoxUI.ChangeMode(ClubBoxBaseFrameUI.Mode.OneButton);
 

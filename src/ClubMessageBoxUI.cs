@@ -150,7 +150,7 @@ public class ClubMessageBoxUI : UIBase
         return club;
     }
 
-    public static ClubMessageBoxUI Open(Action<MsgID> msgID, string desc, string title, string ok = null, string cancel = null)
+    public static ClubMessageBoxUI Open(Action<MsgID> msgID, string desc, string title = null, string ok = null, string cancel = null)
     {
         ClubMessageBoxUI club = MainUI.ActiveUI<ClubMessageBoxUI>(UI.ClubMessageBoxUI, new UIResc("Club/BoxUI/ClubMessageBoxUI"));
         if (null != club)

@@ -113,15 +113,15 @@ public class ClubOccupyStadiumListItemUI : UIBase
     {
         StringBuilder sb = new StringBuilder();
 
-        if (Time.DAY.SECONDS < timer.totalSeconds)
+        if (TimeConst.SEC_DAY < timer.totalSeconds)
         {
             sb.Append(Manage.Utility.GetStringFormat(StringTable.ID.STR_ID970682, timer.days));
         }
-        else if (Time.HOUR.SECONDS < timer.totalSeconds)
+        else if (TimeConst.SEC_HOUR < timer.totalSeconds)
         {
             sb.Append(Manage.Utility.GetStringFormat(StringTable.ID.STR_ID970683, timer.hours));
         }
-        else if (Time.MINUTE.SECONDS < timer.totalSeconds)
+        else if (TimeConst.SEC_MIN < timer.totalSeconds)
         {
             sb.Append(Manage.Utility.GetStringFormat(StringTable.ID.STR_ID970684, timer.minutes));
         }

@@ -111,7 +111,7 @@ public class ClubSearchListItemUI : UIBase
 		}
 		if( button_Enter != null )
 		{
-			UIUtil.SetLabel(button_Enter.textLabel, clubData.clubBase.joinType != JoinType.Registration ? 970010 : 970009);
+			UIUtil.SetLabel(button_Enter.textLabel, clubData.clubBase.joinType != JoinType.Auto ? 970010 : 970009);
 			// While an application is pending, the button stays usable so it can cancel. Otherwise
 			// it is disabled when the player is already in a club or the club rejects joins.
 			if( clubData.isWait)
@@ -224,7 +224,7 @@ public class ClubSearchListItemUI : UIBase
 	{
 		if( button_Enter != null )
 		{
-			int rscID = clubData.clubBase.joinType != JoinType.Registration ? 970010 : 970009;
+			int rscID = clubData.clubBase.joinType != JoinType.Auto ? 970010 : 970009;
 			UIUtil.SetLabel(button_Enter.textLabel, bWait ? 970048 : rscID);
 			// Wait forces the button on; otherwise the enable state from ApplyBase is kept.
 			UIUtil.SetButtonEnable(button_Enter, bWait ? true : button_Enter.isEnabled);

@@ -188,7 +188,7 @@ public class ClubShopPopupUI : UIBase
         {
             prevMainBarState.root = MainBottomUI.main.label_Title.text;
             prevMainBarState.action = MainBottomUI.main.LeftBtnAction;
-            prevMainBarState.type = MainBottomUI.Type.Main != prevMainBarState.type ? MainBottomUI.main.type : MainBottomUI.Type.Main_Default;
+            prevMainBarState.type = MainBottomUI.Type.Main != prevMainBarState.type ? MainBottomUI.main.type : MainBottomUI.Type.Main;
         }
 
         // Top and bottom bars are drawn two panel depths above this popup so they stay in front of

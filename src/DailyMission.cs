@@ -47,7 +47,7 @@ public class DailyMission : MissionSubScene
         List<int> list = new List<int>();
         for (int i = 0; i < MissionDailyManager.Inst.m_missionDailyList.Count; i++)
         {
-            if (MissionDailyManager.Inst.m_missionDailyList[i].eState == MissionDailyData.MissionDailyState.Done)
+            if (MissionDailyManager.Inst.m_missionDailyList[i].eState == MissionDailyData.MissionDailyState.Reward)
                 list.Add(MissionDailyManager.Inst.m_missionDailyList[i].m_data.nUID);
         }
         if (list.Count > 0)
@@ -65,7 +65,7 @@ public class DailyMission : MissionSubScene
             list.Add(data.m_data.nUID);
             // A Done mission claims its reward; any other state jumps to the mission's linked
             // screen.
-            if (data.eState == MissionDailyData.MissionDailyState.Done)
+            if (data.eState == MissionDailyData.MissionDailyState.Reward)
             {
                 sceneProtocol.OnSend_R_DAILY_MISSION_REWARD(list);
             }

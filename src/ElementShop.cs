@@ -51,7 +51,7 @@ public class ElementShop : MonoBehaviour
 		{
 			itemUI.SetToolTip(null);
 			itemUI.SetItemIconPrefab(new UIResc(AppResc.uiItemIcon128));
-			itemUI.Apply(new Unit.ItemUnit(goods.itemUID, 0));
+			itemUI.Apply(new ItemUnit(goods.itemUID, 0));
 		}
 
 		Apply_Goods(goods);

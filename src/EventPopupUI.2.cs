@@ -164,7 +164,7 @@ public class EventPopupUI : UIBase {
 	public static EventPopupUI Open(EventPopupList e)
 	{
 		var nui = MainUI.ActiveUI<EventPopupUI>(
-			UI.EventPopupUI, new UIResc("MainMenu/EventPopupUI"), is_stack:true
+			UI.EventPopupUI, new UIResc("MainMenu/EventPopupUI"), _active:true
 		);
 		if (nui != null) nui.Apply (e);
 		return nui;

@@ -12,7 +12,7 @@ public class GuideMarkUI : UIBase {
     public static Action<int, int> onClickGuide { get; set; }
     public static List<GuideMarkRC> lstMarkRCs = new List<GuideMarkRC>();
 
-    public static void Active(bool isActive) {
+    public static void Active(bool isActive = true) {
         if (lstMarkRCs.Count < 1)
             return;
 

@@ -473,7 +473,7 @@ public class HomerunManager : Singleton<HomerunManager>
             int uniformSpec = Manage.Utility.GetUniformSpecID(uniformItemID);
 
             // Both sides face the same pitcher, chosen by the selected hand.
-            eHomerunDefine eSelectPitcher = (m_gameSetInfo.selectPitcherType == SelectPitcherType.Right_Hand) ? eHomerunDefine.eHomerunDefine_RightPitcherID : eHomerunDefine.eHomerunDefine_LeftPitcherID;
+            eHomerunDefine eSelectPitcher = (m_gameSetInfo.selectPitcherType == SelectPitcherType.Right_Hand) ? eHomerunDefine.eHomerunDefine_PitcherRight : eHomerunDefine.eHomerunDefine_PitcherLeft;
             int pitcherID = (int)HomerunDefineTBL.GetData(eSelectPitcher);
 
             if(TeamFactory.BuildSeasonHRDerbyEx(m_matchMgr, FieldType.Away, round.awayPlayer, pitcherID, uniformSpec) == false)

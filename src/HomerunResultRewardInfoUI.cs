@@ -1,4 +1,5 @@
 using UnityEngine;
+using ClubBuffType = Club.ClubBuffType;
 using Manage;
 
 /// <summary>

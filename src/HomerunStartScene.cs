@@ -30,7 +30,7 @@ public class HomerunStartScene : HomerunSubScene
 
         // A fresh SetInfo on each Enter means the prior destination card is dropped, and selection
         // is rebuilt from homerunMgr's selectBatterUniqueID.
-        setInfo = new TeamManage.SetInfo(ContentsType.HomeRunModeScene, homerunMgr.GetGameSetInfo().selectRoster, Roster.LineupType.Batter);
+        setInfo = new TeamManage.SetInfo(ContentsType.HomeRunModeScene, homerunMgr.GetGameSetInfo().selectRoster, TeamManage.Roster.LineupType.Batter);
         
         homerunStartUI = sceneUI.ActiveHomerunStartUI();
         if(homerunStartUI != null)

@@ -17,8 +17,8 @@ public class ItemData
         Unused = 1,
         Keep,
         Equip,
-        Hold,
-        HoldExpire,
+        Hold = Unused,
+        HoldExpire = Keep,
     }
 
     public int nUniqueID;

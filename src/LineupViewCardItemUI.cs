@@ -72,7 +72,7 @@ public class LineupViewCardItemUI : UIBase
 	/// </summary>
 	private void SetCard (PlayerBase player, bool bSeason, bool bClickable)
 	{
-		uiCard = UIUtil.GetPrefab<SmallCardItem>(goCardRoot, prefab_Card);
+		uiCard = UIUtil.GetPrefab<Card.SmallCardItem>(goCardRoot, prefab_Card);
 		if(null != uiCard)
 		{
 			uiCard.Apply (player);

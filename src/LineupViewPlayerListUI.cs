@@ -135,7 +135,7 @@ public class LineupViewPlayerListUI : UIBase
 	/// Same as the other overload, but records come from a TeamRecord; a null record or a player
 	/// with no matching entry gives a null record.
 	/// </summary>
-	public void Apply (LineupBoxSetInfo setInfo, List<PlayerBase> pList, TeamRecord tRecord, bool bSeason, bool bClickable)
+	public void Apply (LineupBoxSetInfo setInfo, List<PlayerBase> pList, TeamRecord tRecord = null, bool bSeason = false, bool bClickable = true)
 	{
 		if (null == dicCardList)		dicCardList = new Dictionary<int, LineupViewCardItemUI>();
 		

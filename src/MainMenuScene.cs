@@ -153,7 +153,7 @@ public class MainMenuScene : MonoBehaviour, IScene {
 			// Shop plays the Ok sound here and again in OnPlaySoundByClickButton, so it is heard
 			// twice.
 			AppSound.PlayUISound(UIEffectSound.Ok);
-			ShopPopUp.Open(UI.TYPE.ShopGold);
+			ShopPopUp.Open((int)GoodsCategory.Charge);
 			break;
 		case MainMenuSceneUI.BTN.Mail :
 			AppScene.Load (SceneType.MailBoxScene, 0);
@@ -179,13 +179,13 @@ public class MainMenuScene : MonoBehaviour, IScene {
 			AppScene.Load (SceneType.RouletteScene, 0);
 			break;
 		case MainMenuSceneUI.BTN.StarShop :
-			ShopPopUp.Open(UI.TYPE.ShopGold);	
+			ShopPopUp.Open((int)GoodsCategory.Charge);	
 			break;						
 		case MainMenuSceneUI.BTN.ChainShop :
-			ShopPopUp.Open(UI.TYPE.ShopCSP);
+			ShopPopUp.Open((int)GoodsCategory.Chain);
 			break;
 		case MainMenuSceneUI.BTN.Montyly :
-			ShopPopUp.Open(UI.TYPE.ShopMontyly);
+			ShopPopUp.Open((int)GoodsCategory.Monthly);
 			break;
 		case MainMenuSceneUI.BTN.EventPopup :
 			Net.GProtocol.OnSend_R_EVENT_POPUP_INFO ((byte)GameSetting.Language, 0);
@@ -195,11 +195,11 @@ public class MainMenuScene : MonoBehaviour, IScene {
 			break;
 		case MainMenuSceneUI.BTN.Club:
 			// Members go to the club main tab; others go to the conditions and user-info tab.
-			int tab = Singleton<ClubManager>.Inst.isJoin ? (int)ClubScene.Tab.Main : (int)ClubScene.Tab.ConditionsNUserInfo;
+			int tab = Singleton<ClubManager>.Inst.isJoin ? (int)ClubSubScene.Type.Main : (int)ClubSubScene.Type.Search;
 			AppScene.Load(SceneType.ClubScene, tab);
 			break;
 		case MainMenuSceneUI.BTN.MissionPackage:
-			ShopPopUp.Open (UI.TYPE.ShopMissionPackage);
+			ShopPopUp.Open ((int)GoodsCategory.MissionPackage);
 			break;
 		}
 

@@ -42,7 +42,7 @@ public class MainTopUI : UIBase {
 	#endregion
 
 	#region Static Function
-	static public void Active(bool bActive, int depth = -1) {
+	static public void Active(bool bActive = true, int depth = -1) {
 		if (main != null) {
 			// The depth is captured lazily in case Active runs before Awake has stored it.
 			if (main.defalutDepth == -1) {

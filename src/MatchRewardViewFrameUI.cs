@@ -29,7 +29,7 @@ public class MatchRewardViewFrameUI : UIBase
         SetItemValue(itemUnit);
     }
 
-    public void ApplyItem(int titleStringID, int itemUID, int count, dgOnUIEvent onClickInfo, bool isInfo, double eventValue)
+    public void ApplyItem(int titleStringID, int itemUID, int count, dgOnUIEvent onClickInfo = null, bool isInfo = false, double eventValue = 0)
     {
         SetDefault(titleStringID, onClickInfo, isInfo, eventValue);
         SetItemValue(itemUID, count);
@@ -47,10 +47,10 @@ public class MatchRewardViewFrameUI : UIBase
         SetItemValue(itemUIDs, itemCounts);
     }
 
-    public void ApplyGold(int titleStringID, int gold, dgOnUIEvent onClickInfo, bool isInfo, double eventValue)
+    public void ApplyGold(int titleStringID, double gold, dgOnUIEvent onClickInfo, bool isInfo, double eventValue)
     {
         SetDefault(titleStringID, onClickInfo, isInfo, eventValue);
-        SetItemGold(gold);
+        SetItemGold((int)gold);
     }
 
     public void ApplyPoint(int titleStringID, int point, dgOnUIEvent onClickInfo, bool isInfo, double eventValue)

@@ -40,7 +40,7 @@ public class MatchSituationRecordUI : UIBase
     /// isInGame is stored before the children are applied, because OnClickRecord reads it to decide
     /// between closing the panel and switching views.
     /// </summary>
-    public void Apply(GameSituation situation, TeamRecord teamRec, TeamRecord otherRec, string awayTeam, string homeTeam, bool isInGame)
+    public void Apply(GameSituation situation, TeamRecord teamRec, TeamRecord otherRec, string awayTeam, string homeTeam, bool isInGame = false)
     {
         this.isInGame = isInGame;
 

@@ -84,12 +84,12 @@ public class MessageBoxUI : UIBase
 	/// Every Open overload ends here and returns the shared instance as it stands. Apply is not
 	/// called here, so the dialog's text, buttons and costs are not set by Open.
 	/// </summary>
-	public static MessageBoxUI Open( MsgType msgType, dgMsgInvoke onMsg, NotiType notiType = NotiType.Notification, string title = null, string msg = null, string ok = null, string cancel = null, long nCash = -1, long nGold = -1, long nMileage = -1)
+	public static MessageBoxUI Open( MsgType msgType, dgMsgInvoke onMsg, NotiType notiType = NotiType.Notification, string title = null, string contents = null, string ok = null, string cancel = null, long nCash = -1, long nGold = -1, long nMileage = -1)
     {
         return main;
     }
 
-    public static MessageBoxUI Open( MsgType msgType, dgMsgInvoke onMsg, NotiType notiType = NotiType.Notification, int title = 0, int msg = 0, int ok = 0, int cancel = 0, long nCash = -1, long nGold = -1, long nMileage = -1)
+    public static MessageBoxUI Open( MsgType msgType, dgMsgInvoke onMsg, NotiType notiType = NotiType.Notification, int title = 0, int stringID = 0, int ok = 0, int cancel = 0, long nCash = -1, long nGold = -1, long nMileage = -1)
     {
         return main;
     }
@@ -101,9 +101,9 @@ public class MessageBoxUI : UIBase
 		return Open(msgType, onMsg, notiType, title, msg, ok, cancel, nCash, nGold, -1 );
 	}
 
-	public static MessageBoxUI Open( MsgType msgType, int msg, dgMsgInvoke onMsg = null, NotiType notiType = NotiType.Notification, int title = 0, int ok = 0, int cancel = 0, long nCash = -1, long nGold = -1, long nMileage = -1)
+	public static MessageBoxUI Open( MsgType msgType, int stringID, dgMsgInvoke onMsg = null, NotiType notiType = NotiType.Notification, int title = 0, int ok = 0, int cancel = 0, long nCash = -1, long nGold = -1, long nMileage = -1)
 	{
-		return Open(msgType, onMsg, notiType, title, msg, ok, cancel, nCash, nGold, -1 );
+		return Open(msgType, onMsg, notiType, title, stringID, ok, cancel, nCash, nGold, -1 );
 	}
 
     public static MessageBoxUI Open( MsgType msgType, string msg, bool isPlayAni, dgMsgInvoke onMsg = null, NotiType notiType = NotiType.Notification, string title = null, string ok = null, string cancel = null, long nCash = -1, long nGold = -1, long nMileage = -1)

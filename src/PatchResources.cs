@@ -462,7 +462,7 @@ public class PatchResources : LoginState
         int ret = 0;
         for (int i = 0; i < lstPatchNeedData.Count; ++i)
         {
-            ret += lstPatchNeedData[i].bytes;
+            ret += (int)lstPatchNeedData[i].bytes;
         }
         
         return ret;

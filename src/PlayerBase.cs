@@ -172,6 +172,7 @@ public class PlayerBase
 		trainingStatus = StatUnit.Build(playerData);
 		enchantStatus = StatUnit.Build(playerData);
 		buffStatus = StatUnit.Build(playerData);
+		deckStatus = StatUnit.Build(playerData);
 		dyncStatus = StatUnit.Build(playerData);
 		skillStatus = StatUnit.Build(playerData);
 		equipment = new sEquipment();
@@ -318,6 +319,7 @@ public class PlayerBase
 	public StatUnit trainingStatus { get; private set; }
 	public StatUnit enchantStatus { get; private set; }
 	public StatUnit buffStatus { get; private set; }
+	public StatUnit deckStatus { get; private set; }
 	public StatUnit dyncStatus { get; private set; }
 	public StatUnit skillStatus { get; private set; }
 	public StatusFlag playerStatus { get; private set; }
@@ -349,6 +351,7 @@ public class PlayerBase
 	{
 		if (flag[(int)StatusCategory.Training]) yield return trainingStatus;
 		if (flag[(int)StatusCategory.Enchant]) yield return enchantStatus;
+		if (flag[(int)StatusCategory.Deck]) yield return deckStatus;
 		if (flag[(int)StatusCategory.Skill]) yield return skillStatus;
 		if (flag[(int)StatusCategory.Buff]) yield return buffStatus;
 		if (flag[(int)StatusCategory.Dynamic]) yield return dyncStatus;
@@ -562,6 +565,7 @@ public class PlayerBase
 		clone.trainingStatus = CloneUnit(trainingStatus);
 		clone.enchantStatus = CloneUnit(enchantStatus);
 		clone.buffStatus = CloneUnit(buffStatus);
+		clone.deckStatus = CloneUnit(deckStatus);
 		clone.dyncStatus = CloneUnit(dyncStatus);
 		clone.skillStatus = CloneUnit(skillStatus);
 		clone.playerStatus = playerStatus.Clone();

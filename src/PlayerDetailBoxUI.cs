@@ -194,7 +194,7 @@ public class PlayerDetailBoxUI : UIBase
 		private set;
 	}
 
-	public static PlayerDetailBoxUI OpenDetail(PlayerBase mainPB, PlayerDetailBoxUI.Type boxType, int btnType = 63)
+	public static PlayerDetailBoxUI OpenDetail(PlayerBase mainPB, PlayerDetailBoxUI.Type boxType = PlayerDetailBoxUI.Type.Defalut, int btnType = 63)
 	{
 		PlayerDetailBoxUI playerDetailBoxUI = MainUI.ActiveUI<PlayerDetailBoxUI>(UI.PlayerDetailBoxUI, new UIResc("BoxUI/PlayerDetailBoxUI"), true, false);
 		if (playerDetailBoxUI != null)
@@ -204,7 +204,7 @@ public class PlayerDetailBoxUI : UIBase
 		return playerDetailBoxUI;
 	}
 
-	public static PlayerDetailBoxUI OpenCompare(int rosterNo, PlayerBase mainPB, PlayerBase subPB, PlayerDetailStateUI.btnType btnType)
+	public static PlayerDetailBoxUI OpenCompare(int rosterNo, PlayerBase mainPB, PlayerBase subPB, PlayerDetailStateUI.btnType btnType = PlayerDetailStateUI.btnType.Max)
 	{
 		PlayerDetailBoxUI playerDetailBoxUI = MainUI.ActiveUI<PlayerDetailBoxUI>(UI.PlayerDetailBoxUI, new UIResc("BoxUI/PlayerDetailBoxUI"), true, false);
 		if (playerDetailBoxUI != null)

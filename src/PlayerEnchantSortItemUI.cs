@@ -72,7 +72,7 @@ public class PlayerEnchantSortItemUI : FrameFilterSortItem
         }
 
         // The toggle state decides the label color: SELECT when on, NORMAL when off.
-        currSelType = toggle.value ? SelectType.SELECT : SelectType.NORMAL;
+        currSelType = toggle.value ? SelectType.Select : SelectType.Default;
         UIUtil.SetColor(label_Name, GetColorByLabel(currSelType));
     }
     #endregion

@@ -208,7 +208,7 @@ public class PlayerListGroupUI : UIBase
 	}
 
 	// 만들어진 카드를 관리에 추가
-	public void AddPlayer(PlayerBase player, bool useStartCheck, bool bDetail = true)
+	public void AddPlayer(PlayerBase player, bool useStartCheck = false, bool bDetail = true)
 	{
 		// A null player adds no card, so slot numbers stay contiguous.
 		if (player == null)	{ return; }

@@ -150,7 +150,7 @@ public class PlayerRecruitPlayerPieceScene : PlayerRecruitSubScene
     private void OnChangeCashShopScene( MsgID id )
     {
         if( id != MsgID.Ok ) return;
-        ShopPopUp.Open( (int)ShopPopUp.eTab.CashShop, 0 );
+        ShopPopUp.Open( (int)GoodsCategory.Charge, 0 );
     }
 
     private void        OnMsgExpandPiece( MsgID id )

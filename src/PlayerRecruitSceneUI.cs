@@ -43,20 +43,20 @@ public class PlayerRecruitSceneUI : UIManager
     {
         // Loads the lobby prefab into its slot; unlike the other screens, a null result is
         // returned without logging.
-        PlayerRecruitLobbySceneUI uiPlayerRecruit = Active<PlayerRecruitLobbySceneUI>((uint)UI.PlayerRecruitLobby, new UIResc("PlayerRecruit/PlayerRecruitLobbySceneUI"), isShot: false, isShuts: true);
+        PlayerRecruitLobbySceneUI uiPlayerRecruit = Active<PlayerRecruitLobbySceneUI>((int)UI.PlayerRecruitLobby, new UIResc("PlayerRecruit/PlayerRecruitLobbySceneUI"), find: false);
         return uiPlayerRecruit;
     }
 
     public void InactivePlayerRecruitMainUI()
     {
-        Remove((uint)UI.PlayerRecruitLobby);
+        Remove((int)UI.PlayerRecruitLobby);
     }
 
     //////////////////////////////////////////////////
     /// PlayerRecruitAuction
     public PlayerRecruitAuctionSceneUI ActivePlayerRecruitAuctionUI()
     {
-        PlayerRecruitAuctionSceneUI uiAuction = Active<PlayerRecruitAuctionSceneUI>((uint)UI.PlayerRecruitAuction, new UIResc("PlayerRecruit/PlayerRecruitAuctionSceneUI"), isShot: false, isShuts: true);
+        PlayerRecruitAuctionSceneUI uiAuction = Active<PlayerRecruitAuctionSceneUI>((int)UI.PlayerRecruitAuction, new UIResc("PlayerRecruit/PlayerRecruitAuctionSceneUI"), find: false);
         if (uiAuction == null)
         {
             Debug.LogError("[PLAYER RECRUIT] auctionUI active is faild!");
@@ -67,14 +67,14 @@ public class PlayerRecruitSceneUI : UIManager
 
     public void InactivePlayerRecruitAuctionUI()
     {
-        Remove((uint)UI.PlayerRecruitAuction);
+        Remove((int)UI.PlayerRecruitAuction);
     }
 
     //////////////////////////////////////////////////
     /// PlayerRecruitScout
     public PlayerRecruitScoutSceneUI ActivePlayerRecruitScoutUI()
     {
-        PlayerRecruitScoutSceneUI uiPlayerRecruit = Active<PlayerRecruitScoutSceneUI>((uint)UI.PlayerRecruitScout, new UIResc("PlayerRecruit/ScoutSceneUI"), isShot: false, isShuts: true);
+        PlayerRecruitScoutSceneUI uiPlayerRecruit = Active<PlayerRecruitScoutSceneUI>((int)UI.PlayerRecruitScout, new UIResc("PlayerRecruit/ScoutSceneUI"), find: false);
         if (uiPlayerRecruit == null)
         {
             Debug.LogErrorFormat("[SCOUT] ScoutSceneUI active is failed!");
@@ -88,7 +88,7 @@ public class PlayerRecruitSceneUI : UIManager
     /// </summary>
     public PlayerRecruitScoutSceneUI InactivePlayerRecruitScoutUI()
     {
-        Remove((uint)UI.PlayerRecruitScout);
+        Remove((int)UI.PlayerRecruitScout);
 
         return null;
     }
@@ -97,7 +97,7 @@ public class PlayerRecruitSceneUI : UIManager
     /// PlayerPiece
     public PlayerRecruitPlayerPieceSceneUI ActivePlayerRecruitPlayerPieceUI()
     {
-        PlayerRecruitPlayerPieceSceneUI uiPlayerPiece = Active<PlayerRecruitPlayerPieceSceneUI>((uint)UI.PlayerRecruitPlayerPiece, new UIResc("PlayerRecruit/PlayerPieceSceneUI"), isShot: false, isShuts: true);
+        PlayerRecruitPlayerPieceSceneUI uiPlayerPiece = Active<PlayerRecruitPlayerPieceSceneUI>((int)UI.PlayerRecruitPlayerPiece, new UIResc("PlayerRecruit/PlayerPieceSceneUI"), find: false);
         if (uiPlayerPiece == null)
         {
             Debug.LogErrorFormat("[PLAYER PIECE] PlayerPieceSceneUI active is failed!");
@@ -111,7 +111,7 @@ public class PlayerRecruitSceneUI : UIManager
     /// </summary>
     public PlayerRecruitPlayerPieceSceneUI InactivePlayerRecruitPlayerPieceUI()
     {
-        Remove((uint)UI.PlayerRecruitPlayerPiece);
+        Remove((int)UI.PlayerRecruitPlayerPiece);
 
         return null;
     }

@@ -40,14 +40,14 @@ public class PlayerRecruitScoutSceneUI : UIManager
         NewBases((int)UI.Max);
         base.Init();
 
-        uiScoutSendBox = Active<ScoutSendBoxUI>((uint)UI.ScoutSendGroup, new UIResc("ScoutMainGroup"), isShot: true, isShuts: false);
+        uiScoutSendBox = Active<ScoutSendBoxUI>((int)UI.ScoutSendGroup, new UIResc("ScoutMainGroup"), find: true);
         if (uiScoutSendBox != null)
         {
             uiScoutSendBox.SetActive(true);
             uiScoutSendBox.onClickScout = OnClickScout;
         }
 
-        uiScoutPlayerBox = Active<ScoutPlayerBoxUI>((uint)UI.ScoutReportGroup, new UIResc("ScoutReportGroup"), isShot: true, isShuts: false);
+        uiScoutPlayerBox = Active<ScoutPlayerBoxUI>((int)UI.ScoutReportGroup, new UIResc("ScoutReportGroup"), find: true);
         if (uiScoutPlayerBox != null)
         {
             // The report panel starts hidden, so the send list shows first.

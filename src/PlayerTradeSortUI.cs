@@ -68,7 +68,7 @@ public class PlayerTradeSortItemUI : FrameFilterSortItem
         }
 
         // The label colour follows the toggle state.
-        currSelType = (toggle.value == false) ? SelectType.NOT_SELECT : SelectType.SELECT;
+        currSelType = (toggle.value == false) ? SelectType.Default : SelectType.Select;
         UIUtil.SetColor(label_Name, GetColorByLabel(currSelType));
     }
 }

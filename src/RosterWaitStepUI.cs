@@ -58,9 +58,9 @@ public class RosterWaitStepUI : UIBase, IState
 
 	private void SetLineupPrice( TeamManage.Roster.LineupType type, System.Collections.Generic.List<PlayerBase> lineupList)
 	{
-		// Only Vs_Left gets its own caption; every other lineup type falls back to the other
+		// Only Batter gets its own caption; every other lineup type falls back to the other
 		// string.
-		string lineldType = type.Equals( TeamManage.Roster.LineupType.Vs_Left) ? Manage.Utility.GetString( 925202) : Manage.Utility.GetString( 925201);
+		string lineldType = type.Equals( TeamManage.Roster.LineupType.Batter) ? Manage.Utility.GetString( 925202) : Manage.Utility.GetString( 925201);
 		string desc = Manage.Utility.GetString( 925238);
 		UIUtil.SetLabel( label_LineuPriceDesc, string.Format( "{0} {1}", lineldType, desc));
 		// The total is accumulated as a long, so summing many player prices does not overflow an

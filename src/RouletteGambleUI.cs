@@ -215,11 +215,11 @@ public class RouletteGambleUI : UIManager
             switch (this.rouletteType)
             {
                 case Roulette.eType.GOLD:
-                    effectCategory = (int)ITEM_EFFECT_CATEGORY.GoldRouletteTicket;
+                    effectCategory = (int)ITEM_EFFECT_CATEGORY.RouletteGoldItem;
                     break;
 
                 case Roulette.eType.CASH:
-                    effectCategory = (int)ITEM_EFFECT_CATEGORY.CashRouletteTicket;
+                    effectCategory = (int)ITEM_EFFECT_CATEGORY.RouletteCashItem;
                     break;
             }
 

@@ -67,7 +67,7 @@ public class StadiumDisplayUI : UIBase, IGameStateUI
 	public void InitPlayer(Team team, bool bHome)
 	{
 		var players = team.teamInfo.GetLineupBatters();
-		for (int i = 0; i < players.Length; i++)
+		for (int i = 0; i < players.Count; i++)
 		{
 			// Only the first nine lineup slots have batter rows; slot 9 is kept for the pitcher,
 			// so extra entries are skipped.

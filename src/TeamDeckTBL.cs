@@ -73,6 +73,11 @@ public class TeamDeckTBL : Singleton<TeamDeckTBL>, ITable
         return true;
     }
 
+    public static List<TeamDeckData> GetDataList()
+    {
+        return new List<TeamDeckData>(Singleton<TeamDeckTBL>.Inst.dicData.Values);
+    }
+
     public static TeamDeckData GetData(int uID)
     {
         TeamDeckData data = null;

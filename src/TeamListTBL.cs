@@ -146,6 +146,19 @@ public class TeamListTBL : Singleton<TeamListTBL>, ITable
         return data;
     }
 
+    /// <summary>
+    /// The first row of the team group teamNo, or null.
+    /// </summary>
+    public static TeamListData GetDataFromTeamNO(int teamNo)
+    {
+        foreach (TeamListData data in Singleton<TeamListTBL>.Inst.dicData.Values)
+        {
+            if (data.teamNo == teamNo)
+                return data;
+        }
+        return null;
+    }
+
 	public static Dictionary<int, TeamListData> GetData()
 	{
 		return Singleton<TeamListTBL>.Inst.dicData;

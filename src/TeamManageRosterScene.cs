@@ -1158,7 +1158,7 @@ public class TeamManageRosterScene : TeamManageSubScene
 
     private void OnClickMoveShop()
     {
-        ShopPopUp.Open(ShopPopUp.eShopDefualtView.CASH);
+        ShopPopUp.Open((int)GoodsCategory.Charge);
     }
 
     private void OnClickPreview()

@@ -120,7 +120,7 @@ public class TeamUniformListInfoUI : UIBase
         // The default row is added before the early return, so it is shown even when the player
         // owns no uniforms.
         AddDefaultItem();
-        App.Uniform.GatherUniformItems(ref lstItem);
+        Manage.App.Uniform.GatherUniformItems(ref lstItem);
 
         if (lstItem.Count < 1) return;
 
@@ -246,7 +246,7 @@ public class TeamUniformListInfoUI : UIBase
         foreach (var item in items)
         {
             if (item == null) continue;
-            var state = App.Uniform.GetEquipItemState(item);
+            var state = Manage.App.Uniform.GetEquipItemState(item);
 
             if (currUsedFilterType == TeamUniformUsedFilterType.Used)
             {

@@ -39,7 +39,7 @@ public class TeamUniformListItem : UIBase
 
         itemData = data;
         // This value is overwritten by SetEquipStateUI a few lines below.
-        equipState = App.Uniform.GetEquipItemState(data);
+        equipState = Manage.App.Uniform.GetEquipItemState(data);
         SetSelectUI(false);
         SetUniformUI();
         SetRosterUI();

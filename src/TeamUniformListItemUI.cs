@@ -37,7 +37,7 @@ public class TeamUniformListItemUI : UIBase
     public ItemData itemData { get; private set; }
     public int uID => itemData == null ? 0 : itemData.nUniqueID;
     public bool isValid => itemData == null ? false : true;
-    public ItemData.EquipItemState itemDataEquipState => itemData == null ? ItemData.EquipItemState.Unused : App.Uniform.GetEquipItemState(itemData);
+    public ItemData.EquipItemState itemDataEquipState => itemData == null ? ItemData.EquipItemState.Unused : Manage.App.Uniform.GetEquipItemState(itemData);
 
     public Action<int> onClickSelect { get; set; }
     public Action<ItemData> onExpireItem { get; set; }

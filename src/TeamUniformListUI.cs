@@ -57,7 +57,7 @@ public class TeamUniformListUI : UIBase
         onDelete = delete;
         ClearPool();
 
-        App.Uniform.GatherUniformItems(ref lstItems);
+        Manage.App.Uniform.GatherUniformItems(ref lstItems);
 
         UIUtil.SetButtonEnable(button_delete, false);
         UIUtil.SetLabel(button_delete.transform, "Label", UIString.ID929045, CustomColor.Color_02);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using ClubBuffType = Club.ClubBuffType;
 
 /// <summary>
 /// Slot widget with three serialized parts: OffTraining shows cost before a slot is started,

@@ -96,7 +96,7 @@ public class TurnVersusGradeInfoBoxUI : UIBase
     {
         // Slot 0 is reserved for gold, so reward items are shifted by one slot.
         int ItemID = Manage.App.Utility.GetDefaultGoldItemID();
-        uxItemUnits[0].Apply(new ItemUnit(ItemID, data.RewardGold), bBlackBg: true, bMoreButton: false);
+        uxItemUnits[0].Apply(new ItemUnit(ItemID, data.RewardGold), true, false);
     }
     //==================================================================//
     private void SetItemReward(TurnVersusActivePointGrade data)
@@ -109,7 +109,7 @@ public class TurnVersusGradeInfoBoxUI : UIBase
             if (0 < data.RewardItem[n])
             {
                 ItemUnit unit = new ItemUnit(data.RewardItem[n], data.RewardItemValue[n]); 
-                uxItemUnits[n+1].Apply(unit, bBlackBg: true, bMoreButton: false);
+                uxItemUnits[n+1].Apply(unit, true, false);
             }
         }
     }

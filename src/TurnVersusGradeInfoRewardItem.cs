@@ -55,7 +55,7 @@ public class TurnVersusGradeInfoRewardItem : UIBase
     private void SetItemGold(TurnVersusActivePointGrade data)
     {
         int ItemID = Manage.App.Utility.GetDefaultGoldItemID();
-        uxItemUnits[0].Apply(new ItemUnit(ItemID, data.RewardGold), bBlackBg: true, bMoreButton: false);
+        uxItemUnits[0].Apply(new ItemUnit(ItemID, data.RewardGold), true, false);
     }
     //==================================================================//
     private void SetItemReward(TurnVersusActivePointGrade data)
@@ -65,7 +65,7 @@ public class TurnVersusGradeInfoRewardItem : UIBase
         for (int n = 0; n < data.RewardItem.Length; ++n)
         {
             ItemUnit unit = new ItemUnit(data.RewardItem[n], data.RewardItemValue[n]); 
-            uxItemUnits[n+1].Apply(unit, bBlackBg: true, bMoreButton: false);
+            uxItemUnits[n+1].Apply(unit, true, false);
         }
     }
 }

@@ -266,7 +266,7 @@ public class TurnVersusMainUI : UIBase
 
         // 골드 설정
         int ItemID = Manage.App.Utility.GetDefaultGoldItemID();
-        uxItemUnits[0].Apply(new ItemUnit(ItemID, data.RewardGold), bBlackBg: true, bMoreButton: false);
+        uxItemUnits[0].Apply(new ItemUnit(ItemID, data.RewardGold), true, false);
 
         // Slot 0 holds gold, so item n goes into slot n + 1. Items with an ID of zero or less
         // leave their slot hidden from Init, but a slot filled under an earlier grade stays
@@ -276,7 +276,7 @@ public class TurnVersusMainUI : UIBase
             if (0 < data.RewardItem[n])
             {
                 ItemUnit unit = new ItemUnit(data.RewardItem[n], data.RewardItemValue[n]);
-                uxItemUnits[n + 1].Apply(unit, bBlackBg: true, bMoreButton: false);
+                uxItemUnits[n + 1].Apply(unit, true, false);
             }
         }
     }

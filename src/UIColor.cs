@@ -8,6 +8,8 @@ public class UIColor
 {
     public Color color;
 
+    public UIColor() : this(1f, 1f, 1f) { }
+
     public UIColor(int r, int g, int b, int a = 255) : this(r / 255f, g / 255f, b / 255f, a / 255f) { }
 
     public UIColor(float r, float g, float b, float a = 1f)
@@ -16,12 +18,9 @@ public class UIColor
     }
 
     public static UIColor WHITE { get { return new UIColor(255, 255, 255); } }
-    public static UIColor White { get { return WHITE; } }
-    public static UIColor Black { get { return new UIColor(0, 0, 0); } }
-    public static UIColor Red { get { return new UIColor(255, 0, 0); } }
-    public static UIColor Blue { get { return new UIColor(0, 0, 255); } }
-    public static UIColor Yellow { get { return new UIColor(255, 255, 0); } }
-    public static UIColor LightGray { get { return new UIColor(192, 192, 192); } }
+
+    /// Rows of ContentsColorTBL's palette (CustomColor.Color_01 to Color_22), for ContentsColorTBL.GetUIColor.
+    public const int Black = 1, LightGray = 4, White = 7, Yellow = 13, Red = 15, Blue = 20;
 
     public static implicit operator Color(UIColor c)
     {
@@ -48,5 +47,10 @@ public class UIColor
     public string ToString(string text)
     {
         return string.Format("{0}{1}[-]", ToString(), text);
+    }
+
+    public string ToString(int value)
+    {
+        return ToString(value.ToString());
     }
 }

@@ -189,6 +189,16 @@ public class UIManager : UIBase
         return ui;
     }
 
+    /// <summary>
+    /// Shows or hides the screen of the slot, if it holds one.
+    /// </summary>
+    public void SetActive(bool value, int index)
+    {
+        UIBase ui = At(index);
+        if (null != ui)
+            ui.SetActive(value);
+    }
+
     public void SetActiveAll(bool value)
     {
         foreach (UIBase ui in bases)

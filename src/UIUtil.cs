@@ -27,9 +27,14 @@ public static class UIUtil
             label.color = color;
     }
 
-    public static void SetLabel(UILabel label, int textID, UIColor color = null)
+    public static void SetLabel(UILabel label, int stringID, UIColor color = null)
     {
-        SetLabel(label, TextOf(textID), color);
+        SetLabel(label, TextOf(stringID), color);
+    }
+
+    public static void SetLabel(UILabel label, uint stringID, UIColor color = null)
+    {
+        SetLabel(label, TextOf((int)stringID), color);
     }
 
     /// <summary>
@@ -56,6 +61,11 @@ public static class UIUtil
     {
         if (null != root)
             SetLabel(root.transform, childName, textID, color);
+    }
+
+    public static void SetLabel(GameObject root, string childName, uint textID, UIColor color = null)
+    {
+        SetLabel(root, childName, (int)textID, color);
     }
 
     //------------------------------------------------------------------ active / enable
@@ -98,6 +108,12 @@ public static class UIUtil
         SetColor(widget, new Color(r, g, b, a));
     }
 
+    public static void SetColor(UIWidget widget, float alpha)
+    {
+        if (null != widget)
+            widget.alpha = alpha;
+    }
+
     //------------------------------------------------------------------ sprite / texture
     public static void SetSprite(UISprite sprite, string spriteName, bool pixelPerfect = false)
     {
@@ -112,14 +128,15 @@ public static class UIUtil
     /// <summary>
     /// Shows the texture; with hideIfNone the widget is hidden while there is no texture.
     /// </summary>
-    public static void SetTexture(UITexture widget, Texture texture, bool hideIfNone = true)
+    public static UITexture SetTexture(UITexture widget, Texture texture, bool hideIfNone = true)
     {
         if (null == widget)
-            return;
+            return null;
 
         widget.mainTexture = texture;
         if (hideIfNone)
             widget.gameObject.SetActive(null != texture);
+        return widget;
     }
 
     //------------------------------------------------------------------ button / toggle / bar
@@ -127,6 +144,12 @@ public static class UIUtil
     {
         if (null != button)
             button.isEnabled = enable;
+    }
+
+    public static void SetButtonEnable(GameObject go, bool enable)
+    {
+        if (null != go)
+            SetButtonEnable(go.GetComponent<UIButton>(), enable);
     }
 
     public static void SetButton(UIButton button, bool enable)
@@ -231,7 +254,7 @@ public static class UIUtil
         return ret;
     }
 
-    public static T GetPrefab<T>(GameObject root, Component prefab, bool forceInstantiate = true) where T : Component
+    public static T GetPrefab<T>(this GameObject root, Component prefab, bool forceInstantiate = true) where T : Component
     {
         return GetPrefab<T>(root, null == prefab ? null : prefab.gameObject, forceInstantiate);
     }

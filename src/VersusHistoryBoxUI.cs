@@ -231,7 +231,7 @@ public class VersusHistoryBoxUI : UIBase
                     nTitleStringID = 912012;
                 }
                 break;
-            case Versus.eModeType.WM:
+            case Versus.eModeType.Action:
                 {
                     nTitleStringID = 912013;
                 }

@@ -116,7 +116,7 @@ public class VersusHistoryRecordGroupUI : UIBase
 	}
 
 
-	protected void ApplyRecord(int index, IRecord record, bool isPitcher)
+	protected void ApplyRecord(int index, IRecord record, bool isPitcher = false)
 	{
 		// Rows come from the pool, which Init gives 30 and 30.
 		GameObject kObject = goPool.AddChild(grid.gameObject);

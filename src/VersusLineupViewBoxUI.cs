@@ -517,7 +517,7 @@ public class VersusLineupViewBoxUI : UIBase
 
         setInfo.SetRosterNo(_rosterNo);
 
-        Manage.Roster roster = rosterMgr.FindRoster(setInfo.rosterNo);
+        Roster roster = rosterMgr.FindRoster(setInfo.rosterNo);
         if (roster != null)
         {
             //예전 로스터를 만들어질 때 unifromItemID를 0을 셋팅하기 때문에 강제로 유니폼 세팅
@@ -569,7 +569,7 @@ public class VersusLineupViewBoxUI : UIBase
     {
         setInfo.SetRosterNo(_rosterNo);
 
-        Manage.Roster roster = rosterMgr.FindRoster(setInfo.rosterNo);
+        Roster roster = rosterMgr.FindRoster(setInfo.rosterNo);
         if (roster != null)
         {
             //예전 로스터를 만들어질 때 unifromItemID를 0을 셋팅하기 때문에 강제로 유니폼 세팅
@@ -608,7 +608,7 @@ public class VersusLineupViewBoxUI : UIBase
     {
         setInfo.SelPlayersClear();
 
-        Manage.Roster roster = rosterMgr.FindRoster(setInfo.rosterNo);
+        Roster roster = rosterMgr.FindRoster(setInfo.rosterNo);
 
         if (roster != null)
         {

@@ -235,7 +235,7 @@ public class VersusMainScene : VersusSubScene
 		{
 			MessageBoxUI.Open(MsgType.OkCancel ,delegate(MsgID id){
 				if(id == MsgID.Ok){
-					ShopPopUp.Open((int)Match.eShopTab.Ticket);
+					ShopPopUp.Open((int)GoodsCategory.Item);
 				}
 			}, NotiType.Question, 912011, 912042);
 			return;
@@ -263,7 +263,7 @@ public class VersusMainScene : VersusSubScene
 	{
 		if( id == MsgID.Ok )
 		{
-			ShopPopUp.Open( (int)Match.eShopTab.Ticket );
+			ShopPopUp.Open( (int)GoodsCategory.Item );
 		}
 	}
 
@@ -275,7 +275,7 @@ public class VersusMainScene : VersusSubScene
 		int listCount 						= 0;
 		System.Collections.Generic.List<PlayerBase> reChargerPlayerList = null;
 		// listCount and reChargerPlayerList come from the same call; the list is assumed non-null.
-		Manage.Utility.GetRecharterPlayerList(vsInfo.playRoster, (int)Unit.ePosLayer.Uniform, out reChargerPlayerList, out listCount);
+		Manage.Utility.GetRecharterPlayerList(vsInfo.playRoster, 5, out reChargerPlayerList, out listCount);
 		
 		// 계약 기간이 지나지 않은 선수가 있을 경우 MSG 팝업
 		if(0 < listCount)

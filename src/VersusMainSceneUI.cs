@@ -90,7 +90,7 @@ public class VersusMainSceneUI : UIManager
 	public void OnClick_Ticket()
 	{
 		AppSound.PlayUISound(UIEffectSound.Ok);
-		ShopPopUp.Open((int)Match.eShopTab.Ticket);
+		ShopPopUp.Open((int)GoodsCategory.Item);
 	}
 
 	// 규칙 변경

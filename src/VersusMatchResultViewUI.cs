@@ -61,7 +61,7 @@ public class VersusMatchResultViewUI : MatchResultGroupUI {
 
 		// Unlimited balance shows the point grade. Any other balance shows the efficiency grade
 		// with win or loss.
-		if( vsInfo.GetBalance( false ) == VersusModeBalance.Unlimited ){
+		if( vsInfo.GetBalance( false ) == Versus.eBalanceType.Rank ){
 			SetActiveGradeUI( true );
 			if ( this.groupVersusPointGrade.isVaild ) {
 				groupVersusPointGrade.uiObject.Apply( vsInfo );

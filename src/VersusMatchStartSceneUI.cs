@@ -65,7 +65,7 @@ public class VersusMatchStartSceneUI : UIManager
 
     private void SetTopUI()
     {
-        uiMatchTop = Active<VersusMatchTop>((uint)UIType.VersusMatchTop, new UIResc("Versus/VersusMatchTop"));
+        uiMatchTop = Active<VersusMatchTop>((int)UIType.VersusMatchTop, new UIResc("Versus/VersusMatchTop"));
         if(null != uiMatchTop)
         {
             uiMatchTop.Initalize(versusMgr.vsCurrent);
@@ -74,7 +74,7 @@ public class VersusMatchStartSceneUI : UIManager
 
     private void SetMiddleUI()
     {
-        uiMatchMiddle = Active<VersusMatchMiddle>((uint)UIType.VersusMatchMiddle, new UIResc("Versus/VersusMatchMiddle"));
+        uiMatchMiddle = Active<VersusMatchMiddle>((int)UIType.VersusMatchMiddle, new UIResc("Versus/VersusMatchMiddle"));
         if(null != uiMatchMiddle)
         {
             uiMatchMiddle.Apply(versusMgr.vsCurrent);
@@ -84,7 +84,7 @@ public class VersusMatchStartSceneUI : UIManager
 
     private void SetBottomUI()
     {
-        uiMatchBottom = Active<VersusMatchNormalBottom>((uint)UIType.VersusMatchBottom, new UIResc("Versus/VersusMatchNormalBottom"));
+        uiMatchBottom = Active<VersusMatchNormalBottom>((int)UIType.VersusMatchBottom, new UIResc("Versus/VersusMatchNormalBottom"));
         if(null != uiMatchBottom)
         {
             uiMatchBottom.Apply(versusMgr.vsCurrent);

@@ -169,7 +169,7 @@ public class UserVsRankInfo
         // Walks every mode value from Action through Support, so the enum values in between must
         // stay contiguous.
         for (Versus.eModeType modeType = Versus.eModeType.Action;
-            modeType <= Versus.eModeType.Support;
+            modeType <= Versus.eModeType.Simulation;
             modeType++)
         {
             VsModeRankInfo modeRankInfo = new VsModeRankInfo();

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using ClubBuffType = Club.ClubBuffType;
 
 /// <summary>
 /// Upgrade screen state: chance, accumulated points, star and coin costs, level and price before

@@ -219,7 +219,7 @@ namespace Card
         
         UISprite SetCardBG(UISprite ui, PlayerBase player, bool bSmall)
         {
-            int cardBGID = Card.Utility.GetFrontBG(player, bSmall);
+            string cardBGID = Card.Utility.GetFrontBG(player, bSmall);
 
             return Card.Utility.SetCardBG(ui, cardBGID);
         }

@@ -157,7 +157,7 @@ namespace Card
         /// Small cards and other sizes use different shared effect objects. The result is null when
         /// the chosen object has not been created.
         /// </summary>
-        public static UIBase GetEffectCardBG(bool bSmall)
+        public static UIBase GetEffectCardBG(bool bSmall = false)
         {
             if (bSmall)
             {

@@ -72,7 +72,7 @@ public class ClubOccupyHistoryBoxUI : UIManager
     /// </summary>
     public static ClubOccupyHistoryBoxUI OpenBox()
     {
-        ClubOccupyHistoryBoxUI retBox = MainUI.ActiveUI<ClubOccupyHistoryBoxUI>(UIManager.UI.ClubOccupyHistoryBoxUI, new UIResc("Club/BoxUI/ClubOccupyHistoryBox/ClubOccupyHistoryBoxUI"), true);
+        ClubOccupyHistoryBoxUI retBox = MainUI.ActiveUI<ClubOccupyHistoryBoxUI>(UI.ClubOccupyHistoryBoxUI, new UIResc("Club/BoxUI/ClubOccupyHistoryBox/ClubOccupyHistoryBoxUI"), true);
 
         if (null != retBox)
         {
@@ -84,7 +84,7 @@ public class ClubOccupyHistoryBoxUI : UIManager
 
     public static void CloseBox()
     {
-        ClubOccupyHistoryBoxUI ui = MainUI.ActiveUI<ClubOccupyHistoryBoxUI>(UIManager.UI.ClubOccupyHistoryBoxUI, new UIResc("Club/BoxUI/ClubOccupyHistoryBox/ClubOccupyHistoryBoxUI"), false);
+        ClubOccupyHistoryBoxUI ui = MainUI.ActiveUI<ClubOccupyHistoryBoxUI>(UI.ClubOccupyHistoryBoxUI, new UIResc("Club/BoxUI/ClubOccupyHistoryBox/ClubOccupyHistoryBoxUI"), false);
         if (null != ui)
         {
             ui.Close();

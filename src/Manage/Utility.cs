@@ -485,7 +485,7 @@ namespace Manage
 
         public static bool IsExistsContractEndPlayer(Match.TeamInfo teamInfo)
         {
-            using (List<PlayerBase>.Enumerator enumerator = teamInfo.players.GetEnumerator())
+            using (IEnumerator<PlayerBase> enumerator = ((IEnumerable<PlayerBase>)teamInfo.players).GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
@@ -747,7 +747,7 @@ namespace Manage
         /// player ID, not a count. Checks run in order and the first match returns. isNameMark
         /// false gives the short amount-only form used beside an icon.
         /// </summary>
-        public static string GetItemName(int nItemUID, int nItemCount, bool isNameMark = true)
+        public static string GetItemName(int nItemUID, int nItemCount = 0, bool isNameMark = true)
         {
             ItemTBLData itemData = GetItemData(nItemUID);
             if (itemData == null)
@@ -1040,8 +1040,11 @@ namespace Manage
             return stringID.ToString();
         }
 
-        public static string GetString(int stringID) => 
-            GetString(stringID, (int) GameSetting.Language);
+        public static string GetString(int textID) => 
+            GetString(textID, (int) GameSetting.Language);
+
+        public static string GetString(uint stringID) => 
+            GetString((int) stringID);
 
         /// <summary>
         /// A missing or empty localized string returns the ID itself, for example "900029". So
@@ -1062,6 +1065,9 @@ namespace Manage
         /// </summary>
         public static string GetStringFormat(int stringID, params object[] args) => 
             string.Format(GetString(stringID), args);
+
+        public static string GetStringFormat(uint stringID, params object[] args) => 
+            GetStringFormat((int) stringID, args);
 
         public static string GetRandomStringTip(int contryType = 0) => 
             StringTipTBL.GetRandomTip(contryType);
@@ -1516,7 +1522,7 @@ namespace Manage
             CheckCondition(NoticeType.Mail, count);
         }
 
-        public static void CheckNoticeMark_Inventory(bool bActive)
+        public static void CheckNoticeMark_Inventory(bool bActive = false)
         {
             notiMarkMgr.OnMarkState(NoticeType.Inventory, bActive);
             notiMarkMgr.CheckNoticeMark();
@@ -2508,8 +2514,8 @@ namespace Manage
         /// </summary>
         public static int CompareByRoster(PlayerBase left, PlayerBase right)
         {
-            uint num = left.rosterFlag.value;
-            uint num2 = right.rosterFlag.value;
+            uint num = (uint)left.rosterFlag.value;
+            uint num2 = (uint)right.rosterFlag.value;
             if (num < num2)
             {
                 return 1;
@@ -2899,7 +2905,7 @@ namespace Manage
         /// Korean picks the localized name IDs. Language value 0 picks the common name IDs. Any
         /// other language or length gives an empty string.
         /// </summary>
-        public static string GetTeamName(byte teamGroupId, UnitEnum.Language language, UnitEnum.Length length)
+        public static string GetTeamName(byte teamGroupId, UnitEnum.Language language = UnitEnum.Language.Korean, UnitEnum.Length length = UnitEnum.Length.Full)
         {
             if ((teamGroupId == 0x63) || (teamGroupId == 0))
             {

@@ -322,7 +322,7 @@ public class TeamDeckData
 		}
 
 		// Grade NONE, and any grade at or below it, matches every deck.
-		if (TeamDeck.Grade.NONE < sInfo.grade && deckGrade != sInfo.grade)
+		if (TeamDeck.Grade.None < sInfo.grade && deckGrade != sInfo.grade)
 			return false;
 
 		return true;

@@ -297,15 +297,16 @@ namespace TeamManage
         /// Lineup type and DH are written only when force is true. Otherwise the values last saved
         /// under this contents type and roster number are kept.
         /// </summary>
-        public SetInfo(ContentsType type, int _rosterNo, Roster.LineupType _lineupType, bool bDHo, bool force = false)
+        public SetInfo(ContentsType type, int rosterNo, Roster.LineupType lineupType, bool bDHo = false, bool force = false, bool isPositionHighlight = false)
         {
             contentsType = type;
 
-            rosterNo = _rosterNo;
+            this.rosterNo = rosterNo;
+            this.isPositionHighlight = isPositionHighlight;
 
             if (force)
             {
-                lineupType = _lineupType;
+                this.lineupType = lineupType;
                 isDH = bDHo;
             }
 
@@ -320,6 +321,7 @@ namespace TeamManage
         public string regName { get { return contentsType.ToString(); } }
 
         public int rosterNo { get; private set; }
+        public bool isPositionHighlight { get; private set; }
 
         public CardInfo destInfo { get; private set; }
         public PlayerBase destPlayer { get { return destInfo.player; } }
@@ -410,7 +412,7 @@ namespace TeamManage
             changeType = Roster.ChangeCardType.None;
             // Clearing the selection also resets the filter to the lineup default: P for pitchers,
             // NORMAL for batters.
-            filterType = (isPitcherType ? Roster.PositionFilterType.P : Roster.PositionFilterType.NORMAL);
+            filterType = (isPitcherType ? Roster.PositionFilterType.PosPitcher : Roster.PositionFilterType.PosBatter);
             SetFirstType();
         }
 

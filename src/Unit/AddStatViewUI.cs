@@ -35,7 +35,7 @@ namespace Unit
 		{
 			foreach (AddStatUI ui in uiAddStats) {
 				if (null != ui.uiStatName) {
-					ui.uiStatName.text = Utility.GetAddStatName (ui.statType);
+					ui.uiStatName.text = Manage.Utility.GetAddStatName (ui.statType);
 				}
 			}
 		}

@@ -35,7 +35,7 @@ namespace Unit
 			}
 		}
 
-		public void Apply( ItemUnit item, bool check, bool enableOption = false ){
+		public void Apply( ItemUnit item, bool check = true, bool enableOption = false ){
 			if( null == gcItemUnit ) {
 				return;
 			}

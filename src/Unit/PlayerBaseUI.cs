@@ -10,7 +10,7 @@ namespace Unit
 {
     public class PlayerBaseUI : UIBase
     {
-        [SerializeField] protected PlayerName        names;
+        [SerializeField] protected Unit.UnitSub.PlayerName names;
         [SerializeField] protected PlayerYear        year;
         [SerializeField] protected TeamBase          team;
         [SerializeField] protected Unit.UnitSub.PlayerPosition position;

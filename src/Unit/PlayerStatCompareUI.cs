@@ -658,7 +658,7 @@ namespace Unit
         /// </summary>
         public void AddUIs(UnitEnum.PlayerStat statType)
         {
-            GameObject root = Unit.GameObjectUtil.FindChildByName(gameObject, statType.ToString());
+            GameObject root = GameObjectUtil.FindChildByName(gameObject, statType.ToString());
             if (root != null)
             {
                 if (stats == null || stats.Length == 0)

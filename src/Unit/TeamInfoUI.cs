@@ -102,7 +102,7 @@ namespace Unit
 			UIUtil.SetLabel(teamBase.label_TeamName, strTeamName);
 		}
 
-		public void SetTeamNameFromTeamNO(byte teamNo, Language language, Length length)
+		public void SetTeamNameFromTeamNO(byte teamNo, Language language = Language.English, Length length = Length.Full)
 		{
 			string strTeamName = Manage.Utility.GetTeamName(teamNo, language, length);
 			UIUtil.SetLabel(teamBase.label_TeamName, strTeamName);

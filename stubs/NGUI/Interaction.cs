@@ -227,14 +227,17 @@ public class UIProgressBar : MonoBehaviour
             if (numberOfSteps > 1) return Mathf.RoundToInt(mValue * (numberOfSteps - 1)) / (float)(numberOfSteps - 1);
             return mValue;
         }
-        set
-        {
-            float before = this.value;
-            mValue = Mathf.Clamp01(value);
-            if (before == this.value) return;
-            UpdateThumb();
-            EventDelegate.Execute(onChange);
-        }
+        set { Set(value); }
+    }
+
+    /// <summary>Sets the fill; onChange is called only when notify is set and the value changed.</summary>
+    public void Set(float input, bool notify = true)
+    {
+        float before = value;
+        mValue = Mathf.Clamp01(input);
+        if (before == value) return;
+        UpdateThumb();
+        if (notify) EventDelegate.Execute(onChange);
     }
 
     /// <summary>Brings the thumb to the current value.</summary>
