@@ -621,7 +621,7 @@ public class AIPlayerFunction {
 	}
 
 	//! 투구 계산
-	public void CalcPitching(Player pitcher, bool bAI)
+	public void CalcPitching(Player pitcher, bool bAI = true)
 	{
 		//! 아웃일 경우 처리 종료
 		if (gameInfo.pitchID <= 0) return;

@@ -177,7 +177,7 @@ public class BallDataTBL : Singleton<BallDataTBL>, ITable
 	/// <summary>
 	/// Returns null and logs an error when the uID is absent. Callers must check for null.
 	/// </summary>
-	public static BallData GetBallData(int uID, bool isAI) 
+	public static BallData GetBallData(int uID, bool isAI = false) 
 	{
 		BallData ballData = null;
 		if (!Singleton<BallDataTBL>.Inst.TryGetData(uID, isAI, out ballData))

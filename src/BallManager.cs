@@ -242,7 +242,7 @@ public class BallManager
 		} while(!ok);
 	}
 
-	public Spline BuildSplinePoint_Sample (BallData ballData, float fRatio, Vector3 beginPos, Vector3 endPos, bool bAI)
+	public Spline BuildSplinePoint_Sample (BallData ballData, float fRatio, Vector3 beginPos, Vector3 endPos, bool bAI = false)
 	{
 		pitchRatio = 0f;
 		var count = ballData.count;
@@ -277,7 +277,7 @@ public class BallManager
 		return splineBall;
 	} 
 
-	public Spline BuildSplinePoint (BallData ballData, float fRatio, Vector3 beginPos, Vector3 endPos, bool bAI)
+	public Spline BuildSplinePoint (BallData ballData, float fRatio, Vector3 beginPos, Vector3 endPos, bool bAI = false)
 	{
 		SetBallType (BallType.PitchBall);
 		pitchRatio = 0f;

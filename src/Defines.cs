@@ -6,6 +6,7 @@ public enum GlobalConstLevel
 	VeryEasy = 0,
 	Easy = 1,
 	Normal = 2,
+	Original = Normal,	// the level a match is set at when the tables load
 	Hard = 3,
 	VeryHard = 4,
 	CakeWalk = 5,

@@ -152,6 +152,8 @@ public enum GameCommonData
 	SHOPDIRECT_ON_OFF,						// 그것출시업 사용 On/Off
 	EQUIPEFFECT_ON_OFF,						// 장비 진화효과 사용 On/Off
 	EQUIP_INVEN_MAX,						// 장비 인벤토리 Max value
+	GamePlay_Speed01,						// 시뮬레이션 경기 속도 (GamePlay_Speed01 + 설정값)
+	GamePlay_Speed02,
 
 	/// <summary>
 	/// Max counts every key above it.

@@ -543,7 +543,11 @@ public enum SeasonHomerunDefine
 
     BallSpeed,
 
-    Max
+    Max,
+
+    // Concentrate_1 + n reads the nth focus step from the top: + 1 is Focus_Stat_100_91,
+    // + 9 is Focus_Stat_20_0.
+    Concentrate_1 = Focus_Stat_100_91 - 1,
 }
 
 public enum SeasonMatchStatus

@@ -7,6 +7,7 @@ public enum EffectSoundType
     /// Numbering starts at 1, so no sound type has the value 0 that this enum defaults to.
     /// </summary>
     CallBall = 1,
+    CallBall0 = CallBall,   // the first ball; CallBall0 + balls before the call picks the call
     CallBall2,
     CallBall3,
     CallBaseOnBalls,

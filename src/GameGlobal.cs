@@ -5,6 +5,8 @@ using System.IO;
 public class GameGlobal : Singleton<GameGlobal> {
 
 	public Match.GameManager		gameMgr			{ get { return Match.Instance.gameMgr; } }
+	public Match.DataManager		dataMgr			{ get { return Match.Instance.dataMgr; } }
+	public Match.MatchProtocol	matchProtocol	{ get { return Match.Instance.matchProtocol; } }
 
 	public BallManager			ballMgr			{ get { return gameMgr.ballMgr; } }
 	public PlayerManager			playerMgr		{ get { return gameMgr.playerMgr; } }

@@ -645,7 +645,7 @@ namespace Match
                 pitcher.recorder.OnRunnerOut();
         }
 
-        public static void OnStolenBase(Player runner, bool isSucceeded)
+        public static void OnStolenBase(Player runner, bool isSucceeded = true)
         {
             if (runner != null && runner.recorder != null)
                 runner.recorder.OnStolenBase(isSucceeded);

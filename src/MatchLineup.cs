@@ -19,6 +19,6 @@ public class MatchLineup : ILineupInfo
     public TeamDeck.IDs teamDeckIDs { get { return teamInfo.teamDeckIDs; } }
     public int teamUniformID { get { return teamInfo.teamUniformID; } }
 
-    public PlayerBase[] batterLineup { get { return teamInfo.GetLineupBatters(); } }
-    public PlayerBase[] pitcherLineup { get { return teamInfo.GetLineupPitchers(); } }
+    public PlayerBase[] batterLineup { get { return teamInfo.GetLineupBatters().ToArray(); } }
+    public PlayerBase[] pitcherLineup { get { return teamInfo.GetLineupPitchers().ToArray(); } }
 }

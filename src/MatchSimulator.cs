@@ -1564,7 +1564,7 @@ public class MatchSimulator
             return;
         }
 
-        runner.aiAttack.SetTargetBase(targetBase, bFactor: true);
+        runner.aiAttack.SetTargetBase(targetBase, true);
     }
 
     /// <summary>
@@ -1591,7 +1591,7 @@ public class MatchSimulator
 
         Match.GameRecorder.OnRunnerOut(defenseTeam.pitcher);
 
-        runner.aiAttack.SetTargetBase(4, bFactor: true);
+        runner.aiAttack.SetTargetBase(4, true);
     }
 
     #endregion

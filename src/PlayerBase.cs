@@ -21,6 +21,7 @@ public class PlayerBase
 		Skill,
 		Buff,
 		Dynamic,
+		Uniform,
 
 		Max
 	}
@@ -59,9 +60,11 @@ public class PlayerBase
 	public class StatusFlag
 	{
 		int bits;
+		readonly PlayerBase owner;
 
-		public StatusFlag(params StatusCategory[] categories)
+		public StatusFlag(PlayerBase owner, params StatusCategory[] categories)
 		{
+			this.owner = owner;
 			foreach (StatusCategory category in categories)
 				Add(category, true);
 		}
@@ -75,10 +78,15 @@ public class PlayerBase
 		}
 
 		public Bit32Flag overallFlag { get { return new Bit32Flag(bits); } }
+		public Bit32Flag statusFlag { get { return overallFlag; } }
 
-		public StatusFlag Clone()
+		// The owner's overall as a pitcher or as a batter, with the categories set in flag.
+		public int GetPitcherOverall(Bit32Flag flag) { return owner.GetOverall(true, flag); }
+		public int GetBatterOverall(Bit32Flag flag) { return owner.GetOverall(false, flag); }
+
+		public StatusFlag Clone(PlayerBase newOwner)
 		{
-			StatusFlag flag = new StatusFlag();
+			StatusFlag flag = new StatusFlag(newOwner);
 			flag.bits = bits;
 			return flag;
 		}
@@ -93,7 +101,7 @@ public class PlayerBase
 		public const int slotCount = 9;
 
 		public EquipUnit[] equips { get; private set; }
-		public List<EquipUnit> setEquips { get; private set; }
+		public List<SetEquip> setEquips { get; private set; }
 
 		public int count { get { return equips.Length; } }
 
@@ -102,7 +110,7 @@ public class PlayerBase
 			equips = new EquipUnit[slotCount];
 			for (int i = 0; i < equips.Length; ++i)
 				equips[i] = new EquipUnit();
-			setEquips = new List<EquipUnit>();
+			setEquips = new List<SetEquip>();
 		}
 
 		public EquipUnit Find(EquipType type)
@@ -125,16 +133,24 @@ public class PlayerBase
 			return -1;
 		}
 
-		// 착용 중인 세트: one unit for each set worn.
+		// 착용 중인 세트: the sets worn with pieces enough for a tier, each at the tier reached.
 		public void RefreshSet()
 		{
 			setEquips.Clear();
+			Dictionary<int, int> counts = new Dictionary<int, int>();
 			for (int i = 0; i < equips.Length; ++i)
 			{
 				if (!equips[i].isEquip || !equips[i].isSetEquip)
 					continue;
-				if (!setEquips.Exists(unit => unit.setID == equips[i].setID))
-					setEquips.Add(equips[i]);
+				int count;
+				counts.TryGetValue(equips[i].setID, out count);
+				counts[equips[i].setID] = count + 1;
+			}
+			foreach (KeyValuePair<int, int> set in counts)
+			{
+				EquipSetUnit unit = EquipSetTBL.GetSetUnit(set.Key, set.Value);
+				if (unit != null)
+					setEquips.Add(new SetEquip(set.Key, unit));
 			}
 		}
 
@@ -175,7 +191,7 @@ public class PlayerBase
 		dyncStatus = StatUnit.Build(playerData);
 		skillStatus = StatUnit.Build(playerData);
 		equipment = new sEquipment();
-		playerStatus = new StatusFlag(StatusCategory.Training, StatusCategory.Enchant, StatusCategory.Equip);
+		playerStatus = new StatusFlag(this, StatusCategory.Training, StatusCategory.Enchant, StatusCategory.Equip);
 	}
 
 	//-< 테이블 데이터 >----------------------------------------
@@ -468,31 +484,18 @@ public class PlayerBase
 	// for the rest (as the match's PlayerStatus reckons it).
 	public int overall
 	{
-		get
-		{
-			int total = 0;
-			if (isPitcher)
-			{
-				total += GetStat(PlayerAddStat.P_Recovery);
-				total += GetStat(PlayerAddStat.P_Spirits);
-				total += GetStat(PlayerAddStat.P_Stamina);
-				total += GetStat(PlayerAddStat.P_Power);
-				total += GetStat(PlayerAddStat.P_Movement);
-				total += GetStat(PlayerAddStat.P_Control);
-				total += GetStat(PlayerAddStat.P_Speed);
-			}
-			else
-			{
-				total += GetStat(PlayerAddStat.B_LContact);
-				total += GetStat(PlayerAddStat.B_RContact);
-				total += GetStat(PlayerAddStat.B_Power);
-				total += GetStat(PlayerAddStat.B_Eye);
-				total += GetStat(PlayerAddStat.B_Speed);
-				total += GetStat(PlayerAddStat.B_Defense);
-				total += GetStat(PlayerAddStat.B_Throw);
-			}
-			return total / 7;
-		}
+		get { return GetOverall(isPitcher, playerStatus.overallFlag); }
+	}
+
+	int GetOverall(bool asPitcher, Bit32Flag flag)
+	{
+		PlayerAddStat[] stats = asPitcher
+			? new[] { PlayerAddStat.P_Recovery, PlayerAddStat.P_Spirits, PlayerAddStat.P_Stamina, PlayerAddStat.P_Power, PlayerAddStat.P_Movement, PlayerAddStat.P_Control, PlayerAddStat.P_Speed }
+			: new[] { PlayerAddStat.B_LContact, PlayerAddStat.B_RContact, PlayerAddStat.B_Power, PlayerAddStat.B_Eye, PlayerAddStat.B_Speed, PlayerAddStat.B_Defense, PlayerAddStat.B_Throw };
+		int total = 0;
+		foreach (PlayerAddStat stat in stats)
+			total += GetStat(stat, flag);
+		return total / stats.Length;
 	}
 
 	//-< 장비 >----------------------------------------
@@ -564,7 +567,7 @@ public class PlayerBase
 		clone.buffStatus = CloneUnit(buffStatus);
 		clone.dyncStatus = CloneUnit(dyncStatus);
 		clone.skillStatus = CloneUnit(skillStatus);
-		clone.playerStatus = playerStatus.Clone();
+		clone.playerStatus = playerStatus.Clone(clone);
 		clone.equipment = equipment.Clone();
 		return clone;
 	}

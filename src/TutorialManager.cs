@@ -96,7 +96,7 @@ public class TutorialManager : Singleton<TutorialManager>
         CurrentTutorialSubIndex = 0;
     }
 
-    public void End(TutorialInfoTBL.TYPE contents, bool bSuccess)
+    public void End(TutorialInfoTBL.TYPE contents, bool bSuccess = true)
     {
         if (false == dicDatas.ContainsKey(contents))
         {

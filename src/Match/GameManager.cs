@@ -14,6 +14,7 @@ namespace Match
 		/// The match's game manager, as Match.Instance holds it.
 		/// </summary>
 		public static GameManager Instance { get { return global::Match.Instance.gameMgr; } }
+		public MatchProtocol matchProtocol { get { return global::Match.Instance.matchProtocol; } }
 
 		public int playCount { get; private set; }
 		public GameInfo gameInfo { get; private set; }                              // 게임의 상태정보
@@ -2570,7 +2571,7 @@ namespace Match
 			float playTime;
 			return PlayDirection(type, out playTime, false);
 		}
-		public bool PlayDirection(IngameDirectionType type, out float playTime, bool mirror, E_PLAYER_POSITION position = E_PLAYER_POSITION.TOTAL)
+		public bool PlayDirection(IngameDirectionType type, out float playTime, bool mirror = false, E_PLAYER_POSITION position = E_PLAYER_POSITION.TOTAL)
 		{
 			playTime = 0f;
 			// The next direction is cleared first, so a direction that fails or has no follow-up

@@ -93,7 +93,7 @@ namespace Match
 			gameCamera.ActiveBatterCamera(attackTeam.curBatter.isLeftHand);
 			gameCamera.camera.nearClipPlane = 2f;
 			gameInterface.OnReset();
-			playerMgr.ActiveSetItemEffect(isBat: true, isGlove: true, isBall: false);
+			playerMgr.ActiveSetItemEffect(true, true, false);
 		}
 
 		protected override void OnUpdatePitcherAdmission()
@@ -113,7 +113,7 @@ namespace Match
 
 		protected override void OnEnterBatterAdmission()
 		{
-			playerMgr.ActiveSetItemEffect(isBat: true, isGlove: true, isBall: false);
+			playerMgr.ActiveSetItemEffect(true, true, false);
 			directionPlayTime = 0f;
 			if (attackTeam.curBatter.isLeftHand)
 			{
@@ -150,7 +150,7 @@ namespace Match
 			if (0f < remainTime)
 			{
 				gameInterface.OnReset();
-				playerMgr.ActiveSetItemEffect(isBat: false, isGlove: true, isBall: true);
+				playerMgr.ActiveSetItemEffect(false, true, true);
 				gameInfo.ResetResult();
 				// Burning sets dynamic stats with Set, so repeated pitches do not stack; otherwise
 				// they are reset to drop any earlier burning values.
@@ -268,7 +268,7 @@ namespace Match
 					}
 				}
 			}
-			aiFunc.CalcPitching(defenseTeam.pitcher, isChangePitcher: false);
+			aiFunc.CalcPitching(defenseTeam.pitcher, false);
 			GameInfo obj = gameInfo;
 			// Every pitch lands near the strike zone center, within a 0.1 radius.
 			Vector2 vector = (Vector2)Utility.strikeZoneCenter + UnityEngine.Random.insideUnitCircle * 0.1f;

@@ -1696,7 +1696,7 @@ namespace Match
 		}
 		
 		// 4032
-		public void OnSend_N_MATCH_PAUSE(bool pause, bool bDecease = false)
+		public void OnSend_N_MATCH_PAUSE(bool pause = false, bool bDecease = false)
 		{
 			UnityEngine.Debug.Log("Send - "+PROTOCOL_TYPE_AX.N_MATCH_PAUSE);
 			

@@ -117,17 +117,17 @@ namespace Match
 			}
 			if (!Singleton<GameGlobal>.Inst.gameMgr.defenseAIMgr.SIMULATION_TIME_BASE)
 			{
-				playerMgr.ActiveSteal(isActive: false);
+				playerMgr.ActiveSteal(false);
 			}
 		}
 
 		protected override void OnEnterThrow()
 		{
 			ballMgr.SetBallType(BallType.PitchBall);
-			BallData ballData = BallDataTBL.GetBallData(gameInfo.pitchID, isSinglePitchID: true);
+			BallData ballData = BallDataTBL.GetBallData(gameInfo.pitchID, true);
 			// The pitch is built from the previous start point, then the start is updated to the
 			// current throw hand for the next pitch.
-			ballMgr.BuildSplinePoint(ballData, gameInfo.ballMovement, GameUtil.aiSimulPitchStart, gameInfo.pitchPos, forceBounce: true);
+			ballMgr.BuildSplinePoint(ballData, gameInfo.ballMovement, GameUtil.aiSimulPitchStart, gameInfo.pitchPos, true);
 			GameUtil.aiSimulPitchStart = defenseTeam.pitcher.playerThrowHand.transform.position;
 			gameSound.PlaySound(EffectSoundType.PitchBall);
 			if (gameInfo.aiBunt)

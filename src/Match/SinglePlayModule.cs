@@ -756,7 +756,7 @@ namespace Match
 		{
 			if( Input.GetKeyUp( KeyCode.G ) )
 			{
-				gameMgr.SetGameState( StateType.BenchClearing_Test, ignoreTimeScale:true );
+				gameMgr.SetGameState( StateType.BenchClearing_Test, true );
 				return;
 			}
 

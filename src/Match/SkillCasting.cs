@@ -655,7 +655,7 @@ namespace Match
             if (dMgr.gameMode == GameMode.Season)
             {
                 SeasonModeInfo seaeonInfo = dMgr.GetGameModeInfo<SeasonModeInfo>();
-                if (seaeonInfo != null && seaeonInfo.seasonSeries == ENUM_SEASON_SERIES_TYPE.ePENNANT)
+                if (seaeonInfo != null && seaeonInfo.seasonSeries == SeasonSeries.PennantRace)
                     return true;
             }
             return false;
@@ -666,7 +666,7 @@ namespace Match
             if (dMgr.gameMode == GameMode.Season)
             {
                 SeasonModeInfo seaeonInfo = dMgr.GetGameModeInfo<SeasonModeInfo>();
-                if (seaeonInfo != null && seaeonInfo.seasonSeries != ENUM_SEASON_SERIES_TYPE.ePENNANT)
+                if (seaeonInfo != null && seaeonInfo.seasonSeries != SeasonSeries.PennantRace)
                     return true;
             }
             return false;

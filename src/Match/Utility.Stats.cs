@@ -34,5 +34,16 @@ namespace Match
         {
             return CalcStatus(GlobalConstTBL.GetValue(best), GlobalConstTBL.GetValue(worst), stat);
         }
+
+        // The same between two game rule values, and between two game config values.
+        public static float CalcStatus(GameRuleData best, GameRuleData worst, float stat)
+        {
+            return CalcStatus(GameRuleTBL.GetData(best), GameRuleTBL.GetData(worst), stat);
+        }
+
+        public static float CalcStatus(GameConfigType best, GameConfigType worst, float stat)
+        {
+            return CalcStatus(GameConfigTBL.GetData(best), GameConfigTBL.GetData(worst), stat);
+        }
     }
 }
