@@ -17,6 +17,7 @@ namespace Match
 		private CameraLevel camLevel = CameraLevel._02;
 		private CameraData curCameraData = null;
 		private Animation animation = null;
+		private GameObject ownCamera = null;	// made here when the scene has no main camera
 
 		private Transform target = null;
 		private bool followHeight = false;		// the camera rises and falls with its target
@@ -70,9 +71,9 @@ namespace Match
 			camera = Camera.main;
 			if (camera == null)
 			{
-				GameObject camObj = new GameObject("GameCamera");
-				camObj.tag = "MainCamera";
-				camera = camObj.AddComponent<Camera>();
+				ownCamera = new GameObject("GameCamera");
+				ownCamera.tag = "MainCamera";
+				camera = ownCamera.AddComponent<Camera>();
 			}
 
 			animation = camera.GetComponent<Animation>();
@@ -104,6 +105,10 @@ namespace Match
 
 		public void Destroy()
 		{
+			if (ownCamera != null)
+				GameObject.Destroy(ownCamera);
+			ownCamera = null;
+			camera = null;
 			camData = null;
 			curCameraData = null;
 			target = null;
@@ -121,9 +126,10 @@ namespace Match
 			camTrans.localPosition -= shakeOffset;
 			shakeOffset = Vector3.zero;
 
-			if (target != null && curCameraData != null)
+			// Beside the target it follows, or (moving) to the shot's own place.
+			if (curCameraData != null && (target != null || isMove))
 			{
-				Vector3 goal = GetTargetPos();
+				Vector3 goal = (target != null) ? GetTargetPos() : MirrorPos(curCameraData.position);
 				camTrans.localPosition = isMove ? Vector3.Lerp(camTrans.localPosition, goal, curCameraData.damping * Time.deltaTime) : goal;
 			}
 
