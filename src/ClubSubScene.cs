@@ -74,7 +74,7 @@ public class ClubSubScene : IState, TSceneManager<ClubSubScene.Type>.IScene
     /// The root and back flags are fixed at construction and read by the sub-scene manager for
     /// navigation.
     /// </summary>
-    public ClubSubScene(ClubScene root, Type type, bool bRootScene, bool bBackScene)
+    public ClubSubScene(ClubScene root, Type type, bool bRootScene = false, bool bBackScene = true)
     {
         scene = root;
         sceneType = type;

@@ -394,7 +394,7 @@ public class DataGlobalProtocol : Singleton<DataGlobalProtocol>
 			// The price is written into the open detail box before its refresh, so the box shows
 			// the new value.
 			MainUI.GetUI<PlayerDetailBoxUI>(UI.PlayerDetailBoxUI).setInfo.mainPlayer.price = price;
-			PlayerDetailBoxUI.Refresh(PlayerDetailBoxUI.eRefreshType.Price);
+			PlayerDetailBoxUI.Refresh(PlayerDetailBoxUI.eRefreshType.Price, null);
 		}
 
 		return new Result(0);

@@ -195,7 +195,7 @@ public class HomerunSceneProtocol : IProtocol
     {
         Homerun.ResultInfo resultInfo = null;
         Homerun.RewardInfo rewardInfo = null;
-        Net.Result result = Net.GProtocol.OnRecv_A_HOMERUNMODE_END(reader, out resultInfo, out rewardInfo);
+        Net.Result result = Net.GProtocol.OnRecv_A_HOMERUNMODE_END(reader, ref resultInfo, ref rewardInfo);
         switch (result.server)
         {
             case 0:

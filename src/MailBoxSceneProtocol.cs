@@ -218,7 +218,7 @@ public class MailBoxSceneProtocol : IProtocol
             case 96:
                 // 96 offers to extend player inventory, the same prompt the item-use reply shows
                 // when the inventory is full.
-                MessageBoxUI.Open(MsgType.YesNo, Manage.App.CallBackMsg.OnExtendPlayerInven, NotiType.Question, null, Manage.Utility.GetString(981025));
+                MessageBoxUI.Open(MsgType.OkCancel, Manage.App.CallBackMsg.OnExtendPlayerInven, NotiType.Question, null, Manage.Utility.GetString(981025));
                 break;
             case 97:
                 MessageBoxUI.Open(MsgType.Ok, null, NotiType.Notification, null, Manage.Utility.GetString(981026));
@@ -278,7 +278,7 @@ public class MailBoxSceneProtocol : IProtocol
                 MessageBoxUI.Open(MsgType.Ok, null, NotiType.Notification, null, Manage.Utility.GetString(981028));
                 break;
             case (ushort)ITEM_RESULT_CODE.ERR_REACH_INVENMAX:
-                MessageBoxUI.Open(MsgType.YesNo, Manage.App.CallBackMsg.OnExtendPlayerInven, NotiType.Question, null, Manage.Utility.GetString(981025));
+                MessageBoxUI.Open(MsgType.OkCancel, Manage.App.CallBackMsg.OnExtendPlayerInven, NotiType.Question, null, Manage.Utility.GetString(981025));
                 break;
             default:
                 UnityEngine.Debug.LogErrorFormat("OnRecv_A_ITEM_USE Error : {0}", result.ToString());

@@ -118,7 +118,7 @@ public class MissionSceneProtocol : IProtocol
 	#region [All]
 	public void OnSend_A_MISSION_LOBBY_INFO()
 	{
-		Net.GProtocol.OnSend_A_MISSION_LOBBY_INFO();
+		Net.GProtocol.OnSend_R_MISSION_LOBBY_INFO();
 	}
 
 	public void OnRecv_A_MISSION_LOBBY_INFO(PacketRead reader)

@@ -699,7 +699,7 @@ public class PlayerRecruitSceneProtocol : IProtocol
 
     if(GProtocol.OnRecv_E_AUCTION_ITEM_SOLD(reader, out tradeNo).isOK)
     {
-      Utility.CheckNoticeMark_Auction();
+      Utility.CheckNoticeMark_Auction(1);
       if(null!=auctionScene) auctionScene.AdjustRegistCount(auctionMgr.registCount, auctionMgr.registCountMax);
       if(null!=lobbyScene)   lobbyScene.ApplyLobby();
     }

@@ -111,7 +111,7 @@ public enum PROTOCOL_TYPE_AX
 public enum PROTOCOL_TYPE_CX
 {
     /// <summary>
-    /// Ends at E_CLUB_BUFF_CHANGE. This block must stay below 11100, or its codes will collide with
+    /// Ends at A_CLUB_BUFF_SHOP_BUY. This block must stay below 11100, or its codes will collide with
     /// the occupation block.
     /// </summary>
     PROTOCOL_BEGIN = 11000,
@@ -175,6 +175,11 @@ public enum PROTOCOL_TYPE_CX
     A_CLUB_BUFF_CHANGE_CONFIRM,
 
     E_CLUB_BUFF_CHANGE,
+
+    R_CLUB_BUFF_SHOP_INFO,
+    A_CLUB_BUFF_SHOP_INFO,
+    R_CLUB_BUFF_SHOP_BUY,
+    A_CLUB_BUFF_SHOP_BUY,
 
     // ClubOccupy
     R_CLUB_OCCUPY_PARTY_LIST = 11100,

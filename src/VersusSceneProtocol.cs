@@ -2,6 +2,7 @@ using Net;
 using Versus;
 using Manage;
 using Utility = Manage.Utility;
+using GameReward = Match.GameReward;
 
 using Debug = UnityEngine.Debug;
 using System;

@@ -804,12 +804,12 @@ public class OccupyManager
                 ClubOccupyBuffData buffkeyData = ClubOccupyBuffTBL.GetData((ClubOccupyBuffType)i);
                 if(buffkeyData == null) { continue; }
 
-                if(moneyType == E_GAME_MONEY.GOLD) { goldSum += buffkeyData.goldValue; }
+                if(moneyType == E_GAME_MONEY.eGM_POINT) { goldSum += buffkeyData.goldValue; }
                 else { cashSum += buffkeyData.cashValue; }
             }
         }
 
-        if(moneyType == E_GAME_MONEY.GOLD) { cost = goldSum; }
+        if(moneyType == E_GAME_MONEY.eGM_POINT) { cost = goldSum; }
         else { cost = cashSum; }
         
         return cost;

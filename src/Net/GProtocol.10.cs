@@ -1017,5 +1017,593 @@ namespace Net
             return Result.OK;
         }
         #endregion
-    }
+
+        // N_SEASON_INGAME_TURNEND: 턴 종료 알림
+        public static Result OnSend_N_SEASON_INGAME_TURNEND(GameKeeper gKeeper)
+        {
+            if (gKeeper == null)
+            {
+                Debug.LogError("!!!--ERROR--!!!");
+                Debug.Break();
+                return new Result(0, 1001);
+            }
+
+            // A notice: no lock and no waiting UI, so turn ends are never blocked by one another.
+            PacketWriter pw = netMgr.PacketEx(PROTOCOL_TYPE.N_SEASON_INGAME_TURNEND, PACKET_ENCRYPT_TYPE.pET_AES);
+            pw.Serialize((byte)gKeeper.playInningScore);
+            pw.Serialize((byte)gKeeper.outCount);
+            pw.Serialize((byte)gKeeper.strikeCount);
+            pw.Serialize((byte)gKeeper.ballCount);
+            pw.Serialize((byte)gKeeper.pitcherStamina);
+            pw.Serialize(gKeeper.pitchCount);
+            pw.Serialize((byte)gKeeper.batterIndex);
+
+            OnPack_N_SEASON_INGAME_RECORD(pw, gKeeper.homeTeamData.pitcherRecords);
+            OnPack_N_SEASON_INGAME_RECORD(pw, gKeeper.homeTeamData.batterRecords);
+            OnPack_N_SEASON_INGAME_RECORD(pw, gKeeper.awayTeamData.pitcherRecords);
+            OnPack_N_SEASON_INGAME_RECORD(pw, gKeeper.awayTeamData.batterRecords);
+            OnPack_N_SEASON_INGAME_SITUATION(pw, gKeeper);
+            pw.Serialize(gKeeper.winPitcherID);
+            pw.Serialize(gKeeper.losePitcherID);
+            pw.Serialize(gKeeper.savePitcherID);
+
+            OnPack_N_SEASON_INGAME_STAMINA(pw, gKeeper.userTeamData.pitcherStamina);
+
+            if (pw.SendPacketEx())
+            {
+                gKeeper.LOG_GameTurnEnd();
+                gKeeper.Reset();
+                return Result.OK;
+            }
+
+            Debug.LogError("[INGAME] OnSend_N_SEASON_INGAME_TURNEND error!");
+            return Result.Failed;
+        }
+
+        // N_SEASON_INGAME_RECORD 패킹 함수
+        static void OnPack_N_SEASON_INGAME_RECORD(PacketWriter pw, List<xPlayerRecord> records)
+        {
+            pw.Serialize((byte)records.Count);
+            foreach (xPlayerRecord record in records)
+            {
+                pw.Serialize(record.playerID);
+                pw.Serialize((byte)record.recordType);
+                pw.Serialize((byte)record.recordValue);
+            }
+        }
+
+        // N_SEASON_INGAME_SITUATION 패킹 함수
+        static void OnPack_N_SEASON_INGAME_SITUATION(PacketWriter pw, GameKeeper gKeeper)
+        {
+            byte count = (byte)gKeeper.situationCount;
+            pw.Serialize(count);
+            for (int i = 0; i < count; ++i)
+            {
+                GameSituationInfo info = gKeeper.GetSituation(i);
+                if (info == null)
+                {
+                    Debug.LogError("!!!--ERROR--!!!");
+                    Debug.Break();
+                }
+
+                pw.Serialize(info.playerID);
+                pw.Serialize((byte)info.inning);
+                pw.Serialize((byte)info.inningType);
+                pw.Serialize((byte)info.situation);
+                pw.Serialize((byte)info.enchant);
+                pw.Serialize((byte)info.position);
+                pw.Serialize((byte)info.index);
+                pw.Serialize((byte)info.overall);
+                pw.Serialize((byte)info.extraValue);
+            }
+        }
+
+
+        #region 인벤토리 선수 교체 응답
+        /// <summary>
+        /// The inventory card takes the lineup place of the one it replaces.
+        /// </summary>
+        public static Result OnRecv_A_TEAMCARD_SWAPINVEN(PacketRead reader, out int rosterNo)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_TEAMCARD_SWAPINVEN);
+
+            WaitingUI.Active(false);
+
+            rosterNo = 0;
+
+            byte btErrorCode = reader.ReadByte();
+            if (btErrorCode == 0)
+            {
+                rosterNo = reader.ReadByte();
+                int destUID = reader.ReadInt32();
+                PlayerPosition destPosition = (PlayerPosition)reader.ReadByte();
+                int dstPlayerID = reader.ReadByte();
+                int srcUID = reader.ReadInt32();
+                Roster roster = rosterMgr.FindRoster(rosterNo);
+                if (roster != null)
+                {
+                    roster.ApplyLineup(dstPlayerID, destPosition, cardMgr.FindCard(srcUID), false);
+                }
+            }
+            return new Result(btErrorCode);
+        }
+        #endregion
+
+        #region 팀덱, 라인업 최적화, 로스터 구매 패킷
+        public static Result OnSend_R_TEAMDECK_REGIST(TeamDeck.IDs teamDeckIDs, byte rosterNo)
+        {
+            if (Packet.Lock(PROTOCOL_TYPE.R_TEAMDECK_REGIST) == false)
+            {
+                return Result.Locked;
+            }
+
+            WaitingUI.Active(true);
+
+            PacketWriter pw = Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.R_TEAMDECK_REGIST);
+            OnPack_TEAMDECK(pw, teamDeckIDs, rosterNo);
+
+            if (pw.SendPacketEx() == false)
+            {
+                return Result.Failed;
+            }
+
+            return Result.OK;
+        }
+
+        // N_TEAMDECK_REGIST: 팀덱 변경 알림 (응답 없음)
+        public static Result OnSend_N_TEAMDECK_REGIST(TeamDeck.IDs teamDeckIDs, byte rosterNo)
+        {
+            PacketWriter pw = Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.N_TEAMDECK_REGIST);
+            OnPack_TEAMDECK(pw, teamDeckIDs, rosterNo);
+
+            if (pw.SendPacketEx() == false)
+            {
+                return Result.Failed;
+            }
+
+            return Result.OK;
+        }
+
+        static void OnPack_TEAMDECK(PacketWriter pw, TeamDeck.IDs teamDeckIDs, byte rosterNo)
+        {
+            pw.Serialize(rosterNo);                     //로스터 번호
+            pw.Serialize(teamDeckIDs.yearID);
+            pw.Serialize(teamDeckIDs.teamID);
+            pw.Serialize(teamDeckIDs.kindID);
+            pw.Serialize(teamDeckIDs.enchantID);
+        }
+
+        /// <summary>
+        /// The roster and its new team deck, then the deck it took the place of.
+        /// </summary>
+        public static Result OnRecv_A_TEAMDECK_REGIST(PacketRead reader, ref Roster roster, ref TeamDeck.IDs removeTeamDeckIDs)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_TEAMDECK_REGIST);
+
+            WaitingUI.Active(false);
+
+            byte btErrorCode = reader.ReadByte();
+            if (btErrorCode == 0)
+            {
+                int rosterNo = reader.ReadByte();
+                TeamDeck.IDs teamDeckIDs = new TeamDeck.IDs();
+                OnRead_TEAMDECK(reader, ref teamDeckIDs);
+                OnRead_TEAMDECK(reader, ref removeTeamDeckIDs);
+
+                roster = rosterMgr.FindRoster(rosterNo);
+                if (roster != null)
+                {
+                    roster.ApplyTeamDeck(teamDeckIDs);
+                }
+            }
+            return new Result(btErrorCode);
+        }
+
+        public static Result OnSend_R_LINEUP_OPTIMIZE(byte rosterNo, byte selLineup, List<OptimizerData> lineup)
+        {
+            if (Packet.Lock(PROTOCOL_TYPE.R_LINEUP_OPTIMIZE) == false)
+            {
+                return Result.Locked;
+            }
+
+            WaitingUI.Active(true);
+
+            PacketWriter pw = Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.R_LINEUP_OPTIMIZE);
+            pw.Serialize(rosterNo);
+            pw.Serialize(selLineup);
+            pw.Serialize((byte)lineup.Count);
+            foreach (OptimizerData data in lineup)
+            {
+                pw.Serialize(data.playerBase.uniqueID);
+                pw.Serialize((byte)data.position);
+                pw.Serialize((byte)data.lineupIndex);
+                pw.Serialize(data.isDH);
+            }
+
+            if (pw.SendPacketEx() == false)
+            {
+                return Result.Failed;
+            }
+
+            return Result.OK;
+        }
+
+        /// <summary>
+        /// The roster's whole lineup as optimized; it replaces the one held.
+        /// </summary>
+        public static Result OnRecv_A_LINEUP_OPTIMIZE(PacketRead reader, ref Roster roster)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_LINEUP_OPTIMIZE);
+
+            WaitingUI.Active(false);
+
+            byte btErrorCode = reader.ReadByte();
+            if (btErrorCode == 0)
+            {
+                int rosterNo = reader.ReadByte();
+                roster = rosterMgr.FindRoster(rosterNo);
+                if (roster != null)
+                {
+                    roster.ClearLineup();
+                }
+
+                int count = reader.ReadByte();
+                for (int i = 0; i < count; ++i)
+                {
+                    int uID = reader.ReadInt32();
+                    PlayerPosition position = (PlayerPosition)reader.ReadByte();
+                    int lineupIndex = reader.ReadByte();
+                    bool isDH = reader.ReadBoolean();
+                    if (roster != null)
+                    {
+                        roster.ApplyLineup(lineupIndex, position, cardMgr.FindCard(uID), isDH);
+                    }
+                }
+            }
+            return new Result(btErrorCode);
+        }
+
+        public static Result OnSend_R_ROSTER_PURCHASE(int purchaseRosterNo)
+        {
+            if (Packet.Lock(PROTOCOL_TYPE.R_ROSTER_PURCHASE) == false)
+            {
+                return Result.Locked;
+            }
+
+            WaitingUI.Active(true);
+
+            PacketWriter pw = Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.R_ROSTER_PURCHASE);
+            pw.Serialize((byte)purchaseRosterNo);
+
+            if (pw.SendPacketEx() == false)
+            {
+                return Result.Failed;
+            }
+
+            return Result.OK;
+        }
+
+        /// <summary>
+        /// The roster bought, the inventory size that comes with it and the cash left.
+        /// </summary>
+        public static Result OnRecv_A_ROSTER_PURCHASE(PacketRead reader, ref byte invenCount)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_ROSTER_PURCHASE);
+
+            WaitingUI.Active(false);
+
+            byte btErrorCode = reader.ReadByte();
+            if (btErrorCode == 0)
+            {
+                rosterMgr.BuildRoster(reader.ReadByte());
+                invenCount = reader.ReadByte();
+                cardMgr.ResetInvenCount(invenCount);
+
+                userBase.InitPrevExchange();
+                userBase.Cash_Change(reader.ReadInt64());
+            }
+            return new Result(btErrorCode);
+        }
+        #endregion
+
+        #region 훈련소 패킷
+        static Result OnSend_TRAINING(PROTOCOL_TYPE type, byte slotIndex)
+        {
+            if (Packet.Lock(type) == false)
+            {
+                return Result.Locked;
+            }
+
+            WaitingUI.Active(true);
+
+            PacketWriter pw = Singleton<NetworkManager>.Inst.PacketEx(type);
+            pw.Serialize(slotIndex);
+
+            if (pw.SendPacketEx() == false)
+            {
+                return Result.Failed;
+            }
+
+            return Result.OK;
+        }
+
+        public static Result OnSend_R_TRAINING_INFO()
+        {
+            if (Packet.Lock(PROTOCOL_TYPE.R_TRAINING_INFO) == false)
+            {
+                return Result.Locked;
+            }
+
+            WaitingUI.Active(true);
+
+            PacketWriter pw = Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.R_TRAINING_INFO);
+            if (pw.SendPacketEx() == false)
+            {
+                return Result.Failed;
+            }
+
+            return Result.OK;
+        }
+
+        /// <summary>
+        /// Every open slot: its card, training step and remaining time.
+        /// </summary>
+        public static Result OnRecv_A_TRAINING_INFO(PacketRead reader)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_TRAINING_INFO);
+
+            WaitingUI.Active(false);
+
+            byte btErrorCode = reader.ReadByte();
+            if (btErrorCode == 0)
+            {
+                trainingMgr.Cleanup();
+
+                int count = reader.ReadByte();
+                for (int i = 0; i < count; ++i)
+                {
+                    byte slotIndex = reader.ReadByte();
+                    int cardUID = reader.ReadInt32();
+                    int trainingStep = reader.ReadByte();
+                    int remainTime = reader.ReadInt32();
+                    trainingMgr.Add(slotIndex, cardMgr.FindCard(cardUID), trainingStep, remainTime);
+                }
+            }
+            return new Result(btErrorCode);
+        }
+
+        public static Result OnSend_R_TRAINING_SLOT_ADD(int addSlotIndex)
+        {
+            return OnSend_TRAINING(PROTOCOL_TYPE.R_TRAINING_SLOT_ADD, (byte)addSlotIndex);
+        }
+
+        public static Result OnRecv_A_TRAINING_SLOT_ADD(PacketRead reader, out int openSlotNum)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_TRAINING_SLOT_ADD);
+
+            WaitingUI.Active(false);
+
+            openSlotNum = -1;
+
+            byte btErrorCode = reader.ReadByte();
+            if (btErrorCode == 0)
+            {
+                openSlotNum = reader.ReadByte();
+                trainingMgr.Add((byte)openSlotNum, null, 0, 0);
+                userBase.Cash_Change(reader.ReadInt64());
+            }
+            return new Result(btErrorCode);
+        }
+
+        public static Result OnSend_R_TRAINING_START(byte slotIndex, int cardUID, int trainerUniqueID, int trainerUseCnt)
+        {
+            if (Packet.Lock(PROTOCOL_TYPE.R_TRAINING_START) == false)
+            {
+                return Result.Locked;
+            }
+
+            WaitingUI.Active(true);
+
+            PacketWriter pw = Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.R_TRAINING_START);
+            pw.Serialize(slotIndex);
+            pw.Serialize(cardUID);
+            pw.Serialize(trainerUniqueID);
+            pw.Serialize(trainerUseCnt);
+
+            if (pw.SendPacketEx() == false)
+            {
+                return Result.Failed;
+            }
+
+            return Result.OK;
+        }
+
+        static TraningData OnRead_TRAINING(PacketRead reader)
+        {
+            TraningData traningData = new TraningData();
+            traningData.slotNo = reader.ReadByte();
+            traningData.playerID = reader.ReadInt32();
+            traningData.enchatStep = reader.ReadByte();
+            traningData.trainingStep = reader.ReadByte();
+            return traningData;
+        }
+
+        /// <summary>
+        /// The slot now training: its card and time; then the trainer items used and the gold left.
+        /// </summary>
+        public static Result OnRecv_A_TRAINING_START(PacketRead reader, out TraningData traningData)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_TRAINING_START);
+
+            WaitingUI.Active(false);
+
+            traningData = null;
+
+            byte btErrorCode = reader.ReadByte();
+            if (btErrorCode == 0)
+            {
+                traningData = OnRead_TRAINING(reader);
+                int cardUID = reader.ReadInt32();
+                int remainTime = reader.ReadInt32();
+                int trainerUniqueID = reader.ReadInt32();
+                int trainerUseCnt = reader.ReadInt32();
+
+                TrainingSlotData slot = trainingMgr.GetDataBySlotIDx((byte)traningData.slotNo);
+                if (slot != null)
+                {
+                    slot.Apply(cardMgr.FindCard(cardUID));
+                    slot.Active(traningData.trainingStep, remainTime);
+                }
+                if (0 < trainerUniqueID)
+                {
+                    itemMgr.UseItem(trainerUniqueID, trainerUseCnt);
+                }
+
+                userBase.Point_Change(reader.ReadInt64());
+            }
+            return new Result(btErrorCode);
+        }
+
+        public static Result OnSend_R_TRAINING_END(byte slotIndex)
+        {
+            return OnSend_TRAINING(PROTOCOL_TYPE.R_TRAINING_END, slotIndex);
+        }
+
+        /// <summary>
+        /// pBases: the card before and after. A complete training raises the card to the step's
+        /// enchant; otherwise the slot goes on at its next step.
+        /// </summary>
+        public static Result OnRecv_A_TRAINING_END(PacketRead reader, out PlayerBase[] pBases, ref bool complete, ref int improveEnchantValue, out TraningData traningData)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_TRAINING_END);
+
+            WaitingUI.Active(false);
+
+            pBases = null;
+            traningData = null;
+
+            byte btErrorCode = reader.ReadByte();
+            if (btErrorCode == 0)
+            {
+                traningData = OnRead_TRAINING(reader);
+                complete = reader.ReadBoolean();
+                improveEnchantValue = reader.ReadByte();
+                int cardUID = reader.ReadInt32();
+
+                PlayerBase card = cardMgr.FindCard(cardUID);
+                TrainingSlotData slot = trainingMgr.GetDataBySlotIDx((byte)traningData.slotNo);
+                if (card != null)
+                {
+                    pBases = new PlayerBase[] { card.Clone(), card };
+                    if (complete)
+                        card.playerEnchant = traningData.enchatStep;
+                }
+                if (slot != null)
+                {
+                    if (complete)
+                        slot.Finish(traningData.enchatStep);
+                    else
+                        slot.AdjustStep(traningData.trainingStep);
+                }
+            }
+            return new Result(btErrorCode);
+        }
+
+        public static Result OnSend_R_TRAINING_USE_ITEM(byte slotIndex, List<ItemData> lstItem)
+        {
+            if (Packet.Lock(PROTOCOL_TYPE.R_TRAINING_USE_ITEM) == false)
+            {
+                return Result.Locked;
+            }
+
+            WaitingUI.Active(true);
+
+            PacketWriter pw = Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.R_TRAINING_USE_ITEM);
+            pw.Serialize(slotIndex);
+            pw.Serialize((byte)lstItem.Count);
+            foreach (ItemData item in lstItem)
+            {
+                pw.Serialize(item.nUniqueID);
+                pw.Serialize(item.nStackCount);
+            }
+
+            if (pw.SendPacketEx() == false)
+            {
+                return Result.Failed;
+            }
+
+            return Result.OK;
+        }
+
+        /// <summary>
+        /// The slot with its shortened time, then the items used (unique ID and count).
+        /// </summary>
+        public static Result OnRecv_A_TRAINING_USE_ITEM(PacketRead reader, out TraningHourCurtailment traningHourCurtailment)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_TRAINING_USE_ITEM);
+
+            WaitingUI.Active(false);
+
+            traningHourCurtailment = null;
+
+            byte btErrorCode = reader.ReadByte();
+            if (btErrorCode == 0)
+            {
+                traningHourCurtailment = new TraningHourCurtailment();
+                traningHourCurtailment.slotNo = reader.ReadByte();
+                traningHourCurtailment.playerID = reader.ReadInt32();
+                traningHourCurtailment.enchatStep = reader.ReadByte();
+                traningHourCurtailment.trainingStep = reader.ReadByte();
+                int remainTime = reader.ReadInt32();
+
+                TrainingSlotData slot = trainingMgr.GetDataBySlotIDx((byte)traningHourCurtailment.slotNo);
+                if (slot != null)
+                {
+                    slot.AdjustTime(remainTime);
+                }
+
+                int count = reader.ReadByte();
+                traningHourCurtailment.hourCurtailment = new List<TraningItem>(count);
+                for (int i = 0; i < count; ++i)
+                {
+                    int uniqueID = reader.ReadInt32();
+                    TraningItem item = new TraningItem();
+                    item.itemCount = reader.ReadInt32();
+
+                    ItemData itemData = null;
+                    if (itemMgr.GetItemByUniqueID(uniqueID, out itemData))
+                    {
+                        item.itemID = itemData.nItemID;
+                        itemMgr.UseItem(uniqueID, item.itemCount);
+                    }
+                    traningHourCurtailment.hourCurtailment.Add(item);
+                }
+            }
+            return new Result(btErrorCode);
+        }
+
+        public static Result OnSend_R_TRAINING_CANCEL(byte slotIndex)
+        {
+            return OnSend_TRAINING(PROTOCOL_TYPE.R_TRAINING_CANCEL, slotIndex);
+        }
+
+        public static Result OnRecv_A_TRAINING_CANCEL(PacketRead reader)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_TRAINING_CANCEL);
+
+            WaitingUI.Active(false);
+
+            byte btErrorCode = reader.ReadByte();
+            if (btErrorCode == 0)
+            {
+                TrainingSlotData slot = trainingMgr.GetDataBySlotIDx(reader.ReadByte());
+                if (slot != null)
+                {
+                    slot.Cancel();
+                }
+            }
+            return new Result(btErrorCode);
+        }
+        #endregion
+}
 }

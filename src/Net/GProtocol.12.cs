@@ -449,7 +449,7 @@ namespace Net
         modeRank.loseCount = reader.ReadInt32();
         modeRank.maxWinContinue = reader.ReadInt32();
 
-        vsinfo.AddModeRankInfo(modeRank);
+        vsinfo.AddModeRankInfo(modeRank, false);
       }
       #endregion
 

@@ -1011,5 +1011,606 @@ namespace Net
         }
         #endregion
 
-    }
+
+        #region 선수카드
+        static Result OnSend_TEAMCARD(PROTOCOL_TYPE type, int uID)
+        {
+            if (Packet.Lock(type) == false)
+                return Result.Locked;
+
+            WaitingUI.Active();
+
+            PacketWriter writer = Singleton<NetworkManager>.Inst.PacketEx(type, PACKET_ENCRYPT_TYPE.pET_NONE);
+            writer.Serialize(uID);
+
+            return writer.SendPacketEx() == false ? Result.Failed : Result.OK;
+        }
+
+        public static Result OnRecv_A_TEAMCARD_RELEASE(PacketRead reader, ref List<PlayerBase> players)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_TEAMCARD_RELEASE);
+            WaitingUI.Active(false);
+
+            byte errCode = reader.ReadByte();
+
+            if (errCode == 0)
+            {
+                byte count = reader.ReadByte();
+                players = new List<PlayerBase>(count);
+                for (int i = 0; i < count; ++i)
+                {
+                    PlayerBase pCard = cardMgr.RemoveCard(reader.ReadInt32());
+                    if (pCard != null)
+                        players.Add(pCard);
+                }
+
+                long gold = reader.ReadInt64();
+                userBase.InitPrevExchange();
+                userBase.Point_Change(gold);
+            }
+            return new Result(errCode);
+        }
+
+        /// <summary>
+        /// 선수 기록 요청 (시즌, 액션, 시뮬)
+        /// </summary>
+        public static Result OnSend_R_TEAMCARD_RECORD(int uID, bool isPitcher)
+        {
+            if (Packet.Lock(PROTOCOL_TYPE.R_TEAMCARD_RECORD) == false)
+                return Result.Locked;
+
+            WaitingUI.Active();
+
+            PacketWriter writer = Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.R_TEAMCARD_RECORD, PACKET_ENCRYPT_TYPE.pET_NONE);
+            writer.Serialize(uID);
+            writer.Serialize(isPitcher);
+
+            return writer.SendPacketEx() == false ? Result.Failed : Result.OK;
+        }
+
+        /// <summary>
+        /// Three records follow the card: season, action play and simulation, each 18 values.
+        /// </summary>
+        public static Result OnRecv_A_TEAMCARD_RECORD(PacketRead reader, ref PlayerRecordInfo info)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_TEAMCARD_RECORD);
+            WaitingUI.Active(false);
+
+            byte errCode = reader.ReadByte();
+
+            if (errCode == 0)
+            {
+                int uID = reader.ReadInt32();
+                bool isPitcher = reader.ReadBoolean();
+                PlayerBase pCard = Utility.FindPlayerCard(uID);
+                int playerID = (pCard != null) ? pCard.playerID : 0;
+
+                info = new PlayerRecordInfo();
+                info.seasonRecord = OnRead_TEAMCARD_RECORD(reader, uID, playerID, isPitcher);
+                info.actionRecord = OnRead_TEAMCARD_RECORD(reader, uID, playerID, isPitcher);
+                info.simulRecord = OnRead_TEAMCARD_RECORD(reader, uID, playerID, isPitcher);
+            }
+            return new Result(errCode);
+        }
+
+        static IRecord OnRead_TEAMCARD_RECORD(PacketRead reader, int uID, int playerID, bool isPitcher)
+        {
+            if (isPitcher)
+            {
+                PitcherRecord pitcherRecord = new PitcherRecord(uID, playerID, 0);
+                for (int m = 0; m < PitcherRecord.Count; m++)
+                    pitcherRecord[m] = reader.ReadInt16();
+                return pitcherRecord;
+            }
+
+            BatterRecord batterRecord = new BatterRecord(uID, playerID, 0);
+            for (int m = 0; m < BatterRecord.Count; m++)
+                batterRecord[m] = reader.ReadInt16();
+            return batterRecord;
+        }
+
+        /// <summary>
+        /// 능력치 강화 요청: the stat type and the points added to it, per stat
+        /// </summary>
+        public static Result OnSend_R_TEAMCARD_UPDATE_STAT(int uID, List<TrainingPoint> addStatList)
+        {
+            if (Packet.Lock(PROTOCOL_TYPE.R_TEAMCARD_UPDATE_STAT) == false)
+                return Result.Locked;
+
+            WaitingUI.Active();
+
+            PacketWriter writer = Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.R_TEAMCARD_UPDATE_STAT, PACKET_ENCRYPT_TYPE.pET_NONE);
+            writer.Serialize(uID);
+            writer.Serialize((byte)addStatList.Count);
+            for (int i = 0; i < addStatList.Count; ++i)
+            {
+                writer.Serialize((byte)addStatList[i].type);
+                writer.Serialize((byte)addStatList[i].stat.statAddValue);
+            }
+
+            return writer.SendPacketEx() == false ? Result.Failed : Result.OK;
+        }
+
+        public static Result OnRecv_A_TEAMCARD_UPDATE_STAT(PacketRead reader, ref PlayerStatResultInfo statInfo)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_TEAMCARD_UPDATE_STAT);
+            WaitingUI.Active(false);
+
+            byte errCode = reader.ReadByte();
+
+            if (errCode == 0)
+                return OnRead_TEAMCARD_STAT(reader, ref statInfo, errCode);
+
+            return new Result(errCode);
+        }
+
+        /// <summary>
+        /// The card, its stats as they now stand and the training points left.
+        /// </summary>
+        static Result OnRead_TEAMCARD_STAT(PacketRead reader, ref PlayerStatResultInfo statInfo, byte errCode)
+        {
+            PlayerBase pCard = Utility.FindPlayerCard(reader.ReadInt32());
+            if (pCard != null)
+                statInfo = new PlayerStatResultInfo(pCard);
+
+            byte count = reader.ReadByte();
+            for (int i = 0; i < count; ++i)
+            {
+                byte statType = reader.ReadByte();
+                byte statValue = reader.ReadByte();
+                if (statInfo != null)
+                    statInfo.SetStat(statType, statValue);
+            }
+
+            int trainingPoint = reader.ReadInt32();
+            if (statInfo == null)
+                return new Result(errCode, 1001);
+
+            statInfo.SetTrainingPoint(trainingPoint);
+            return new Result(errCode);
+        }
+
+        public static Result OnSend_R_TEAMCARD_RESET_STAT(int uID)
+        {
+            return OnSend_TEAMCARD(PROTOCOL_TYPE.R_TEAMCARD_RESET_STAT, uID);
+        }
+
+        public static Result OnRecv_A_TEAMCARD_RESET_STAT(PacketRead reader, ref PlayerStatResultInfo statInfo)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_TEAMCARD_RESET_STAT);
+            WaitingUI.Active(false);
+
+            byte errCode = reader.ReadByte();
+
+            if (errCode == 0)
+            {
+                Result result = OnRead_TEAMCARD_STAT(reader, ref statInfo, errCode);
+
+                // The reset is paid for in gold.
+                long gold = reader.ReadInt64();
+                userBase.InitPrevExchange();
+                userBase.Point_Change(gold);
+                return result;
+            }
+            return new Result(errCode);
+        }
+
+        /// <summary>
+        /// 경험치 아이템 사용 요청: the inventory item and how many of it, per item
+        /// </summary>
+        public static Result OnSend_R_TEAMCARD_USE_EXPITEM(int uID, List<ExpPoint> useExpList)
+        {
+            if (Packet.Lock(PROTOCOL_TYPE.R_TEAMCARD_USE_EXPITEM) == false)
+                return Result.Locked;
+
+            WaitingUI.Active();
+
+            PacketWriter writer = Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.R_TEAMCARD_USE_EXPITEM, PACKET_ENCRYPT_TYPE.pET_NONE);
+            writer.Serialize(uID);
+            writer.Serialize((byte)useExpList.Count);
+            for (int i = 0; i < useExpList.Count; ++i)
+            {
+                writer.Serialize(useExpList[i].invenUID);
+                writer.Serialize(useExpList[i].itemUseCount);
+            }
+
+            return writer.SendPacketEx() == false ? Result.Failed : Result.OK;
+        }
+
+        public static Result OnRecv_A_TEAMCARD_USE_EXPITEM(PacketRead reader, ref PlayerExpResultInfo expInfo)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_TEAMCARD_USE_EXPITEM);
+            WaitingUI.Active(false);
+
+            byte errCode = reader.ReadByte();
+
+            if (errCode == 0)
+            {
+                PlayerBase pCard = Utility.FindPlayerCard(reader.ReadInt32());
+                byte count = reader.ReadByte();
+                expInfo = new PlayerExpResultInfo(pCard, count);
+                for (int i = 0; i < count; ++i)
+                {
+                    int invenUID = reader.ReadInt32();
+                    int useCount = reader.ReadInt32();
+
+                    // The item is recorded before it is used up, while the inventory still holds it.
+                    ItemData itemData = null;
+                    if (itemMgr.GetItemByUniqueID(invenUID, out itemData))
+                    {
+                        expInfo.AddUseItem(itemData, useCount);
+                        itemMgr.UseItem(invenUID, useCount);
+                    }
+                }
+
+                int exp = reader.ReadInt32();
+                int trainingPoint = reader.ReadInt32();
+                if (pCard == null)
+                    return new Result(errCode, 1001);
+
+                expInfo.SetExpData(exp, trainingPoint);
+            }
+            return new Result(errCode);
+        }
+
+        public static Result OnSend_R_TEAMCARD_SKILL_REGRANT(int uID)
+        {
+            return OnSend_TEAMCARD(PROTOCOL_TYPE.R_TEAMCARD_SKILL_REGRANT, uID);
+        }
+
+        public static Result OnRecv_A_TEAMCARD_SKILL_REGRANT(PacketRead reader, ref PlayerSkillResultInfo resultInfo)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_TEAMCARD_SKILL_REGRANT);
+            WaitingUI.Active(false);
+
+            byte errCode = reader.ReadByte();
+
+            if (errCode == 0)
+            {
+                PlayerBase pCard = Utility.FindPlayerCard(reader.ReadInt32());
+                int skillUID = reader.ReadInt32();
+                long gold = reader.ReadInt64();
+
+                userBase.InitPrevExchange();
+                userBase.Point_Change(gold);
+
+                if (pCard == null)
+                    return new Result(errCode, 1001);
+
+                pCard.skillUID = skillUID;
+                resultInfo = new PlayerSkillResultInfo();
+            }
+            return new Result(errCode);
+        }
+
+        public static Result OnSend_R_TEAMCARD_LOCK(int uID, bool isLock)
+        {
+            return OnSend_R_TEAMCARD_LOCK(new List<int> { uID }, isLock);
+        }
+
+        public static Result OnSend_R_TEAMCARD_LOCK(List<int> uIDs, bool isLock)
+        {
+            if (Packet.Lock(PROTOCOL_TYPE.R_TEAMCARD_LOCK) == false)
+                return Result.Locked;
+
+            WaitingUI.Active();
+
+            PacketWriter writer = Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.R_TEAMCARD_LOCK, PACKET_ENCRYPT_TYPE.pET_NONE);
+            writer.Serialize(isLock);
+            writer.Serialize((byte)uIDs.Count);
+            for (int i = 0; i < uIDs.Count; ++i)
+                writer.Serialize(uIDs[i]);
+
+            return writer.SendPacketEx() == false ? Result.Failed : Result.OK;
+        }
+
+        public static Result OnRecv_A_TEAMCARD_LOCK(PacketRead reader, ref bool isLock, ref List<PlayerBase> players)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_TEAMCARD_LOCK);
+            WaitingUI.Active(false);
+
+            byte errCode = reader.ReadByte();
+
+            if (errCode == 0)
+            {
+                isLock = reader.ReadBoolean();
+                byte count = reader.ReadByte();
+                for (int i = 0; i < count; ++i)
+                {
+                    PlayerBase pCard = Utility.FindPlayerCard(reader.ReadInt32());
+                    if (pCard != null)
+                    {
+                        pCard.isLock = isLock;
+                        players.Add(pCard);
+                    }
+                }
+            }
+            return new Result(errCode);
+        }
+        #endregion
+
+        #region 선수 강화
+        public static Result OnSend_R_TEAMCARD_ENCHANT(int nDestUniqueId, int nSrcUniqueId, byte btProtect, int protectCost)
+        {
+            if (Packet.Lock(PROTOCOL_TYPE.R_TEAMCARD_ENCHANT) == false)
+                return Result.Locked;
+
+            WaitingUI.Active();
+
+            PacketWriter writer = Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.R_TEAMCARD_ENCHANT, PACKET_ENCRYPT_TYPE.pET_NONE);
+            writer.Serialize(nDestUniqueId);
+            writer.Serialize(nSrcUniqueId);
+            writer.Serialize(btProtect);
+            writer.Serialize(protectCost);
+
+            return writer.SendPacketEx() == false ? Result.Failed : Result.OK;
+        }
+
+        /// <summary>
+        /// pBases: the target before, the target after, and the material card used up.
+        /// </summary>
+        public static Result OnRecv_A_TEAMCARD_ENCHANT(PacketRead reader, out PlayerBase[] pBases, out bool isSuccess, out bool getTendency, out int nChangeValue)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_TEAMCARD_ENCHANT);
+            WaitingUI.Active(false);
+
+            pBases = new PlayerBase[3];
+            isSuccess = false;
+            getTendency = false;
+            nChangeValue = 0;
+
+            byte errCode = reader.ReadByte();
+
+            if (errCode == 0)
+            {
+                int destUID = reader.ReadInt32();
+                int srcUID = reader.ReadInt32();
+                isSuccess = reader.ReadBoolean();
+                int enchant = reader.ReadByte();
+                int enchantPoint = reader.ReadInt32();
+                getTendency = reader.ReadBoolean();
+                nChangeValue = reader.ReadInt32();
+                long gold = reader.ReadInt64();
+
+                PlayerBase pCard = Utility.FindPlayerCard(destUID);
+                if (pCard != null)
+                {
+                    pBases[0] = pCard.Clone();
+                    pCard.playerEnchant = enchant;
+                    pCard.playerEnchantPoint = enchantPoint;
+                    pBases[1] = pCard;
+                }
+                pBases[2] = cardMgr.RemoveCard(srcUID);
+
+                userBase.InitPrevExchange();
+                userBase.Point_Change(gold);
+            }
+            return new Result(errCode);
+        }
+
+        public static Result OnSend_R_TEAMCARD_ENCHANT_CARD_PRICE(int playerID, byte nowEnchantValue)
+        {
+            if (Packet.Lock(PROTOCOL_TYPE.R_TEAMCARD_ENCHANT_CARD_PRICE) == false)
+                return Result.Locked;
+
+            WaitingUI.Active();
+
+            PacketWriter writer = Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.R_TEAMCARD_ENCHANT_CARD_PRICE, PACKET_ENCRYPT_TYPE.pET_NONE);
+            writer.Serialize(playerID);
+            writer.Serialize(nowEnchantValue);
+
+            return writer.SendPacketEx() == false ? Result.Failed : Result.OK;
+        }
+
+        public static Result OnRecv_A_TEAMCARD_ENCHANT_CARD_PRICE(PacketRead reader, ref int playerID, ref byte enchantValue, ref long enchantRestoreMoney, ref byte nextEnchantValue, ref long nextOverallPoint)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_TEAMCARD_ENCHANT_CARD_PRICE);
+            WaitingUI.Active(false);
+
+            byte errCode = reader.ReadByte();
+
+            if (errCode == 0)
+            {
+                playerID = reader.ReadInt32();
+                enchantValue = reader.ReadByte();
+                enchantRestoreMoney = reader.ReadInt64();
+                nextEnchantValue = reader.ReadByte();
+                nextOverallPoint = reader.ReadInt64();
+            }
+            return new Result(errCode);
+        }
+        #endregion
+
+        #region 선수 거래
+        public static Result OnSend_R_TEAMCARD_TRADE(byte btIsUpOffer, byte btIsUpOverall, byte btSelectLeague, byte btSelectRegion, List<int> uid)
+        {
+            if (Packet.Lock(PROTOCOL_TYPE.R_TEAMCARD_TRADE) == false)
+                return Result.Locked;
+
+            WaitingUI.Active();
+
+            PacketWriter writer = Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.R_TEAMCARD_TRADE, PACKET_ENCRYPT_TYPE.pET_NONE);
+            writer.Serialize(btIsUpOffer);
+            writer.Serialize(btIsUpOverall);
+            writer.Serialize(btSelectLeague);
+            writer.Serialize(btSelectRegion);
+            writer.Serialize((byte)uid.Count);
+            for (int i = 0; i < uid.Count; ++i)
+                writer.Serialize(uid[i]);
+
+            return writer.SendPacketEx() == false ? Result.Failed : Result.OK;
+        }
+
+        public static Result OnRecv_A_TEAMCARD_TRADE(PacketRead reader, out List<TradeSuggestData> suggestList, out TradeInfo tradeInfo)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_TEAMCARD_TRADE);
+            WaitingUI.Active(false);
+
+            return OnRead_TEAMCARD_TRADE(reader, out suggestList, out tradeInfo);
+        }
+
+        /// <summary>
+        /// The trade made (its conditions and the cards given up, which leave the inventory), the
+        /// offers suggested for it and the gold left.
+        /// </summary>
+        static Result OnRead_TEAMCARD_TRADE(PacketRead reader, out List<TradeSuggestData> suggestList, out TradeInfo tradeInfo)
+        {
+            suggestList = null;
+            tradeInfo = null;
+
+            byte errCode = reader.ReadByte();
+
+            if (errCode == 0)
+            {
+                tradeInfo = new TradeInfo();
+                tradeInfo.IsUpOffer = reader.ReadBoolean();
+                tradeInfo.IsUpOverall = reader.ReadBoolean();
+                tradeInfo.league = reader.ReadByte();
+                tradeInfo.division = reader.ReadByte();
+
+                byte count = reader.ReadByte();
+                tradeInfo.listMatData = new List<TradeMatData>(count);
+                for (int i = 0; i < count; ++i)
+                {
+                    int uID = reader.ReadInt32();
+                    TradeMatData matData = new TradeMatData();
+                    matData.playerID = reader.ReadInt32();
+                    matData.enchantValue = reader.ReadByte();
+                    tradeInfo.listMatData.Add(matData);
+
+                    cardMgr.RemoveCard(uID);
+                }
+
+                suggestList = OnRead_TEAMCARD_TRADE_SUGGESTs(reader);
+
+                long gold = reader.ReadInt64();
+                userBase.InitPrevExchange();
+                userBase.Point_Change(gold);
+            }
+            return new Result(errCode);
+        }
+
+        static List<TradeSuggestData> OnRead_TEAMCARD_TRADE_SUGGESTs(PacketRead reader)
+        {
+            byte count = reader.ReadByte();
+            List<TradeSuggestData> suggestList = new List<TradeSuggestData>(count);
+            for (int i = 0; i < count; ++i)
+            {
+                TradeSuggestData data = new TradeSuggestData();
+                data.btOfferIndex = reader.ReadByte();
+                data.btOfferType = reader.ReadByte();
+                data.nObtainMoney = reader.ReadInt64();
+                data.nPlayerUID = reader.ReadInt32();
+                data.playerPrice = reader.ReadInt64();
+                suggestList.Add(data);
+            }
+            return suggestList;
+        }
+
+        public static Result OnSend_R_TEAMCARD_TRADE_SELECT(byte btIndex)
+        {
+            if (Packet.Lock(PROTOCOL_TYPE.R_TEAMCARD_TRADE_SELECT) == false)
+                return Result.Locked;
+
+            WaitingUI.Active();
+
+            PacketWriter writer = Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.R_TEAMCARD_TRADE_SELECT, PACKET_ENCRYPT_TYPE.pET_NONE);
+            writer.Serialize(btIndex);
+
+            return writer.SendPacketEx() == false ? Result.Failed : Result.OK;
+        }
+
+        /// <summary>
+        /// The chosen offer: the card it brings into the inventory and the gold left.
+        /// </summary>
+        public static Result OnRecv_A_TEAMCARD_TRADE_SELECT(PacketRead reader, out TradeSelectInfo selectInfo)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_TEAMCARD_TRADE_SELECT);
+            WaitingUI.Active(false);
+
+            selectInfo = null;
+
+            byte errCode = reader.ReadByte();
+
+            if (errCode == 0)
+            {
+                selectInfo = new TradeSelectInfo();
+                selectInfo.btOfferIndex = reader.ReadByte();
+
+                int uID = reader.ReadInt32();
+                int playerID = reader.ReadInt32();
+                int enchant = reader.ReadByte();
+                long gold = reader.ReadInt64();
+
+                if (0 < uID)
+                {
+                    selectInfo.player = cardMgr.BuildCard(uID, playerID, enchant);
+                    if (selectInfo.player != null)
+                        collectionMgr.CheckingCard(selectInfo.player);
+                }
+
+                userBase.InitPrevExchange();
+                userBase.Point_Change(gold);
+            }
+            return new Result(errCode);
+        }
+
+        public static Result OnSend_R_TEAMCARD_OFFER_CHECK()
+        {
+            if (Packet.Lock(PROTOCOL_TYPE.R_TEAMCARD_OFFER_CHECK) == false)
+                return Result.Locked;
+
+            WaitingUI.Active();
+
+            PacketWriter writer = Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.R_TEAMCARD_OFFER_CHECK, PACKET_ENCRYPT_TYPE.pET_NONE);
+
+            return writer.SendPacketEx() == false ? Result.Failed : Result.OK;
+        }
+
+        /// <summary>
+        /// Results 0 to 2 carry the re-offer flag and the offers that stand.
+        /// </summary>
+        public static Result OnRecv_A_TEAMCARD_OFFER_CHECK(PacketRead reader, out List<TradeSuggestData> suggestList, out bool isReOffer)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_TEAMCARD_OFFER_CHECK);
+            WaitingUI.Active(false);
+
+            suggestList = null;
+            isReOffer = false;
+
+            byte errCode = reader.ReadByte();
+
+            if (errCode <= 2)
+            {
+                isReOffer = reader.ReadBoolean();
+                suggestList = OnRead_TEAMCARD_TRADE_SUGGESTs(reader);
+            }
+            return new Result(errCode);
+        }
+
+        public static Result OnSend_R_TEAMCARD_TRADE_REOFFER(byte btIsCash)
+        {
+            if (Packet.Lock(PROTOCOL_TYPE.R_TEAMCARD_TRADE_REOFFER) == false)
+                return Result.Locked;
+
+            WaitingUI.Active();
+
+            PacketWriter writer = Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.R_TEAMCARD_TRADE_REOFFER, PACKET_ENCRYPT_TYPE.pET_NONE);
+            writer.Serialize(btIsCash);
+
+            return writer.SendPacketEx() == false ? Result.Failed : Result.OK;
+        }
+
+        /// <summary>
+        /// Laid out as the trade reply; the new offers replace the old ones.
+        /// </summary>
+        public static Result OnRecv_A_TEAMCARD_TRADE_REOFFER(PacketRead reader, out List<TradeSuggestData> suggestList, out TradeInfo tradeInfo)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_TEAMCARD_TRADE_REOFFER);
+            WaitingUI.Active(false);
+
+            return OnRead_TEAMCARD_TRADE(reader, out suggestList, out tradeInfo);
+        }
+        #endregion
+}
 }

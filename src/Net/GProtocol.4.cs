@@ -1103,5 +1103,363 @@ namespace Net
 
             return new Result(result);
         }
-    }
+
+
+        /// <summary> 상품 하나: the layout of the club shop list entries </summary>
+        static GoodsData OnRead_GOODS(PacketRead reader)
+        {
+            GoodsData goodsData = new GoodsData();
+            goodsData.goodsID = reader.ReadInt32();        // GOODS_ID
+            goodsData.btGoodsCategory = reader.ReadByte(); // GOODS_CATEGORY
+            goodsData.subCategory = reader.ReadByte();     // SHOP_SUB_CATEGORY
+            goodsData.btBuyMethod = reader.ReadByte();     // BUY_METHOD
+            goodsData.itemUID = reader.ReadInt32();        // ITEM_UID
+            goodsData.chargeID = reader.ReadInt32();       // CHARGE_ID
+
+            for (byte j = 0; j < GoodsData.slotMaxCount; ++j) // SLOT_COUNT
+            {
+                GoodsSlotData slotData = new GoodsSlotData();
+
+                slotData.saleCount = reader.ReadInt32();        // SALE_COUNT
+                slotData.salePrice = reader.ReadInt32();        // SALE_PRICE
+                slotData.realPrice = reader.ReadInt32();        // REAL_PRICE
+                slotData.bonusItemUID = reader.ReadInt32();     // BONUS_ITEM_UID
+                slotData.bonusCount = reader.ReadInt32();       // BONUS_COUNT
+
+                if (slotData.saleCount > 0)
+                    goodsData.slotData.Add(slotData);
+            }
+
+            goodsData.chargeTag = reader.ReadByte(); // CHARGE_TAG
+            goodsData.btTag = reader.ReadByte(); // TAG
+            goodsData.tagText = reader.ReadString();  // TAG_TEXT
+            goodsData.btBackGround = reader.ReadByte(); // BACKGROUND
+            goodsData.order = reader.ReadInt32(); // ORDER
+            goodsData.btGoodsEventType = reader.ReadByte(); // GOODS_EVENT_TYPE
+            goodsData.limitCount = reader.ReadInt32();// LIMIT_COUNT
+            goodsData.nEndSaleTime = reader.ReadInt32();// END_SALE_TIME
+            goodsData.limitNowCount = reader.ReadInt32();// NOW_LIMIT_COUNT
+            goodsData.btGroupPurchase = reader.ReadByte();// GROUP_PURCHASE
+            goodsData.btShowData = reader.ReadByte();// SHOW_DATA
+            goodsData.clubLevel = reader.ReadByte();
+
+            return goodsData;
+        }
+
+        /// <summary>
+        /// count goods read with OnRead_GOODS; those whose item the item table knows are added.
+        /// </summary>
+        static void OnRead_GOODS_LIST(PacketRead reader, int count)
+        {
+            for (int i = 0; i < count; ++i)
+            {
+                GoodsData goodsData = OnRead_GOODS(reader);
+                if (ItemTBL.GetData(goodsData.itemUID) != null)
+                    goodsMgr.AddGoods(goodsData);
+            }
+            goodsMgr.SortGoods();
+        }
+
+        static Result OnSend_SHOP(PROTOCOL_TYPE type)
+        {
+            if (Packet.Lock(type) == false)
+            {
+                return Result.Locked;
+            }
+
+            WaitingUI.Active(true);
+            PacketWriter pw = GProtocol.netMgr.PacketEx(type, PACKET_ENCRYPT_TYPE.pET_NONE);
+
+            if (pw.SendPacketEx() == false)
+            {
+                return Result.Failed;
+            }
+
+            return Result.OK;
+        }
+
+        /// <summary> 상점 요청 </summary>
+        public static Result OnSend_R_SHOP_LIST(GoodsCategory category)
+        {
+            if (Packet.Lock(PROTOCOL_TYPE.R_SHOP_LIST) == false)
+            {
+                return Result.Locked;
+            }
+            goodsMgr.RemoveGoods(category);
+
+            WaitingUI.Active(true);
+            PacketWriter pw = GProtocol.netMgr.PacketEx(PROTOCOL_TYPE.R_SHOP_LIST, PACKET_ENCRYPT_TYPE.pET_NONE);
+            {
+                pw.Serialize((byte)category);
+            }
+
+            if (pw.SendPacketEx() == false)
+            {
+                return Result.Failed;
+            }
+
+            return Result.OK;
+        }
+
+        /// <summary> 상점 응답: laid out as the club shop reply </summary>
+        public static Result OnRecv_A_SHOP_LIST(PacketRead reader)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_SHOP_LIST);
+            WaitingUI.Active(false);
+
+            goodsMgr.nMileageRemainTime = reader.ReadInt32();
+
+            byte btGoodsCount = reader.ReadByte();    // GOODS_COUNT
+            OnRead_GOODS_LIST(reader, btGoodsCount);
+
+            return Result.OK;
+        }
+
+        /// <summary> 월정액 상품 요청 </summary>
+        public static Result OnSend_R_SHOP_MONTHLY_LIST()
+        {
+            goodsMgr.RemoveGoods(GoodsCategory.Monthly);
+            return OnSend_SHOP(PROTOCOL_TYPE.R_SHOP_MONTHLY_LIST);
+        }
+
+        /// <summary> 월정액 상품 응답 </summary>
+        public static Result OnRecv_A_SHOP_MONTHLY_LIST(PacketRead reader, ref byte count)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_SHOP_MONTHLY_LIST);
+            WaitingUI.Active(false);
+
+            byte result = reader.ReadByte();
+            if (result == 0)
+            {
+                count = reader.ReadByte();
+                OnRead_GOODS_LIST(reader, count);
+            }
+
+            return new Result(result);
+        }
+
+        /// <summary> 스페셜 상품 요청 </summary>
+        public static Result OnSend_R_SHOP_SPACIAL_LIST()
+        {
+            goodsMgr.RemoveGoods(GoodsCategory.Spacial);
+            return OnSend_SHOP(PROTOCOL_TYPE.R_SHOP_SPACIAL_LIST);
+        }
+
+        /// <summary> 스페셜 상품 응답 </summary>
+        public static Result OnRecv_A_SHOP_SPACIAL_LIST(PacketRead reader, ref byte count)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_SHOP_SPACIAL_LIST);
+            WaitingUI.Active(false);
+
+            byte result = reader.ReadByte();
+            if (result == 0)
+            {
+                count = reader.ReadByte();
+                OnRead_GOODS_LIST(reader, count);
+            }
+
+            return new Result(result);
+        }
+
+        /// <summary> 복귀/신규 유저 패키지 요청 </summary>
+        public static Result OnSend_R_SHOP_COMEBACK_LIST()
+        {
+            goodsMgr.RemoveGoods(GoodsCategory.ComebackPakage);
+            return OnSend_SHOP(PROTOCOL_TYPE.R_SHOP_COMEBACK_LIST);
+        }
+
+        /// <summary> 복귀/신규 유저 패키지 응답 </summary>
+        public static Result OnRecv_A_SHOP_COMEBACK_LIST(PacketRead reader)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_SHOP_COMEBACK_LIST);
+            WaitingUI.Active(false);
+
+            byte result = reader.ReadByte();
+            if (result == 0)
+            {
+                byte count = reader.ReadByte();
+                OnRead_GOODS_LIST(reader, count);
+            }
+
+            return new Result(result);
+        }
+
+        /// <summary> 구매 요청: the option bytes go out with their count </summary>
+        public static Result OnSend_R_SHOP_BUY(int goodsID, int slotIndex, byte[] option, int reserve)
+        {
+            if (Packet.Lock(PROTOCOL_TYPE.R_SHOP_BUY) == false)
+            {
+                return Result.Locked;
+            }
+
+            WaitingUI.Active(true);
+            PacketWriter pw = GProtocol.netMgr.PacketEx(PROTOCOL_TYPE.R_SHOP_BUY, PACKET_ENCRYPT_TYPE.pET_AES);
+            {
+                pw.Serialize(goodsID);
+                pw.Serialize((byte)slotIndex);
+                byte optionCount = (byte)(option == null ? 0 : option.Length);
+                pw.Serialize(optionCount);
+                for (int i = 0; i < optionCount; ++i)
+                    pw.Serialize(option[i]);
+                pw.Serialize(reserve);
+            }
+
+            if (pw.SendPacketEx() == false)
+            {
+                return Result.Failed;
+            }
+
+            return Result.OK;
+        }
+
+        /// <summary>
+        /// 구매 응답: results 0, 3 and 4 carry the goods and the balances left; else they stay -1.
+        /// </summary>
+        public static Result OnRecv_A_SHOP_BUY(PacketRead reader, out GoodsBuyData buyData)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_SHOP_BUY);
+            WaitingUI.Active(false);
+
+            buyData = new GoodsBuyData();
+            buyData.remainCash = -1;
+            buyData.remainPoint = -1;
+            buyData.remainMileage = -1;
+
+            byte result = reader.ReadByte();
+            if (result == 0 || result == 3 || result == 4)
+            {
+                buyData.goodsID = reader.ReadInt32();
+                buyData.itemUID = reader.ReadInt32();
+                buyData.itemInvenUID = reader.ReadInt32();
+                buyData.expireTime = reader.ReadInt32();
+                buyData.remainCash = reader.ReadInt64();
+                buyData.remainPoint = reader.ReadInt64();
+                buyData.remainMileage = reader.ReadInt64();
+
+                goodsMgr.Adjust_EventGoodsState(buyData.goodsID, buyData);
+            }
+
+            return new Result(result);
+        }
+
+        /// <summary> 연속 구매 상품 요청 (알림: E_SHOP_CHAIN_LIST 로 온다) </summary>
+        public static Result OnSend_N_SHOP_CHAIN_LIST()
+        {
+            PacketWriter pw = GProtocol.netMgr.PacketEx(PROTOCOL_TYPE.N_SHOP_CHAIN_LIST, PACKET_ENCRYPT_TYPE.pET_NONE);
+
+            if (pw.SendPacketEx() == false)
+            {
+                return Result.Failed;
+            }
+
+            return Result.OK;
+        }
+
+        /// <summary>
+        /// 연속 구매 상품: client code 1001 when the list is empty, 1002 when all are bought.
+        /// </summary>
+        public static Result OnRecv_E_SHOP_CHAIN_LIST(PacketRead reader)
+        {
+            byte result = reader.ReadByte();
+            if (result != 0)
+                return new Result(result);
+
+            goodsMgr.RemoveGoods(GoodsCategory.Chain);
+
+            int purchaseCount = reader.ReadByte();
+            int remainSecond = reader.ReadInt32();
+            goodsMgr.InitChainGoods(purchaseCount, remainSecond);
+
+            byte count = reader.ReadByte();
+            OnRead_GOODS_LIST(reader, count);
+
+            if (count == 0)
+                return new Result(result, 1001);
+            if (purchaseCount >= count)
+                return new Result(result, 1002);
+
+            return new Result(result);
+        }
+
+        /// <summary> 미션 패키지 상품 요청 </summary>
+        public static Result OnSend_R_SHOP_MISSION_LIST()
+        {
+            goodsMgr.RemoveGoods(GoodsCategory.MissionPackage);
+            return OnSend_SHOP(PROTOCOL_TYPE.R_SHOP_MISSION_LIST);
+        }
+
+        /// <summary> 미션 패키지 상품 응답: the goods, then what the user bought of them </summary>
+        public static Result OnRecv_A_SHOP_MISSION_LIST(PacketRead reader)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_SHOP_MISSION_LIST);
+            WaitingUI.Active(false);
+
+            byte result = reader.ReadByte();
+            if (result == 0)
+            {
+                missionPackageMgr.Cleanup();
+
+                byte count = reader.ReadByte();
+                for (int i = 0; i < count; ++i)
+                {
+                    GoodsData goodsData = OnRead_GOODS(reader);
+                    missionPackageMgr.AddGoodsData(goodsData);
+                }
+
+                byte purchaseCount = reader.ReadByte();
+                for (int i = 0; i < purchaseCount; ++i)
+                {
+                    PackagePurchaseData data = new PackagePurchaseData();
+                    data.nMissionProductUID = reader.ReadInt32();
+                    data.nCurrentAchievementCount = reader.ReadInt32();
+                    data.btCurrentRecvCount = reader.ReadByte();
+                    data.expireTime.Active(reader.ReadInt32());
+                    data.isPurchased = true;
+                    missionPackageMgr.AddPurchaseData(data);
+                }
+            }
+
+            return new Result(result);
+        }
+
+        /// <summary> 미션 패키지 보상 받기 요청 </summary>
+        public static Result OnSend_R_MISSION_PRODUCT_RECV(int missionProductUID, byte recvIndex)
+        {
+            if (Packet.Lock(PROTOCOL_TYPE.R_MISSION_PRODUCT_RECV) == false)
+            {
+                return Result.Locked;
+            }
+
+            WaitingUI.Active(true);
+            PacketWriter pw = GProtocol.netMgr.PacketEx(PROTOCOL_TYPE.R_MISSION_PRODUCT_RECV, PACKET_ENCRYPT_TYPE.pET_NONE);
+            {
+                pw.Serialize(missionProductUID);
+                pw.Serialize(recvIndex);
+            }
+
+            if (pw.SendPacketEx() == false)
+            {
+                return Result.Failed;
+            }
+
+            return Result.OK;
+        }
+
+        /// <summary> 미션 패키지 보상 받기 응답 </summary>
+        public static Result OnRecv_A_MISSION_PRODUCT_RECV(PacketRead reader, ref PackagePurchaseData data)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_MISSION_PRODUCT_RECV);
+            WaitingUI.Active(false);
+
+            byte result = reader.ReadByte();
+            if (result == 0)
+            {
+                data.nMissionProductUID = reader.ReadInt32();
+                data.btCurrentRecvCount = reader.ReadByte();
+                missionPackageMgr.RefreshPurchaseData(data.nMissionProductUID, data.btCurrentRecvCount);
+            }
+
+            return new Result(result);
+        }
+}
 }

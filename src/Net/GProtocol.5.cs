@@ -906,5 +906,212 @@ namespace Net
 
             return sender.SendPacketEx() ? Result.OK : Result.Failed;
         }
-    }
+
+
+        #region 게임모드 로비
+        public static Result OnSend_R_GAMEMODE_LOBBY_INFO(byte isExistSeasonData)
+        {
+            if (Packet.Lock(PROTOCOL_TYPE.R_GAMEMODE_LOBBY_INFO) == false)
+                return Result.Locked;
+
+            WaitingUI.Active(true);
+
+            var sender = Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.R_GAMEMODE_LOBBY_INFO);
+            sender.Serialize(isExistSeasonData);
+            return sender.SendPacketEx() ? Result.OK : Result.Failed;
+        }
+
+        /// <summary>
+        /// The versus, homerun and turn versus summaries, in that order.
+        /// </summary>
+        public static Result OnRecv_A_GAMEMODE_LOBBY_INFO(PacketRead reader, ref GameModeLobbyInfo info)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_GAMEMODE_LOBBY_INFO);
+            WaitingUI.Active(false);
+
+            byte result = reader.ReadByte();
+            if (result == 0)
+            {
+                info.versusInfo.isPlaying = reader.ReadBoolean();
+                info.versusInfo.modeType = (Versus.eModeType)reader.ReadByte();
+                info.versusInfo.actionRanking = reader.ReadInt32();
+                info.versusInfo.simulRanking = reader.ReadInt32();
+                info.versusInfo.nActionRankPoint = reader.ReadInt32();
+                info.versusInfo.nSimulRankPoint = reader.ReadInt32();
+                info.versusInfo.isActionEvent = reader.ReadByte();
+                info.versusInfo.isSimulEvent = reader.ReadByte();
+
+                info.homerunInfo.nRank = reader.ReadInt32();
+                info.homerunInfo.nPoint = reader.ReadInt64();
+                info.homerunInfo.isEvent = reader.ReadByte();
+
+                info.turnVersusInfo.btTurnCount = reader.ReadByte();
+                info.turnVersusInfo.nActivePoint = reader.ReadInt32();
+                info.turnVersusInfo.isEvent = reader.ReadByte();
+            }
+            return new Result(result);
+        }
+        #endregion
+
+        #region 미션 로비
+        public static Result OnSend_R_MISSION_LOBBY_INFO()
+        {
+            if (Packet.Lock(PROTOCOL_TYPE.R_MISSION_LOBBY_INFO) == false)
+                return Result.Locked;
+
+            WaitingUI.Active(true);
+
+            var sender = Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.R_MISSION_LOBBY_INFO);
+            return sender.SendPacketEx() ? Result.OK : Result.Failed;
+        }
+
+        /// <summary>
+        /// The bosses now out: mini boss, field boss and club field boss.
+        /// </summary>
+        public static Result OnRecv_A_MISSION_LOBBY_INFO(PacketRead reader, out int miniBossID, out int fieldBossID, out int clubFieldBossID)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_MISSION_LOBBY_INFO);
+            WaitingUI.Active(false);
+
+            miniBossID = 0;
+            fieldBossID = 0;
+            clubFieldBossID = 0;
+
+            byte result = reader.ReadByte();
+            if (result == 0)
+            {
+                miniBossID = reader.ReadInt32();
+                fieldBossID = reader.ReadInt32();
+                clubFieldBossID = reader.ReadInt32();
+            }
+            return new Result(result);
+        }
+        #endregion
+
+        #region 명예의 전당
+        public static Result OnSend_R_HOF_LIST()
+        {
+            if (Packet.Lock(PROTOCOL_TYPE.R_HOF_LIST) == false)
+                return Result.Locked;
+
+            WaitingUI.Active(true);
+
+            var sender = Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.R_HOF_LIST);
+            return sender.SendPacketEx() ? Result.OK : Result.Failed;
+        }
+
+        /// <summary>
+        /// The week, its remaining time, then per hall of fame type the user's and the top
+        /// ranker's record (team ID -1 marks the user's).
+        /// </summary>
+        public static Result OnRecv_A_HOF_LIST(PacketRead reader)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_HOF_LIST);
+            WaitingUI.Active(false);
+
+            byte result = reader.ReadByte();
+            if (result == 0)
+            {
+                halloffameMgr.Clear();
+                halloffameMgr.Weekly = reader.ReadInt32();
+                if (halloffameMgr.WekklyRankExpireTime == null)
+                    halloffameMgr.WekklyRankExpireTime = new ExpireTimer();
+                halloffameMgr.WekklyRankExpireTime.Active(reader.ReadInt32());
+
+                int count = reader.ReadByte();
+                for (int i = 0; i < count; ++i)
+                {
+                    int type = reader.ReadByte();
+                    int key = reader.ReadInt32();
+                    long value = reader.ReadInt64();
+                    int rank = reader.ReadInt32();
+                    string teamName = reader.ReadString();
+                    int teamID = reader.ReadInt32();
+                    halloffameMgr.ApplyData(type, key, value, rank, teamName, teamID);
+                }
+            }
+            return new Result(result);
+        }
+
+        public static Result OnSend_R_HOF_RANK(byte type, int UID, int weekly)
+        {
+            if (Packet.Lock(PROTOCOL_TYPE.R_HOF_RANK) == false)
+                return Result.Locked;
+
+            WaitingUI.Active(true);
+
+            var sender = Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.R_HOF_RANK);
+            sender.Serialize(type);
+            sender.Serialize(UID);
+            sender.Serialize(weekly);
+            return sender.SendPacketEx() ? Result.OK : Result.Failed;
+        }
+
+        /// <summary>
+        /// The ranking asked for (type, hall of fame UID and week) and its rankers.
+        /// </summary>
+        public static Result OnRecv_A_HOF_RANK(PacketRead reader, out HofRankTypeInfo info)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_HOF_RANK);
+            WaitingUI.Active(false);
+
+            info = null;
+
+            byte result = reader.ReadByte();
+            if (result == 0)
+            {
+                info = new HofRankTypeInfo();
+                info.type = (HallofFameManager.TYPE)reader.ReadByte();
+                info.subType = reader.ReadInt32();
+                int weekly = reader.ReadInt32();
+
+                halloffameMgr.ApplyRankingPlayer(weekly, info.subType, OnRead_HOF_RANKERs(reader, info.subType));
+            }
+            return new Result(result);
+        }
+
+        static List<HallofFameRankingData> OnRead_HOF_RANKERs(PacketRead reader, int type)
+        {
+            int count = reader.ReadByte();
+            List<HallofFameRankingData> list = new List<HallofFameRankingData>(count);
+            for (int i = 0; i < count; ++i)
+            {
+                int rank = reader.ReadInt32();
+                int team = reader.ReadInt32();
+                string name = reader.ReadString();
+                long value = reader.ReadInt64();
+                int division = reader.ReadByte();
+                int userKey = reader.ReadInt32();
+                int nation = reader.ReadByte();
+                list.Add(new HallofFameRankingData(type, rank, team, name, value, division, userKey, nation));
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// 명예의 전당 보상: the rankings rewarded, each with its reward.
+        /// </summary>
+        public static Result OnRecv_E_HOF_REWARD(PacketRead reader, ref List<HallofFameRankingData> infos)
+        {
+            byte result = reader.ReadByte();
+            if (result == 0)
+            {
+                int count = reader.ReadByte();
+                infos = new List<HallofFameRankingData>(count);
+                for (int i = 0; i < count; ++i)
+                {
+                    int type = reader.ReadInt32();
+                    List<HallofFameRankingData> ranker = OnRead_HOF_RANKERs(reader, type);
+                    int reward = reader.ReadInt32();
+                    foreach (HallofFameRankingData data in ranker)
+                    {
+                        data.reward = reward;
+                        infos.Add(data);
+                    }
+                }
+            }
+            return new Result(result);
+        }
+        #endregion
+}
 }

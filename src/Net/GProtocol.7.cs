@@ -924,7 +924,7 @@ namespace Net
                 byte enchantLevel = reader.ReadByte();
 
                 // 선수체크
-                Manage.ItemTBLData item = Manage.Utility.GetItemData(nItemID);
+                ItemTBLData item = Manage.Utility.GetItemData(nItemID);
                 if( item != null )
                 {
                     if( item.effectCategory == ITEM_EFFECT_CATEGORY.UserPack )
@@ -967,7 +967,7 @@ namespace Net
 
                 if(nextType == (byte)ITEM_NEXT_TYPE.eITEM_BASIC)
                 {
-                    Manage.ItemTBLData data = Manage.Utility.GetItemData(nItemID);
+                    ItemTBLData data = Manage.Utility.GetItemData(nItemID);
                     if (data != null && 0 < nItemUID)
                     {
                         if (data.effectCategory != ITEM_EFFECT_CATEGORY.Uniform)
@@ -1000,7 +1000,7 @@ namespace Net
                     // time of day.
                     itemMgr.AddItem(nItemUID, nItemID, 1, false, (int)endTime.ToOADate());
 
-                    Manage.ItemTBLData data = Manage.Utility.GetItemData(nItemID);
+                    ItemTBLData data = Manage.Utility.GetItemData(nItemID);
                     // A null table row falls into the else branch and is counted as a uniform, so
                     // it adds nothing to the inventory count.
                     if (data != null && data.effectCategory != ITEM_EFFECT_CATEGORY.Uniform)
@@ -1084,5 +1084,53 @@ namespace Net
             }
         }
         #endregion
-    }
+
+
+        /// <summary>
+        /// 타가트 모드 정보 요청
+        /// </summary>
+        public static Result OnSend_R_HOMERUNMODE_INFO()
+        {
+            if (!Packet.Lock(PROTOCOL_TYPE.R_HOMERUNMODE_INFO))
+                return Result.Locked;
+
+            WaitingUI.Active(true);
+            PacketWriter pw = netMgr.PacketEx(PROTOCOL_TYPE.R_HOMERUNMODE_INFO);
+            bool send = pw.SendPacketEx(false);
+            return (send == false) ? Result.Failed : Result.OK;
+        }
+
+        /// <summary>
+        /// 타가트 모드 정보 응답: the week, tickets, ranking time, the user's records and the
+        /// special ball group
+        /// </summary>
+        public static Result OnRecv_A_HOMERUNMODE_INFO(PacketRead reader)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_HOMERUNMODE_INFO);
+            WaitingUI.Active(false);
+
+            byte result = reader.ReadByte();
+            if (result == 0)
+            {
+                BaseInfo info = homerunMgr.GetBaseInfo();
+                info.weeklyIndex = reader.ReadInt32();
+                info.freeTicketCount = reader.ReadInt32();
+                if (info.rankRemainTime == null)
+                    info.rankRemainTime = new ExpireTimer();
+                info.rankRemainTime.Active(reader.ReadInt32());
+
+                homerunMgr.ResetRecordInfo();
+                byte count = reader.ReadByte();
+                for (int i = 0; i < count; ++i)
+                {
+                    int rank = reader.ReadInt32();
+                    int value = reader.ReadInt32();
+                    homerunMgr.AddRecordInfo(new RankRecordInfo(rank, value));
+                }
+
+                homerunMgr.SetSpecialBallGroupID(reader.ReadInt32());
+            }
+            return new Result(result);
+        }
+}
 }

@@ -741,7 +741,7 @@ namespace Net {
                     else
                     {
                         // Seaosn 클래스 데이터 설정
-                        seasonMgr.Start(currentYear, seasonLevel, teamID);
+                        seasonMgr.Start(currentYear, seasonLevel, teamID, false);
                         // Start must run before Reset, Result and the setters. These calls write
                         // onto the season that Start set up for this year, level and team.
                         seasonMgr.Reset((SeasonSeries)series, aroundStatus, (SeasonMatchStatus)matchStatus);

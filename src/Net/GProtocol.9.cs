@@ -253,7 +253,7 @@ namespace Net
 		/// <summary>
 		/// A deck is always exactly four IDs.
 		/// </summary>
-		static void OnRead_A_SEASON_ONGAME_TEAMDECK( PacketRead reader, ref TeamDeck.IDs data )
+		static void OnRead_TEAMDECK( PacketRead reader, ref TeamDeck.IDs data )
 		{
 			data.SetDeckID( reader.ReadInt32() );
 			data.SetDeckID( reader.ReadInt32() );
@@ -692,7 +692,7 @@ namespace Net
 
 				// Advance again unless already at Champion, so the last series stays at Champion
 				// instead of moving past it.
-				if( _checkSeriesType < SeasonSeries.Champion ) _checkSeriesType = (SeasonSeries)(_checkSeriesType + 1);
+				if( _checkSeriesType < SeasonSeries.PostSeason_S ) _checkSeriesType = (SeasonSeries)(_checkSeriesType + 1);
 				seasonMgr.Next( _checkSeriesType, 0, false );
 			}
 			
@@ -720,5 +720,79 @@ namespace Net
 			
 			return writer.SendPacketEx(false) ? Result.OK : Result.Failed;
 		}
-	}
+
+		//[CLIENT]
+		// The post-season match start reply has the layout of the regular season one.
+		public static Result OnRecv_A_SEASON_POSTSEASON_MATCHSTART( PacketRead reader, ref int passInning )
+		{
+			Packet.Unlock( PROTOCOL_TYPE.R_SEASON_POSTSEASON_MATCHSTART );
+
+			int usedItemID = 0;
+			Result result = OnRecv_A_SEASON_MATCHSTART( reader, ref usedItemID );
+			passInning = seasonMgr.passInning;
+			return result;
+		}
+
+		//[SERVER]
+		public static Result OnSend_R_SEASON_POSTSEASON_MATCHEND()
+		{
+			return OnSend_SEASON_USER_MATCHEND( PROTOCOL_TYPE.R_SEASON_POSTSEASON_MATCHEND );
+		}
+
+		/// <summary>
+		/// The user's one match of a post-season round or the all-star game: teams, score and
+		/// pitchers, as the regular season sends each match of its round.
+		/// </summary>
+		static Result OnSend_SEASON_USER_MATCHEND( PROTOCOL_TYPE type )
+		{
+			Season.MatchPlay matchPlay = seasonMgr.GetUserMatchPlay();
+			if( matchPlay == null || !matchPlay.matchResult.isValid ) {
+				Debug.LogError( "!!!--ERROR--!!!" );
+				return new Result( 0, 1001 );
+			}
+
+			if( !Packet.Lock(type) ) return Result.Locked;
+
+			WaitingUI.Active( true );
+
+			PacketWriter writer = netMgr.PacketEx( type, PACKET_ENCRYPT_TYPE.pET_AES );
+			writer.Serialize( seasonMgr.ConvertToSeasonTeamID(matchPlay.homeTeamID) );
+			writer.Serialize( seasonMgr.ConvertToSeasonTeamID(matchPlay.awayTeamID) );
+			writer.Serialize( (ushort)matchPlay.matchResult.homeScore );
+			writer.Serialize( (ushort)matchPlay.matchResult.awayScore );
+			writer.Serialize( matchPlay.matchResult.homePitcherUID );
+			writer.Serialize( matchPlay.matchResult.awayPitcherUID );
+
+			return writer.SendPacketEx(false) ? Result.OK : Result.Failed;
+		}
+
+		//[CLIENT]
+		// The post-season match end reply has the layout of the regular season one.
+		public static Result OnRecv_A_SEASON_POSTSEASON_MATCHEND( PacketRead reader, ref SeasonMatchResult matchResult )
+		{
+			Packet.Unlock( PROTOCOL_TYPE.R_SEASON_POSTSEASON_MATCHEND );
+
+			return OnRecv_A_SEASON_MATCHEND( reader, ref matchResult );
+		}
+
+		//[SERVER]
+		public static Result OnSend_R_SEASON_POSTSEASON_REWARD()
+		{
+			if( !Packet.Lock(PROTOCOL_TYPE.R_SEASON_POSTSEASON_REWARD) ) return Result.Locked;
+
+			WaitingUI.Active( true );
+
+			PacketWriter writer = netMgr.PacketEx( PROTOCOL_TYPE.R_SEASON_POSTSEASON_REWARD, PACKET_ENCRYPT_TYPE.pET_NONE );
+			return writer.SendPacketEx(false) ? Result.OK : Result.Failed;
+		}
+
+		//[CLIENT]
+		// The post-season reward reply has the layout of the season reward one.
+		public static Result OnRecv_A_SEASON_POSTSEASON_REWARD( PacketRead reader )
+		{
+			Packet.Unlock( PROTOCOL_TYPE.R_SEASON_POSTSEASON_REWARD );
+
+			return OnRecv_A_SEASON_REWARD( reader );
+		}
+}
 }

@@ -1046,7 +1046,448 @@ namespace Net
             return (0 >= uID) ? new Result(0, 1001) : Result.OK;
         }
 
+        /// <summary>
+        /// Asks the game server for the club server's address; the caller shows the waiting UI.
+        /// </summary>
+        public static Result OnSend_R_CLUB_CONNECT()
+        {
+            if (!Packet.Lock(PROTOCOL_TYPE.R_CLUB_CONNECT))
+                return Result.Locked;
 
+            PacketWriter writer =
+                Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.R_CLUB_CONNECT, PACKET_ENCRYPT_TYPE.pET_NONE);
+
+            return writer.SendPacketEx(false) == false ? Result.Failed : Result.OK;
+        }
+        public static Result OnRecv_A_CLUB_CONNECT(PacketRead reader)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_CLUB_CONNECT);
+
+            byte result = reader.ReadByte();
+
+            // On success the club server's address follows; the callers connect to it.
+            if (result == (byte)0)
+            {
+                string IPData = reader.ReadString();
+                ushort PortData = reader.ReadUInt16();
+                netMgr.UpdateAddress(SERVER_TYPE.CSERVER, IPData, PortData);
+            }
+
+            return new Result(result);
+        }
+
+        public static Result OnRecv_E_CLUB_JOIN_FINISH(PacketRead reader, out int clubKey)
+        {
+            byte result = reader.ReadByte();
+            clubKey = reader.ReadInt32();
+
+            // 0 and 10 both mean the user is now in the club.
+            if (result == (byte)0 || result == (byte)10)
+            {
+                clubMgr.clubBase.clubKey = clubKey;
+                clubMgr.myMemberInfo.clubKey = clubKey;
+            }
+
+            return new Result(result);
+        }
+
+        /// <summary>
+        /// One club's details as the club replies carry them; a null clubBase is created.
+        /// </summary>
+        static void OnRead_ClubDetail(PacketRead reader, ref Club.ClubBase clubBase)
+        {
+            if (null == clubBase)
+                clubBase = new Club.ClubBase();
+
+            clubBase.clubKey = reader.ReadInt32();
+            clubBase.clubName = reader.ReadString();
+            clubBase.description = reader.ReadString();
+            clubBase.emblemKey = reader.ReadInt32();
+            clubBase.emblem.MakeEmblemIDs(clubBase.emblemKey);
+            clubBase.joinType = (Club.JoinType)reader.ReadByte();
+            clubBase.accessType = (Club.AccessType)reader.ReadByte();
+            clubBase.level = reader.ReadByte();
+            clubBase.curMemberCnt = reader.ReadByte();
+            clubBase.maxMemberCnt = reader.ReadByte();
+            clubBase.clubPoint = reader.ReadInt64();
+            clubBase.clubExp = reader.ReadInt64();
+            clubBase.nationNO = reader.ReadByte();
+            clubBase.ranking = reader.ReadInt32();
+            clubBase.overall = reader.ReadInt32();
+            clubBase.createTime = Club.Utility.GetLocalTime(reader.ReadInt32());
+        }
+
+        public static Result OnSend_R_CLUB_MYCLUB_INFO()
+        {
+            if (!Packet.Lock(PROTOCOL_TYPE.R_CLUB_MYCLUB_INFO))
+                return Result.Locked;
+
+            WaitingUI.Active(true);
+
+            PacketWriter writer = Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.R_CLUB_MYCLUB_INFO
+                    , PACKET_ENCRYPT_TYPE.pET_NONE);
+
+            return writer.SendPacketEx(false) == false ? Result.Failed : Result.OK;
+        }
+        public static Result OnRecv_A_CLUB_MYCLUB_INFO(PacketRead reader)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_CLUB_MYCLUB_INFO);
+            WaitingUI.Active(false);
+
+            byte result = reader.ReadByte();
+
+            if (result == (byte)0)
+            {
+                Club.ClubBase clubBase = clubMgr.clubBase;
+                OnRead_ClubDetail(reader, ref clubBase);
+
+                // The buff slots follow as in the search replies: five slot IDs.
+                clubMgr.buffs.Initialize(clubBase.level);
+                for (int sdx = 0; sdx < 5; ++sdx)
+                {
+                    int uID = reader.ReadInt32();
+                    clubMgr.buffs.Equip(sdx, uID, 0);
+                }
+
+                clubMgr.joinRecvCount = reader.ReadByte();
+            }
+
+            return new Result(result);
+        }
+
+        public static Result OnSend_R_CLUB_CREATE(string clubName, string clubDesc, int emblemKey, byte joinType, byte accessType, int overall, byte nationNO)
+        {
+            if (!Packet.Lock(PROTOCOL_TYPE.R_CLUB_CREATE))
+                return Result.Locked;
+
+            WaitingUI.Active(true);
+
+            PacketWriter writer = Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.R_CLUB_CREATE
+                    , PACKET_ENCRYPT_TYPE.pET_NONE);
+
+            writer.Serialize(clubName);
+            writer.Serialize(clubDesc);
+            writer.Serialize(emblemKey);
+            writer.Serialize(joinType);
+            writer.Serialize(accessType);
+            writer.Serialize(overall);
+            writer.Serialize(nationNO);
+
+            return writer.SendPacketEx(false) == false ? Result.Failed : Result.OK;
+        }
+        public static Result OnRecv_A_CLUB_CREATE(PacketRead reader)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_CLUB_CREATE);
+            WaitingUI.Active(false);
+
+            byte result = reader.ReadByte();
+
+            if (result == (byte)0)
+            {
+                Club.ClubBase clubBase = clubMgr.clubBase;
+                OnRead_ClubDetail(reader, ref clubBase);
+                clubMgr.buffs.Initialize(clubBase.level);
+
+                // The founder is the club's first member.
+                clubMgr.myMemberInfo.clubKey = clubBase.clubKey;
+                clubMgr.myMemberInfo.authLevel = (ClubMemberLevel)reader.ReadByte();
+                clubMgr.members.Remove(clubMgr.myMemberInfo.userKey);
+                clubMgr.members.Add(clubMgr.myMemberInfo);
+
+                long remainGold = reader.ReadInt64();
+                userBase.Point_Change(remainGold);
+            }
+
+            return new Result(result);
+        }
+
+        public static Result OnSend_R_CLUB_SEARCH(string clubName, byte level, byte filterType, byte sortType, byte pageNO)
+        {
+            if (!Packet.Lock(PROTOCOL_TYPE.R_CLUB_SEARCH))
+                return Result.Locked;
+
+            WaitingUI.Active(true);
+
+            PacketWriter writer = Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.R_CLUB_SEARCH
+                    , PACKET_ENCRYPT_TYPE.pET_NONE);
+
+            writer.Serialize(clubName);
+            writer.Serialize(level);
+            writer.Serialize(filterType);
+            writer.Serialize(sortType);
+            writer.Serialize(pageNO);
+
+            return writer.SendPacketEx(false) == false ? Result.Failed : Result.OK;
+        }
+        /// <summary>
+        /// Fills clubMgr.searchInfo: a refresh replaces the result list, a further page adds to it.
+        /// </summary>
+        public static Result OnRecv_A_CLUB_SEARCH(PacketRead reader)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_CLUB_SEARCH);
+            WaitingUI.Active(false);
+
+            byte result = reader.ReadByte();
+
+            if (result == (byte)0)
+            {
+                Club.SearchInfo searchInfo = clubMgr.searchInfo;
+
+                searchInfo.joinSendCount = reader.ReadByte();
+                searchInfo.inviteCount = reader.ReadByte();
+
+                int count = (int)reader.ReadByte();
+                if (searchInfo.isRefresh || null == searchInfo.lstResult)
+                    searchInfo.lstResult = new List<Club.ClubSearch>(count);
+
+                for (int idx = 0; idx < count; ++idx)
+                {
+                    Club.ClubSearch search = new Club.ClubSearch(null);
+
+                    OnRead_ClubDetail(reader, ref search.clubBase);
+                    search.isWait = reader.ReadBoolean();
+
+                    search.buffs.Initialize(search.clubBase.level);
+                    for (int sdx = 0; sdx < 5; ++sdx)
+                    {
+                        int uID = reader.ReadInt32();
+                        search.buffs.Equip(sdx, uID, 0);
+                    }
+
+                    searchInfo.lstResult.Add(search);
+                }
+
+                // A page shorter than a full one is the last.
+                searchInfo.isLastPage = count < 10;
+            }
+
+            return new Result(result);
+        }
+
+        public static Result OnSend_N_CLUB_JOIN_SEND(int clubKey, string userDesc, byte overall)
+        {
+            // A notice: the server answers with E_CLUB_JOIN_FINISH when the join completes.
+            PacketWriter writer =
+                Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.N_CLUB_JOIN_SEND, PACKET_ENCRYPT_TYPE.pET_NONE);
+
+            writer.Serialize(clubKey);
+            writer.Serialize(userDesc);
+            writer.Serialize(overall);
+
+            return writer.SendPacketEx(false) == false ? Result.Failed : Result.OK;
+        }
+
+        public static Result OnSend_R_CLUB_JOIN_SEND_CANCEL(int clubKey)
+        {
+            if (!Packet.Lock(PROTOCOL_TYPE.R_CLUB_JOIN_SEND_CANCEL))
+                return Result.Locked;
+
+            WaitingUI.Active(true);
+
+            PacketWriter writer = Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.R_CLUB_JOIN_SEND_CANCEL
+                    , PACKET_ENCRYPT_TYPE.pET_NONE);
+
+            writer.Serialize(clubKey);
+
+            return writer.SendPacketEx(false) == false ? Result.Failed : Result.OK;
+        }
+
+        public static Result OnSend_R_CLUB_JOIN_SEND_INFO()
+        {
+            if (!Packet.Lock(PROTOCOL_TYPE.R_CLUB_JOIN_SEND_INFO))
+                return Result.Locked;
+
+            WaitingUI.Active(true);
+
+            PacketWriter writer = Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.R_CLUB_JOIN_SEND_INFO
+                    , PACKET_ENCRYPT_TYPE.pET_NONE);
+
+            return writer.SendPacketEx(false) == false ? Result.Failed : Result.OK;
+        }
+        /// <summary>
+        /// The clubs the user asked to join, laid out like the invite list.
+        /// </summary>
+        public static Result OnRecv_A_CLUB_JOIN_SEND_INFO(PacketRead reader, out SearchResultInfo resultInfo)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_CLUB_JOIN_SEND_INFO);
+            WaitingUI.Active(false);
+
+            resultInfo = null;
+
+            byte result = reader.ReadByte();
+
+            if (result == (byte)0)
+            {
+                resultInfo = new SearchResultInfo();
+
+                resultInfo.joinSendCount = reader.ReadByte();
+                resultInfo.inviteColunt = reader.ReadByte();
+
+                int count = (int)reader.ReadByte();
+                resultInfo.lstSearch = new List<Club.ClubSearch>(count);
+                for (int idx = 0; idx < count; ++idx)
+                {
+                    Club.ClubSearch search = new Club.ClubSearch(null);
+
+                    OnRead_ClubDetail(reader, ref search.clubBase);
+                    search.isWait = true;
+
+                    search.buffs.Initialize(search.clubBase.level);
+                    for (int sdx = 0; sdx < 5; ++sdx)
+                    {
+                        int uID = reader.ReadInt32();
+                        search.buffs.Equip(sdx, uID, 0);
+                    }
+
+                    resultInfo.lstSearch.Add(search);
+                }
+            }
+
+            return new Result(result);
+        }
+
+        public static Result OnSend_R_CLUB_MEMBER_INFO(int userKey)
+        {
+            if (!Packet.Lock(PROTOCOL_TYPE.R_CLUB_MEMBER_INFO))
+                return Result.Locked;
+
+            WaitingUI.Active(true);
+
+            PacketWriter writer = Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE.R_CLUB_MEMBER_INFO
+                    , PACKET_ENCRYPT_TYPE.pET_NONE);
+
+            writer.Serialize(userKey);
+
+            return writer.SendPacketEx(false) == false ? Result.Failed : Result.OK;
+        }
+        /// <summary>
+        /// A member's record and weekly contribution, per day of this and the previous week.
+        /// </summary>
+        public static Result OnRecv_A_CLUB_MEMBER_INFO(PacketRead reader, out MemberWeeklyInfos infos)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_CLUB_MEMBER_INFO);
+            WaitingUI.Active(false);
+
+            infos = null;
+
+            byte result = reader.ReadByte();
+
+            if (result == (byte)0)
+            {
+                infos = new MemberWeeklyInfos(reader.ReadInt32());
+
+                infos.user.clubKey = clubMgr.clubBase.clubKey;
+                infos.user.userKey = reader.ReadInt32();
+                infos.user.divisionNo = reader.ReadByte();
+                infos.user.userName = reader.ReadString();
+                infos.user.teamNO = reader.ReadByte();
+                infos.user.authLevel = (ClubMemberLevel)reader.ReadByte();
+                infos.user.nationNO = reader.ReadByte();
+                infos.user.accExp = reader.ReadInt64();
+                infos.user.joinDate = Club.Utility.GetLocalTime(reader.ReadInt32());
+
+                int count = (int)reader.ReadByte();
+                for (int idx = 0; idx < count; ++idx)
+                {
+                    MemberWeeklyInfo info = new MemberWeeklyInfo();
+                    info.weekNo = reader.ReadInt32();
+                    info.dateIndex = reader.ReadInt32();
+                    info.accExp = reader.ReadInt64();
+                    info.donate = reader.ReadInt64();
+
+                    infos.AddData(info);
+                }
+            }
+
+            return new Result(result);
+        }
+
+        /// <summary>
+        /// Asks for the member list again; the reply is A_CLUB_MEMBER_LIST.
+        /// </summary>
+        public static Result OnSend_R_CLUB_MEMBER_SYNC()
+        {
+            return OnSend_R_CLUB_MEMBER_LIST(clubMgr.clubBase.clubKey);
+        }
+
+        public static Result OnSend_R_CLUB_BUFF_SHOP_INFO()
+        {
+            if (!Packet.Lock(PROTOCOL_TYPE_CX.R_CLUB_BUFF_SHOP_INFO))
+                return Result.Locked;
+
+            WaitingUI.Active(true);
+
+            PacketWriter writer = Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE_CX.R_CLUB_BUFF_SHOP_INFO
+                    , PACKET_ENCRYPT_TYPE.pET_NONE);
+
+            return writer.SendPacketCx(false) == false ? Result.Failed : Result.OK;
+        }
+        /// <summary>
+        /// The buffs on sale, added to the owned list as shop entries.
+        /// </summary>
+        public static Result OnRecv_A_CLUB_BUFF_SHOP_INFO(PacketRead reader)
+        {
+            Packet.Unlock(PROTOCOL_TYPE_CX.R_CLUB_BUFF_SHOP_INFO);
+            WaitingUI.Active(false);
+
+            byte result = reader.ReadByte();
+
+            if (result == (byte)0)
+            {
+                int count = (int)reader.ReadByte();
+                for (int idx = 0; idx < count; ++idx)
+                {
+                    Club.BuffUserData buffData = new Club.BuffUserData();
+                    buffData.SetData(reader.ReadInt32());
+                    buffData.count = reader.ReadInt32();
+                    buffData.SetType(Club.BuffType.Shop);
+
+                    clubMgr.buffs.Add(buffData);
+                }
+            }
+
+            return new Result(result);
+        }
+
+        public static Result OnSend_R_CLUB_BUFF_SHOP_BUY(int goodsID, byte memAuth)
+        {
+            if (!Packet.Lock(PROTOCOL_TYPE_CX.R_CLUB_BUFF_SHOP_BUY))
+                return Result.Locked;
+
+            WaitingUI.Active(true);
+
+            PacketWriter writer = Singleton<NetworkManager>.Inst.PacketEx(PROTOCOL_TYPE_CX.R_CLUB_BUFF_SHOP_BUY
+                    , PACKET_ENCRYPT_TYPE.pET_NONE);
+
+            writer.Serialize(goodsID);
+            writer.Serialize(memAuth);
+
+            return writer.SendPacketCx(false) == false ? Result.Failed : Result.OK;
+        }
+        /// <summary>
+        /// The bought buff and the club money left.
+        /// </summary>
+        public static Result OnRecv_A_CLUB_BUFF_SHOP_BUY(PacketRead reader)
+        {
+            Packet.Unlock(PROTOCOL_TYPE_CX.R_CLUB_BUFF_SHOP_BUY);
+            WaitingUI.Active(false);
+
+            byte result = reader.ReadByte();
+
+            if (result == (byte)0)
+            {
+                Club.BuffUserData buffData = new Club.BuffUserData();
+                buffData.SetData(reader.ReadInt32());
+                buffData.count = reader.ReadInt32();
+
+                clubMgr.buffs.Add(buffData);
+                clubMgr.buffs.SetBuffType();
+
+                clubMgr.clubBase.clubPoint = reader.ReadInt64();
+            }
+
+            return new Result(result);
+        }
 
     }
 }

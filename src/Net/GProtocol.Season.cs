@@ -1058,5 +1058,176 @@ namespace Net
 
             return Result.OK;
         }
-    }
+
+        public static Result OnSend_R_SEASON_END()
+        {
+            if (!Packet.Lock(PROTOCOL_TYPE.R_SEASON_END))
+                return Result.Locked;
+
+            WaitingUI.Active(true);
+
+            PacketWriter writer = netMgr.PacketEx(PROTOCOL_TYPE.R_SEASON_END, PACKET_ENCRYPT_TYPE.pET_NONE);
+            if (!writer.SendPacketEx())
+                return Result.Failed;
+
+            return Result.OK;
+        }
+
+        /// <summary>
+        /// result is the season's state code as the server ends it (8: ended and cleared).
+        /// </summary>
+        public static Result OnRecv_A_SEASON_END(PacketRead reader, out int result)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_SEASON_END);
+            WaitingUI.Active(false);
+
+            result = 0;
+
+            byte error = reader.ReadByte();
+            if (error == 0)
+            {
+                result = reader.ReadByte();
+            }
+
+            return new Result((int)error);
+        }
+
+        public static Result OnSend_R_SEASON_EXIT()
+        {
+            if (!Packet.Lock(PROTOCOL_TYPE.R_SEASON_EXIT))
+                return Result.Locked;
+
+            WaitingUI.Active(true);
+
+            PacketWriter writer = netMgr.PacketEx(PROTOCOL_TYPE.R_SEASON_EXIT, PACKET_ENCRYPT_TYPE.pET_NONE);
+            if (!writer.SendPacketEx())
+                return Result.Failed;
+
+            return Result.OK;
+        }
+
+        public static Result OnRecv_A_SEASON_EXIT(PacketRead reader)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_SEASON_EXIT);
+            WaitingUI.Active(false);
+
+            byte error = reader.ReadByte();
+
+            return new Result((int)error);
+        }
+
+        public static Result OnSend_R_SEASON_ALLSTAR_START(Match.PlayType playType, Match.PlayStyle playStyle, int passInning, int uItemID)
+        {
+            if (!Packet.Lock(PROTOCOL_TYPE.R_SEASON_ALLSTAR_START))
+                return Result.Locked;
+
+            WaitingUI.Active(true);
+
+            PacketWriter writer = netMgr.PacketEx(PROTOCOL_TYPE.R_SEASON_ALLSTAR_START, PACKET_ENCRYPT_TYPE.pET_NONE);
+            writer.Serialize((byte)playType);
+            writer.Serialize((byte)playStyle);
+            writer.Serialize((byte)passInning);
+            writer.Serialize(uItemID);
+
+            if (!writer.SendPacketEx())
+                return Result.Failed;
+
+            return Result.OK;
+        }
+
+        /// <summary>
+        /// The all-star start reply has the layout of the regular season match start one.
+        /// </summary>
+        public static Result OnRecv_A_SEASON_ALLSTAR_START(PacketRead reader, ref int passInning)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_SEASON_ALLSTAR_START);
+
+            int usedItemID = 0;
+            Result result = OnRecv_A_SEASON_MATCHSTART(reader, ref usedItemID);
+            passInning = seasonMgr.passInning;
+            return result;
+        }
+
+        public static Result OnSend_R_SEASON_ALLSTAR_END()
+        {
+            return OnSend_SEASON_USER_MATCHEND(PROTOCOL_TYPE.R_SEASON_ALLSTAR_END);
+        }
+
+        /// <summary>
+        /// The all-star end reply has the layout of the regular season match end one.
+        /// </summary>
+        public static Result OnRecv_A_SEASON_ALLSTAR_END(PacketRead reader, ref SeasonMatchResult info)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_SEASON_ALLSTAR_END);
+
+            return OnRecv_A_SEASON_MATCHEND(reader, ref info);
+        }
+
+        public static Result OnSend_N_SEASON_ALLSTAR_SKIP()
+        {
+            // A notice: no lock and no waiting UI, since no reply comes.
+            PacketWriter writer = netMgr.PacketEx(PROTOCOL_TYPE.N_SEASON_ALLSTAR_SKIP, PACKET_ENCRYPT_TYPE.pET_NONE);
+            if (!writer.SendPacketEx())
+                return Result.Failed;
+
+            return Result.OK;
+        }
+
+        public static Result OnSend_R_SEASON_MISSION_LIST()
+        {
+            if (!Packet.Lock(PROTOCOL_TYPE.R_SEASON_MISSION_LIST))
+                return Result.Locked;
+
+            WaitingUI.Active(true);
+
+            PacketWriter writer = netMgr.PacketEx(PROTOCOL_TYPE.R_SEASON_MISSION_LIST, PACKET_ENCRYPT_TYPE.pET_NONE);
+            if (!writer.SendPacketEx())
+                return Result.Failed;
+
+            return Result.OK;
+        }
+
+        /// <summary>
+        /// The season's missions are built from the table; the reply lists the clears, laid out as
+        /// in the match end reply.
+        /// </summary>
+        public static Result OnRecv_A_SEASON_MISSION_LIST(PacketRead reader)
+        {
+            Packet.Unlock(PROTOCOL_TYPE.R_SEASON_MISSION_LIST);
+            WaitingUI.Active(false);
+
+            byte error = reader.ReadByte();
+            if (error == 0)
+            {
+                seasonMgr.missionMgr.BuildMissionInfo();
+
+                byte count = reader.ReadByte();
+                seasonMgr.missionMgr.NewMissionClear(count);
+
+                for (int i = 0; i < (int)count; ++i)
+                {
+                    int missionID = reader.ReadInt32();
+                    int playerUniqueID = reader.ReadInt32();
+                    int playerID = reader.ReadInt32();
+                    int playerEnchant = (int)reader.ReadByte();
+                    int playerType = (int)reader.ReadByte();
+
+                    PlayerBase card = Manage.Utility.FindPlayerCard(playerUniqueID);
+                    if (card == null)
+                    {
+                        card = PlayerFactory.BuildNewCard(playerID, playerEnchant, 0);
+                    }
+
+                    if (card != null)
+                    {
+                        seasonMgr.missionMgr.AddMissionClear(missionID, card);
+                    }
+                }
+
+                seasonMgr.missionMgr.ApplyMissionInfo();
+            }
+
+            return new Result((int)error);
+        }
+}
 }

@@ -141,7 +141,7 @@ namespace Net
             byte i, j;
             // The server sends exactly one Int16 per NoticeType value below MAX. Changing the enum
             // without a matching server change breaks the rest of this packet.
-            for (i = 0; i < (byte)NoticeType.MAX; i++)
+            for (i = 0; i < (byte)NoticeType.Max; i++)
             {
                 Manage.Utility.CheckCondition((NoticeType)i, reader.ReadInt16());
             }
@@ -479,9 +479,9 @@ namespace Net
                 int emlem_key, val;
 
                 clubMgr.buffs.Initialize(clubBase.level);
-                // The server always sends eClubBuffType.MAX pairs with no count prefix.
+                // The server always sends ClubBuffType.MAX pairs with no count prefix.
                 // buffs.Initialize must run first, using the club level just read.
-                for (i = (int)eClubBuffType.MAX, j = 0; j < i; j++)
+                for (i = (int)Club.ClubBuffType.MAX, j = 0; j < i; j++)
                 {
                     emlem_key = reader.ReadInt32();
                     val = reader.ReadInt32();

@@ -101,4 +101,13 @@ namespace Net
     public class PlayerSkillResultInfo
     {
     }
+
+    /// <summary>
+    /// 제시 거래 선택 결과: the offer chosen and the card that it brought.
+    /// </summary>
+    public class TradeSelectInfo
+    {
+        public byte btOfferIndex;
+        public PlayerBase player;
+    }
 }

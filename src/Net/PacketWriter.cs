@@ -55,10 +55,11 @@ public class PacketWriter
     }
 
     /// <summary>
-    /// Sends on the game server. With bQueue, a packet written while the connection is not up waits
-    /// in the send queue and goes out once it connects (ResetSendQ drops it); without, it fails.
+    /// Sends on the game server. With isRetry (bQueue of the other servers), a packet written while
+    /// the connection is not up waits in the send queue and goes out once it connects (ResetSendQ
+    /// drops it); without, it fails.
     /// </summary>
-    public bool SendPacketEx(bool bQueue = true) { return Send(SERVER_TYPE.GSERVER, bQueue); }
+    public bool SendPacketEx(bool isRetry = true) { return Send(SERVER_TYPE.GSERVER, isRetry); }
     public bool SendPacketAx(bool bQueue = true) { return Send(SERVER_TYPE.ASERVER, bQueue); }
     public bool SendPacketCx(bool bQueue = true) { return Send(SERVER_TYPE.CSERVER, bQueue); }
 

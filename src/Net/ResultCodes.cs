@@ -173,3 +173,15 @@ public enum NetItemType
 {
     GOODS = 1,
 }
+
+/// <summary>
+/// Result codes of the turn versus and lineup handlers: OK is the server's success code, the
+/// others are client codes, numbered like the 1001 and up of the other handlers.
+/// </summary>
+public enum eResult : ushort
+{
+    OK = 0,
+    INGAME_ERROR = 1001,
+    NET_LOGIC_ERROR,
+    LOADING_LIMIT,
+}

@@ -69,6 +69,7 @@ public class BatterRecord : IRecord
     public int this[int index]
     {
         get { return record[index]; }
+        set { record[index] = value; }
     }
 
     public void SetBaseInfo(int enchant, int position)

@@ -74,6 +74,7 @@ public class PitcherRecord : IRecord
     public int this[int index]
     {
         get { return record[index]; }
+        set { record[index] = value; }
     }
 
     public void SetBaseInfo(int enchant, int position)
