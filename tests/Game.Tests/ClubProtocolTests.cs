@@ -55,7 +55,8 @@ namespace Game.Tests
                 net.Disconnect(SERVER_TYPE.GSERVER);
 
                 Assert.True(result.isOK);
-                Assert.Contains("<- R_CLUB_SEARCH", log.ToString());
+                // The name (2 + 10 bytes), level, filter, sort and page, in the caller's order.
+                Assert.Matches(@"<- R_CLUB_SEARCH \(\d+\), 16 bytes", log.ToString());
                 Club.SearchInfo info = clubMgr.searchInfo;
                 Assert.Equal(2, info.joinSendCount);
                 Assert.Single(info.lstResult);
