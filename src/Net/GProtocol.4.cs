@@ -1293,7 +1293,7 @@ namespace Net
             }
 
             WaitingUI.Active(true);
-            PacketWriter pw = GProtocol.netMgr.PacketEx(PROTOCOL_TYPE.R_SHOP_BUY, PACKET_ENCRYPT_TYPE.pET_AES);
+            PacketWriter pw = GProtocol.netMgr.PacketEx(PROTOCOL_TYPE.R_SHOP_BUY, PACKET_ENCRYPT_TYPE.pET_NONE);
             {
                 pw.Serialize(goodsID);
                 pw.Serialize((byte)slotIndex);
