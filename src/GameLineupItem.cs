@@ -20,7 +20,7 @@ public class GameLineupItem : UIBase
     /// Stores the player before the null check, so a null player clears the stored player but
     /// leaves the last visuals in place.
     /// </summary>
-    public void Apply(Player player, IRecord rec, bool isBatter)
+    public void Apply(Player player, IRecord rec, bool isBatter = false)
     {
         this.player = player;
         if (player == null)

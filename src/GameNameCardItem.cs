@@ -53,7 +53,7 @@ public class GameNameCardItem : UIBase
         // speed.
         if (player.isDefender)
         {
-            unit_Stat.SetType(0, isCatchBall ? UnitEnum.PlayerStat.D_Throwing_Ar : UnitEnum.PlayerStat.B_Contact);
+            unit_Stat.SetType(0, isCatchBall ? UnitEnum.PlayerStat.B_Throw : UnitEnum.PlayerStat.B_RContact);
         }
         else
         {

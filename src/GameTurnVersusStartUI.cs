@@ -201,7 +201,7 @@ public class GameTurnVersusStartUI : UIBase, IGameStateUI {
 		#region getter & setter
 		public void Apply(GameScore gameScore) {
 			if (label_Inning != null) {
-				label_Inning.SetLabel(gameScore.inningType == InningType.Bottom ? gameScore.inning + 1 : gameScore.inning);
+				label_Inning.SetLabel((gameScore.inningType == InningType.Bottom ? gameScore.inning + 1 : gameScore.inning).ToString());
 			}
 			if (sprite_TopInning != null) {
 				UIUtil.SetActive(sprite_TopInning, gameScore.inningType == InningType.Bottom);

@@ -206,7 +206,7 @@ public class MatchBallPickerUI : UIBase, IGameStateUI
             if ((gameMgr.isAutoTracking && autoBattingGuide) || 
                 (!gameMgr.isAutoTracking && manualBattingGuide))
             {
-                if (sprite_BattingGuide != null && ballMgr.ballType == GameEnumType.BallType.OriginBall)
+                if (sprite_BattingGuide != null && ballMgr.ballType == BallType.PitchBall)
                 {
                     UIUtil.SetActive(sprite_BattingGuide, true);
                     var battingGuide = GameUtil.WorldToNGUIWorld(ballMgr.splineZeroPos);

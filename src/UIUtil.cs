@@ -32,6 +32,11 @@ public static class UIUtil
         SetLabel(label, TextOf(textID), color);
     }
 
+    public static void SetLabel(this UILabel label, uint textID)
+    {
+        SetLabel(label, TextOf((int)textID));
+    }
+
     /// <summary>
     /// The label named childName under root.
     /// </summary>
@@ -96,6 +101,12 @@ public static class UIUtil
     public static void SetColor(UIWidget widget, float r, float g, float b, float a = 1f)
     {
         SetColor(widget, new Color(r, g, b, a));
+    }
+
+    public static void SetColor(UIWidget widget, float alpha)
+    {
+        if (null != widget)
+            widget.alpha = alpha;
     }
 
     //------------------------------------------------------------------ sprite / texture

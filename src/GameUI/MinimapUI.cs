@@ -71,7 +71,7 @@ namespace GameUI
 
 			// Until the batter starts running it shows as a batter at the minimap origin. Once
 			// running, slot 3 is drawn as a runner.
-			if ((int)batter.aiAttack.GetActionStatus() < (int)ePA_ActionStatus.RUNNING) {
+			if ((int)batter.aiAttack.GetActionStatus() < (int)AttackStatus.run) {
 				item_MinimapItem [3].isActive = true;
 				item_MinimapItem [3].SetBatter ();
 				return;
@@ -88,7 +88,7 @@ namespace GameUI
 				return;
 			} 
 
-			if ((int)batter.aiAttack.GetActionStatus() < (int)ePA_ActionStatus.RUNNING) {
+			if ((int)batter.aiAttack.GetActionStatus() < (int)AttackStatus.run) {
 				item_MinimapItem [3].isActive = true;
 				item_MinimapItem [3].SetPosition (Vector2.zero);
 				return;

@@ -1043,6 +1043,9 @@ namespace Manage
         public static string GetString(int stringID) => 
             GetString(stringID, (int) GameSetting.Language);
 
+        public static string GetString(uint stringID) => 
+            GetString((int) stringID);
+
         /// <summary>
         /// A missing or empty localized string returns the ID itself, for example "900029". So
         /// GetString never returns null or empty.
@@ -1062,6 +1065,9 @@ namespace Manage
         /// </summary>
         public static string GetStringFormat(int stringID, params object[] args) => 
             string.Format(GetString(stringID), args);
+
+        public static string GetStringFormat(uint stringID, params object[] args) => 
+            GetStringFormat((int) stringID, args);
 
         public static string GetRandomStringTip(int contryType = 0) => 
             StringTipTBL.GetRandomTip(contryType);
@@ -1712,7 +1718,7 @@ namespace Manage
         /// an atlas that is already set is never replaced. The 128 size appends "_128" to the
         /// sprite name. The sprite name is always set, even when iconName is empty.
         /// </summary>
-        public static bool SetGradeEmblemAtlas(UISprite uiImage, string iconName, UnitEnum.IconSize size = UnitEnum.IconSize.IconSize_64)
+        public static bool SetGradeEmblemAtlas(this UISprite uiImage, string iconName, UnitEnum.IconSize size = UnitEnum.IconSize.IconSize_64)
         {
             if (!(uiImage != null))
             {
