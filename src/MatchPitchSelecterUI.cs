@@ -252,7 +252,7 @@ public class MatchPitchSelecterUI : UIBase, Match.IGameStateUI
         }
     }
 
-    public void SetLock(bool bLock)
+    public void SetLock(bool bLock = true)
     {
         isLock = bLock;
     }
@@ -270,7 +270,7 @@ public class MatchPitchSelecterUI : UIBase, Match.IGameStateUI
     /// false shows the eight-way selector with all highlights cleared; true hides it and fills the
     /// single selected-pitch panel from selectType.
     /// </summary>
-    public void ChangeStep(bool bNext)
+    public void ChangeStep(bool bNext = true)
     {
         // Selecter
         if (object_Selecter != null)

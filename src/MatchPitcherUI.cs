@@ -323,7 +323,7 @@ public class MatchPitcherUI : UIManager, IGameStateUI
     /// </summary>
     private void OnPitch()
     {
-        var pitchingPos = pitchPointUI != null ? pitchPointUI.pitchingPosition : Utility.strikeZoneCenter;
+        var pitchingPos = pitchPointUI != null ? (Vector2)pitchPointUI.pitchingPosition : Utility.strikeZoneCenter;
         var type = pitchSelecterUI != null ? pitchSelecterUI.selectType : PitchType.Pitch1;
         var release = pitchGaugeUI != null ? pitchGaugeUI.pitchRelease : PitchRelease.Fail;
         var value = pitchGaugeUI != null ? pitchGaugeUI.pitchValue : 1f;
@@ -669,7 +669,7 @@ public class MatchPitcherUI : UIManager, IGameStateUI
         {
             pitchGaugeUI.OnStop();
         }
-        var pitchingPos = pitchPointUI != null ? pitchPointUI.pitchingPosition : Utility.strikeZoneCenter;
+        var pitchingPos = pitchPointUI != null ? (Vector2)pitchPointUI.pitchingPosition : Utility.strikeZoneCenter;
         gameInfo.pitchIndicatorPos = pitchingPos;
         var pitchType = pitchSelecterUI != null ? pitchSelecterUI.selectType : PitchType.Pitch1;
         gameInfo.pitchID = gameMgr.defenseTeam.pitcher.playerStatus.GetPitchID(pitchType);

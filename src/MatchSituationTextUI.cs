@@ -33,8 +33,8 @@ public class MatchSituationTextUI : UIBase
             goPool = GameObjectPool.MakeComponent(
                     gameObject,
                     prefab: prefab, 
-                    maxCapacity : 10, 
-                    capacity : 10);
+                    count : 10, 
+                    addCount : 10);
         }
     }
 

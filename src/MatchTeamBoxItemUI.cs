@@ -106,7 +106,7 @@ public class MatchTeamBoxItemUI : UIDragScrollView
         }
         else
         {
-            Unit.PlayerBase t_PlayerBase = PlayerFactory.BuildNewCard(pitcherUID);
+            PlayerBase t_PlayerBase = PlayerFactory.BuildNewCard(pitcherUID);
             UIUtil.SetActive(label_TeamName[index], false);
             UIUtil.SetActive(uiPlayerBase[index], true);
             uiPlayerBase[index].Apply(t_PlayerBase);

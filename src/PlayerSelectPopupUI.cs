@@ -452,7 +452,7 @@ public class PlayerSelectPopupUI : UIBase
 
 
     // -------------------------------------------------------------------------
-    public static PlayerSelectPopupUI Open(byte slotIndex, dgOnClickSelectPlayer dgSelect, dgMsgInvoke dgRosterB)
+    public static PlayerSelectPopupUI Open(byte slotIndex, dgOnClickSelectPlayer dgSelect = null, dgMsgInvoke dgRosterB = null)
     {
         var ui = MainUI.ActiveUI<PlayerSelectPopupUI>(UI.PlayerSelectPopupUI, new UIResc("TeamManage/PlayerSelectPopupUI"));
         if (null == ui)

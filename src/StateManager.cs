@@ -69,7 +69,7 @@ public class TSceneManager<EScene> where EScene : struct, System.IComparable, Sy
     /// it allows coming back. For example, A(back) to B gives [A]. B(back) to C gives [A,B]. Return
     /// then goes to B, leaving [A].
     /// </summary>
-    public bool Change(EScene eScene, bool force)
+    public bool Change(EScene eScene, bool force = false)
     {
         // This fails when the target is already current and force is false. The history is left
         // untouched.

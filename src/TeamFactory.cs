@@ -389,7 +389,7 @@ public static class TeamFactory
         return myTeam;
     }
 
-    public static bool BuildSeasonMyTeam(DataManager dataMgr, FieldType fieldType, int teamID, int starter, bool bPlay)
+    public static bool BuildSeasonMyTeam(DataManager dataMgr, FieldType fieldType, int teamID, int starter, bool bPlay = false)
     {
         if (dataMgr == null)
         {

@@ -51,7 +51,7 @@ public class TrainingManager : Singleton<TrainingManager>
     /// remainTime is then ignored. Duplicate slot indexes are not rejected, and lookups return the
     /// first match.
     /// </summary>
-    public void Add(byte slotIndex, PlayerBase player, int trainingStep, int remainTime)
+    public void Add(byte slotIndex, PlayerBase player, int trainingStep, int remainTime = 0)
     {
         TrainingSlotData data = new TrainingSlotData(slotIndex);
         if (null != player)

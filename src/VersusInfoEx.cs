@@ -122,7 +122,7 @@ public class VersusRateInfo
             nNowRankPoint = value;
         }
     }
-    public int currSeasonPrevPoint { get; private set; }
+    public int currSeasonPrevPoint { get; set; }
 
 
     public int currRankUser { get { return currRankRecord == null ? 0 : currRankRecord.userRank; } }

@@ -97,29 +97,31 @@ namespace Match
 
 		#region UI -> Game
 		/// <summary>
-		/// Stops or restarts the match clock; a stop called by the player sounds the time call.
+		/// Stops or restarts the match clock where the game may stop (GameManager.isGameStop); a
+		/// stop called by the player sounds the time call.
 		/// </summary>
 		public void OnTime(bool isStop, bool isCallTime = false)
 		{
 			gameInfo.isGameStop = isStop;
-			if (isStop)
+			if (gameMgr.isGameStop)
 			{
 				Time.timeScale = 0f;
 				if (isCallTime && gameMgr.gameSound != null)
 					gameMgr.gameSound.PlaySound(EffectSoundType.CallTime);
 			}
-			else if (gameMgr.gameModule.curModule != null)
+			else if (!isStop && gameMgr.gameModule.curModule != null)
 			{
 				Time.timeScale = gameMgr.gameModule.curModule.CalcTimeScale(gameMgr.GetGameState());
 			}
 		}
 
 		/// <summary>
-		/// A click during the player status view, which waits for it, starts the pitch.
+		/// A click during the player status view, which a local manual game waits in, starts the
+		/// pitch. Network games leave that view on their own clock.
 		/// </summary>
 		public bool OnSkip()
 		{
-			if (gameMgr.GetGameState() != StateType.PlayerStatusView || gameMgr.isManualGame == false)
+			if (gameMgr.GetGameState() != StateType.PlayerStatusView || !gameMgr.isManualGame || gameMgr.isNetworkGame)
 				return false;
 
 			gameMgr.SetGameState(StateType.PitchAndSteal);
@@ -186,27 +188,27 @@ namespace Match
 		/// <summary>Swing of the batter; isAI marks the AI's swing. One swing per pitch.</summary>
 		public void OnSwing(bool isAI = false)
 		{
-			if (gameInfo.isSwing)
+			// The player's input counts only while the player's team bats.
+			if (gameInfo.isSwing || (!isAI && !gameMgr.attackTeam.isControl))
 				return;
 
 			gameInfo.hitRatio = gameMgr.ballMgr.pitchRatio;
 			gameMgr.playerMgr.OnSwing(gameInfo.hitIndicatorPos);
 			gameMgr.OnSwing();
 			matchProtocol.OnSend_N_MATCH_SWING();
-			ExeDelegate("OnSwing", isAI);
 		}
 
 		/// <summary>Bunt contact of a held bunt; isAI marks the AI's bunt.</summary>
 		public void OnBunt(bool isAI)
 		{
-			if (gameInfo.isSwing)
+			// The player's input counts only while the player's team bats.
+			if (gameInfo.isSwing || (!isAI && !gameMgr.attackTeam.isControl))
 				return;
 
 			gameInfo.hitRatio = gameMgr.ballMgr.pitchRatio;
 			gameMgr.playerMgr.OnBunt();
 			gameMgr.OnBunt();
 			matchProtocol.OnSend_N_MATCH_SWING();
-			ExeDelegate("OnBunt", isAI);
 		}
 
 		public void OnPressBunt(BuntType type)
@@ -300,7 +302,7 @@ namespace Match
 		public void OnSimulationSpeed()
 		{
 			gameInfo.simulaionSpeed = gameInfo.simulaionSpeed == 0 ? 1 : 0;
-			GameSetting.simulGameSpeed = gameInfo.simulaionSpeed;
+			GameSetting.UpdateSetting(SettingType.SimulGameSpeed, gameInfo.simulaionSpeed);
 			if (!gameInfo.isGameStop)
 				OnTime(false);
 		}

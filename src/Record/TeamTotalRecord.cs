@@ -24,4 +24,15 @@ public class TeamTotalRecord
         for (int i = 0; i < PitcherRecord.Count; ++i)
             pitcherRecords.record[i] += record[i];
     }
+
+    /// <summary>
+    /// All batters' and pitchers' records of one match.
+    /// </summary>
+    public void Add(TeamRecord record)
+    {
+        foreach (BatterRecord batter in record.batterRecords)
+            Add(batter);
+        foreach (PitcherRecord pitcher in record.pitcherRecords)
+            Add(pitcher);
+    }
 }
