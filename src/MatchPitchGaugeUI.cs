@@ -265,13 +265,8 @@ public class MatchPitchGaugeUI : UIBase, IGameStateUI {
 
 
 
-        tweenValue = GetComponent<Unit.TweenValue>();
-
-        if (tweenValue == null) {
-
-            tweenValue = gameObject.AddComponent<Unit.TweenValue>();
-
-        }
+        // The tween is a plain value; Update below advances it every frame.
+        tweenValue = new Unit.TweenValue();
 
 
 
@@ -627,6 +622,14 @@ public class MatchPitchGaugeUI : UIBase, IGameStateUI {
 
         }
 
+    }
+
+
+
+    void Update() {
+        if (tweenValue != null) {
+            tweenValue.Update();
+        }
     }
 
 
