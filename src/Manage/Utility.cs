@@ -1046,6 +1046,9 @@ namespace Manage
         public static string GetString(uint stringID) => 
             GetString((int) stringID);
 
+        public static string GetString(uint stringID) => 
+            GetString((int) stringID);
+
         /// <summary>
         /// A missing or empty localized string returns the ID itself, for example "900029". So
         /// GetString never returns null or empty.
@@ -1718,7 +1721,7 @@ namespace Manage
         /// an atlas that is already set is never replaced. The 128 size appends "_128" to the
         /// sprite name. The sprite name is always set, even when iconName is empty.
         /// </summary>
-        public static bool SetGradeEmblemAtlas(UISprite uiImage, string iconName, UnitEnum.IconSize size = UnitEnum.IconSize.IconSize_64)
+        public static bool SetGradeEmblemAtlas(this UISprite uiImage, string iconName, UnitEnum.IconSize size = UnitEnum.IconSize.IconSize_64)
         {
             if (!(uiImage != null))
             {
