@@ -37,11 +37,6 @@ public static class UIUtil
         SetLabel(label, TextOf((int)stringID), color);
     }
 
-    public static void SetLabel(this UILabel label, uint textID)
-    {
-        SetLabel(label, TextOf((int)textID));
-    }
-
     /// <summary>
     /// The label named childName under root.
     /// </summary>

@@ -1046,9 +1046,6 @@ namespace Manage
         public static string GetString(uint stringID) => 
             GetString((int) stringID);
 
-        public static string GetString(uint stringID) => 
-            GetString((int) stringID);
-
         /// <summary>
         /// A missing or empty localized string returns the ID itself, for example "900029". So
         /// GetString never returns null or empty.
