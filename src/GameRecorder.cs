@@ -435,7 +435,7 @@ namespace Match
         }
 
         //--------------------------------------------------------
-        public void ApplyPitchers(int winPID, int losePID, int savePID, int homeHC, int awayHC)
+        public void ApplyPitchers(int winPID, int losePID, int savePID, int homeHC = 0, int awayHC = 0)
         {
             FieldType newLeadTeam = FieldType.Max;
 

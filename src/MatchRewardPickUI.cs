@@ -113,8 +113,8 @@ public class MatchRewardPickUI : UIBase
 
     private void StaticUIs()
     {
-        UIUtil.SetLabel(label: this.labelTitle, textID: 912059);
-        UIUtil.SetLabel(label: this.labelInfo, textID: 910911);
+        UIUtil.SetLabel(label: this.labelTitle, stringID: 912059);
+        UIUtil.SetLabel(label: this.labelInfo, stringID: 910911);
     }
 
     /// <summary>

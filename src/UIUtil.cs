@@ -32,7 +32,7 @@ public static class UIUtil
         SetLabel(label, TextOf(stringID), color);
     }
 
-    public static void SetLabel(UILabel label, uint stringID, UIColor color = null)
+    public static void SetLabel(this UILabel label, uint stringID, UIColor color = null)
     {
         SetLabel(label, TextOf((int)stringID), color);
     }

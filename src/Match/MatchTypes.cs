@@ -313,6 +313,14 @@ namespace Match
     }
 
     /// <summary>
+    /// The pitch release read as a yes/no pick: Yes is the best release.
+    /// </summary>
+    public static class YNPickType
+    {
+        public const PitchRelease Yes = PitchRelease.Best;
+    }
+
+    /// <summary>
     /// The plain, AI and View variants of each mode sit next to each other. Max is the count, 13.
     /// </summary>
     public enum PlayModuleType : int

@@ -9,5 +9,13 @@ namespace UnitEnum
         /// </summary>
         Symbol_32,
         Symbol_64,
+
+        /// <summary>
+        /// The in-match scoreboards' names; they draw the 32-size symbol.
+        /// </summary>
+        KBOTeam = Symbol_32,
+        MLBTeam = Symbol_32,
+        TeamSymbol_A = Symbol_32,
+        TeamSymbol_B = Symbol_32,
     }
 }
