@@ -106,7 +106,7 @@ public class AIRotator {
 	/// The flat target direction must be nonzero; a zero vector gives LookRotation no direction to
 	/// face.
 	/// </summary>
-	public void SetRotate(Vector3 end, float fTime, float fStart = -1.0f) {
+	public void SetRotate(Vector3 end, float fTime = 0.5f, float fStart = -1.0f) {
 		end.y = 0.0f;
 
 		bExistMid = false;

@@ -266,7 +266,7 @@ public class AttackAIManager
         }
     }
 
-    public void SetActiveRunEffect(E_PLAYER_POSITION role, bool bActive, bool bSliding, Vector3 pos)
+    public void SetActiveRunEffect(E_PLAYER_POSITION role, bool bActive, bool bSliding = false, Vector3 pos = default(Vector3))
     {
         if (isSimulator)
             return;

@@ -187,7 +187,7 @@ public class BallPhysics : MonoBehaviour
     // @param fForce 初速
     // Return : 物理が成功したかどうか
     //--------------------------------------------------------------
-    public bool AddForce( float fForce, bool bConverted, bool bThrowBall, bool bAirResist )
+    public bool AddForce( float fForce, bool bConverted, bool bThrowBall, bool bAirResist = true )
     {
         // Converted forces are already in physics units, so m_fOrigForce keeps whatever the last
         // unconverted call stored.
@@ -691,7 +691,7 @@ public class BallPhysics : MonoBehaviour
         return m_BallBounceItem[index].CalcPosition( fTime );
     }
 
-    public Vector3 GetImpactPosition( int index )
+    public Vector3 GetImpactPosition( int index = 0 )
     {
         return m_BallBounceItem[index].GetImpactPos();
     }

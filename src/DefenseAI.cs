@@ -290,7 +290,7 @@ public partial class DefenseAI : PlayerAI
 
 
     //! アクション設定。
-    public void SetAction(DEFENSE_ACTION action, Vector3 vTargetPos, float fDestTime = -1.0f, DEFENSE_ACTION beforeAction = DEFENSE_ACTION.eDR_NONE)
+    public void SetAction(DEFENSE_ACTION action, Vector3 vTargetPos = default(Vector3), float fDestTime = -1.0f, DEFENSE_ACTION beforeAction = DEFENSE_ACTION.eDR_NONE)
     {
         if (m_Player == null || m_Player.playerObject == null) { return; }
 

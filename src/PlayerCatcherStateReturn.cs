@@ -73,8 +73,8 @@ public class PlayerCatcherStateReturn : PlayerStateMachineBase
         // hand.
         if (type != -1)
         {
-            List<Player> tdPlayer = Singleton<GameGlobal>.Inst.playerMgr.GetDefenderPlayerList();
-            for (int i = 0; i < tdPlayer.Count; i++)
+            Player[] tdPlayer = Singleton<GameGlobal>.Inst.playerMgr.GetDefenderPlayerList();
+            for (int i = 0; i < tdPlayer.Length; i++)
             {
                 tdPlayer[i].parameter.SetParameterINT(E_PARAMETER_DEFENDER.nCommonType.ToString(), 2);
             }

@@ -33,6 +33,9 @@ public class PlayerAnimatorParameterManager
 			m_Animator.SetBool(szParameter, (nValue == 1) ? true : false);
 		}
 	}
+	public void SetParameterBOOL(string szParameter, bool bValue) {
+		SetParameterBOOL(szParameter, bValue ? 1 : 0);
+	}
 	public void SetParameterFLOAT(string szParameter, float fValue = -1f) {
 		if (m_Animator.isActiveAndEnabled == true) {
 			m_Animator.SetFloat(szParameter, fValue);

@@ -220,6 +220,15 @@ namespace Match
             return Mathf.Max(0.0f, fromHome - flat.magnitude);
         }
 
+        // 장외: the point lies beyond the fence, on the line from home plate.
+        public static bool BallOutSide(Vector3 pos)
+        {
+            Vector3 flat = new Vector3(pos.x, 0.0f, pos.z);
+            Vector3 fencePos;
+            float fromHome = PhysicsUtil.GetFenceImpactDistance(Vector3.up, PhysicsUtil.XZNormalAngle(Vector3.zero, flat), out fencePos);
+            return 0.0f <= fromHome && fromHome < flat.magnitude;
+        }
+
         // 송구 예상 시간: a throw at speed (m/s) slows by the throw's air resistance; delay is the
         // time before the release (none when negative).
         public static float GetExpectedThrowTime(Vector3 from, Vector3 to, float speed, float delay = -1.0f)

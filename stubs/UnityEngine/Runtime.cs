@@ -170,6 +170,7 @@ namespace UnityEngine
     public static class Screen
     {
         public static int width { get { return 1280; } }
+        public static int height { get { return 720; } }
         public static int sleepTimeout = SleepTimeout.SystemSetting;
     }
 
