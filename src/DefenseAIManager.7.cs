@@ -202,11 +202,12 @@ public partial class DefenseAIManager
 
         BallCatchDone = true;
         CatchedTime = bSimulation ? CatchTargetTime : CurTime;
-        ballMgr.CatchTheBall(catcher.m_Player.playerGlove);
 
+        // On a base step or tag he already holds the ball; the catch is only marked done.
         switch (CatchType)
         {
             case BALL_CATCH_TYPE.Hitball:
+                ballMgr.CatchTheBall(catcher.m_Player.playerGlove);
                 if (!MufPlay && !FumblePlay && ballMgr.ballPhysics != null && CatchedTime < ballMgr.ballPhysics.GetImpactTime(0))
                     gameMgr.OnJudgeReport(AI_REPORT.eAR_FLY_CATCH, catcher.m_Player, catcher);
                 if (bDecideNext)
@@ -216,6 +217,7 @@ public partial class DefenseAIManager
             case BALL_CATCH_TYPE.ThrowBall:
             case BALL_CATCH_TYPE.ThrowBall_Error:
             case BALL_CATCH_TYPE.PitcherThrowBall:
+                ballMgr.CatchTheBall(catcher.m_Player.playerGlove);
                 if (m_CatchType_ForJudge == BALL_CATCH_TYPE.ThrowBall_Error && !catcher.OnBaseCatch)
                     gameMgr.OnJudgeReport(AI_REPORT.eAR_ERRORBALL_CATCH, catcher.m_Player, catcher);
                 if (bDecideNext)
@@ -267,11 +269,11 @@ public partial class DefenseAIManager
     /// <summary>
     /// 송구 아웃 가능: the ball from the thrower (through the relay where one is needed) beats the
     /// runner to the base, by a tag's time when the runner is not forced. fBuffer is the runner's
-    /// time left when the ball arrives.
+    /// time left when the ball arrives (float.MinValue when there is no play).
     /// </summary>
     private bool _ThrowOutPossible(DefenseAI Thrower, PlayerAIAttack Runner, int nBase, out float fBuffer)
     {
-        fBuffer = 0.0f;
+        fBuffer = float.MinValue;
         if (Thrower == null || Runner == null || Runner.m_Player == null || Runner.isOut || Runner.isScore)
             return false;
 
@@ -358,7 +360,7 @@ public partial class DefenseAIManager
                 continue;
             float buffer;
             _ThrowOutPossible(Thrower, runner, (int)targetBase, out buffer);
-            if (buffer != 0.0f && buffer > bestBuffer)
+            if (buffer > bestBuffer)
             {
                 bestBuffer = buffer;
                 best = targetBase;
