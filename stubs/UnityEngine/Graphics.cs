@@ -101,18 +101,17 @@ namespace UnityEngine
         public float farClipPlane { get; set; } = 1000f;
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public Color backgroundColor { get; set; }
-        public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
 
-        // Projection over the whole screen, from the camera's transform: x and y in pixels, z the
-        // depth along the view.
+        // Perspective projection over the whole screen, from the camera's transform: x and y in
+        // pixels, z the depth along the view.
         float aspect { get { return (float)Screen.width / Screen.height; } }
         float tanHalfFov { get { return (float)System.Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad); } }
 
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
             Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-            float halfH = orthographic ? orthographicSize : local.z * tanHalfFov;
+            float halfH = local.z * tanHalfFov;
             if (halfH == 0f)
             {
                 return new Vector3(0f, 0f, local.z);
@@ -124,22 +123,16 @@ namespace UnityEngine
 
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
+            float halfH = position.z * tanHalfFov;
             float nx = position.x / Screen.width * 2f - 1f;
             float ny = position.y / Screen.height * 2f - 1f;
-            float halfH = orthographic ? orthographicSize : position.z * tanHalfFov;
-            Vector3 local = new Vector3(nx * halfH * aspect, ny * halfH, position.z);
-            return transform.position + transform.rotation * local;
+            return transform.position + transform.rotation * new Vector3(nx * halfH * aspect, ny * halfH, position.z);
         }
 
         public Ray ScreenPointToRay(Vector3 position)
         {
             float nx = position.x / Screen.width * 2f - 1f;
             float ny = position.y / Screen.height * 2f - 1f;
-            if (orthographic)
-            {
-                Vector3 origin = transform.position + transform.rotation * new Vector3(nx * orthographicSize * aspect, ny * orthographicSize, 0f);
-                return new Ray(origin, transform.rotation * Vector3.forward);
-            }
             return new Ray(transform.position, transform.rotation * new Vector3(nx * tanHalfFov * aspect, ny * tanHalfFov, 1f));
         }
 
