@@ -154,16 +154,6 @@ namespace UnityEngine
             }
         }
 
-        // A perspective ray from the near plane through a screen point (pixels, origin bottom left).
-        public Ray ScreenPointToRay(Vector3 position)
-        {
-            float tanHalf = (float)System.Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
-            float x = (2f * position.x / Screen.width - 1f) * tanHalf * Screen.width / Screen.height;
-            float y = (2f * position.y / Screen.height - 1f) * tanHalf;
-            Vector3 dir = transform.rotation * new Vector3(x, y, 1f);
-            return new Ray(transform.position + dir * nearClipPlane, dir);
-        }
-
         public void CopyFrom(Camera other)
         {
             fieldOfView = other.fieldOfView;
