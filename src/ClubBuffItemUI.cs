@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using Utility = Manage.Utility;
 /// <summary>
 /// Buff slot that is locked, empty or holding a buff with a live expiry timer.
 /// </summary>

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using Utility = Manage.Utility;
 
 /// <summary>
 /// Purchase option; Setting clears it to a disabled, blank state before Apply fills it.

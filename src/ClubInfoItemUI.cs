@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using Utility = Manage.Utility;
 
 /// <summary>
 /// 클럽 가입전 상세 정보UI에

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using Utility = Manage.Utility;
 
 /// <summary>
 /// Box listing club rankings: page 0 shows the top three, later pages show a scrolling list plus

@@ -590,8 +590,10 @@ public enum SeasonSeries
 {
     None = -1,
     PennantRace,    // 페넌트 레이스
+    Regular = PennantRace,
     PennantResult,  // 페넌트 레이스 결과
     PostSeason_C,    // 포스트시즌 C등급
+    PostSeason_Post = PostSeason_C, // 포스트시즌 첫 시리즈
     PostSeason_B,   // B등급
     PostSeason_A,   // A등급
     PostSeason_S,   // S등급

@@ -174,6 +174,11 @@ public class EquipListTBL : Singleton<EquipListTBL>, ITable
 		return data;
 	}
 
+	public static PlayerEquipData GetData(EQUIP_ITEM_ID equipUID)
+	{
+		return GetData((int)equipUID);
+	}
+
 
 	/// <summary>ガチャチェック用の条件データリストを取得</summary>
 	public static List<PlayerEquipData> GetDataList(int equipType, int grade, int statType)

@@ -9,7 +9,7 @@ public struct ItemUnit
     public int itemID;
     public int itemCount;
 
-    public ItemUnit(int id, int count)
+    public ItemUnit(int id, int count = 1)
     {
         itemID = id;
         itemCount = count;

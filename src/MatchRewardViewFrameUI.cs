@@ -29,13 +29,13 @@ public class MatchRewardViewFrameUI : UIBase
         SetItemValue(itemUnit);
     }
 
-    public void ApplyItem(int titleStringID, int itemUID, int count, dgOnUIEvent onClickInfo, bool isInfo, double eventValue)
+    public void ApplyItem(int titleStringID, int itemUID, int count, dgOnUIEvent onClickInfo = null, bool isInfo = false, double eventValue = 0)
     {
         SetDefault(titleStringID, onClickInfo, isInfo, eventValue);
         SetItemValue(itemUID, count);
     }
 
-    public void ApplyItem(int titleStringID, List<ItemUnit> itemUnits, dgOnUIEvent onClickInfo, bool isInfo, double eventValue)
+    public void ApplyItem(int titleStringID, List<ItemUnit> itemUnits, dgOnUIEvent onClickInfo, bool isInfo, double eventValue = 0)
     {
         SetDefault(titleStringID, onClickInfo, isInfo, eventValue);
         SetItemValue(itemUnits);
@@ -53,7 +53,7 @@ public class MatchRewardViewFrameUI : UIBase
         SetItemGold(gold);
     }
 
-    public void ApplyPoint(int titleStringID, int point, dgOnUIEvent onClickInfo, bool isInfo, double eventValue)
+    public void ApplyPoint(int titleStringID, int point, dgOnUIEvent onClickInfo = null, bool isInfo = false, double eventValue = 0)
     {
         SetDefault(titleStringID, onClickInfo, isInfo, eventValue);
         SetItemPoint(point);
@@ -63,7 +63,7 @@ public class MatchRewardViewFrameUI : UIBase
     /// Every ApplyItem/ApplyGold/ApplyPoint overload runs this first, so the title, info button and
     /// event badge are reset on each apply.
     /// </summary>
-    public void SetDefault(int titleStringID, dgOnUIEvent onClickInfo, bool isInfo, double eventValue)
+    public void SetDefault(int titleStringID, dgOnUIEvent onClickInfo, bool isInfo, double eventValue = 0)
     {
         SetTitle(titleStringID);
         SetActiveBtnInfo(isInfo, onClickInfo);

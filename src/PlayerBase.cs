@@ -125,7 +125,48 @@ public class PlayerBase
 			return -1;
 		}
 
-		// 착용 중인 세트: one unit for each set worn.
+		public bool IsEmpty(int index)
+		{
+			return !equips[index].isEquip;
+		}
+
+		// 세트 장비 수: the pieces of the set worn.
+		public int GetSetCount(int setID)
+		{
+			int count = 0;
+			for (int i = 0; i < equips.Length; ++i)
+			{
+				if (equips[i].isEquip && equips[i].setID == setID)
+					++count;
+			}
+			return count;
+		}
+
+		// 효과가 있는 세트 수: the sets worn with enough pieces for a step.
+		public int GetSetCount()
+		{
+			int count = 0;
+			List<int> setIDs = new List<int>();
+			for (int i = 0; i < equips.Length; ++i)
+			{
+				int setID = equips[i].setID;
+				if (!equips[i].isEquip || setID == 0 || setIDs.Contains(setID))
+					continue;
+				setIDs.Add(setID);
+				if (GetSetEquip(setID) != null)
+					++count;
+			}
+			return count;
+		}
+
+		// The set with the step its worn pieces reach; null while they reach none.
+		public SetEquip GetSetEquip(int setID)
+		{
+			EquipSetUnit unit = EquipSetTBL.GetSetUnit(setID, GetSetCount(setID));
+			return unit == null ? null : new SetEquip(setID, unit);
+		}
+
+
 		public void RefreshSet()
 		{
 			setEquips.Clear();
@@ -253,7 +294,7 @@ public class PlayerBase
 
 	public int skillUID;
 	public long price;
-	public int ranking;
+	public long ranking;	// PlayerRecRank: the record rankings packed four bits each
 	public bool isLock;
 
 	public ConditionState condition;

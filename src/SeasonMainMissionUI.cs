@@ -24,6 +24,14 @@ public class SeasonMainMissionUI : UIBase
         Max
     }
 
+    /// <summary>
+    /// The page's tabs as the scene opens them; Season is the team mission tab that opens first.
+    /// </summary>
+    public enum Type
+    {
+        Season = (int)TabType.TeamMission,
+    }
+
     TabType                     currentType = TabType.None;
 
     public override void Init()

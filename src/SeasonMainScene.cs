@@ -154,6 +154,15 @@ public class SeasonMainScene : SeasonSubScene
         // Registered under a fixed key, so Exit must remove the same key to avoid a callback to a
         // scene that has left.
         RefreshUI.Register("MainInfoRefresh", RefreshType.Season_LineupView_Close, this.RefreshMainInfo);
+
+        // A running auto play goes on by itself: a break round passes, else the next match starts.
+        if (Season.AutoPlayer.Inst.isPlaying)
+        {
+            if (this.currentMode == Mode.BreakTime)
+                this.seasonMgr.OnPlayBreakTime(true);
+            else
+                Season.AutoPlayer.Inst.Next();
+        }
     }
 
     public override void Execute()

@@ -493,7 +493,7 @@ public class SeasonManager : Singleton<SeasonManager>
     /// InitPennantRace. Post-season types build the bracket only if it is not yet valid, so a
     /// bracket already in progress is kept.
     /// </summary>
-    public bool Reset(SeasonSeries type, int round, SeasonMatchStatus status)
+    public bool Reset(SeasonSeries type, int round = 0, SeasonMatchStatus status = SeasonMatchStatus.Waiting)
     {
         if (this.seriesType == type)
         {
@@ -882,7 +882,7 @@ public class SeasonManager : Singleton<SeasonManager>
     /// position or record awards are only logged, and expected rewards are refreshed either way.
     /// The return value reports whether the award set ended up valid.
     /// </summary>
-    public bool RefreshAwardPlayers(bool forced)
+    public bool RefreshAwardPlayers(bool forced = false)
     {
         if( forced || this.playerAwardMgr.isValid == false )
         {

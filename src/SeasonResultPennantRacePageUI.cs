@@ -1,4 +1,5 @@
 using UnityEngine;
+using Utility = Manage.Utility;
 
 /// <summary>
 /// 페넌트레이스

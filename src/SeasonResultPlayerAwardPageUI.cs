@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using Utility = Manage.Utility;
 
 public class SeasonResultPlayerAwardPageUI : UIBase
 {

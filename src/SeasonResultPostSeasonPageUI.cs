@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Text;
+using Utility = Manage.Utility;
 
 /// <summary>
 /// 포스트시즌

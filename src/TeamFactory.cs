@@ -348,7 +348,7 @@ public static class TeamFactory
         Debug.LogFormat("[TEAM] MyTeam build success! : {0}, {1}, {2}, {3}, {4}", dataMgr.gameMode, dataMgr.playRoster, myTeam.fieldType, myTeam.teamID, player.playerID);
         return true;
     }
-    public static bool BuildSeasonHRDerbyEx(DataManager dataMgr, FieldType fieldType, HRDerbyPlayerEx hrPlayer, int pitcherID, int uniformSpecID)
+    public static bool BuildSeasonHRDerbyEx(DataManager dataMgr, FieldType fieldType, HRDerbyPlayerEx hrPlayer, int pitcherID, int uniformSpecID = 0)
     {
         return BuildSeasonHRDerby(dataMgr, fieldType, hrPlayer.player.teamID, hrPlayer.player.player, hrPlayer.isUserCtrl, pitcherID, uniformSpecID);
     }
@@ -389,7 +389,7 @@ public static class TeamFactory
         return myTeam;
     }
 
-    public static bool BuildSeasonMyTeam(DataManager dataMgr, FieldType fieldType, int teamID, int starter, bool bPlay)
+    public static bool BuildSeasonMyTeam(DataManager dataMgr, FieldType fieldType, int teamID, int starter, bool bPlay = true)
     {
         if (dataMgr == null)
         {

@@ -28,7 +28,7 @@ public class UIBase : MonoBehaviour
     /// <summary>
     /// Returns null and pauses the editor if the parent, the instance or the component is missing.
     /// </summary>
-    public static T MakeUI<T>(GameObject uiParent, UIResc uiResc, bool _active = true, bool _addComponent = false) where T : UIBase
+    public static T MakeUI<T>(GameObject uiParent, UIResc uiResc, bool _active = true, bool _addComponent = false, bool rescaleByRootSize = true) where T : UIBase
     {
         if (null == uiParent)
         {
@@ -63,7 +63,13 @@ public class UIBase : MonoBehaviour
 
         // Attached only when the instance is not already under uiParent.
         if (GameObjectUtil.IsParentObject(uiParent, goUI) == false)
+        {
+            Vector3 scale = goUI.transform.localScale;
             GameObjectUtil.AttachObjectEx(uiParent, goUI, true);
+            // Without rescaling the instance keeps the prefab's own scale, not the parent's.
+            if (!rescaleByRootSize)
+                goUI.transform.localScale = scale;
+        }
 
         // Init runs before SetActive, so the screen is set up before any enable callbacks.
         objUI.Init();

@@ -189,6 +189,13 @@ public class UIManager : UIBase
         return ui;
     }
 
+    public void SetActive(bool value, int index)
+    {
+        UIBase ui = At<UIBase>(index);
+        if (null != ui)
+            ui.SetActive(value);
+    }
+
     public void SetActiveAll(bool value)
     {
         foreach (UIBase ui in bases)

@@ -747,7 +747,7 @@ namespace Manage
         /// player ID, not a count. Checks run in order and the first match returns. isNameMark
         /// false gives the short amount-only form used beside an icon.
         /// </summary>
-        public static string GetItemName(int nItemUID, int nItemCount, bool isNameMark = true)
+        public static string GetItemName(int nItemUID, int nItemCount = 0, bool isNameMark = true)
         {
             ItemTBLData itemData = GetItemData(nItemUID);
             if (itemData == null)

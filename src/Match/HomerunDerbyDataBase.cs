@@ -646,7 +646,7 @@ namespace Match
         /**
         * 타격 횟수와 마지막 타격 거리 입력.
         */
-        public void SetHomerun(int count, float distance, int point, int combo)
+        public void SetHomerun(int count, float distance, int point = 0, int combo = 0)
         {
             this.totalCount = count;
             this.curDistance = distance;

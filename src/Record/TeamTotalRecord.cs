@@ -24,4 +24,13 @@ public class TeamTotalRecord
         for (int i = 0; i < PitcherRecord.Count; ++i)
             pitcherRecords.record[i] += record[i];
     }
+
+    // A game's team record: each of its batters and pitchers.
+    public void Add(TeamRecord record)
+    {
+        foreach (BatterRecord batter in record.batterRecords)
+            Add(batter);
+        foreach (PitcherRecord pitcher in record.pitcherRecords)
+            Add(pitcher);
+    }
 }

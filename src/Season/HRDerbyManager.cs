@@ -109,7 +109,7 @@ namespace Season
         /// Always returns true. The distance is random in 120 to 150, and the count stays 0 when no
         /// AI row or band matches.
         /// </summary>
-        public static bool GetSimulResult( int difficult, Match.HRDerbyPlayer player, out int count, out float distance, bool rematch ) {
+        public static bool GetSimulResult( int difficult, Match.HRDerbyPlayer player, out int count, out float distance, bool rematch = false ) {
             count = 0;
             distance = UnityEngine.Random.Range( 120.0f, 150.0f );
 

@@ -27,7 +27,7 @@ public class PlayerAwardManager
         lstPlayerAwards.Clear();
     }
 
-    public PlayerAwardInfo GetPlayerAwardInfo(PlayerAwardType type, int ranking)
+    public PlayerAwardInfo GetPlayerAwardInfo(PlayerAwardType type, int ranking = 1)
     {
         for (int index = 0; index < lstPlayerAwards.Count; index++)
         {

@@ -22,7 +22,7 @@ namespace Season
 
         //----------------------------------------------------------
         //インスタンス
-        public PlayerPosRanking(int league)
+        public PlayerPosRanking(int league = 0)
         {
             this.league = league;
             this.isUser = false;

@@ -102,3 +102,15 @@ namespace Season.Auto
         Recharter = 9,
     }
 }
+
+namespace Season
+{
+    /// <summary>
+    /// The season's mission kinds by the series they end with; at the end of a series
+    /// MissionManager.NewMissionClear takes the kind and so drops the clears gathered in it.
+    /// </summary>
+    public static class SeasonMissionType
+    {
+        public const int PennantRace = (int)SeasonSeries.PennantRace;
+    }
+}

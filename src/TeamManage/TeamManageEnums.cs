@@ -97,5 +97,11 @@ namespace TeamManage.Equip
         None = 0,
         RosterA = 1,
         RosterB = 2,
+
+        /// <summary>
+        /// The filter boxes' third entry beside RosterA and RosterB: the players on no roster.
+        /// </summary>
+        All = None,
+        SelectRoster = None,
     }
 }

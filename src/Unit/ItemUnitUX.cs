@@ -5,11 +5,10 @@ using System;
 namespace Unit
 {
 	/// <summary>
-	/// Value type, so an assignment to gcItemUnit only lasts when the call is made on the stored
-	/// field and not on a copy.
+	/// An item cell made under goItemRoot the first time it is set up.
 	/// </summary>
 	[System.Serializable]
-	public struct ItemUnitUX
+	public class ItemUnitUX
 	{
 		#region Variable
 		public GameObject	goItemRoot;
@@ -35,7 +34,7 @@ namespace Unit
 			}
 		}
 
-		public void Apply( ItemUnit item, bool check, bool enableOption = false ){
+		public void Apply( ItemUnit item, bool check = true, bool enableOption = false ){
 			if( null == gcItemUnit ) {
 				return;
 			}

@@ -11,6 +11,16 @@ namespace Unit
 	{
 		[SerializeField] UILabel[] labels = null;
 
+		/// <summary>
+		/// Label slots by name; each screen numbers its own labels from 0.
+		/// </summary>
+		public enum UI
+		{
+			Empty = 0, TotalStars, TeamInfo,
+			NotRound = 0,
+			MoveRound = 0, StartRound, AutoMode,
+		}
+
 		public StringUIs(int count)
 		{
 			labels = new UILabel[count];
