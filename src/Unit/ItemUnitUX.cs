@@ -34,7 +34,10 @@ namespace Unit
 			}
 		}
 
-		public void Apply( ItemUnit item, bool check = true, bool enableOption = false ){
+		/// <summary>
+		/// isViewItemCount shows or hides the label with the item's name and count.
+		/// </summary>
+		public void Apply( ItemUnit item, bool check = true, bool enableOption = false, bool isViewItemCount = true ){
 			if( null == gcItemUnit ) {
 				return;
 			}
@@ -45,6 +48,7 @@ namespace Unit
 			}
 			if( goItemRoot.activeSelf ) {
 				gcItemUnit.Apply( item, enableOption );
+				gcItemUnit.ActiveName( isViewItemCount );
 			}
 		}
 
