@@ -15,7 +15,8 @@ public static class SeasonAutoTool
     }
 
     /// <summary>
-    /// False when the season scene is not up, the user has no match this round or no ticket is left.
+    /// False when the season scene is not up, the user has no match this round, a player's contract
+    /// has run out (the match start refuses that too) or no ticket is left.
     /// </summary>
     public static bool StartMatch()
     {
@@ -24,6 +25,16 @@ public static class SeasonAutoTool
             return false;
 
         SeasonManager seasonMgr = scene.seasonMgr;
+        Match.TeamInfo userTeamInfo = seasonMgr.matchDataMgr.userTeamInfo;
+        if (null == userTeamInfo)
+            return false;
+
+        List<PlayerBase> needStatChangePlayers;
+        int countContractedAway;
+        Manage.Utility.GetRecharterPlayerList(userTeamInfo, 5, out needStatChangePlayers, out countContractedAway);
+        if (0 < countContractedAway)
+            return false;
+
         int itemID = 0;
         if (false == isTest && seasonMgr.playQuick)
         {

@@ -155,13 +155,16 @@ public class SeasonMainScene : SeasonSubScene
         // scene that has left.
         RefreshUI.Register("MainInfoRefresh", RefreshType.Season_LineupView_Close, this.RefreshMainInfo);
 
-        // A running auto play goes on by itself: a break round passes, else the next match starts.
+        // A running auto play goes on by itself through match and break rounds; any other round
+        // ends it.
         if (Season.AutoPlayer.Inst.isPlaying)
         {
-            if (this.currentMode == Mode.BreakTime)
+            if (this.currentMode == Mode.MatchTime)
+                Season.AutoPlayer.Inst.Next();
+            else if (this.currentMode == Mode.BreakTime)
                 this.seasonMgr.OnPlayBreakTime(true);
             else
-                Season.AutoPlayer.Inst.Next();
+                Season.AutoPlayer.Inst.Break();
         }
     }
 
