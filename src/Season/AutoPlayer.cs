@@ -9,7 +9,7 @@ namespace Season
         public static AutoPlayer Inst { get { return Singleton<AutoPlayer>.Inst; } }
 
         public bool isPlaying { get; private set; }
-        public int remainCount { get; private set; }
+        private int remainCount;
 
         public void Play(int count)
         {
