@@ -1,6 +1,7 @@
 using UnityEngine;
 using Manage;
 using System;
+using Utility = Manage.Utility;
 /// <summary>
 /// Buff slot that is locked, empty or holding a buff with a live expiry timer.
 /// </summary>

@@ -154,6 +154,18 @@ public class SeasonMainScene : SeasonSubScene
         // Registered under a fixed key, so Exit must remove the same key to avoid a callback to a
         // scene that has left.
         RefreshUI.Register("MainInfoRefresh", RefreshType.Season_LineupView_Close, this.RefreshMainInfo);
+
+        // A running auto play goes on by itself through match and break rounds; any other round
+        // ends it.
+        if (Season.AutoPlayer.Inst.isPlaying)
+        {
+            if (this.currentMode == Mode.MatchTime)
+                Season.AutoPlayer.Inst.Next();
+            else if (this.currentMode == Mode.BreakTime)
+                this.seasonMgr.OnPlayBreakTime(true);
+            else
+                Season.AutoPlayer.Inst.Break();
+        }
     }
 
     public override void Execute()

@@ -5,11 +5,10 @@ using System;
 namespace Unit
 {
 	/// <summary>
-	/// Value type, so an assignment to gcItemUnit only lasts when the call is made on the stored
-	/// field and not on a copy.
+	/// An item cell made under goItemRoot the first time it is set up.
 	/// </summary>
 	[System.Serializable]
-	public struct ItemUnitUX
+	public class ItemUnitUX
 	{
 		#region Variable
 		public GameObject	goItemRoot;
@@ -35,7 +34,10 @@ namespace Unit
 			}
 		}
 
-		public void Apply( ItemUnit item, bool check = true, bool enableOption = false ){
+		/// <summary>
+		/// isViewItemCount shows or hides the label with the item's name and count.
+		/// </summary>
+		public void Apply( ItemUnit item, bool check = true, bool enableOption = false, bool isViewItemCount = true ){
 			if( null == gcItemUnit ) {
 				return;
 			}
@@ -46,6 +48,7 @@ namespace Unit
 			}
 			if( goItemRoot.activeSelf ) {
 				gcItemUnit.Apply( item, enableOption );
+				gcItemUnit.ActiveName( isViewItemCount );
 			}
 		}
 
