@@ -612,7 +612,9 @@ public enum SeasonSeries
     PostSeason_S,   // S등급
     SeriesResult,   // 결과
     SeasonResult,   // 시즌 결과
-    SeasonEnd       // 아이템 수령 (랭킹 등)
+    SeasonEnd,      // 아이템 수령 (랭킹 등)
+    Making,         // the season is still being made: no series yet
+    Wildcard = PostSeason_C, // the first post-season series
 }
 
 public enum SeasonStatus

@@ -4,7 +4,7 @@ using System;
 /// A count-down to a moment: set with the seconds left (as the server sends them), it tells the
 /// time still remaining on the clock, in parts or in total, and whether it has run out.
 /// </summary>
-public class ExpireTimer
+public struct ExpireTimer
 {
     DateTime expireAt = DateTime.UtcNow;
 

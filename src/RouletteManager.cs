@@ -10,7 +10,7 @@ public class RouletteManager : Singleton<RouletteManager>
 
     public int rouletteIndex { get; private set; }
     public int freeRouletteCount { get; private set; }
-    public ExpireTimer remainTime { get; private set; }
+    public ExpireTimer remainTime;
     public Roulette.RouletteEventData eventData { get; private set; }
 
     /// <summary>

@@ -1014,8 +1014,6 @@ namespace Net
             {
                 halloffameMgr.Clear();
                 halloffameMgr.Weekly = reader.ReadInt32();
-                if (halloffameMgr.WekklyRankExpireTime == null)
-                    halloffameMgr.WekklyRankExpireTime = new ExpireTimer();
                 halloffameMgr.WekklyRankExpireTime.Active(reader.ReadInt32());
 
                 int count = reader.ReadByte();

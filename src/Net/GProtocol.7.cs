@@ -1115,8 +1115,6 @@ namespace Net
                 BaseInfo info = homerunMgr.GetBaseInfo();
                 info.weeklyIndex = reader.ReadInt32();
                 info.freeTicketCount = reader.ReadInt32();
-                if (info.rankRemainTime == null)
-                    info.rankRemainTime = new ExpireTimer();
                 info.rankRemainTime.Active(reader.ReadInt32());
 
                 homerunMgr.ResetRecordInfo();

@@ -251,6 +251,26 @@ namespace Net
 		}
 		
 		/// <summary>
+		/// An all-star match resumes with the user's team away and the AI's home: each team's
+		/// all-star ID doubles as its user code, as when the match was first built.
+		/// </summary>
+		static void OnCorrectAllStarTeamInfo( int awayTeamID, int homeTeamID )
+		{
+			DataManager dataMgr = Singleton<SeasonManager>.Inst.matchDataMgr;
+			TeamInfo awayTeam = dataMgr.teamMgr.awayTeam;
+			TeamInfo homeTeam = dataMgr.teamMgr.homeTeam;
+			if( awayTeam != null ) {
+				awayTeam.bPlay = true;
+				awayTeam.userCode = awayTeamID;
+			}
+			if( homeTeam != null ) {
+				homeTeam.bPlay = false;
+				homeTeam.userCode = homeTeamID;
+			}
+			dataMgr.setInfo.isAllStar = true;
+		}
+		
+		/// <summary>
 		/// A deck is always exactly four IDs.
 		/// </summary>
 		static void OnRead_TEAMDECK( PacketRead reader, ref TeamDeck.IDs data )

@@ -10,7 +10,7 @@ namespace Game.Tests
         /// The first scene, started as the player starts it, runs its logo steps and loads the
         /// login scene through AppScene and the engine's scene loading.
         /// </summary>
-        [Fact(Skip = "LogoScene is not in the build yet: MainUI (MainBottomUI, MainTopUI, MessageBoxUI, MessageUI) reaches the match, item and club code that other parts still miss")]
+        [Fact]
         public void LogoSceneLeadsToLoginScene()
         {
             SceneManager.LoadScene("LogoScene");
