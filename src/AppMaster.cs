@@ -21,6 +21,9 @@ public static class AppMaster
         goMaster.AddComponent<g_AppManager>();
 
         AppString.Initialize();
+        // The volumes AppSound applies come from the sound group table.
+        Singleton<TableManager>.Inst.Register(Singleton<SoundGroupTBL>.Inst);
+        Singleton<TableManager>.Inst.Initialize();
         AppSound.Initialize(goMaster);
     }
 
