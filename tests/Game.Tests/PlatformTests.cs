@@ -1,20 +1,76 @@
+using Lorrotix.Platform;
+using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Game.Tests
 {
     public class PlatformTests
     {
+        /// <summary>
+        /// The login scene inits the sign-in SDK and logs in automatically (GPSDK.Login through the
+        /// device plugin); the plugin's didFinishedLogin reaches Authentication through GPListener,
+        /// which moves the login on past authentication with the guest signed in.
+        /// </summary>
+        [Fact]
+        public void LoginSceneSignsInTheGuest()
+        {
+            RunLoginSceneUntilSignedIn();
+
+            Assert.Equal(LoginSceneSeq.PatchComplete, LoginStep());
+            Assert.Equal(1000, LoginState.platformType);
+            GPUser user = GPSDK.getUser();
+            Assert.Equal("1000001", user.uid);
+            Assert.Equal("guest_1000001", user.platformUID);
+        }
+
+        /// <summary>
+        /// After signing in, a click on a shop element buys through the sign-in SDK and the store;
+        /// the store answers unpaid, so the login's billing handler grants no diamonds.
+        /// </summary>
         [Fact]
         public void PurchaseFromTheShopEndsUnpaid()
         {
-            Garlania.Result result = null;
-            string paidReceipt = null;
+            RunLoginSceneUntilSignedIn();
+            string billed = null;
+            GPListener.FinishedBilling loginHandler = GPListener.onFinishedBilling;
+            Assert.NotNull(loginHandler);
+            GPListener.onFinishedBilling = state => { billed = state; loginHandler(state); };
+            long cash = Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_CASH);
 
-            Singleton<GoodsManager>.Inst.Purchase("com.example.dia60", (r, receipt) => { result = r; paidReceipt = receipt; });
+            ElementShop element = new GameObject("ElementShop").AddComponent<ElementShop>();
+            element.OnClick_ShopElement();
 
-            Assert.NotNull(result);
-            Assert.False(result.IsSuccess());
-            Assert.Equal(string.Empty, paidReceipt);
+            Assert.NotNull(billed);
+            Assert.NotEqual("0", billed);
+            Assert.Equal(cash, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_CASH));
+        }
+
+        /// <summary>
+        /// The step the login scene's state machine is in.
+        /// </summary>
+        static LoginSceneSeq LoginStep()
+        {
+            LoginScene scene = Object.FindObjectOfType<LoginScene>();
+            var steps = (TStateManager<LoginSceneSeq>)typeof(LoginScene)
+                .GetField("loginStateMgr", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .GetValue(scene);
+            return steps.currentState;
+        }
+
+        /// <summary>
+        /// Starts the game as the player does and runs it until the login scene has left
+        /// authentication (or gives up).
+        /// </summary>
+        static void RunLoginSceneUntilSignedIn()
+        {
+            SceneManager.LoadScene("LogoScene");
+            for (int frame = 0; frame < 600; ++frame)
+            {
+                EngineLoop.RunFrame();
+                if (EngineLoop.sceneName == "LoginScene" && LoginSceneSeq.Authentication < LoginStep())
+                    break;
+            }
         }
     }
 }
