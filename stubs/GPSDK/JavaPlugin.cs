@@ -119,6 +119,20 @@ namespace com.gpsdk
             Garlania.IAP.IAP.Purchase(productID, (result, receipt) => Send("didFinishedBilling", result.code.ToString(CultureInfo.InvariantCulture)));
         }
 
+        /// <summary>
+        /// The SDK's own channel popup: this device has no account of another channel, so the
+        /// player can only close it, and nothing is called back.
+        /// </summary>
+        public static void javaShowLoginPopup()
+        {
+            Console.WriteLine("[GPSDK login popup] no other channel on this device");
+        }
+
+        public static void javaShowAccountInfo()
+        {
+            Console.WriteLine("[GPSDK account] " + (session.Length > 0 ? session : "not signed in"));
+        }
+
         public static void javaShowAlert(string message)
         {
             Console.WriteLine("[GPSDK alert] " + message);

@@ -40,6 +40,7 @@ namespace Game.Tests
 
             ElementShop element = new GameObject("ElementShop").AddComponent<ElementShop>();
             element.OnClick_ShopElement();
+            GPListener.onFinishedBilling = loginHandler;
 
             Assert.NotNull(billed);
             Assert.NotEqual("0", billed);
