@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using Match;
 
 namespace Game.Tests
 {
@@ -44,6 +45,53 @@ namespace Game.Tests
             Assert.InRange(ball.GetImpactLHDegree(), 0.1, descent);
             Assert.Equal(lr, ball.GetImpactLRDegree(), 1);
             Assert.False(ball.GetFenceCollision());
+        }
+
+        // Runners as the simulated games move them: the batter comes up, each runner is sent to a
+        // base, and at the turn's end each takes the base he was sent to; one sent home leaves.
+        // Only runners with every base behind them filled are forced.
+        [Fact]
+        public void AtTheTurnsEndRunnersTakeTheBasesTheyWereSentToAndTheForceFollows()
+        {
+            GameManager game = MatchSetup.Start();
+            try
+            {
+                AttackAIManager runners = game.playerMgr.runnerMgr;
+                Player[] b = game.attackTeam.batters;
+                void Up(Player batter, int toBase)
+                {
+                    batter.Initialize(E_PLAYER_POSITION.ePP_BATTER, false);
+                    runners.SetRunnerPlayer(batter);
+                    batter.aiAttack.SetTargetBase(toBase, true);
+                }
+
+                Up(b[0], 1);
+                runners.TurnEnd();
+                Assert.Equal(E_PLAYER_POSITION.ePP_RUNNER_1B, b[0].playerRole);
+                Assert.True(b[0].aiAttack.isForce);
+
+                Up(b[1], 1);                                // a single, first to third
+                b[0].aiAttack.SetTargetBase(3, true);
+                runners.TurnEnd();
+                Assert.Equal(E_PLAYER_POSITION.ePP_RUNNER_3B, b[0].playerRole);
+                Assert.Equal(E_PLAYER_POSITION.ePP_RUNNER_1B, b[1].playerRole);
+                Assert.False(b[0].aiAttack.isForce);        // second is empty
+                Assert.True(b[1].aiAttack.isForce);
+
+                Up(b[2], 2);                                // a double: third scores, first to third
+                b[0].aiAttack.SetTargetBase(4, true);
+                b[1].aiAttack.SetTargetBase(3, true);
+                runners.TurnEnd();
+                Assert.Null(runners.GetRunner(E_PLAYER_POSITION.ePP_RUNNER_1B));
+                Assert.Same(b[2].aiAttack, runners.GetRunner(E_PLAYER_POSITION.ePP_RUNNER_2B));
+                Assert.Same(b[1].aiAttack, runners.GetRunner(E_PLAYER_POSITION.ePP_RUNNER_3B));
+                Assert.Equal(2, runners.runnerCount);
+                Assert.False(b[1].aiAttack.isForce);
+            }
+            finally
+            {
+                Match.Instance.Destroy();
+            }
         }
     }
 }
