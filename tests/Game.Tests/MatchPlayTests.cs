@@ -7,44 +7,59 @@ namespace Game.Tests
 {
     public class MatchPlayTests
     {
-        // A batted ball's first flight: hit at 150 km/h, 30 degrees up, from 1 m over home plate
-        // toward right field (LR 20), with the batted ball's air resistance, on an open field.
+        // A hit at 150 km/h, 30 degrees up, from 1 m over home plate toward right field (LR 20), on
+        // the ball physics the fielding AI keeps (DefenseAIManager.Initialize), set up as
+        // BallManager.MakeHitBall sets it. The stadium's meshes are art: the field here is open.
         [Fact]
-        public void BattedBallFliesItsArcAndLandsWhereThePhysicsPutsIt()
+        public void AHitBallFliesItsArcThenHopsOnAlongItsLineEachHopShorterAndRollsToRest()
         {
             const float lh = 30f, lr = 20f, drag = 3f, startY = 1f;
-            var ball = new BallBounceItem();
-            ball.Initialize();
-            ball.SetMass(0.145f);
-            ball.SetLHDegree(lh);
-            ball.SetLRDegree(lr);
-            ball.SetRotate(Quaternion.Euler(0f, lr, 0f));
-            ball.SetStartPos(new Vector3(0f, startY, 0f));
-            ball.SetStartTime(0f);
+            MatchSetup.Start();
+            try
+            {
+                var ball = new GameObject("BallCalculator").AddComponent<BallPhysics>();
+                ball.Initialize();
+                ball.SetLRDegree(lr);
+                ball.SetRotation(Quaternion.Euler(0f, lr, 0f));
+                ball.SetMass(0.145f);
+                ball.SetLHDegree(lh);
+                ball.SetStartPos(new Vector3(0f, startY, 0f));
+                Assert.True(ball.AddForce(150f, false, false));
 
-            Assert.True(ball.AddForce(150f, false, false, 0, drag));
+                // Its first flight lands at 2 cm, slowed by the batted ball's air resistance.
+                double v = 150.0 / 3.6, g = 9.81, rad = lh * Math.PI / 180.0;
+                double vx = v * Math.Cos(rad), vy = v * Math.Sin(rad);
+                double t = (vy + Math.Sqrt(vy * vy + 2 * g * (startY - 0.02))) / g;
+                double dist = (2 * vx - drag * t) / 2 * t;
+                Assert.Equal(t, ball.GetImpactTime(0), 2);
+                Vector3 land = ball.GetImpactPosition(0);
+                Assert.Equal(dist * Math.Sin(lr * Math.PI / 180.0), land.x, 1);
+                Assert.Equal(dist * Math.Cos(lr * Math.PI / 180.0), land.z, 1);
+                Assert.True(ball.GetPosition((float)t / 2).y > startY);
 
-            double v = 150.0 / 3.6, g = 9.81, rad = lh * Math.PI / 180.0;
-            double vx = v * Math.Cos(rad), vy = v * Math.Sin(rad);
-            // lands at 2 cm: startY + vy t - g t^2 / 2 = 0.02
-            double t = (vy + Math.Sqrt(vy * vy + 2 * g * (startY - 0.02))) / g;
-            double dist = (2 * vx - drag * t) / 2 * t;
+                // Then it hops on along its line, each hop shorter and quicker than the one before.
+                Vector3 from = land;
+                float fromTime = ball.GetImpactTime(0), lastHop = float.MaxValue, lastTime = float.MaxValue;
+                for (int i = 1; i < PhysicsUtil.cfBallImpactCount; ++i)
+                {
+                    Vector3 to = ball.GetImpactPosition(i);
+                    float hop = Vector3.Distance(from, to), time = ball.GetImpactTime(i) - fromTime;
+                    Assert.InRange(hop, 0.01f, lastHop);
+                    Assert.InRange(time, 0.01f, lastTime);
+                    Assert.Equal(lr, Math.Atan2(to.x, to.z) * 180.0 / Math.PI, 1);
+                    from = to; fromTime = ball.GetImpactTime(i); lastHop = hop; lastTime = time;
+                }
 
-            Assert.Equal(t, ball.GetImpactTime(), 2);
-            Assert.Equal(t, ball.GetEndTime(), 2);
-            Vector3 land = ball.GetImpactPos();
-            Assert.Equal(dist * Math.Sin(lr * Math.PI / 180.0), land.x, 1);
-            Assert.Equal(dist * Math.Cos(lr * Math.PI / 180.0), land.z, 1);
-            Assert.Equal(0.02, land.y, 2);
-
-            // Halfway there it is at the top of its arc's curve, above both ends.
-            Vector3 mid = ball.CalcPosition((float)t / 2);
-            Assert.True(mid.y > startY);
-            // It comes off the grass rising, flatter than it came down, in its own line.
-            double descent = Math.Atan2(g * t - vy, vx - drag * t) * 180.0 / Math.PI;
-            Assert.InRange(ball.GetImpactLHDegree(), 0.1, descent);
-            Assert.Equal(lr, ball.GetImpactLRDegree(), 1);
-            Assert.False(ball.GetFenceCollision());
+                // And rolls on along it to rest.
+                Vector3 rest = ball.GetPosition(ball.GetLiveTime());
+                Assert.True(rest.magnitude > from.magnitude);
+                Assert.Equal(lr, Math.Atan2(rest.x, rest.z) * 180.0 / Math.PI, 1);
+                Assert.Equal(rest, ball.GetPosition(ball.GetLiveTime() + 1f));
+            }
+            finally
+            {
+                MatchSetup.Stop();
+            }
         }
 
         // Runners as the simulated games move them: the batter comes up, each runner is sent to a
@@ -90,7 +105,7 @@ namespace Game.Tests
             }
             finally
             {
-                Match.Instance.Destroy();
+                MatchSetup.Stop();
             }
         }
     }

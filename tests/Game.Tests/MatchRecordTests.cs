@@ -31,7 +31,7 @@ namespace Game.Tests
 
         public static GameManager Start()
         {
-            AppTables.Initialize();
+            AppData.Initialize();
             var data = new DataManager(GameMode.Season);
             data.Initialize();
             data.teamMgr.AddTeam(Side(FieldType.Away, 1));
@@ -41,12 +41,18 @@ namespace Game.Tests
             GameRecorder.OnGameStart();
             return Match.Instance.gameMgr;
         }
+
+        public static void Stop()
+        {
+            Match.Instance.Destroy();
+            AppData.Destroy();
+        }
     }
 
     public class MatchRecordTests : IDisposable
     {
         readonly GameManager game = MatchSetup.Start();
-        public void Dispose() { Match.Instance.Destroy(); }
+        public void Dispose() { MatchSetup.Stop(); }
 
         static void Bat(Player batter, Player pitcher, Action<Player> play)
         {
