@@ -64,7 +64,7 @@ public class PRCardFrontGroupUI : UIBase
 	public void SetCardFrontInfo(int playerUID, int enchant)
 	{
 		// The card is always built from the ID and enchant and never looked up by instance.
-		PlayerBase player = PlayerFactory.BuildNewCard(playerUID, enchant);
+		PlayerBase player = PlayerFactory.BuildNewCard(playerUID, enchant, 0);
 		if(player == null)
 		{
 			Debug.LogWarning("!---PLAYERBASE NULL---!");

@@ -120,7 +120,7 @@ public class SeasonPlayerRecordListItem : UIBase
         // substitutes show "-".
         UIUtil.SetLabel(label_Idx, (order <= 1) ? no.ToString() : "-");
 
-        PlayerBase player = PlayerFactory.BuildNewCard(pID, enchant);
+        PlayerBase player = PlayerFactory.BuildNewCard(pID, enchant, 0);
         // BuildNewCard may return null, in which case the name, year, position and enchant labels
         // keep their previous values.
         if ( player != null &&  null != uiPlayer )

@@ -45,7 +45,7 @@ public static class TeamFactory
             PlayerData playerData = pitcherID <= 0 ? null : PlayerTBL.GetData(pitcherID);
             if (playerData == null) continue;
 
-            PlayerBase player = PlayerFactory.BuildNewCard(pitcherID, enchant);
+            PlayerBase player = PlayerFactory.BuildNewCard(pitcherID, enchant, 0);
             if (player == null) continue;
 
             player.pitcherIndex = i;
@@ -67,7 +67,7 @@ public static class TeamFactory
             PlayerData playerData = batterID <= 0 ? null : PlayerTBL.GetData(batterID);
             if (playerData != null)
             {
-                PlayerBase player = PlayerFactory.BuildNewCard(batterID, enchant);
+                PlayerBase player = PlayerFactory.BuildNewCard(batterID, enchant, 0);
                 if (player != null)
                 {
                     player.batterIndex = i;
@@ -190,7 +190,7 @@ public static class TeamFactory
             }
             else
             {
-                player = PlayerFactory.BuildNewCard(info.playerID, enchant);
+                player = PlayerFactory.BuildNewCard(info.playerID, enchant, 0);
                 Season.Utility.ApplyAIPlayerStat(player, level);
             }
 
