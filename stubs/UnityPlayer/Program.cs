@@ -2,9 +2,10 @@
 // Loads the first scene (LogoScene, or the scene named by the first argument) and runs frames,
 // reading commands from standard input, one a line:
 //   frames N                  run N frames
-//   send PATH METHOD [ARG]    SendMessage to the object at PATH (e.g. LogoScene/Button)
+//   send PATH METHOD [ARG]    SendMessage to the object at PATH (e.g. LogoScene/Button; names may hold spaces)
 //   input PATH TEXT           set the text of the input field (UIInput) at PATH
 //   dump [PATH]               print the live hierarchy under PATH, with the text its labels show
+//                             and the state of its toggles
 //   quit                      stop (so does the end of the input)
 using System;
 using System.Linq;
@@ -106,24 +107,31 @@ static class Program
 
     static void Send(string rest)
     {
-        string[] parts = rest.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
-        if (parts.Length < 2)
+        string[] words = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length < 2)
         {
             Console.WriteLine("usage: send PATH METHOD [ARG]");
             return;
         }
-        GameObject go = Find(parts[0]);
+        // Names may hold spaces (e.g. a list item named after its stadium): the path is the
+        // longest run of leading words that names an object.
+        int k = words.Length - 1;
+        while (k > 1 && EngineLoop.FindPath(string.Join(" ", words, 0, k), true) == null)
+        {
+            k--;
+        }
+        GameObject go = Find(string.Join(" ", words, 0, k));
         if (go == null)
         {
             return;
         }
-        if (parts.Length > 2)
+        if (words.Length > k + 1)
         {
-            go.SendMessage(parts[1], parts[2]);
+            go.SendMessage(words[k], string.Join(" ", words, k + 1, words.Length - k - 1));
         }
         else
         {
-            go.SendMessage(parts[1]);
+            go.SendMessage(words[k]);
         }
     }
 
@@ -169,8 +177,8 @@ static class Program
         }
     }
 
-    // Each object: its name, (inactive) when it is, its components, and the text its labels
-    // show (a component with a string `text` property).
+    // Each object: its name, (inactive) when it is, its components, the text its labels show (a
+    // component with a string `text` property) and the state of its toggles (a bool `value`).
     static void Dump(GameObject go, int depth)
     {
         StringBuilder sb = new StringBuilder();
@@ -190,6 +198,11 @@ static class Program
             if (text != null && text.PropertyType == typeof(string) && text.CanRead && text.GetIndexParameters().Length == 0)
             {
                 sb.Append(" \"").Append(text.GetValue(c)).Append('"');
+            }
+            PropertyInfo value = c.GetType().GetProperty("value", BindingFlags.Public | BindingFlags.Instance);
+            if (value != null && value.PropertyType == typeof(bool) && value.CanRead && value.GetIndexParameters().Length == 0)
+            {
+                sb.Append(' ').Append(c.GetType().Name).Append('=').Append(value.GetValue(c));
             }
         }
         Console.WriteLine(sb.ToString());
