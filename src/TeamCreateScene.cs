@@ -65,7 +65,7 @@ public class TeamCreateScene : MonoBehaviour, IScene {
 		sceneProtocol.Initialize(this);
 		// The opening step comes from the app's stored sub-scene index, cast straight to this
 		// enum, so that index must be a valid Type.
-		StateChange((TeamCreateSubScene.Type)Singleton<AppScene>.Inst.subSceneType);
+		this.sceneMgr.ChangeState((TeamCreateSubScene.Type)Singleton<AppScene>.Inst.subSceneType, true);
 
 		return true;
 	}
