@@ -1,8 +1,8 @@
 extern alias server;
 
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using Xunit;
 using StandInServer = server::GameServer.StandInServer;
 using ServerKind = server::GameServer.ServerKind;
@@ -12,62 +12,64 @@ namespace Game.Tests
     public class NetworkTests
     {
         /// <summary>
-        /// The account login and team creation over loopback against the stand-in server: an
-        /// encrypted request out through PacketWriter, the replies back through the callback on
-        /// NetworkManager.Update, read with PacketRead.
+        /// The account login and team creation over loopback against the stand-in server, joined
+        /// as the program joins them: the network set up as LoginScene does, the requests sent by
+        /// GProtocol and TeamCreateSceneProtocol, the replies handed on NetworkManager.Update to the
+        /// login and team-create scene protocols, which read the load packets into the game's data.
         /// </summary>
         [Fact]
-        public void LoginThenTeamCreateBringsTheLoadPackets()
+        public void LoginThenTeamCreateLoadsTheTeam()
         {
-            // Both ends take the packet key from the settings (server_config).
-            AppNetwork app = new AppNetwork();
-            Assert.False(string.IsNullOrEmpty(app.packetKey));
-            using (StandInServer stand = new StandInServer(app.packetKey, null) { log = null })
+            AppNetwork app = Singleton<AppNetwork>.Inst;
+            NetworkManager net = Singleton<NetworkManager>.Inst;
+            var log = new StringWriter();
+            using (StandInServer stand = new StandInServer(app.packetKey, null) { log = log })
             {
-                int port = stand.Listen(ServerKind.Game, 0);
-                NetworkManager net = new NetworkManager();
                 net.Initialize(app);
-                net.UpdateAddress(SERVER_TYPE.GSERVER, "127.0.0.1", (ushort)port);
-
-                var got = new List<PROTOCOL_TYPE>();
-                byte loginCode = 255;
-                string teamName = null;
-                net.CallBackRecv((type, reader) =>
-                {
-                    got.Add(type);
-                    if (type == PROTOCOL_TYPE.A_GAMEACCOUNT_LOGIN) loginCode = reader.ReadByte();
-                    if (type == PROTOCOL_TYPE.E_LOAD_GAMEINFO) { reader.ReadByte(); teamName = reader.ReadString(); }
-                });
-
+                net.UpdateAddress(SERVER_TYPE.GSERVER, "127.0.0.1", (ushort)stand.Listen(ServerKind.Game, 0));
+                Singleton<ClubManager>.Inst.Initialize();
+                Net.GServer.OnLogin(false);
+                Net.GServer.OnLoadDataCount(0);
+                var got = new System.Collections.Generic.List<PROTOCOL_TYPE>();
+                LoginSceneProtocol login = new LoginSceneProtocol();
+                net.CallBackRecv((type, reader) => { got.Add(type); login.OnRecvMessage(type, reader); });
                 bool? connected = null;
-                net.ConnectToServerEx(result => connected = result.bResult, SERVER_TYPE.GSERVER);
-                PacketWriter login = net.PacketEx(PROTOCOL_TYPE.R_GAMEACCOUNT_LOGIN, PACKET_ENCRYPT_TYPE.pET_AES);
-                login.SerializeA("user");
-                Assert.True(login.SendPacketEx());
-                Pump(net, () => got.Count == 1);
+                net.ConnectToServerEx(r => connected = r.bResult, SERVER_TYPE.GSERVER);
+                Pump(net, () => connected != null);
                 Assert.True(connected);
-                Assert.Equal(1, loginCode);   // logged in, no team yet: no load packets follow
 
-                PacketWriter create = net.PacketEx(PROTOCOL_TYPE.R_TEAM_CREATE2, PACKET_ENCRYPT_TYPE.pET_AES);
-                create.Serialize("Tigers");
-                create.Serialize((byte)3);
-                Assert.True(create.SendPacketEx(false));
-                Pump(net, () => got.Count == 6);
-                Assert.Equal(new[] { PROTOCOL_TYPE.A_GAMEACCOUNT_LOGIN, PROTOCOL_TYPE.A_TEAM_CREATE, PROTOCOL_TYPE.E_LOAD_GAMEINFO,
-                    PROTOCOL_TYPE.E_LOAD_CARDINFO, PROTOCOL_TYPE.E_LOAD_ITEMINFO, PROTOCOL_TYPE.E_LOAD_CLUBINFO }, got);
-                Assert.Equal("Tigers", teamName);
+                // No team yet: the login answers 1 and no load packets follow.
+                Assert.True(Login().isOK);
+                Pump(net, () => got.Contains(PROTOCOL_TYPE.A_GAMEACCOUNT_LOGIN));
+                Assert.True(Net.GServer.isLogin);
+                Assert.Equal(0, Net.GServer.loadDataCount);
 
-                // With the team made, the next login gets code 0 and the load packets.
-                got.Clear();
-                login = net.PacketEx(PROTOCOL_TYPE.R_GAMEACCOUNT_LOGIN, PACKET_ENCRYPT_TYPE.pET_AES);
-                login.SerializeA("user");
-                Assert.True(login.SendPacketEx(false));
-                Pump(net, () => got.Count == 5);
-                Assert.Equal(0, loginCode);
+                // As TeamCreateScene's protocol takes over: logged out until the load packets.
+                TeamCreateSceneProtocol create = new TeamCreateSceneProtocol();
+                Net.GServer.OnLogin(false);
+                net.CallBackRecv(create.OnRecvMessage);
+                Assert.Equal(0, create.OnSend_R_TEAM_CREATE2("Tigers", 3, 1, 0, 0, 0));
+                Pump(net, () => Net.GServer.isLogin);
+                Assert.Equal("Tigers", Singleton<UserBase>.Inst.TeamName);
+                Assert.Equal(3, Singleton<UserBase>.Inst.TeamNo);
+                Assert.False(Singleton<ClubManager>.Inst.isJoin);
+
+                // With the team made, the next login brings the load packets again.
+                net.CallBackRecv(login.OnRecvMessage);
+                Net.GServer.OnLogin(false);
+                Net.GServer.OnLoadDataCount(0);
+                Assert.True(Login().isOK);
+                Pump(net, () => Net.GServer.isLogin);
+                Assert.True(4 <= Net.GServer.loadDataCount);
                 net.Disconnect(SERVER_TYPE.GSERVER);
                 Assert.False(net.IsConnected(SERVER_TYPE.GSERVER));
-                Assert.False(net.PacketEx(PROTOCOL_TYPE.R_TEAMNAME_CHECK).SendPacketEx(false));
             }
+            Assert.Contains("team 3 \"Tigers\" created", log.ToString());
+        }
+
+        static Net.Result Login()
+        {
+            return Net.GProtocol.OnSend_R_GAMEACCOUNT_LOGIN("guest_1000001", "token", "1000001", "1.0.0", 0, string.Empty, "device", 0, 1, true, DateTime.Now.ToOADate());
         }
 
         static void Pump(NetworkManager net, Func<bool> done)
