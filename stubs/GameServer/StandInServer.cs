@@ -31,6 +31,7 @@ namespace GameServer
         byte teamNo;
         string teamName;
         int gamePort;
+        int clubPort;
 
         public TextWriter log = Console.Out;
 
@@ -51,6 +52,8 @@ namespace GameServer
             port = ((IPEndPoint)listener.LocalEndpoint).Port;
             if (kind == ServerKind.Game)
                 gamePort = port;
+            if (kind == ServerKind.Club)
+                clubPort = port;
             Thread thread = new Thread(() => Accept(kind, listener)) { IsBackground = true, Name = kind + " accept" };
             thread.Start();
             Log("{0} server listening on 127.0.0.1:{1}", kind, port);
@@ -132,7 +135,7 @@ namespace GameServer
                 return;
             }
 
-            byte[] answer = FromFile(reply) ?? Zeros(1);
+            byte[] answer = FromFile(reply) ?? (reply == "A_CLUB_CONNECT" ? AddressReply(clubPort) : Zeros(1));
             Send(kind, codes, reply, answer, stream);
             if (reply == "A_TEAM_CREATE" && answer[0] == 0)
             {
@@ -158,6 +161,18 @@ namespace GameServer
             WriteText(bw, "127.0.0.1", Encoding.Unicode);
             bw.Write((ushort)gamePort);
             WriteText(bw, string.Empty, Encoding.UTF8);
+            bw.Write(new byte[ZeroPadding]);
+            return ms.ToArray();
+        }
+
+        /// <summary>Code 0, then the address of this stand-in's server at port (A_CLUB_CONNECT).</summary>
+        static byte[] AddressReply(int port)
+        {
+            MemoryStream ms = new MemoryStream();
+            BinaryWriter bw = new BinaryWriter(ms);
+            bw.Write((byte)0);
+            WriteText(bw, "127.0.0.1", Encoding.Unicode);
+            bw.Write((ushort)port);
             bw.Write(new byte[ZeroPadding]);
             return ms.ToArray();
         }
