@@ -91,6 +91,7 @@ public class UIManager : UIBase
             GameObjectUtil.AttachObjectEx(goParent, ui.gameObject, true);
 
         bases[index] = ui;
+        ui.SetStatic(true);
         ui.Init();
         ui.SetActive(active);
         return ui;
@@ -117,7 +118,8 @@ public class UIManager : UIBase
     }
 
     /// <summary>
-    /// Creates the screen from its resource into the slot, hidden until it is shown.
+    /// Creates the screen from its resource into the slot, hidden until it is shown. Screens
+    /// placed by Add and AddByMake are the fixed ones: static, kept across MainUI.CleanUIs.
     /// </summary>
     public T AddByMake<T>(int index, UIResc resc) where T : UIBase
     {
@@ -126,7 +128,10 @@ public class UIManager : UIBase
 
         T ui = MakeUI<T>(gameObject, resc, false);
         if (null != ui)
+        {
             bases[index] = ui;
+            ui.SetStatic(true);
+        }
         return ui;
     }
 

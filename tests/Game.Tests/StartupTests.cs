@@ -14,6 +14,8 @@ namespace Game.Tests
         public void LogoSceneLeadsToLoginScene()
         {
             SceneManager.LoadScene("LogoScene");
+            EngineLoop.RunFrame();
+            Assert.Equal("LogoScene", EngineLoop.sceneName);
             for (int frame = 0; frame < 300 && EngineLoop.sceneName != "LoginScene"; ++frame)
                 EngineLoop.RunFrame();
 
