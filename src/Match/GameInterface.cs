@@ -194,6 +194,7 @@ namespace Match
 
 			gameInfo.hitRatio = gameMgr.ballMgr.pitchRatio;
 			gameMgr.playerMgr.OnSwing(gameInfo.hitIndicatorPos);
+			gameMgr.playerMgr.Pre_Calculate_Defense();
 			gameMgr.OnSwing();
 			matchProtocol.OnSend_N_MATCH_SWING();
 		}
@@ -207,6 +208,7 @@ namespace Match
 
 			gameInfo.hitRatio = gameMgr.ballMgr.pitchRatio;
 			gameMgr.playerMgr.OnBunt();
+			gameMgr.playerMgr.Pre_Calculate_Defense(true);
 			gameMgr.OnBunt();
 			matchProtocol.OnSend_N_MATCH_SWING();
 		}
