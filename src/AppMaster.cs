@@ -9,7 +9,7 @@ public static class AppMaster
 
     /// <summary>
     /// Sets up, once, what lives for the whole run: the persistent object that takes the back key
-    /// (g_AppManager), the app's own strings and its sounds.
+    /// (g_AppManager), the app's own strings and its sounds, and the managers of the game modes.
     /// </summary>
     public static void Initialize()
     {
@@ -22,6 +22,13 @@ public static class AppMaster
 
         AppString.Initialize();
         AppSound.Initialize(goMaster);
+        Singleton<SeasonManager>.Inst.Initialize();
+        Singleton<AuctionManager>.Inst.Initialize();
+        Singleton<ScoutManager>.Inst.Initialize();
+        Singleton<VersusManager>.Inst.Initialize();
+        Singleton<TurnVersusManager>.Inst.Initialize();
+        Singleton<HomerunManager>.Inst.Initialize();
+        Singleton<GoodsManager>.Inst.Initialize();
     }
 
     /// <summary>

@@ -177,7 +177,7 @@ public class ClubScene : MonoBehaviour, IScene
             subType = clubMgr.isJoin ? ClubSubScene.Type.Main : ClubSubScene.Type.Search;
             break;
         }
-        sceneMgr.Change(subType);
+        sceneMgr.Change(subType, true);
         
         return true;
     }

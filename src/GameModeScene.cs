@@ -89,11 +89,11 @@ public class GameModeScene : MonoBehaviour, IScene
 			break;
 		case GameModeSelectUI.BTN.VersusSimul:
 			Singleton<VersusManager>.Inst.OnStatus(Versus.eStatus.None);
-			AppScene.Load(SceneType.VersusScene, (int)Versus.eModeType.Simulation);
+			AppScene.Load(SceneType.VersusScene, (int)VersusSubScene.Type.VersusSimul);
 			break;
 		case GameModeSelectUI.BTN.VersusAction:
 			Singleton<VersusManager>.Inst.OnStatus(Versus.eStatus.None);
-			AppScene.Load(SceneType.VersusScene, (int)Versus.eModeType.Action);
+			AppScene.Load(SceneType.VersusScene, (int)VersusSubScene.Type.VersusAction);
 			break;
 		case GameModeSelectUI.BTN.TurnVersus:
 			AppScene.Load(SceneType.TurnVersusScene, 0);

@@ -8,9 +8,9 @@ using UnityEngine;
 /// </summary>
 public class GameObjectPool : MonoBehaviour
 {
-    GameObject prefab;
-    int initCount;
-    int addCount;
+    [SerializeField] GameObject prefab;
+    [SerializeField] int initCount;
+    [SerializeField] int addCount = 1;
 
     List<GameObject> free = new List<GameObject>();
     List<GameObject> used = new List<GameObject>();

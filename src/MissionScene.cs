@@ -50,7 +50,7 @@ public class MissionScene : MonoBehaviour, IScene
         sceneProtocol = new MissionSceneProtocol();
         sceneProtocol.Initialize(this);
 
-        StateChange((MissionSubScene.Type)Singleton<AppScene>.Inst.subSceneType);
+        sceneMgr.Change((MissionSubScene.Type)Singleton<AppScene>.Inst.subSceneType, true);
         // Cleared every time the scene opens, so Hall of Fame data is fetched again.
         HallofFameManager.Inst.Clear();
         return true;

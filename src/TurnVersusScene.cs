@@ -67,7 +67,7 @@ public class TurnVersusScene : MonoBehaviour, IScene
         MainTopUI.Active(true, -1);
         // Opens whichever sub-scene AppScene last recorded, so a return from gameplay lands back
         // on the same screen.
-        StateChange((TurnVersusSubScene.Type)Singleton<AppScene>.Inst.subSceneType);
+        sceneMgr.Change((TurnVersusSubScene.Type)Singleton<AppScene>.Inst.subSceneType, true);
 
         return true;
     }

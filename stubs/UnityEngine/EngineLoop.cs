@@ -813,7 +813,7 @@ namespace UnityEngine
 
         // A component added to a placeholder gets, for each serialized field of type GameObject or
         // a Component that is still empty, a placeholder child named after the field holding that
-        // component. Arrays and lists stay empty.
+        // component. Arrays, lists and [Serializable] classes stay empty.
         static void FillPlaceholder(Component c, GameObject go)
         {
             if (go.m_placeholderDepth >= PlaceholderDepthMax)
@@ -823,10 +823,10 @@ namespace UnityEngine
             foreach (FieldInfo f in SerializedFields(c.GetType()))
             {
                 Type ft = f.FieldType;
-                if (f.GetValue(c) == null && (ft.IsArray || ft == typeof(string) || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))))
+                object empty = f.GetValue(c) == null ? SerializedEmpty(ft, 0) : null;
+                if (empty != null)
                 {
-                    // the serializer leaves no array, list or string null: they stay empty
-                    f.SetValue(c, ft.IsArray ? Array.CreateInstance(ft.GetElementType(), 0) : ft == typeof(string) ? "" : Activator.CreateInstance(ft));
+                    f.SetValue(c, empty);
                     continue;
                 }
                 bool isGo = ft == typeof(GameObject);
@@ -846,6 +846,41 @@ namespace UnityEngine
                 go.transform.m_children.Add(child.transform);
                 f.SetValue(c, isGo ? child : (object)child.GetComponent(ft));
             }
+        }
+
+        // The serializer leaves no array, list, string or [Serializable] class null: they stay
+        // empty (a class gets its own fields filled the same way).
+        static object SerializedEmpty(Type ft, int depth)
+        {
+            if (ft.IsArray)
+            {
+                return Array.CreateInstance(ft.GetElementType(), 0);
+            }
+            if (ft == typeof(string))
+            {
+                return "";
+            }
+            if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                return Activator.CreateInstance(ft);
+            }
+            if (!ft.IsClass || ft.IsAbstract || typeof(Object).IsAssignableFrom(ft) || typeof(Delegate).IsAssignableFrom(ft) || ft.IsGenericType
+                || !ft.IsDefined(typeof(SerializableAttribute), false) || depth >= PlaceholderDepthMax
+                || ft.Assembly == typeof(EngineLoop).Assembly || ft.Assembly == typeof(object).Assembly)
+            {
+                return null;
+            }
+            object value = ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(ft, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(ft);
+            foreach (FieldInfo f in SerializedFields(ft))
+            {
+                object empty = f.GetValue(value) == null ? SerializedEmpty(f.FieldType, depth + 1) : null;
+                if (empty != null)
+                {
+                    f.SetValue(value, empty);
+                }
+            }
+            return value;
         }
 
         static FieldInfo[] SerializedFields(Type type)
