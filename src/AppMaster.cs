@@ -33,15 +33,15 @@ public static class AppMaster
 
     /// <summary>
     /// The back key: the open screens that close on back are closed first; when none is, the
-    /// current scene handles it.
+    /// current scene handles it, and a scene that does not returns to the last scene.
     /// </summary>
     public static void OnBack()
     {
         if (null != UIManager.uiMainMgr && UIManager.uiMainMgr.ShutsAll())
             return;
 
-        if (null != AppScene.scene)
-            AppScene.scene.OnBack();
+        if (null != AppScene.scene && !AppScene.scene.OnBack())
+            AppScene.Back();
     }
 
     /// <summary>

@@ -117,7 +117,8 @@ public class UIManager : UIBase
     }
 
     /// <summary>
-    /// Creates the screen from its resource into the slot, hidden until it is shown.
+    /// Creates the screen from its resource into the slot, hidden until it is shown. It stays for
+    /// the whole run: CleanUIs keeps it.
     /// </summary>
     public T AddByMake<T>(int index, UIResc resc) where T : UIBase
     {
@@ -126,7 +127,10 @@ public class UIManager : UIBase
 
         T ui = MakeUI<T>(gameObject, resc, false);
         if (null != ui)
+        {
             bases[index] = ui;
+            ui.SetStatic(true);
+        }
         return ui;
     }
 

@@ -813,28 +813,46 @@ namespace UnityEngine
 
         // A component added to a placeholder gets, for each serialized field of type GameObject or
         // a Component that is still empty, a placeholder child named after the field holding that
-        // component. Arrays, lists and [Serializable] classes stay empty.
+        // component. Arrays, lists and strings stay empty; a [Serializable] class is made and its
+        // own fields filled the same way.
         static void FillPlaceholder(Component c, GameObject go)
         {
             if (go.m_placeholderDepth >= PlaceholderDepthMax)
             {
                 return;
             }
-            foreach (FieldInfo f in SerializedFields(c.GetType()))
+            FillFields(c, go, 0);
+        }
+
+        static void FillFields(object target, GameObject go, int depth)
+        {
+            foreach (FieldInfo f in SerializedFields(target.GetType()))
             {
-                Type ft = f.FieldType;
-                object empty = f.GetValue(c) == null ? SerializedEmpty(ft, 0) : null;
-                if (empty != null)
+                object value = f.GetValue(target);
+                if (value is Object existing ? existing : value != null)
                 {
-                    f.SetValue(c, empty);
+                    continue;
+                }
+                Type ft = f.FieldType;
+                if (ft.IsArray || ft == typeof(string) || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)))
+                {
+                    // the serializer leaves no array, list or string null: they stay empty
+                    f.SetValue(target, ft.IsArray ? Array.CreateInstance(ft.GetElementType(), 0) : ft == typeof(string) ? "" : Activator.CreateInstance(ft));
+                    continue;
+                }
+                if (IsSerializableClass(ft))
+                {
+                    if (depth < PlaceholderDepthMax)
+                    {
+                        object made = ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                            ? Activator.CreateInstance(ft, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(ft);
+                        FillFields(made, go, depth + 1);
+                        f.SetValue(target, made);
+                    }
                     continue;
                 }
                 bool isGo = ft == typeof(GameObject);
                 if (!isGo && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract))
-                {
-                    continue;
-                }
-                if (f.GetValue(c) is Object existing && existing)
                 {
                     continue;
                 }
@@ -844,43 +862,16 @@ namespace UnityEngine
                 RemoveRoot(child);
                 child.transform.m_parent = go.transform;
                 go.transform.m_children.Add(child.transform);
-                f.SetValue(c, isGo ? child : (object)child.GetComponent(ft));
+                f.SetValue(target, isGo ? child : (object)child.GetComponent(ft));
             }
         }
 
-        // The serializer leaves no array, list, string or [Serializable] class null: they stay
-        // empty (a class gets its own fields filled the same way).
-        static object SerializedEmpty(Type ft, int depth)
+        // A class of the game's own marked [Serializable] (not an engine object or a delegate).
+        static bool IsSerializableClass(Type ft)
         {
-            if (ft.IsArray)
-            {
-                return Array.CreateInstance(ft.GetElementType(), 0);
-            }
-            if (ft == typeof(string))
-            {
-                return "";
-            }
-            if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
-            {
-                return Activator.CreateInstance(ft);
-            }
-            if (!ft.IsClass || ft.IsAbstract || typeof(Object).IsAssignableFrom(ft) || typeof(Delegate).IsAssignableFrom(ft) || ft.IsGenericType
-                || !ft.IsDefined(typeof(SerializableAttribute), false) || depth >= PlaceholderDepthMax
-                || ft.Assembly == typeof(EngineLoop).Assembly || ft.Assembly == typeof(object).Assembly)
-            {
-                return null;
-            }
-            object value = ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
-                ? Activator.CreateInstance(ft, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(ft);
-            foreach (FieldInfo f in SerializedFields(ft))
-            {
-                object empty = f.GetValue(value) == null ? SerializedEmpty(f.FieldType, depth + 1) : null;
-                if (empty != null)
-                {
-                    f.SetValue(value, empty);
-                }
-            }
-            return value;
+            return ft.IsClass && !ft.IsAbstract && !ft.IsGenericType && ft.IsDefined(typeof(SerializableAttribute), false)
+                && !typeof(Object).IsAssignableFrom(ft) && !typeof(Delegate).IsAssignableFrom(ft)
+                && ft.Assembly != typeof(EngineLoop).Assembly && ft.Assembly != typeof(object).Assembly;
         }
 
         static FieldInfo[] SerializedFields(Type type)
