@@ -53,6 +53,8 @@ public class MissionScene : MonoBehaviour, IScene
         sceneMgr.Change((MissionSubScene.Type)Singleton<AppScene>.Inst.subSceneType, true);
         // Cleared every time the scene opens, so Hall of Fame data is fetched again.
         HallofFameManager.Inst.Clear();
+        // The achievements of the table, whose progress the achievement info reply then applies.
+        Singleton<AchievementManager>.Inst.InitAchievementList();
         return true;
     }
 
