@@ -29,6 +29,7 @@ public static class AppMaster
         Singleton<TurnVersusManager>.Inst.Initialize();
         Singleton<HomerunManager>.Inst.Initialize();
         Singleton<GoodsManager>.Inst.Initialize();
+        Singleton<PlayerPieceManager>.Inst.Initialize();
     }
 
     /// <summary>
