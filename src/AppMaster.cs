@@ -9,7 +9,7 @@ public static class AppMaster
 
     /// <summary>
     /// Sets up, once, what lives for the whole run: the persistent object that takes the back key
-    /// (g_AppManager), the app's own strings and its sounds.
+    /// (g_AppManager), the app's own strings and its sounds, and the managers of the game modes.
     /// </summary>
     public static void Initialize()
     {
@@ -25,19 +25,27 @@ public static class AppMaster
         Singleton<TableManager>.Inst.Register(Singleton<SoundGroupTBL>.Inst);
         Singleton<TableManager>.Inst.Initialize();
         AppSound.Initialize(goMaster);
+        Singleton<SeasonManager>.Inst.Initialize();
+        Singleton<AuctionManager>.Inst.Initialize();
+        Singleton<ScoutManager>.Inst.Initialize();
+        Singleton<VersusManager>.Inst.Initialize();
+        Singleton<TurnVersusManager>.Inst.Initialize();
+        Singleton<HomerunManager>.Inst.Initialize();
+        Singleton<GoodsManager>.Inst.Initialize();
+        Singleton<PlayerPieceManager>.Inst.Initialize();
     }
 
     /// <summary>
     /// The back key: the open screens that close on back are closed first; when none is, the
-    /// current scene handles it.
+    /// current scene handles it, and a scene that does not returns to the last scene.
     /// </summary>
     public static void OnBack()
     {
         if (null != UIManager.uiMainMgr && UIManager.uiMainMgr.ShutsAll())
             return;
 
-        if (null != AppScene.scene)
-            AppScene.scene.OnBack();
+        if (null != AppScene.scene && !AppScene.scene.OnBack())
+            AppScene.Back();
     }
 
     /// <summary>
