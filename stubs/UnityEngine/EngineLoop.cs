@@ -834,6 +834,17 @@ namespace UnityEngine
                     continue;
                 }
                 Type ft = f.FieldType;
+                if (ft.IsArray && IsPlaceable(ft.GetElementType()))
+                {
+                    // an array of objects gets UNITY_PLACEHOLDER_ARRAY placeholders (none unless set)
+                    Array items = Array.CreateInstance(ft.GetElementType(), PlaceholderArrayLength);
+                    for (int i = 0; i < items.Length; ++i)
+                    {
+                        items.SetValue(PlaceholderChild(go, f.Name + "[" + i + "]", ft.GetElementType()), i);
+                    }
+                    f.SetValue(target, items);
+                    continue;
+                }
                 if (ft.IsArray || ft == typeof(string) || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)))
                 {
                     // the serializer leaves no array, list or string null: they stay empty
@@ -851,19 +862,31 @@ namespace UnityEngine
                     }
                     continue;
                 }
-                bool isGo = ft == typeof(GameObject);
-                if (!isGo && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract))
+                if (IsPlaceable(ft))
                 {
-                    continue;
+                    f.SetValue(target, PlaceholderChild(go, f.Name, ft));
                 }
-                GameObject child = new GameObject(f.Name, go.m_asset);
-                child.m_placeholder = true;
-                child.m_placeholderDepth = go.m_placeholderDepth + 1;
-                RemoveRoot(child);
-                child.transform.m_parent = go.transform;
-                go.transform.m_children.Add(child.transform);
-                f.SetValue(target, isGo ? child : (object)child.GetComponent(ft));
             }
+        }
+
+        static readonly int PlaceholderArrayLength =
+            int.TryParse(Environment.GetEnvironmentVariable("UNITY_PLACEHOLDER_ARRAY"), out int n) && n > 0 ? n : 0;
+
+        static bool IsPlaceable(Type ft)
+        {
+            return ft == typeof(GameObject) || (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract);
+        }
+
+        // A placeholder child of go, named name, as the object (or its component of type ft).
+        static object PlaceholderChild(GameObject go, string name, Type ft)
+        {
+            GameObject child = new GameObject(name, go.m_asset);
+            child.m_placeholder = true;
+            child.m_placeholderDepth = go.m_placeholderDepth + 1;
+            RemoveRoot(child);
+            child.transform.m_parent = go.transform;
+            go.transform.m_children.Add(child.transform);
+            return ft == typeof(GameObject) ? child : (object)child.GetComponent(ft);
         }
 
         // A class of the game's own marked [Serializable] (not an engine object or a delegate).
