@@ -34,7 +34,7 @@ static public class MainUI {
 
 
 		// 프레임워크 UI
-		ImageFxUI.main			= mgr.Add<ImageFxUI>((int)UI.ImageFx,	ImageFxUI.Create(8001));
+		ImageFxUI.main			= mgr.Add<ImageFxUI>((int)UI.ImageFx,	ImageFxUI.Create(8001), null, false);
 		MessageUI.main			= mgr.AddByMake<MessageUI>((int)UI.Message, new UIResc("Common/MessageUI"));
 		WaitingUI.main			= mgr.AddByMake<WaitingUI>((int)UI.Waiting, new UIResc("Common/WaitingUI"));
 

@@ -25,13 +25,16 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// After signing in, a click on a shop element buys through the sign-in SDK and the store;
-        /// the store answers unpaid, so the login's billing handler grants no diamonds.
+        /// After signing in, the shop opens (the store was connected at start-up), and a click on a
+        /// shop element buys through the sign-in SDK and the store; the store answers unpaid, so the
+        /// login's billing handler grants no diamonds.
         /// </summary>
         [Fact]
         public void PurchaseFromTheShopEndsUnpaid()
         {
             RunLoginSceneUntilSignedIn();
+            ShopPopUp.Open((int)GoodsCategory.Charge);
+            Assert.NotNull(ShopPopUp.Inst);
             string billed = null;
             GPListener.FinishedBilling loginHandler = GPListener.onFinishedBilling;
             Assert.NotNull(loginHandler);

@@ -7,6 +7,14 @@ namespace Garlania.IAP
     {
         private bool isInitialized;
 
+        /// <summary>
+        /// Made once at start-up (GoodsManager), so the store connects then; the shop opens once it has.
+        /// </summary>
+        public Iap()
+        {
+            Initialize(result => SetInitialiedIAP(result.IsSuccess()));
+        }
+
         public void Initialize(IAP.OnInitialize onInitialize)
         {
             IAP.Initialize(onInitialize);
