@@ -81,17 +81,20 @@ public class MessageBoxUI : UIBase
     }
 	
 	/// <summary>
-	/// Every Open overload ends here and returns the shared instance as it stands. Apply is not
-	/// called here, so the dialog's text, buttons and costs are not set by Open.
+	/// Every Open overload ends here: the shared box is filled through Apply and returned.
 	/// </summary>
 	public static MessageBoxUI Open( MsgType msgType, dgMsgInvoke onMsg, NotiType notiType = NotiType.Notification, string title = null, string contents = null, string ok = null, string cancel = null, long nCash = -1, long nGold = -1, long nMileage = -1)
     {
+        if (main != null)
+            main.Apply(msgType, onMsg, notiType, title, contents, ok, cancel, nCash, nGold, nMileage);
         return main;
     }
 
     public static MessageBoxUI Open( MsgType msgType, dgMsgInvoke onMsg, NotiType notiType = NotiType.Notification, int title = 0, int stringID = 0, int ok = 0, int cancel = 0, long nCash = -1, long nGold = -1, long nMileage = -1)
     {
-        return main;
+        // A string ID of 0 means none: the box's own default text is used.
+        return Open(msgType, onMsg, notiType, 0 == title ? null : Utility.GetString(title), 0 == stringID ? null : Utility.GetString(stringID),
+            0 == ok ? null : Utility.GetString(ok), 0 == cancel ? null : Utility.GetString(cancel), nCash, nGold, nMileage);
     }
 
     public static MessageBoxUI Open( MsgType msgType, string msg, dgMsgInvoke onMsg = null, NotiType notiType = NotiType.Notification, string title = null, string ok = null, string cancel = null, long nCash = -1, long nGold = -1, long nMileage = -1)
