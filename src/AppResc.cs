@@ -44,7 +44,7 @@ public static class AppResc
     public static UIResc fxAllStarIntro { get { return new UIResc("Effect/FxAllStarIntro"); } }
 
     // the screens' common sub-UIs
-    public const string prefab_TeamSelectUI = "TeamCreate/TeamSelectUI";
+    public const string prefab_TeamSelectUI = "TeamCreate/TeamSelectSceneUI_KBO";
     public const string prefab_GameModeSelect = "GameMode/GameModeSelectUI";
     public const string prefab_MissionSelect = "Mission/MissionLobbySelectUI";
     public const string prefab_PRLobbySelect = "PlayerRecruit/PlayerRecruitLobbySelectUI";

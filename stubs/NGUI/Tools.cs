@@ -9,6 +9,12 @@ public static class NGUITools
     public static T FindInParents<T>(GameObject go) where T : Component
     {
         if (go == null) return null;
+        // a parent that has one first, before a blank placeholder is handed a new one
+        for (Transform t = go.transform; t != null; t = t.parent)
+        {
+            T[] had = t.gameObject.GetComponents<T>();
+            if (had.Length > 0) return had[0];
+        }
         for (Transform t = go.transform; t != null; t = t.parent)
         {
             T comp = t.GetComponent<T>();

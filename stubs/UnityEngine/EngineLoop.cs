@@ -837,7 +837,7 @@ namespace UnityEngine
                 if (ft.IsArray && IsPlaceable(ft.GetElementType()))
                 {
                     // an array of objects gets UNITY_PLACEHOLDER_ARRAY placeholders (none unless set)
-                    Array items = Array.CreateInstance(ft.GetElementType(), PlaceholderArrayLength);
+                    Array items = Array.CreateInstance(ft.GetElementType(), PlaceholderArrayLength(f.Name));
                     for (int i = 0; i < items.Length; ++i)
                     {
                         items.SetValue(PlaceholderChild(go, f.Name + "[" + i + "]", ft.GetElementType()), i);
@@ -869,8 +869,21 @@ namespace UnityEngine
             }
         }
 
-        static readonly int PlaceholderArrayLength =
-            int.TryParse(Environment.GetEnvironmentVariable("UNITY_PLACEHOLDER_ARRAY"), out int n) && n > 0 ? n : 0;
+        // UNITY_PLACEHOLDER_ARRAY is N, optionally followed by FIELD=M entries for the arrays of
+        // that field name (e.g. "40,statItem=7")
+        static int PlaceholderArrayLength(string field)
+        {
+            int length = 0;
+            foreach (string part in (Environment.GetEnvironmentVariable("UNITY_PLACEHOLDER_ARRAY") ?? "").Split(','))
+            {
+                string[] kv = part.Trim().Split('=');
+                if (int.TryParse(kv[kv.Length - 1], out int n) && n > 0 && (kv.Length == 1 ? length == 0 : kv[0] == field))
+                {
+                    length = n;
+                }
+            }
+            return length;
+        }
 
         static bool IsPlaceable(Type ft)
         {

@@ -169,7 +169,9 @@ namespace UnityEngine
             }
             if (m_placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
             {
-                return AddComponent(type);
+                // a blank prefab (or its copy) carries the script it is named after, where that is a T
+                Type named = m_placeholderDepth == 0 ? EngineLoop.FindType(name.Replace("(Clone)", "")) : null;
+                return AddComponent(named != null && type.IsAssignableFrom(named) && !named.IsAbstract ? named : type);
             }
             return null;
         }
