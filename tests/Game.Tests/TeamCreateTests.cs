@@ -1,0 +1,102 @@
+extern alias server;
+
+using System;
+using System.Diagnostics;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+using StandInServer = server::GameServer.StandInServer;
+using ServerKind = server::GameServer.ServerKind;
+
+namespace Game.Tests
+{
+    public class TeamCreateTests
+    {
+        const string Root = "MainUI/TeamCreateSceneUI(Clone)/";
+
+        /// <summary>
+        /// A new team made as a user makes it, through TeamCreateScene's own screens and their
+        /// handlers (team, name, pitcher and batter, nation, confirm): the stand-in server makes
+        /// the team and the game goes on to the main menu.
+        /// </summary>
+        [Fact]
+        public void TeamMadeThroughItsScreensGoesOnToTheMainMenu()
+        {
+            AppNetwork app = Singleton<AppNetwork>.Inst;
+            NetworkManager net = Singleton<NetworkManager>.Inst;
+            var log = new StringWriter();
+            Environment.SetEnvironmentVariable("UNITY_PLACEHOLDER_ARRAY", "40,statItem=7,pitcherCardList=7,batterCardList=15");
+            using (StandInServer stand = new StandInServer(app.packetKey, null) { log = log })
+            {
+                try
+                {
+                    AppConfig.Setting();
+                    AppData.Initialize();
+                    Singleton<ClubManager>.Inst.Initialize();
+                    net.Initialize(app);
+                    net.UpdateAddress(SERVER_TYPE.GSERVER, "127.0.0.1", (ushort)stand.Listen(ServerKind.Game, 0));
+                    Net.GServer.OnLogin(false);
+                    bool? connected = null;
+                    net.ConnectToServerEx(r => connected = r.bResult, SERVER_TYPE.GSERVER);
+                    Run(net, () => connected != null);
+
+                    SceneManager.LoadScene("TeamCreateScene");
+                    Run(net, () => EngineLoop.FindPath(Root + "TeamSelectSceneUI_KBO(Clone)", true) != null);
+                    Send("TeamSelectSceneUI_KBO(Clone)", "OnKoreanLeague");
+                    Send("TeamSelectSceneUI_KBO(Clone)/grid/prefab", "OnClick");
+                    Send("TeamSelectSceneUI_KBO(Clone)/grid/prefab", "OnClick");
+
+                    EngineLoop.FindPath(Root + "TeamNameSelectSceneUI(Clone)/input", true).GetComponent<UIInput>().value = "Comets";
+                    Send("TeamNameSelectSceneUI(Clone)", "OnNext");
+                    Run(net, () => EngineLoop.FindPath(Root + "PlayerSelectSceneUI(Clone)", true) != null);
+                    Send("PlayerSelectSceneUI(Clone)", "OnClickPlayerCard", 10000010);
+                    Send("PlayerSelectSceneUI(Clone)", "OnNext");
+                    Send("PlayerSelectSceneUI(Clone)", "OnClickPlayerCard", 10000001);
+                    Send("PlayerSelectSceneUI(Clone)", "OnNext");
+
+                    Send("TeamNationSelectSceneUI(Clone)", "OnToggle_NA");
+                    Send("TeamNationSelectSceneUI(Clone)", "OnNext");
+                    Send("TeamCreateFinalSceneUI(Clone)", "OnNext");
+                    EngineLoop.FindPath("MainUI/MessageLogoBox(Clone)", true).SendMessage("OnOk");
+                    Run(net, () => EngineLoop.sceneName == "MainMenuScene");
+
+                    Assert.Equal("Comets", Singleton<UserBase>.Inst.TeamName);
+                    Assert.Equal(2, TeamCreateManager.Inst.nation);
+                    Assert.Equal(10000001, TeamCreateManager.Inst.BatterPlayer);
+                    Assert.Equal(10000010, TeamCreateManager.Inst.PitcherPlayer);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("UNITY_PLACEHOLDER_ARRAY", null);
+                    net.Disconnect(SERVER_TYPE.GSERVER);
+                    AppData.Destroy();
+                }
+            }
+            Assert.Contains("team 1 \"Comets\" created", log.ToString());
+        }
+
+        static void Send(string path, string method, object arg = null)
+        {
+            GameObject go = EngineLoop.FindPath(Root + path, true).gameObject;
+            if (arg == null)
+                go.SendMessage(method);
+            else
+                go.SendMessage(method, arg);
+            EngineLoop.RunFrame();
+        }
+
+        // Frames with the network pumped, as AppNetwork's object pumps it, until done.
+        static void Run(NetworkManager net, Func<bool> done)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done() && watch.ElapsedMilliseconds < 5000)
+            {
+                net.Update();
+                EngineLoop.RunFrame();
+                System.Threading.Thread.Sleep(10);
+            }
+            Assert.True(done(), "timed out");
+        }
+    }
+}
