@@ -340,7 +340,7 @@ namespace UnityEngine
                 }
                 else if (root.name == (slash < 0 ? p : p.Substring(0, slash)))
                 {
-                    Transform t = slash < 0 ? root.transform : root.transform.Find(p.Substring(slash + 1));
+                    Transform t = slash < 0 ? root.transform : root.transform.Find(p.Substring(slash + 1), false);
                     if (t != null && (includeInactive || t.gameObject.activeInHierarchy))
                     {
                         return t;
@@ -872,13 +872,15 @@ namespace UnityEngine
         static readonly int PlaceholderArrayLength =
             int.TryParse(Environment.GetEnvironmentVariable("UNITY_PLACEHOLDER_ARRAY"), out int n) && n > 0 ? n : 0;
 
+        internal static readonly bool PlaceholderFind = Environment.GetEnvironmentVariable("UNITY_PLACEHOLDER_FIND") == "1";
+
         static bool IsPlaceable(Type ft)
         {
             return ft == typeof(GameObject) || (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract);
         }
 
         // A placeholder child of go, named name, as the object (or its component of type ft).
-        static object PlaceholderChild(GameObject go, string name, Type ft)
+        internal static object PlaceholderChild(GameObject go, string name, Type ft)
         {
             GameObject child = new GameObject(name, go.m_asset);
             child.m_placeholder = true;
@@ -973,6 +975,8 @@ namespace UnityEngine
             {
                 Debug.LogWarning(string.Format("Scene {0}: no component class of that name", name));
             }
+            // The light a new Unity scene holds.
+            new GameObject("Directional Light").AddComponent<Light>();
         }
 
         /// <summary>A type by full name, in the loaded assemblies or the *.dll files beside the program.</summary>

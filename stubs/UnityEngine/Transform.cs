@@ -100,7 +100,9 @@ namespace UnityEngine
         public Transform GetChild(int index) { return m_children[index]; }
 
         // A child by name, or a path of names ("a/b").
-        public Transform Find(string name)
+        public Transform Find(string name) { return Find(name, EngineLoop.PlaceholderFind); }
+
+        internal Transform Find(string name, bool makePlaceholder)
         {
             Transform t = this;
             foreach (string part in name.Split('/'))
@@ -113,6 +115,11 @@ namespace UnityEngine
                         next = c;
                         break;
                     }
+                }
+                if (next == null && makePlaceholder && t.gameObject.m_placeholder)
+                {
+                    // UNITY_PLACEHOLDER_FIND: a blank prefab holds the named child asked for
+                    next = ((GameObject)EngineLoop.PlaceholderChild(t.gameObject, part, typeof(GameObject))).transform;
                 }
                 if (next == null)
                 {
