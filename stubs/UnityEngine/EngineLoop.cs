@@ -14,7 +14,9 @@ namespace UnityEngine
 {
     public static class EngineLoop
     {
-        const int PlaceholderDepthMax = 3;
+        // how deep a blank prefab's placeholders nest: 3 unless UNITY_PLACEHOLDER_DEPTH gives more
+        static readonly int PlaceholderDepthMax =
+            int.TryParse(Environment.GetEnvironmentVariable("UNITY_PLACEHOLDER_DEPTH"), out int d) && d > 3 ? d : 3;
 
         static readonly List<GameObject> s_roots = new List<GameObject>();
         static readonly List<MonoBehaviour> s_behaviours = new List<MonoBehaviour>();
@@ -218,6 +220,12 @@ namespace UnityEngine
             if (go.m_placeholder)
             {
                 FillPlaceholder(c, go);
+                if (c is Animation anim && PlaceholderFind)
+                {
+                    // UNITY_PLACEHOLDER_FIND: a blank prefab's Animation holds a blank clip of its name
+                    anim.clip = new AnimationClip { name = go.name };
+                    anim.AddClip(anim.clip, go.name);
+                }
             }
             if (mb != null && go.activeInHierarchy)
             {
