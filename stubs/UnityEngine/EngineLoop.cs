@@ -985,6 +985,27 @@ namespace UnityEngine
             }
             // The light a new Unity scene holds.
             new GameObject("Directional Light").AddComponent<Light>();
+            // The root objects the scene's asset holds, when Scenes/<name>.txt beside the program
+            // lists them, one a line: "Name" or "Name: Component, Component" (blank placeholders).
+            string list = Path.Combine(AppContext.BaseDirectory, "Scenes", name + ".txt");
+            foreach (string line in File.Exists(list) ? File.ReadAllLines(list) : new string[0])
+            {
+                string[] parts = line.Trim().Split(':');
+                if (parts[0].Length == 0 || parts[0].StartsWith("#"))
+                {
+                    continue;
+                }
+                GameObject obj = new GameObject(parts[0].Trim());
+                obj.m_placeholder = true;
+                foreach (string c in parts.Length > 1 ? parts[1].Split(',') : new string[0])
+                {
+                    Type t = FindType(c.Trim());
+                    if (t != null)
+                    {
+                        obj.AddComponent(t);
+                    }
+                }
+            }
         }
 
         /// <summary>A type by full name, in the loaded assemblies or the *.dll files beside the program.</summary>
