@@ -14,7 +14,9 @@ namespace UnityEngine
 {
     public static class EngineLoop
     {
-        const int PlaceholderDepthMax = 3;
+        // how deep a blank prefab's placeholders nest: 3 unless UNITY_PLACEHOLDER_DEPTH gives more
+        static readonly int PlaceholderDepthMax =
+            int.TryParse(Environment.GetEnvironmentVariable("UNITY_PLACEHOLDER_DEPTH"), out int d) && d > 3 ? d : 3;
 
         static readonly List<GameObject> s_roots = new List<GameObject>();
         static readonly List<MonoBehaviour> s_behaviours = new List<MonoBehaviour>();
@@ -218,6 +220,12 @@ namespace UnityEngine
             if (go.m_placeholder)
             {
                 FillPlaceholder(c, go);
+                if (c is Animation anim && PlaceholderFind)
+                {
+                    // UNITY_PLACEHOLDER_FIND: a blank prefab's Animation holds a blank clip of its name
+                    anim.clip = new AnimationClip { name = go.name };
+                    anim.AddClip(anim.clip, go.name);
+                }
             }
             if (mb != null && go.activeInHierarchy)
             {
@@ -340,7 +348,7 @@ namespace UnityEngine
                 }
                 else if (root.name == (slash < 0 ? p : p.Substring(0, slash)))
                 {
-                    Transform t = slash < 0 ? root.transform : root.transform.Find(p.Substring(slash + 1));
+                    Transform t = slash < 0 ? root.transform : root.transform.Find(p.Substring(slash + 1), false);
                     if (t != null && (includeInactive || t.gameObject.activeInHierarchy))
                     {
                         return t;
@@ -885,13 +893,15 @@ namespace UnityEngine
             return length;
         }
 
+        internal static readonly bool PlaceholderFind = Environment.GetEnvironmentVariable("UNITY_PLACEHOLDER_FIND") == "1";
+
         static bool IsPlaceable(Type ft)
         {
             return ft == typeof(GameObject) || (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract);
         }
 
         // A placeholder child of go, named name, as the object (or its component of type ft).
-        static object PlaceholderChild(GameObject go, string name, Type ft)
+        internal static object PlaceholderChild(GameObject go, string name, Type ft)
         {
             GameObject child = new GameObject(name, go.m_asset);
             child.m_placeholder = true;
@@ -985,6 +995,29 @@ namespace UnityEngine
             else
             {
                 Debug.LogWarning(string.Format("Scene {0}: no component class of that name", name));
+            }
+            // The light a new Unity scene holds.
+            new GameObject("Directional Light").AddComponent<Light>();
+            // The root objects the scene's asset holds, when Scenes/<name>.txt beside the program
+            // lists them, one a line: "Name" or "Name: Component, Component" (blank placeholders).
+            string list = Path.Combine(AppContext.BaseDirectory, "Scenes", name + ".txt");
+            foreach (string line in File.Exists(list) ? File.ReadAllLines(list) : new string[0])
+            {
+                string[] parts = line.Trim().Split(':');
+                if (parts[0].Length == 0 || parts[0].StartsWith("#"))
+                {
+                    continue;
+                }
+                GameObject obj = new GameObject(parts[0].Trim());
+                obj.m_placeholder = true;
+                foreach (string c in parts.Length > 1 ? parts[1].Split(',') : new string[0])
+                {
+                    Type t = FindType(c.Trim());
+                    if (t != null)
+                    {
+                        obj.AddComponent(t);
+                    }
+                }
             }
         }
 
