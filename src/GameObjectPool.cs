@@ -16,18 +16,18 @@ public class GameObjectPool : MonoBehaviour
     List<GameObject> used = new List<GameObject>();
 
     /// <summary>
-    /// Adds a pool of prefab to owner, with count instances made at once and addCount more each
-    /// time it runs out.
+    /// Adds a pool of prefab to owner, with maxCapacity instances made at once and capacity more
+    /// each time it runs out.
     /// </summary>
-    public static GameObjectPool MakeComponent(GameObject owner, GameObject prefab, int count = 1, int addCount = 1)
+    public static GameObjectPool MakeComponent(GameObject owner, GameObject prefab, int maxCapacity = 1, int capacity = 1)
     {
         if (null == owner || null == prefab)
             return null;
 
         GameObjectPool pool = owner.AddComponent<GameObjectPool>();
         pool.prefab = prefab;
-        pool.initCount = count;
-        pool.addCount = Mathf.Max(1, addCount);
+        pool.initCount = maxCapacity;
+        pool.addCount = Mathf.Max(1, capacity);
         pool.Init();
         return pool;
     }

@@ -216,7 +216,7 @@ public class MatchChangePlayerInfoBoxUI : UIBase
 		if(label_SkillName != null)
 		{
 			UIUtil.SetActive(label_SkillName, skill != null);
-			UIUtil.SetLabel(label_SkillName, Manage.Utility.GetString((skill != null) ? skill.nameID : 910113));
+			UIUtil.SetLabel(label_SkillName, Manage.Utility.GetString(textID: (skill != null) ? skill.nameID : 910113));
 		}
 
 		if(item_ToolTip != null)

@@ -265,8 +265,13 @@ public class MatchPitchGaugeUI : UIBase, IGameStateUI {
 
 
 
-        // The tween is a plain value; Update below advances it every frame.
-        tweenValue = new Unit.TweenValue();
+        tweenValue = GetComponent<Unit.TweenValue>();
+
+        if (tweenValue == null) {
+
+            tweenValue = gameObject.AddComponent<Unit.TweenValue>();
+
+        }
 
 
 
@@ -622,14 +627,6 @@ public class MatchPitchGaugeUI : UIBase, IGameStateUI {
 
         }
 
-    }
-
-
-
-    void Update() {
-        if (tweenValue != null) {
-            tweenValue.Update();
-        }
     }
 
 

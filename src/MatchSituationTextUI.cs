@@ -33,8 +33,8 @@ public class MatchSituationTextUI : UIBase
             goPool = GameObjectPool.MakeComponent(
                     gameObject,
                     prefab: prefab, 
-                    count : 10, 
-                    addCount : 10);
+                    maxCapacity : 10, 
+                    capacity : 10);
         }
     }
 

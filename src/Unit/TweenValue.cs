@@ -4,10 +4,11 @@ using UnityEngine;
 namespace Unit
 {
     /// <summary>
-    /// A value moved from one number to another over a time, advanced by its owner's Update: each
-    /// step reports the current value to onPlaying, the end reports the last to onFinish.
+    /// A value moved from one number to another over a time, advanced by Update (the engine's, when
+    /// it sits on an object, or its owner's): each step reports the current value to onPlaying,
+    /// the end reports the last to onFinish.
     /// </summary>
-    public class TweenValue
+    public class TweenValue : MonoBehaviour
     {
         float from;
         float to;
