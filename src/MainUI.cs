@@ -59,7 +59,7 @@ static public class MainUI {
 		UIManager.uiMainMgr	= null;
 	}
 
-	static public T ActiveUI<T>(UI type, UIResc resc, bool _active = false, bool _static = false) where T : UIBase {
+	static public T ActiveUI<T>(UI type, UIResc resc, bool _active = true, bool _static = false) where T : UIBase {
 		if (null == UIManager.uiMainMgr)
 			Initialize();
 

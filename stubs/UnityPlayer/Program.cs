@@ -4,6 +4,7 @@
 //   frames N                  run N frames
 //   send PATH METHOD [ARG]    SendMessage to the object at PATH (e.g. LogoScene/Button; names may hold spaces)
 //   input PATH TEXT           set the text of the input field (UIInput) at PATH
+//                             (both refuse an object that is hidden, as a finger can't reach it)
 //   dump [PATH]               print the live hierarchy under PATH, with the text its labels show
 //                             and the state of its toggles
 //   quit                      stop (so does the end of the input)
@@ -105,6 +106,18 @@ static class Program
         return t.gameObject;
     }
 
+    // The object a user can touch at path: none when it is hidden (inactive in the hierarchy).
+    static GameObject FindShown(string path)
+    {
+        GameObject go = Find(path);
+        if (go != null && !go.activeInHierarchy)
+        {
+            Console.WriteLine("hidden: " + path);
+            return null;
+        }
+        return go;
+    }
+
     static void Send(string rest)
     {
         string[] words = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -120,7 +133,7 @@ static class Program
         {
             k--;
         }
-        GameObject go = Find(string.Join(" ", words, 0, k));
+        GameObject go = FindShown(string.Join(" ", words, 0, k));
         if (go == null)
         {
             return;
@@ -144,7 +157,7 @@ static class Program
             Console.WriteLine("usage: input PATH TEXT");
             return;
         }
-        GameObject go = Find(parts[0]);
+        GameObject go = FindShown(parts[0]);
         if (go == null)
         {
             return;

@@ -8,7 +8,8 @@ namespace Game.Tests
     {
         /// <summary>
         /// The main menu's mission button loads the mission scene through AppScene and the engine;
-        /// the mission scene opens on its lobby, kept in the history after the main menu.
+        /// the mission scene opens on its lobby, kept in the history after the main menu. Both
+        /// scenes' screens are shown.
         /// </summary>
         [Fact]
         public void MissionButtonOpensMissionLobby()
@@ -17,6 +18,7 @@ namespace Game.Tests
             EngineLoop.RunFrame();
             MainMenuScene menu = Object.FindObjectOfType<MainMenuScene>();
             Assert.Equal(SceneType.MainMenuScene, AppScene.sceneType);
+            Assert.NotNull(EngineLoop.FindPath("MainUI/MainMenuSceneUI(Clone)", false));
 
             menu.OnClickAction(MainMenuSceneUI.BTN.Mission);
             for (int frame = 0; frame < 10 && EngineLoop.sceneName != "MissionScene"; ++frame)
@@ -28,6 +30,7 @@ namespace Game.Tests
             Assert.Same(mission, AppScene.scene);
             Assert.Equal(1, Singleton<AppScene>.Inst.stackCount);
             Assert.IsType<MissionLobby>(mission.sceneMgr.currentObject);
+            Assert.NotNull(EngineLoop.FindPath("MainUI/MissionSceneUI(Clone)", false));
         }
     }
 }

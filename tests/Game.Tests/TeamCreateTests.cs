@@ -45,7 +45,6 @@ namespace Game.Tests
                     Run(net, () => EngineLoop.FindPath(Root + "TeamSelectSceneUI_KBO(Clone)", true) != null);
                     Send("TeamSelectSceneUI_KBO(Clone)", "OnKoreanLeague");
                     Send("TeamSelectSceneUI_KBO(Clone)/grid/prefab", "OnClick");
-                    Send("TeamSelectSceneUI_KBO(Clone)/grid/prefab", "OnClick");
 
                     EngineLoop.FindPath(Root + "TeamNameSelectSceneUI(Clone)/input", true).GetComponent<UIInput>().value = "Comets";
                     Send("TeamNameSelectSceneUI(Clone)", "OnNext");
@@ -79,6 +78,8 @@ namespace Game.Tests
         static void Send(string path, string method, object arg = null)
         {
             GameObject go = EngineLoop.FindPath(Root + path, true).gameObject;
+            // As a finger: only what is shown can be pressed.
+            Assert.True(go.activeInHierarchy, path + " is hidden");
             if (arg == null)
                 go.SendMessage(method);
             else
