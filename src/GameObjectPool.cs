@@ -100,13 +100,15 @@ public class GameObjectPool : MonoBehaviour
     }
 
     /// <summary>
-    /// Destroys the instances at or under target.
+    /// Destroys the instances at or under target, taken out of their parents at once (Destroy
+    /// ends them only after the frame), so a parent's child count drops as callers expect.
     /// </summary>
     public void Delete(GameObject target)
     {
         foreach (GameObject go in Under(target))
         {
             used.Remove(go);
+            go.transform.parent = null;
             Destroy(go);
         }
     }
