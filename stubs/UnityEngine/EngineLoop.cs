@@ -14,9 +14,8 @@ namespace UnityEngine
 {
     public static class EngineLoop
     {
-        // how deep a blank prefab's placeholders nest: 3 unless UNITY_PLACEHOLDER_DEPTH gives more
-        static readonly int PlaceholderDepthMax =
-            int.TryParse(Environment.GetEnvironmentVariable("UNITY_PLACEHOLDER_DEPTH"), out int d) && d > 3 ? d : 3;
+        // how deep a blank prefab's placeholders nest
+        const int PlaceholderDepthMax = 6;
 
         static readonly List<GameObject> s_roots = new List<GameObject>();
         static readonly List<MonoBehaviour> s_behaviours = new List<MonoBehaviour>();
@@ -220,9 +219,9 @@ namespace UnityEngine
             if (go.m_placeholder)
             {
                 FillPlaceholder(c, go);
-                if (c is Animation anim && PlaceholderFind)
+                if (c is Animation anim)
                 {
-                    // UNITY_PLACEHOLDER_FIND: a blank prefab's Animation holds a blank clip of its name
+                    // a blank prefab's Animation holds a blank clip of its name
                     anim.clip = new AnimationClip { name = go.name };
                     anim.AddClip(anim.clip, go.name);
                 }
@@ -727,6 +726,7 @@ namespace UnityEngine
             copy.layer = source.layer;
             copy.m_placeholder = source.m_placeholder;
             copy.m_placeholderDepth = source.m_placeholderDepth;
+            copy.m_view = source.m_view;
             Transform t = copy.transform;
             t.localPosition = source.transform.localPosition;
             t.localRotation = source.transform.localRotation;
@@ -776,12 +776,15 @@ namespace UnityEngine
                     {
                         continue;
                     }
-                    f.SetValue(to, Remap(f.GetValue(from), map));
+                    f.SetValue(to, Remap(f.GetValue(from), map, 0));
                 }
             }
         }
 
-        static object Remap(object value, Dictionary<Object, Object> map)
+        // A field's value in the copy: objects of the copied tree are their copies, and the
+        // serializer's values (arrays, lists, [Serializable] classes, to its depth of 10) are the
+        // copy's own.
+        static object Remap(object value, Dictionary<Object, Object> map, int depth)
         {
             if (value is Object o)
             {
@@ -790,11 +793,12 @@ namespace UnityEngine
             if (value is Array array)
             {
                 Array copy = (Array)array.Clone();
-                if (typeof(Object).IsAssignableFrom(array.GetType().GetElementType()))
+                Type et = array.GetType().GetElementType();
+                if (typeof(Object).IsAssignableFrom(et) || IsSerializableClass(et))
                 {
                     for (int i = 0; i < copy.Length; i++)
                     {
-                        copy.SetValue(Remap(copy.GetValue(i), map), i);
+                        copy.SetValue(Remap(copy.GetValue(i), map, depth), i);
                     }
                 }
                 return copy;
@@ -804,11 +808,30 @@ namespace UnityEngine
                 IList copy = (IList)Activator.CreateInstance(value.GetType());
                 foreach (object item in list)
                 {
-                    copy.Add(Remap(item, map));
+                    copy.Add(Remap(item, map, depth));
+                }
+                return copy;
+            }
+            if (value != null && IsSerializableClass(value.GetType()))
+            {
+                if (depth >= 10)
+                {
+                    return null;
+                }
+                object copy = New(value.GetType());
+                foreach (FieldInfo f in SerializedFields(value.GetType()))
+                {
+                    f.SetValue(copy, Remap(f.GetValue(value), map, depth + 1));
                 }
                 return copy;
             }
             return value;
+        }
+
+        static object New(Type type)
+        {
+            return type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
         }
 
         static bool IsSerialized(FieldInfo f)
@@ -820,9 +843,12 @@ namespace UnityEngine
         // ---- Resources placeholders ----
 
         // A component added to a placeholder gets, for each serialized field of type GameObject or
-        // a Component that is still empty, a placeholder child named after the field holding that
-        // component. Arrays, lists and strings stay empty; a [Serializable] class is made and its
-        // own fields filled the same way.
+        // a Component that is still empty, the child named after the field (a placeholder child
+        // when the view made none) holding that component. Arrays of objects or of [Serializable]
+        // classes get as many as the prefab's view gives (PrefabView), each under a child named
+        // "field[i]"; an array the script made itself has its empty entries filled. Other arrays,
+        // lists and strings stay empty; a [Serializable] class is made and its own fields filled
+        // the same way.
         static void FillPlaceholder(Component c, GameObject go)
         {
             if (go.m_placeholderDepth >= PlaceholderDepthMax)
@@ -837,19 +863,26 @@ namespace UnityEngine
             foreach (FieldInfo f in SerializedFields(target.GetType()))
             {
                 object value = f.GetValue(target);
+                Type ft = f.FieldType;
+                if (value is Array made && made.Length > 0)
+                {
+                    FillArray(made, go, f.Name, depth);
+                    continue;
+                }
+                if (value != null && IsSerializableClass(value.GetType()) && depth < PlaceholderDepthMax)
+                {
+                    FillFields(value, go, depth + 1);
+                    continue;
+                }
                 if (value is Object existing ? existing : value != null)
                 {
                     continue;
                 }
-                Type ft = f.FieldType;
-                if (ft.IsArray && IsPlaceable(ft.GetElementType()))
+                if (ft.IsArray && (IsPlaceable(ft.GetElementType()) || IsSerializableClass(ft.GetElementType())))
                 {
-                    // an array of objects gets UNITY_PLACEHOLDER_ARRAY placeholders (none unless set)
-                    Array items = Array.CreateInstance(ft.GetElementType(), PlaceholderArrayLength(f.Name));
-                    for (int i = 0; i < items.Length; ++i)
-                    {
-                        items.SetValue(PlaceholderChild(go, f.Name + "[" + i + "]", ft.GetElementType()), i);
-                    }
+                    PrefabView.Node sized = PrefabView.Array(go, f.Name);
+                    Array items = Array.CreateInstance(ft.GetElementType(), sized != null ? sized.size : PrefabView.DefaultArrayLength);
+                    FillArray(items, go, f.Name, depth);
                     f.SetValue(target, items);
                     continue;
                 }
@@ -863,37 +896,68 @@ namespace UnityEngine
                 {
                     if (depth < PlaceholderDepthMax)
                     {
-                        object made = ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
-                            ? Activator.CreateInstance(ft, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(ft);
-                        FillFields(made, go, depth + 1);
-                        f.SetValue(target, made);
+                        object instance = New(ft);
+                        FillFields(instance, go, depth + 1);
+                        f.SetValue(target, instance);
                     }
                     continue;
                 }
                 if (IsPlaceable(ft))
                 {
-                    f.SetValue(target, PlaceholderChild(go, f.Name, ft));
+                    GameObject child = Child(go, f.Name, null);
+                    f.SetValue(target, ft == typeof(GameObject) ? child : (object)child.GetComponent(ft));
                 }
             }
         }
 
-        // UNITY_PLACEHOLDER_ARRAY is N, optionally followed by FIELD=M entries for the arrays of
-        // that field name (e.g. "40,statItem=7")
-        static int PlaceholderArrayLength(string field)
+        static void FillArray(Array items, GameObject go, string field, int depth)
         {
-            int length = 0;
-            foreach (string part in (Environment.GetEnvironmentVariable("UNITY_PLACEHOLDER_ARRAY") ?? "").Split(','))
+            Type et = items.GetType().GetElementType();
+            bool placeable = IsPlaceable(et);
+            if (!placeable && !(IsSerializableClass(et) && depth < PlaceholderDepthMax))
             {
-                string[] kv = part.Trim().Split('=');
-                if (int.TryParse(kv[kv.Length - 1], out int n) && n > 0 && (kv.Length == 1 ? length == 0 : kv[0] == field))
+                return;
+            }
+            PrefabView.Node sized = PrefabView.Array(go, field);
+            for (int i = 0; i < items.Length; ++i)
+            {
+                object item = items.GetValue(i);
+                if (item is Object existing ? existing : item != null)
                 {
-                    length = n;
+                    continue;
+                }
+                GameObject child = Child(go, field + "[" + i + "]", sized);
+                if (placeable)
+                {
+                    items.SetValue(et == typeof(GameObject) ? child : (object)child.GetComponent(et), i);
+                }
+                else
+                {
+                    object instance = New(et);
+                    FillFields(instance, child, depth + 1);
+                    items.SetValue(instance, i);
                 }
             }
-            return length;
         }
 
-        internal static readonly bool PlaceholderFind = Environment.GetEnvironmentVariable("UNITY_PLACEHOLDER_FIND") == "1";
+        // The child of that name (one the view made), else a placeholder child holding what the
+        // array line lists.
+        static GameObject Child(GameObject go, string name, PrefabView.Node sized)
+        {
+            foreach (Transform c in go.transform.m_children)
+            {
+                if (c.gameObject.name == name)
+                {
+                    return c.gameObject;
+                }
+            }
+            GameObject child = (GameObject)PlaceholderChild(go, name, typeof(GameObject));
+            if (sized != null)
+            {
+                PrefabView.Build(child, sized.children);
+            }
+            return child;
+        }
 
         static bool IsPlaceable(Type ft)
         {
@@ -942,11 +1006,16 @@ namespace UnityEngine
         }
 
         /// <summary>A blank prefab for a Resources path: outside the scene; its components are
-        /// added when asked for.</summary>
-        internal static GameObject MakePrefab(string name)
+        /// added when asked for, its children are those its view file lists.</summary>
+        internal static GameObject MakePrefab(string name, TextAsset view)
         {
             GameObject go = new GameObject(name, true);
             go.m_placeholder = true;
+            if (view != null)
+            {
+                go.m_view = PrefabView.Parse(view.text);
+                PrefabView.Build(go, go.m_view.root.children);
+            }
             return go;
         }
 

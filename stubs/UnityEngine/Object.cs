@@ -103,6 +103,7 @@ namespace UnityEngine
         internal bool m_asset;        // a prefab loaded from Resources: outside the scene, no life cycle
         internal bool m_placeholder;  // made by Resources as a blank placeholder: see EngineLoop.FillPlaceholder
         internal int m_placeholderDepth;
+        internal PrefabView m_view;   // the view file of the prefab this is (or is a copy of)
         internal bool m_keep;         // DontDestroyOnLoad
 
         public string tag = "Untagged";

@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Text;
 
 namespace UnityEngine
@@ -82,7 +83,7 @@ namespace UnityEngine
         {
             if (!m_prefabs.TryGetValue(path, out GameObject prefab) || !prefab)
             {
-                prefab = EngineLoop.MakePrefab(name);
+                prefab = EngineLoop.MakePrefab(name, m_read(path + ".view"));
                 m_prefabs[path] = prefab;
             }
             return prefab;
@@ -102,6 +103,10 @@ namespace UnityEngine
             string loose = null;
             foreach (string n in names)
             {
+                if (n.EndsWith(".view") != wanted.EndsWith(".view"))
+                {
+                    continue;   // a prefab's view file (PrefabView) is no text asset
+                }
                 string file = Path.GetFileName(n);
                 string stem = Path.GetFileNameWithoutExtension(n);
                 if (stem == wanted || file == wanted)
@@ -149,7 +154,7 @@ namespace UnityEngine
             {
                 string[] files = Directory.GetFiles(dir);
                 Array.Sort(files, StringComparer.Ordinal);
-                foreach (string file in files)
+                foreach (string file in files.Where(f => !f.EndsWith(".view")))
                 {
                     list.Add((T)(Object)AssetStore.Text(file, File.ReadAllBytes(file)));
                 }

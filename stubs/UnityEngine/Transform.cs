@@ -100,7 +100,7 @@ namespace UnityEngine
         public Transform GetChild(int index) { return m_children[index]; }
 
         // A child by name, or a path of names ("a/b").
-        public Transform Find(string name) { return Find(name, EngineLoop.PlaceholderFind); }
+        public Transform Find(string name) { return Find(name, true); }
 
         internal Transform Find(string name, bool makePlaceholder)
         {
@@ -118,7 +118,7 @@ namespace UnityEngine
                 }
                 if (next == null && makePlaceholder && t.gameObject.m_placeholder)
                 {
-                    // UNITY_PLACEHOLDER_FIND: a blank prefab holds the named child asked for
+                    // a blank prefab holds the named child asked for
                     next = ((GameObject)EngineLoop.PlaceholderChild(t.gameObject, part, typeof(GameObject))).transform;
                 }
                 if (next == null)

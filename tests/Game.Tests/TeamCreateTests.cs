@@ -26,7 +26,6 @@ namespace Game.Tests
             AppNetwork app = Singleton<AppNetwork>.Inst;
             NetworkManager net = Singleton<NetworkManager>.Inst;
             var log = new StringWriter();
-            Environment.SetEnvironmentVariable("UNITY_PLACEHOLDER_ARRAY", "40,statItem=7,pitcherCardList=7,batterCardList=15");
             using (StandInServer stand = new StandInServer(app.packetKey, null) { log = log })
             {
                 try
@@ -68,7 +67,6 @@ namespace Game.Tests
                 }
                 finally
                 {
-                    Environment.SetEnvironmentVariable("UNITY_PLACEHOLDER_ARRAY", null);
                     net.Disconnect(SERVER_TYPE.GSERVER);
                     AppData.Destroy();
                 }

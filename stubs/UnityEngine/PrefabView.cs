@@ -1,0 +1,104 @@
+// Stand-in for the Unity engine, written from what src/ calls: not Unity's code.
+// PrefabView: the stand-in's own plain form of a prefab (not a Unity type), read from a text file
+// beside the prefab's Resources path (BoxUI/MessageBox.view for "BoxUI/MessageBox"). One line a
+// child, two more spaces for a child of the line above:
+//
+//   # a comment
+//   BoxArea: Animation        a child of the prefab's root; ": Type, Type" are components it holds
+//     Title                   a child of BoxArea (a blank placeholder: it gets the component asked for)
+//   uiSortList = 12           the arrays of objects of that field name, on any script of the prefab
+//     Sprite_ArrowUp          (or of what is made under it), get 12 placeholders, each holding these
+//
+// Arrays that no view sizes get 40 placeholders.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    internal sealed class PrefabView
+    {
+        internal sealed class Node
+        {
+            public string name;
+            public string[] components = new string[0];
+            public int size = -1;   // an array line's size
+            public readonly List<Node> children = new List<Node>();
+        }
+
+        internal const int DefaultArrayLength = 40;
+
+        internal readonly Node root = new Node();
+        internal readonly Dictionary<string, Node> arrays = new Dictionary<string, Node>();
+
+        internal static PrefabView Parse(string text)
+        {
+            PrefabView view = new PrefabView();
+            List<KeyValuePair<int, Node>> open = new List<KeyValuePair<int, Node>> { new KeyValuePair<int, Node>(-1, view.root) };
+            foreach (string raw in text.Replace("\r", "").Split('\n'))
+            {
+                string line = raw.Trim();
+                if (line.Length == 0 || line.StartsWith("#"))
+                {
+                    continue;
+                }
+                int indent = raw.Length - raw.TrimStart(' ').Length;
+                while (open[open.Count - 1].Key >= indent)
+                {
+                    open.RemoveAt(open.Count - 1);
+                }
+                Node node = new Node();
+                string[] sized = line.Split('=');
+                if (sized.Length == 2 && int.TryParse(sized[1].Trim(), out int size))
+                {
+                    node.name = sized[0].Trim();
+                    node.size = size;
+                    if (!view.arrays.ContainsKey(node.name))
+                    {
+                        view.arrays[node.name] = node;
+                    }
+                }
+                else
+                {
+                    string[] parts = line.Split(':');
+                    node.name = parts[0].Trim();
+                    node.components = parts.Length > 1 ? parts[1].Split(',') : node.components;
+                    open[open.Count - 1].Value.children.Add(node);
+                }
+                open.Add(new KeyValuePair<int, Node>(indent, node));
+            }
+            return view;
+        }
+
+        // The array line of that field for an object: from the view of the nearest prefab (or
+        // copy of one) it stands in.
+        internal static Node Array(GameObject go, string field)
+        {
+            for (Transform t = go.transform; t != null; t = t.m_parent)
+            {
+                PrefabView view = t.gameObject.m_view;
+                if (view != null && view.arrays.TryGetValue(field, out Node node))
+                {
+                    return node;
+                }
+            }
+            return null;
+        }
+
+        // Blank placeholder children of go, as the nodes list them.
+        internal static void Build(GameObject go, List<Node> nodes)
+        {
+            foreach (Node node in nodes)
+            {
+                GameObject child = (GameObject)EngineLoop.PlaceholderChild(go, node.name, typeof(GameObject));
+                foreach (string c in node.components)
+                {
+                    System.Type type = EngineLoop.FindType(c.Trim());
+                    if (type != null)
+                    {
+                        child.AddComponent(type);
+                    }
+                }
+                Build(child, node.children);
+            }
+        }
+    }
+}
