@@ -2,7 +2,8 @@
 // here. It is not the real game server: it keeps no accounts or data beyond one run, and answers
 // every request R_X with its reply A_X, whose body is the result code 0 followed by zeros (the
 // client reads that as success with empty lists and blank strings) unless the data folder holds a
-// file named after the reply.
+// file named after the reply. A file named after a request with ".push" lists the messages to send
+// on that connection after the request's reply, as the real servers send them on their own.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -93,9 +94,12 @@ namespace GameServer
                     while (PacketFrame.Read(stream, packetKey, out protocol, out ticket, out body))
                     {
                         string name = Enum.GetName(codes, (int)protocol);
-                        Log("{0}: <- {1} ({2}), {3} bytes", kind, name ?? "unknown", protocol, body.Length);
+                        Log("{0}: <- {1} ({2}), {3} bytes: {4}", kind, name ?? "unknown", protocol, body.Length, Convert.ToHexString(body));
                         if (name != null)
+                        {
                             Answer(kind, codes, name, body, stream);
+                            Push(kind, codes, name, stream);
+                        }
                     }
                 }
                 catch (Exception e)
@@ -145,6 +149,29 @@ namespace GameServer
                     teamExists = true;
                 }
                 PushLoads(kind, codes, stream);
+            }
+        }
+
+        /// <summary>
+        /// The messages that the data folder's "REQUEST.push" names, one a line ('#' starts a comment
+        /// line), each sent with the values of its own file (zeros without one).
+        /// </summary>
+        void Push(ServerKind kind, Type codes, string request, NetworkStream stream)
+        {
+            string path = FilePath(request + ".push");
+            if (path == null)
+                return;
+            foreach (string raw in File.ReadAllLines(path))
+            {
+                string message = raw.Trim();
+                if (message.Length == 0 || message.StartsWith("#"))
+                    continue;
+                if (!Enum.IsDefined(codes, message))
+                {
+                    Log("{0}: {1}: no message {2} on this server", kind, path, message);
+                    continue;
+                }
+                Send(kind, codes, message, FromFile(message) ?? Zeros(1), stream);
             }
         }
 
