@@ -11,7 +11,7 @@ public class PlayerPositionData
 {
     public int uID;
     /// <summary>
-    /// Indexed by PlayerPosition. Slots below RP are never filled by the loader and stay zero.
+    /// Indexed by PlayerPosition, one value per position from DH up to Max.
     /// </summary>
     public int[] position = new int[ (int)PlayerPosition.Max ];
 
@@ -71,8 +71,8 @@ public class PlayerPositionTBL : Singleton< PlayerPositionTBL >, ITable
             n++;
             n++;
             n++;
-            // Starts at RP, so the row holds one value per position from RP up to Max.
-            for( int i = (int)PlayerPosition.RP; i < (int)PlayerPosition.Max; ++i)
+            // One value per position from DH up to Max.
+            for( int i = (int)PlayerPosition.DH; i < (int)PlayerPosition.Max; ++i)
             {
                 data.position[i] = int.Parse( strData[n++] );
             }

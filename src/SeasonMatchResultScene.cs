@@ -139,7 +139,7 @@ public class SeasonMatchResultScene : SeasonSubScene
 		}
 		else
 		{
-			scene.OnNextRound();
+			scene.OnNextRound(true);
 		}
 	}
 
