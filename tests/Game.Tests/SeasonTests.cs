@@ -14,6 +14,32 @@ namespace Game.Tests
     public class SeasonTests
     {
         const string Root = "MainUI/SeasonSceneUI(Clone)/";
+        const string Cards = "MainUI/GameModeSceneUI(Clone)/goRoot_GameMode/GameModeSelectUI(Clone)/uiGameModeItemList";
+
+        /// <summary>
+        /// The game-mode screen names its cards and shows the lobby reply's values in its rows
+        /// (the turn match's three turns left).
+        /// </summary>
+        [Fact]
+        public void GameModeCardsShowTheirNamesAndTheLobbyValues()
+        {
+            GameSetting.LANGUAGE language = GameSetting.Language;
+            GameSetting.Language = GameSetting.LANGUAGE.ENG;
+            try
+            {
+                RunSeason(log =>
+                {
+                    SceneManager.LoadScene("GameModeScene");
+                    Run(() => EngineLoop.FindPath(Cards + "[0]", true)?.GetComponent<GameModeItemUI>().onClickAction != null);
+                    Assert.Equal("Season", EngineLoop.FindPath(Cards + "[0]/label_Title", true).GetComponent<UILabel>().text);
+                    Assert.Equal("Turns : 3", EngineLoop.FindPath(Cards + "[1]/label_DescTitle[0]", true).GetComponent<UILabel>().text);
+                });
+            }
+            finally
+            {
+                GameSetting.Language = language;
+            }
+        }
 
         /// <summary>
         /// A season made and its first match quick-finished as a user does it (SeasonScene's
@@ -28,9 +54,8 @@ namespace Game.Tests
             RunSeason(log =>
             {
                 SceneManager.LoadScene("GameModeScene");
-                const string Card = "MainUI/GameModeSceneUI(Clone)/goRoot_GameMode/GameModeSelectUI(Clone)/uiGameModeItemList[0]";
-                Run(() => EngineLoop.FindPath(Card, true)?.GetComponent<GameModeItemUI>().onClickAction != null);
-                Send(Card, "OnSeason");
+                Run(() => EngineLoop.FindPath(Cards + "[0]", true)?.GetComponent<GameModeItemUI>().onClickAction != null);
+                Send(Cards + "[0]", "OnSeason");
                 Run(() => EngineLoop.FindPath(Root + "SeasonCreateSceneUI(Clone)", true) != null);
                 Send(Root + "SeasonCreateSceneUI(Clone)", "OnSelectLevel", 1);
                 Send(Root + "SeasonCreateSceneUI(Clone)", "OnCreate");
