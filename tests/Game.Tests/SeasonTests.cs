@@ -27,7 +27,7 @@ namespace Game.Tests
             GameSetting.Language = GameSetting.LANGUAGE.ENG;
             try
             {
-                RunSeason(log =>
+                RunSeason("season", log =>
                 {
                     SceneManager.LoadScene("GameModeScene");
                     Run(() => EngineLoop.FindPath(Cards + "[0]", true)?.GetComponent<GameModeItemUI>().onClickAction != null);
@@ -51,52 +51,94 @@ namespace Game.Tests
         [Fact]
         public void QuickMatchEndsInAScoreAndTheSeasonGoesOnToTheNextRound()
         {
-            RunSeason(log =>
+            RunSeason("season", log =>
             {
-                SceneManager.LoadScene("GameModeScene");
-                Run(() => EngineLoop.FindPath(Cards + "[0]", true)?.GetComponent<GameModeItemUI>().onClickAction != null);
-                Send(Cards + "[0]", "OnSeason");
-                Run(() => EngineLoop.FindPath(Root + "SeasonCreateSceneUI(Clone)", true) != null);
+                SeasonScene scene = OpenSeason();
                 Send(Root + "SeasonCreateSceneUI(Clone)", "OnSelectLevel", 1);
                 Send(Root + "SeasonCreateSceneUI(Clone)", "OnCreate");
                 Send("MainUI/SeasonCreateConfirmBoxUI(Clone)", "OnClick1stBtn");
-                Run(() => EngineLoop.FindPath(Root + "SeasonMainSceneUI(Clone)", true) != null);
+                Run(() => scene.sceneMgr.currentObject is SeasonMainScene);
 
                 SeasonManager seasonMgr = Singleton<SeasonManager>.Inst;
                 Assert.Equal(1, seasonMgr.roundNumber);
-                Send(Root + "SeasonMainSceneUI(Clone)", "OnMatchStart");
-                Send("MainUI/SeasonMatchPlaySelectBoxUI(Clone)", "OnClickTeamAutoQuickTab");
-                Send("MainUI/SeasonMatchPlaySelectBoxUI(Clone)", "OnClick1stBtn");
-                SeasonScene scene = UnityEngine.Object.FindObjectOfType<SeasonScene>();
-                Run(() => scene.sceneMgr.currentObject is SeasonMatchResultScene, 10000);
-
-                Match.GameResult result = seasonMgr.GetUserMatchPlay().matchResult;
+                Match.GameResult result = PlayQuickMatch(scene);
                 Assert.InRange(result.gameScore.inning, 9, 12);
                 Assert.InRange(result.homeScore + result.awayScore, 1, 30);
                 Assert.Contains("R_SEASON_MATCHEND", log.ToString());
-
-                var resultScene = (SeasonMatchResultScene)scene.sceneMgr.currentObject;
-                for (int page = 0; page < 5 && scene.sceneMgr.currentObject == resultScene; ++page)
-                {
-                    resultScene.OnNextPage();
-                    EngineLoop.RunFrame();
-                }
                 Assert.Equal(2, seasonMgr.roundNumber);
-                Assert.IsType<SeasonMainScene>(scene.sceneMgr.currentObject);
             });
         }
 
-        // A user logged in to a stand-in server that answers from a copy of tests/data/season.
-        static void RunSeason(Action<StringWriter> job)
+        // The game-mode screen's season card opens SeasonScene, which loads the season.
+        static SeasonScene OpenSeason()
         {
-            string data = Path.Combine(Path.GetTempPath(), "season-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(data);
-            foreach (string file in Directory.GetFiles(FindData("season")))
-                File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
+            SceneManager.LoadScene("GameModeScene");
+            Run(() => EngineLoop.FindPath(Cards + "[0]", true)?.GetComponent<GameModeItemUI>().onClickAction != null);
+            Send(Cards + "[0]", "OnSeason");
+            Run(() => UnityEngine.Object.FindObjectOfType<SeasonScene>()?.sceneMgr.currentObject is SeasonCreateScene or SeasonMainScene);
+            return UnityEngine.Object.FindObjectOfType<SeasonScene>();
+        }
+
+        // The round's match quick-finished from the main screen's match box, and its result pages
+        // passed back to the main screen; the user's match result.
+        static Match.GameResult PlayQuickMatch(SeasonScene scene)
+        {
+            Send(Root + "SeasonMainSceneUI(Clone)", "OnMatchStart");
+            Send("MainUI/SeasonMatchPlaySelectBoxUI(Clone)", "OnClickTeamAutoQuickTab");
+            Send("MainUI/SeasonMatchPlaySelectBoxUI(Clone)", "OnClick1stBtn");
+            Run(() => scene.sceneMgr.currentObject is SeasonMatchResultScene, 10000);
+            Match.GameResult result = Singleton<SeasonManager>.Inst.GetUserMatchPlay().matchResult;
+            var resultScene = (SeasonMatchResultScene)scene.sceneMgr.currentObject;
+            for (int page = 0; page < 5 && scene.sceneMgr.currentObject == resultScene; ++page)
+            {
+                resultScene.OnNextPage();
+                EngineLoop.RunFrame();
+            }
+            Assert.IsType<SeasonMainScene>(scene.sceneMgr.currentObject);
+            return result;
+        }
+
+        /// <summary>
+        /// A season under way at its last round (tests/data/season-end) loads from the server's
+        /// records, and its last match quick-finished takes it to the pennant result: the rewards
+        /// reply opens the result pages, whose record awards list their winners, and past the last
+        /// page the season ends on the server and the game offers the next one.
+        /// </summary>
+        [Fact]
+        public void LastRoundTakesTheSeasonThroughItsAwardsToItsEnd()
+        {
+            RunSeason("season-end", log =>
+            {
+                SeasonScene scene = OpenSeason();
+                SeasonManager seasonMgr = Singleton<SeasonManager>.Inst;
+                Assert.Equal(2, seasonMgr.roundNumber);
+                PlayQuickMatch(scene);
+                Assert.Equal(SeasonSeries.PennantResult, seasonMgr.seriesType);
+
+                Send(Root + "SeasonMainSceneUI(Clone)", "OnMatchStart");
+                Run(() => scene.sceneMgr.currentObject is SeasonResultScene);
+                Transform rows = EngineLoop.FindPath(Root + "SeasonResultSceneUI(Clone)/SeasonResultPlayerAwardPageUI(Clone)/uiRankInfo/uiGrid", true);
+                Assert.NotEqual(0, rows.childCount);
+                Assert.Equal("1", rows.GetChild(0).Find("Label_Rank").GetComponent<UILabel>().text);
+
+                for (int page = 0; page < 12 && scene.sceneMgr.currentObject is SeasonResultScene result; ++page)
+                {
+                    result.OnNextPage();
+                    Run(() => true);
+                }
+                Run(() => log.ToString().Contains("A_SEASON_END"));
+                Run(() => seasonMgr.status == SeasonStatus.None);
+                Assert.Contains("R_SEASON_REWARD", log.ToString());
+            });
+        }
+
+        // A user logged in to a stand-in server that answers from tests/data/<replies>.
+        static void RunSeason(string replies, Action<StringWriter> job)
+        {
             AppNetwork app = Singleton<AppNetwork>.Inst;
             NetworkManager net = Singleton<NetworkManager>.Inst;
             var log = new StringWriter();
-            using (StandInServer stand = new StandInServer(app.packetKey, data) { log = log })
+            using (StandInServer stand = new StandInServer(app.packetKey, FindData(replies)) { log = log })
             {
                 try
                 {
@@ -118,7 +160,6 @@ namespace Game.Tests
                 {
                     net.Disconnect(SERVER_TYPE.GSERVER);
                     AppData.Destroy();
-                    Directory.Delete(data, true);
                 }
             }
         }
