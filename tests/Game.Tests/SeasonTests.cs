@@ -99,6 +99,30 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// A season under way (tests/data/season-end): its record tab lists the records under
+        /// their sort tags, and the progress box's ranking lists the league's two teams.
+        /// </summary>
+        [Fact]
+        public void SeasonShowsItsRecordsAndStandings()
+        {
+            RunSeason("season-end", log =>
+            {
+                SeasonScene scene = OpenSeason();
+                Send(Root + "SeasonMainSceneUI(Clone)/SeasonMainTabUI(Clone)", "OnClickSeasonRecordTab");
+                Transform pitchers = EngineLoop.FindPath(Root + "SeasonMainSceneUI(Clone)/SeasonMainRecordUI(Clone)/uiPitcherRecord", true);
+                Assert.Equal(Manage.Utility.GetString(900143), pitchers.Find("uiSortTag[0]").GetComponent<UILabel>().text);
+                Assert.NotEqual("", pitchers.Find("uiSortTag[7]").GetComponent<UILabel>().text);
+
+                Send(Root + "SeasonMainSceneUI(Clone)", "OnSeasonProgressInfo");
+                Run(() => EngineLoop.FindPath("MainUI/SeasonProgressBoxUI(Clone)", false) != null);
+                Send("MainUI/SeasonProgressBoxUI(Clone)", "OnRank");
+                Transform rows = EngineLoop.FindPath("MainUI/SeasonProgressBoxUI(Clone)/RankUI/goRoot_ProgressRankList/SeasonPennantRaceProgressRankUI(Clone)/TeamRankUI/grid", false);
+                Assert.Equal(2, rows.childCount);
+                Assert.Equal("1", rows.GetChild(0).Find("label_rank").GetComponent<UILabel>().text);
+            });
+        }
+
+        /// <summary>
         /// A season under way at its last round (tests/data/season-end) loads from the server's
         /// records, and its last match quick-finished takes it to the pennant result: the rewards
         /// reply opens the result pages, whose record awards list their winners, and past the last
