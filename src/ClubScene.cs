@@ -258,13 +258,13 @@ public class ClubScene : MonoBehaviour, IScene
         case ClubSubScene.Type.Search:
             {
                 ClubSearchScene subScene = sceneMgr.currentObject as ClubSearchScene;
-                subScene.subSceneUI.Apply();
+                subScene.subSceneUI.Refresh();
             }
             break;
         case ClubSubScene.Type.OccupyMain:
             {
                 ClubOccupyMainScene subScene = sceneMgr.currentObject as ClubOccupyMainScene;
-                subScene.subSceneUI.Refresh();
+                subScene.Refresh();
             }
             break;
         }//switch()..

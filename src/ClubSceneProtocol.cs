@@ -326,7 +326,14 @@ public class ClubSceneProtocol : IProtocol
         byte pageNO;
         Result result = GProtocol.OnRecv_A_CLUB_JOIN_RECV_INFO(reader, out pageNO);
         if (result.server == 0 || result.server == 4)
-            ClubJoinRecvBoxUI.Refresh();
+        {
+            // The page read opens the box (or shows it again); its Refresh asks for the page anew.
+            var setInfo = new ClubJoinRecvBoxUI.SetInfo();
+            setInfo.waitingUsers = clubMgr.waitingUsers;
+            setInfo.pageNO = pageNO;
+            setInfo.waitingCount = clubMgr.joinRecvCount;
+            ClubJoinRecvBoxUI.Open(setInfo);
+        }
         else
             OnError(result);
     }
@@ -543,9 +550,8 @@ public class ClubSceneProtocol : IProtocol
             OnError(result);
             return;
         }
-        var setInfo = new ClubShopPopupUI.SetInfo();
-        setInfo.openCategory = GoodsCategory.Club;
-        ClubShopPopupUI.Refresh(setInfo);
+        // The open shop popup lists the goods again (it registered its Apply for this refresh).
+        RefreshUI.Action(RefreshType.Club_ShopRefresh);
     }
 
     // Buffs ////////////////////////////////////////////////////
