@@ -75,7 +75,7 @@ public class AuctionRecruitRegistListItem : UIBase
         this.registInfo.Clear();
         this.registInfo.Copy(info);
 
-        var playerBase = PlayerFactory.BuildNewCard(this.registInfo.defInfo.playerID, this.registInfo.defInfo.enchant);
+        var playerBase = PlayerFactory.BuildNewCard(this.registInfo.defInfo.playerID, this.registInfo.defInfo.enchant, 0);
         // If no card can be built the row keeps its old visuals and layout; only the stored info
         // has changed.
         if (playerBase == null) return;
@@ -97,7 +97,7 @@ public class AuctionRecruitRegistListItem : UIBase
         this.recruitInfo.Copy(info);
 
         // Same rule as Apply: a failed card build leaves the previous display in place.
-        var playerBase = PlayerFactory.BuildNewCard(this.recruitInfo.playerID, this.recruitInfo.enchant);
+        var playerBase = PlayerFactory.BuildNewCard(this.recruitInfo.playerID, this.recruitInfo.enchant, 0);
         if (playerBase == null) return;
 
         SetActiveRecruit(true);

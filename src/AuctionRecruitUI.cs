@@ -217,7 +217,7 @@ public class AuctionRecruitUI : UIBase
         bool isRecruit = info.count != 0 ? true : false;
         this.uiPlayerInfo.SetEnableRecruitButton(isRecruit);
 
-        var playerBase = PlayerFactory.BuildNewCard(info.playerID, info.enchant);
+        var playerBase = PlayerFactory.BuildNewCard(info.playerID, info.enchant, 0);
         // The button state is set even when no card can be built.
         if (playerBase == null) return;
 

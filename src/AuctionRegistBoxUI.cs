@@ -143,7 +143,7 @@ public class AuctionRegistBoxUI : UIBase
 
         if (bReregist)
         {
-            var pBase = PlayerFactory.BuildNewCard(info.defInfo.playerID, info.defInfo.enchant);
+            var pBase = PlayerFactory.BuildNewCard(info.defInfo.playerID, info.defInfo.enchant, 0);
             uiCard.Apply(pBase);
         }
         else
@@ -294,7 +294,7 @@ public class AuctionRegistBoxUI : UIBase
     /// </summary>
     bool CheckCommissionOk(Auction.DefaultRegistInfo info)
     {
-        var pBase = PlayerFactory.BuildNewCard(info.defInfo.playerID, info.defInfo.enchant);
+        var pBase = PlayerFactory.BuildNewCard(info.defInfo.playerID, info.defInfo.enchant, 0);
 
         if (pBase != null)
         {

@@ -235,7 +235,7 @@ public class PRCardComboGroupUI : UIBase
 	/// <param name="enchant"></param>
 	private void SetCardFrontInfoByMake(int playerID, int enchant)
 	{
-		PlayerBase player = PlayerFactory.BuildNewCard(playerID, enchant);
+		PlayerBase player = PlayerFactory.BuildNewCard(playerID, enchant, 0);
 		if (player == null)
 		{
 			Debug.LogWarning("!---PLAYERBASE NULL---!");

@@ -40,7 +40,7 @@ public class PlayerPieceListItem : UIBase
         // building fails.
         piecePlayerInfo = info;
 
-        var cardBase = PlayerFactory.BuildNewCard( piecePlayerInfo.playerUID, piecePlayerInfo.enchant );
+        var cardBase = PlayerFactory.BuildNewCard( piecePlayerInfo.playerUID, piecePlayerInfo.enchant, 0 );
         // The card factory returns null for an unknown player. The editor pauses here and the row
         // is left unfilled.
         if( cardBase == null )

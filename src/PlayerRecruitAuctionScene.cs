@@ -390,7 +390,7 @@ public class PlayerRecruitAuctionScene : PlayerRecruitSubScene
 
     void OnClickRecruitDetailBox(int playerID, int enchant)
     {
-        var player = PlayerFactory.BuildNewCard(playerID, enchant);
+        var player = PlayerFactory.BuildNewCard(playerID, enchant, 0);
 
         var detailUI = PlayerDetailBoxUI.Open(player, null, PlayerDetailBoxUI.Type.DefaltOnly);
     }

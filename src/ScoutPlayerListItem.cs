@@ -52,7 +52,7 @@ public class ScoutPlayerListItem : UIBase
         scouterPlayer = player;
         // On a null card the method stops early, leaving the previous card, cost and effect in
         // place.
-        var playerBase = PlayerFactory.BuildNewCard(scouterPlayer.nPlayerID, scouterPlayer.btEnchantValue);
+        var playerBase = PlayerFactory.BuildNewCard(scouterPlayer.nPlayerID, scouterPlayer.btEnchantValue, 0);
         if (playerBase == null)
         {
             Debug.LogWarning("!---PLAYERBASE NULL---!");
