@@ -122,11 +122,10 @@ public class FriendSceneUI : UIManager
         stateChange(FriendSubScene.Type.List);
     }
 
-    /// <summary>
-    /// Does nothing, so tapping the invite toggle plays no sound and does not change state.
-    /// </summary>
     public void OnFriendInvite()
     {
+        AppSound.PlayUISound(UIEffectSound.Ok, true);
+        stateChange(FriendSubScene.Type.Invite);
     }
 
     public void OnFriendRelation()
