@@ -300,7 +300,7 @@ namespace Match
       
       /// <summary>
       /// Checked in priority order: a finished game, then three or more outs (inning change), then
-      /// a resume at Pitching or a fresh start. Only tutorials use TutorialGameStart.
+      /// a resume at the pitch (PitchAndSteal) or a fresh start from the match info (MatchInfo).
       /// </summary>
       private bool ApplyGameState(GameManager gameMgr)
       {
@@ -314,15 +314,15 @@ namespace Match
           }
           else if (gameMgr.isTurnVersus)
           {
-              gameMgr.SetGameState(this.isContinue ? StateType.PitchAndSteal : StateType.StartWait);
+              gameMgr.SetGameState(this.isContinue ? StateType.PitchAndSteal : StateType.MatchInfo);
           }
           else if (gameMgr.isTutorial)
           {
-              gameMgr.SetGameState(this.isContinue ? StateType.PitchAndSteal : StateType.StartWait);
+              gameMgr.SetGameState(this.isContinue ? StateType.PitchAndSteal : StateType.MatchInfo);
           }
           else
           {
-              gameMgr.SetGameState(this.isContinue ? StateType.PitchAndSteal : StateType.StartWait);
+              gameMgr.SetGameState(this.isContinue ? StateType.PitchAndSteal : StateType.MatchInfo);
           }
           return true;
       }
