@@ -54,7 +54,7 @@ namespace UnityEngine
 
         // ---- frames ----
 
-        /// <summary>Runs one frame: a pending scene load, Start, Update, Invoke, coroutines, LateUpdate,
+        /// <summary>Runs one frame: a pending scene load, Start, Update, Invoke, coroutines, animators, LateUpdate,
         /// end-of-frame coroutines, then the Destroy calls of the frame.</summary>
         public static void RunFrame()
         {
@@ -86,6 +86,7 @@ namespace UnityEngine
             CallEach("Update");
             RunInvokes();
             ResumeCoroutines(false);
+            Animator.UpdateAll(Time.deltaTime);
             CallEach("LateUpdate");
             ResumeCoroutines(true);
             FlushDestroys();

@@ -325,9 +325,70 @@ namespace UnityEngine
         public void Sample() { }
     }
 
+    // A controller in plain data (the game's controllers are art the project lacks), read from a
+    // text file named PATH.controller where the game loads PATH. One line each, # a comment:
+    //   state PATH [LENGTH]     a state by its full path, its clip LENGTH seconds long (default 1);
+    //                           the first state is the one a new animator starts in
+    //   behaviour MACHINE CLASS the game's StateMachineBehaviour CLASS on the sub-state machine
+    //                           MACHINE: every state under it runs it
+    //   FROM > TO [COND...]     a transition, FROM * from any state; COND: P (bool true or trigger
+    //                           set), !P (false), P=N, P!=N, P>N, P<N (int or float), end (the
+    //                           state's clip has played). With no COND it waits for the end.
     public class RuntimeAnimatorController : Object
     {
+        internal sealed class Transition
+        {
+            internal string from, to;
+            internal string[] conditions;
+        }
+
+        internal readonly List<string> states = new List<string>();
+        internal readonly Dictionary<string, float> lengths = new Dictionary<string, float>();
+        internal readonly List<KeyValuePair<string, Type>> behaviours = new List<KeyValuePair<string, Type>>();
+        internal readonly List<Transition> transitions = new List<Transition>();
+
         public virtual AnimationClip[] animationClips { get { return new AnimationClip[0]; } }
+        internal virtual RuntimeAnimatorController data { get { return this; } }
+
+        internal static RuntimeAnimatorController Parse(string name, string text)
+        {
+            RuntimeAnimatorController c = new RuntimeAnimatorController { name = name };
+            foreach (string raw in text.Split('\n'))
+            {
+                string[] w = raw.Split('#')[0].Split(new[] { ' ', '\t', '\r' }, StringSplitOptions.RemoveEmptyEntries);
+                if (w.Length < 2)
+                {
+                    continue;
+                }
+                if (w[0] == "state")
+                {
+                    c.states.Add(w[1]);
+                    c.lengths[w[1]] = w.Length > 2 ? float.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture) : 1f;
+                }
+                else if (w[0] == "behaviour")
+                {
+                    c.behaviours.Add(new KeyValuePair<string, Type>(w[1], FindType(w[2])));
+                }
+                else if (w.Length > 2 && w[1] == ">")
+                {
+                    c.transitions.Add(new Transition { from = w[0], to = w[2], conditions = w[3..] });
+                }
+            }
+            return c;
+        }
+
+        static Type FindType(string name)
+        {
+            foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type t = a.GetType(name);
+                if (t != null && typeof(StateMachineBehaviour).IsAssignableFrom(t))
+                {
+                    return t;
+                }
+            }
+            throw new TypeLoadException("no StateMachineBehaviour " + name);
+        }
     }
 
     public class AnimatorOverrideController : RuntimeAnimatorController
@@ -344,6 +405,7 @@ namespace UnityEngine
             get { return m_overrides.TryGetValue(name, out AnimationClip c) ? c : null; }
             set { m_overrides[name] = value; }
         }
+        internal override RuntimeAnimatorController data { get { return runtimeAnimatorController?.data; } }
     }
 
     public struct AnimatorStateInfo
@@ -369,14 +431,49 @@ namespace UnityEngine
         public virtual void OnStateMachineExit(Animator animator, int stateMachinePathHash) { }
     }
 
-    // Keeps its parameters and the state it was told to play; nothing animates.
+    // Runs its controller's states as the engine would, with blank clips: each frame after the
+    // scripts' Update it takes the first transition whose conditions hold (a trigger it uses is
+    // spent) or the state Play named, calling the behaviours' OnStateMachineExit/OnStateExit and
+    // OnStateEnter/OnStateMachineEnter, then OnStateUpdate. Nothing moves: no root motion.
     public class Animator : Behaviour
     {
+        static readonly List<Animator> s_live = new List<Animator>();
+
         readonly Dictionary<int, object> m_params = new Dictionary<int, object>();
+        readonly HashSet<int> m_triggers = new HashSet<int>();
+        readonly List<KeyValuePair<string, StateMachineBehaviour>> m_behaviours = new List<KeyValuePair<string, StateMachineBehaviour>>();
+        RuntimeAnimatorController m_controller;
+        string m_state, m_play;
+        float m_time;
 
         public Vector3 rootPosition { get; set; }
         public Quaternion rootRotation { get; set; } = Quaternion.identity;
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+        public RuntimeAnimatorController runtimeAnimatorController
+        {
+            get { return m_controller; }
+            set
+            {
+                // new behaviours for a new controller, from its first state
+                m_controller = value;
+                m_behaviours.Clear();
+                m_state = null;
+                RuntimeAnimatorController data = value != null ? value.data : null;
+                if (data == null)
+                {
+                    return;
+                }
+                foreach (KeyValuePair<string, Type> b in data.behaviours)
+                {
+                    StateMachineBehaviour smb = (StateMachineBehaviour)Activator.CreateInstance(b.Value, true);
+                    EngineLoop.CallMessage(smb, "Awake");
+                    m_behaviours.Add(new KeyValuePair<string, StateMachineBehaviour>(b.Key, smb));
+                }
+                if (!s_live.Contains(this))
+                {
+                    s_live.Add(this);
+                }
+            }
+        }
 
         // A stable hash of the name (FNV-1a).
         public static int StringToHash(string name)
@@ -392,11 +489,183 @@ namespace UnityEngine
             }
         }
 
-        public void Play(string stateName) { }
-        public void Play(string stateName, int layer) { }
+        public void Play(string stateName) { m_play = stateName; }
+        public void Play(string stateName, int layer) { m_play = stateName; }
         public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) { return default(AnimatorStateInfo); }
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) { return new AnimatorClipInfo[0]; }
-        public T[] GetBehaviours<T>() where T : StateMachineBehaviour { return new T[0]; }
+        public T[] GetBehaviours<T>() where T : StateMachineBehaviour
+        {
+            List<T> found = new List<T>();
+            foreach (KeyValuePair<string, StateMachineBehaviour> b in m_behaviours)
+            {
+                if (b.Value is T t)
+                {
+                    found.Add(t);
+                }
+            }
+            return found.ToArray();
+        }
+
+        /// <summary>Runs every live animator's frame; the engine loop calls it after Update.</summary>
+        internal static void UpdateAll(float deltaTime)
+        {
+            s_live.RemoveAll(a => !a);
+            foreach (Animator a in s_live.ToArray())
+            {
+                try
+                {
+                    if (a && a.isActiveAndEnabled)
+                    {
+                        a.Step(deltaTime);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Debug.Exception(ex);
+                }
+            }
+        }
+
+        void Step(float deltaTime)
+        {
+            RuntimeAnimatorController data = m_controller != null ? m_controller.data : null;
+            if (data == null || data.states.Count == 0)
+            {
+                return;
+            }
+            string next = m_play ?? (m_state == null ? data.states[0] : null);
+            m_play = null;
+            if (next == null)
+            {
+                foreach (RuntimeAnimatorController.Transition t in data.transitions)
+                {
+                    if ((t.from == m_state || (t.from == "*" && t.to != m_state)) && Holds(t, data))
+                    {
+                        foreach (string c in t.conditions)
+                        {
+                            m_triggers.Remove(StringToHash(c));
+                        }
+                        next = t.to;
+                        break;
+                    }
+                }
+            }
+            if (next != null && data.lengths.ContainsKey(next))
+            {
+                Change(next, data);
+            }
+            m_time += deltaTime;
+            AnimatorStateInfo info = Info(m_state, data);
+            foreach (KeyValuePair<string, StateMachineBehaviour> b in Under(m_state))
+            {
+                b.Value.OnStateUpdate(this, info, 0);
+            }
+        }
+
+        bool Holds(RuntimeAnimatorController.Transition t, RuntimeAnimatorController data)
+        {
+            bool ended = m_time >= data.lengths[m_state];
+            if (t.conditions.Length == 0)
+            {
+                return ended;
+            }
+            foreach (string c in t.conditions)
+            {
+                int op = c.IndexOfAny(new[] { '=', '>', '<' });
+                bool ok;
+                if (c == "end")
+                {
+                    ok = ended;
+                }
+                else if (op < 0)
+                {
+                    ok = c[0] == '!' ? !Get<bool>(c.Substring(1)) : m_triggers.Contains(StringToHash(c)) || Get<bool>(c);
+                }
+                else
+                {
+                    bool not = c[op - 1] == '!';
+                    m_params.TryGetValue(StringToHash(c.Substring(0, not ? op - 1 : op)), out object v);
+                    float have = v == null ? 0f : Convert.ToSingle(v);
+                    float want = float.Parse(c.Substring(op + 1), System.Globalization.CultureInfo.InvariantCulture);
+                    ok = c[op] == '>' ? have > want : c[op] == '<' ? have < want : (have == want) != not;
+                }
+                if (!ok)
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        void Change(string next, RuntimeAnimatorController data)
+        {
+            string old = m_state;
+            if (old != null)
+            {
+                AnimatorStateInfo info = Info(old, data);
+                foreach (KeyValuePair<string, StateMachineBehaviour> b in Under(old))
+                {
+                    b.Value.OnStateExit(this, info, 0);
+                }
+                foreach (string machine in Machines(old, next))
+                {
+                    foreach (KeyValuePair<string, StateMachineBehaviour> b in Under(machine + "."))
+                    {
+                        b.Value.OnStateMachineExit(this, StringToHash(machine));
+                    }
+                }
+            }
+            m_state = next;
+            m_time = 0f;
+            List<string> entered = Machines(next, old);
+            entered.Reverse();
+            foreach (string machine in entered)
+            {
+                foreach (KeyValuePair<string, StateMachineBehaviour> b in Under(machine + "."))
+                {
+                    b.Value.OnStateMachineEnter(this, StringToHash(machine));
+                }
+            }
+            AnimatorStateInfo nextInfo = Info(next, data);
+            foreach (KeyValuePair<string, StateMachineBehaviour> b in Under(next))
+            {
+                b.Value.OnStateEnter(this, nextInfo, 0);
+            }
+        }
+
+        // The sub-state machines holding the state and not the other one, innermost first.
+        static List<string> Machines(string state, string other)
+        {
+            List<string> machines = new List<string>();
+            for (int dot = state.LastIndexOf('.'); dot > 0; dot = state.LastIndexOf('.', dot - 1))
+            {
+                string machine = state.Substring(0, dot);
+                if (other != null && other.StartsWith(machine + "."))
+                {
+                    break;
+                }
+                machines.Add(machine);
+            }
+            return machines;
+        }
+
+        // The behaviours on the machines that hold the path.
+        IEnumerable<KeyValuePair<string, StateMachineBehaviour>> Under(string path)
+        {
+            foreach (KeyValuePair<string, StateMachineBehaviour> b in m_behaviours.ToArray())
+            {
+                if (path.StartsWith(b.Key + "."))
+                {
+                    yield return b;
+                }
+            }
+        }
+
+        AnimatorStateInfo Info(string state, RuntimeAnimatorController data)
+        {
+            float length = data.lengths[state];
+            return new AnimatorStateInfo { fullPathHash = StringToHash(state), length = length, normalizedTime = length > 0f ? m_time / length : 1f };
+        }
 
         T Get<T>(string name) { return m_params.TryGetValue(StringToHash(name), out object v) && v is T t ? t : default(T); }
 
@@ -406,10 +675,10 @@ namespace UnityEngine
         public int GetInteger(string name) { return Get<int>(name); }
         public void SetFloat(string name, float value) { m_params[StringToHash(name)] = value; }
         public float GetFloat(string name) { return Get<float>(name); }
-        public void SetTrigger(string name) { m_params[StringToHash(name)] = true; }
-        public void ResetTrigger(string name) { m_params.Remove(StringToHash(name)); }
+        public void SetTrigger(string name) { m_triggers.Add(StringToHash(name)); }
+        public void ResetTrigger(string name) { m_triggers.Remove(StringToHash(name)); }
         public void SetLookAtPosition(Vector3 lookAtPosition) { }
         public void SetLookAtWeight(float weight) { }
-        public void Rebind() { m_params.Clear(); }
+        public void Rebind() { m_params.Clear(); m_triggers.Clear(); }
     }
 }

@@ -49,13 +49,19 @@ namespace UnityEngine
             }
             Object result = null;
             string name = Path.GetFileName(path.TrimEnd('/'));
-            if (type.IsAssignableFrom(typeof(TextAsset)))
+            if (type == typeof(Object) || type == typeof(RuntimeAnimatorController))
+            {
+                // an animator controller in plain data, when its path has one
+                TextAsset data = m_read(path + ".controller");
+                result = data != null ? RuntimeAnimatorController.Parse(name, data.text) : null;
+            }
+            if (result == null && type.IsAssignableFrom(typeof(TextAsset)))
             {
                 result = m_read(path);
             }
             if (result != null || type == typeof(TextAsset))
             {
-                // a text file, or none
+                // a text file, a controller, or none
             }
             else if (type == typeof(Object) || type == typeof(GameObject))
             {
