@@ -26,7 +26,6 @@ namespace Game.Tests
             AppNetwork app = Singleton<AppNetwork>.Inst;
             NetworkManager net = Singleton<NetworkManager>.Inst;
             var log = new StringWriter();
-            Environment.SetEnvironmentVariable("UNITY_PLACEHOLDER_ARRAY", "40,statItem=7,pitcherCardList=7,batterCardList=15");
             using (StandInServer stand = new StandInServer(app.packetKey, null) { log = log })
             {
                 try
@@ -44,7 +43,6 @@ namespace Game.Tests
                     SceneManager.LoadScene("TeamCreateScene");
                     Run(net, () => EngineLoop.FindPath(Root + "TeamSelectSceneUI_KBO(Clone)", true) != null);
                     Send("TeamSelectSceneUI_KBO(Clone)", "OnKoreanLeague");
-                    Send("TeamSelectSceneUI_KBO(Clone)/grid/prefab", "OnClick");
                     Send("TeamSelectSceneUI_KBO(Clone)/grid/prefab", "OnClick");
 
                     EngineLoop.FindPath(Root + "TeamNameSelectSceneUI(Clone)/input", true).GetComponent<UIInput>().value = "Comets";
@@ -68,7 +66,6 @@ namespace Game.Tests
                 }
                 finally
                 {
-                    Environment.SetEnvironmentVariable("UNITY_PLACEHOLDER_ARRAY", null);
                     net.Disconnect(SERVER_TYPE.GSERVER);
                     AppData.Destroy();
                 }
@@ -79,6 +76,8 @@ namespace Game.Tests
         static void Send(string path, string method, object arg = null)
         {
             GameObject go = EngineLoop.FindPath(Root + path, true).gameObject;
+            // As a finger: only what is shown can be pressed.
+            Assert.True(go.activeInHierarchy, path + " is hidden");
             if (arg == null)
                 go.SendMessage(method);
             else
