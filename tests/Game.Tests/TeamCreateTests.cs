@@ -44,12 +44,16 @@ namespace Game.Tests
                     SceneManager.LoadScene("TeamCreateScene");
                     Run(net, () => EngineLoop.FindPath(Root + "TeamSelectSceneUI_KBO(Clone)", true) != null);
                     Send("TeamSelectSceneUI_KBO(Clone)", "OnKoreanLeague");
-                    Send("TeamSelectSceneUI_KBO(Clone)/grid/prefab", "OnClick");
-                    Send("TeamSelectSceneUI_KBO(Clone)/grid/prefab", "OnClick");
+                    // the second team of the list: its first click centres it, the second picks it
+                    Transform grid = EngineLoop.FindPath(Root + "TeamSelectSceneUI_KBO(Clone)/grid", true);
+                    Assert.Equal(2, grid.childCount);
+                    grid.GetChild(1).gameObject.SendMessage("OnClick");
+                    grid.GetChild(1).gameObject.SendMessage("OnClick");
 
                     EngineLoop.FindPath(Root + "TeamNameSelectSceneUI(Clone)/input", true).GetComponent<UIInput>().value = "Comets";
                     Send("TeamNameSelectSceneUI(Clone)", "OnNext");
                     Run(net, () => EngineLoop.FindPath(Root + "PlayerSelectSceneUI(Clone)", true) != null);
+                    Assert.NotEqual("900029", EngineLoop.FindPath(Root + "PlayerSelectSceneUI(Clone)/pitcherCardList[0]/label_PosName", true).GetComponent<UILabel>().text);
                     Send("PlayerSelectSceneUI(Clone)", "OnClickPlayerCard", 10000010);
                     Send("PlayerSelectSceneUI(Clone)", "OnNext");
                     Send("PlayerSelectSceneUI(Clone)", "OnClickPlayerCard", 10000001);
@@ -62,6 +66,7 @@ namespace Game.Tests
                     Run(net, () => EngineLoop.sceneName == "MainMenuScene");
 
                     Assert.Equal("Comets", Singleton<UserBase>.Inst.TeamName);
+                    Assert.Equal(2, TeamCreateManager.Inst.teamNo);
                     Assert.Equal(2, TeamCreateManager.Inst.nation);
                     Assert.Equal(10000001, TeamCreateManager.Inst.BatterPlayer);
                     Assert.Equal(10000010, TeamCreateManager.Inst.PitcherPlayer);
@@ -73,7 +78,7 @@ namespace Game.Tests
                     AppData.Destroy();
                 }
             }
-            Assert.Contains("team 1 \"Comets\" created", log.ToString());
+            Assert.Contains("team 2 \"Comets\" created", log.ToString());
         }
 
         static void Send(string path, string method, object arg = null)
