@@ -33,24 +33,30 @@ public class ItemManager : Singleton<ItemManager>
         items.Clear();
     }
 
+    public void AddItem(int uniqueID, int itemID, int count, bool isEquip = false, int expireTime = 0)
+    {
+        AddItem(uniqueID, itemID, expireTime, isEquip, 0, count);
+    }
+
     /// <summary>
-    /// A unique ID already held gets the count added to its stack; a new one takes its effect
-    /// fields from ItemTBL.
+    /// The load's form: itemValue is the day the item runs out (0 never), slotInx the rosters
+    /// wearing it. A unique ID already held gets the count added to its stack; a new one takes its
+    /// effect fields from ItemTBL.
     /// </summary>
-    public void AddItem(int uniqueID, int itemID, int count, bool isEquip = false, int expireTime = 0, int equipSlot = 0)
+    public void AddItem(int uniqueID, int itemID, int itemValue, bool isEquip, int slotInx, int itemCount)
     {
         ItemData data;
         if (items.TryGetValue(uniqueID, out data))
         {
-            data.nStackCount += count;
+            data.nStackCount += itemCount;
             return;
         }
 
         ItemTBLData tbl = ItemTBL.GetData(itemID);
         if (tbl == null)
-            data = new ItemData(uniqueID, itemID, count, 0, 0, 0, isEquip, 0, expireTime, equipSlot);
+            data = new ItemData(uniqueID, itemID, itemCount, 0, 0, 0, isEquip, 0, itemValue, slotInx);
         else
-            data = new ItemData(uniqueID, itemID, count, tbl.itemEffectCategory, tbl.itemEffectValue, tbl.itemFilter, isEquip, tbl.itemProperty, expireTime, equipSlot);
+            data = new ItemData(uniqueID, itemID, itemCount, tbl.itemEffectCategory, tbl.itemEffectValue, tbl.itemFilter, isEquip, tbl.itemProperty, itemValue, slotInx);
         items.Add(uniqueID, data);
     }
 

@@ -55,6 +55,8 @@ public class MissionScene : MonoBehaviour, IScene
         HallofFameManager.Inst.Clear();
         // The achievements of the table, whose progress the achievement info reply then applies.
         Singleton<AchievementManager>.Inst.InitAchievementList();
+        // The daily missions of the table, whose counts the daily mission info reply then applies.
+        Singleton<MissionDailyManager>.Inst.InitMissionDaily();
         return true;
     }
 

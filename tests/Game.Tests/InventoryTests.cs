@@ -46,14 +46,15 @@ namespace Game.Tests
             return new PacketRead(stream.ToArray());
         }
 
-        // Items 501 (item 9001) x3 and 502 (item 9002) x10, as the load reply gives them.
+        // Items 501 (item 9001) x3 and 502 (item 9002) x10, as the load reply gives them (unique ID,
+        // item, run-out day, equipped, slot, count).
         static void LoadItems()
         {
             List<ItemTBLData> deleted = null;
             Assert.True(GProtocol.OnRecv_E_LOAD_ITEMINFO(Reply(
                 (ushort)2,
-                501, 9001, 3, (byte)0, 0, 0,
-                502, 9002, 10, (byte)0, 0, 0,
+                501, 9001, 0, (byte)0, 0, 3,
+                502, 9002, 0, (byte)0, 0, 10,
                 (byte)0, (short)0, (short)0), ref deleted).isOK);
         }
 
@@ -82,8 +83,8 @@ namespace Game.Tests
             File.WriteAllLines(Path.Combine(dataDir, "E_LOAD_ITEMINFO"), new[]
             {
                 "ushort 2",
-                "int 501", "int 9001", "int 3", "byte 0", "int 0", "int 0",
-                "int 502", "int 9002", "int 10", "byte 0", "int 0", "int 0",
+                "int 501", "int 9001", "int 0", "byte 0", "int 0", "int 3",
+                "int 502", "int 9002", "int 0", "byte 0", "int 0", "int 10",
                 "byte 0", "short 0", "short 0",                                 // nothing deleted, no equips
             });
 
