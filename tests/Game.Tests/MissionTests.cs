@@ -3,6 +3,7 @@ extern alias server;
 using System;
 using System.Diagnostics;
 using System.IO;
+using Net;
 using UnityEngine;
 using Xunit;
 using StandInServer = server::GameServer.StandInServer;
@@ -37,6 +38,72 @@ namespace Game.Tests
                 Assert.Equal(1000, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT));
             }
         }
+
+        /// <summary>
+        /// The mailbox lists the reply's two mails under their type's name; receiving one sends
+        /// R_MAIL_RECV, puts its item in the inventory and leaves the other mail listed.
+        /// </summary>
+        [Fact]
+        public void MailListsByTypeAndReceivingOneTakesItsItem()
+        {
+            using (var run = new SceneRun("mail"))
+            {
+                run.Load(SceneType.MailBoxScene, (int)MailBoxSubScene.Type.Mail);
+                Transform list = run.Wait("MainUI/MailBoxSceneUI(Clone)/MailGroupUI(Clone)/wrapcontent");
+                run.Until(() => !string.IsNullOrEmpty(run.Label(list, "label[0]")));
+                Assert.Equal(CommonMailTypeTBL.GetMailTypeName(1), run.Label(list.GetChild(0), "label[0]"));
+                Assert.NotEmpty(run.Label(list.GetChild(0), "label[0]"));
+                Assert.Equal(CommonMailTypeTBL.GetMailTypeName(2), run.Label(list.GetChild(1), "label[0]"));
+
+                run.Send("MainUI/MailBoxSceneUI(Clone)/MailGroupUI(Clone)/wrapcontent/prefab", "OnReceive");
+                run.Until(() => Singleton<ItemManager>.Inst.totalCount == 1);
+                Assert.Contains("R_MAIL_RECV", run.log.ToString());
+                Assert.Equal(3, Singleton<ItemManager>.Inst.GetItemByItemID(20001).nStackCount);
+                Assert.Equal(CommonMailTypeTBL.GetMailTypeName(2), run.Label(list.GetChild(0), "label[0]"));
+            }
+        }
+
+        /// <summary>
+        /// The items of the login's load (an exp item x3 and a player pack) list in the inventory
+        /// tab, the first chosen with its count.
+        /// </summary>
+        [Fact]
+        public void InventoryListsTheLoadedItemsWithTheirCounts()
+        {
+            using (var run = new SceneRun("inventory"))
+            {
+                run.Login();
+                run.Load(SceneType.MailBoxScene, (int)MailBoxSubScene.Type.Inventory);
+                Transform inven = run.Wait("MainUI/MailBoxSceneUI(Clone)/InventoryGroupUI(Clone)");
+                Assert.Equal(2, inven.Find("grid").childCount);
+                Assert.Equal("x 3", run.Label(inven.Find("itemUI"), "label_ItemName"));
+            }
+        }
+
+        /// <summary>
+        /// The exchange tab lists the table's exchanges; exchanging one sends R_ITEM_EXCHANGE, the
+        /// reply spends the materials and sets the gold, and its message box opens.
+        /// </summary>
+        [Fact]
+        public void ItemExchangeSendsAndItsOutcomeShows()
+        {
+            using (var run = new SceneRun("item-exchange"))
+            {
+                run.Login();
+                run.Load(SceneType.MailBoxScene, (int)MailBoxSubScene.Type.Exchange);
+                Transform grid = run.Wait("MainUI/MailBoxSceneUI(Clone)/ItemExchangeUI(Clone)/uiScrollView/uiGrid");
+                run.Until(() => grid.childCount == 2);
+
+                run.Send("MainUI/MailBoxSceneUI(Clone)/ItemExchangeUI(Clone)/uiScrollView/uiGrid/listItemPrefab", "OnClickExchangeBtn");
+                run.Send("MainUI/ItemExchangeBoxUI(Clone)", "OnClickExchange");
+                GameObject box = run.Wait("MainUI/MessageBox(Clone)").gameObject;
+                run.Until(() => box.activeSelf);
+                Assert.Contains("R_ITEM_EXCHANGE ", run.log.ToString());
+                Assert.Equal(1, Singleton<ItemManager>.Inst.GetItemByItemID(20001).nStackCount);
+                Assert.Equal(900, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT));
+                Assert.Equal(2, Singleton<ItemExchangeManager>.Inst.Get(1).CurrentCount);
+            }
+        }
     }
 
     // A stand-in server on the job's reply files, the game connected to it, and frames run with the
@@ -57,11 +124,24 @@ namespace Game.Tests
             stand = new StandInServer(app.packetKey, Path.Combine(dir, "tests", "data", job)) { log = log };
             AppConfig.Setting();
             AppData.Initialize();
+            Singleton<ItemManager>.Inst.Initialize();
+            Singleton<ClubManager>.Inst.Initialize();
             net.Initialize(app);
             net.UpdateAddress(SERVER_TYPE.GSERVER, "127.0.0.1", (ushort)stand.Listen(ServerKind.Game, 0));
             bool? connected = null;
             net.ConnectToServerEx(r => connected = r.bResult, SERVER_TYPE.GSERVER);
             Until(() => connected != null);
+        }
+
+        // The login's load packets (E_LOAD_*) from the stand-in, read as the game reads them
+        // outside a scene.
+        public void Login()
+        {
+            net.CallBackRecv(GlobalProtocol.OnRecvMessage);
+            PacketWriter login = net.PacketEx(PROTOCOL_TYPE.R_GAMEACCOUNT_LOGIN, PACKET_ENCRYPT_TYPE.pET_AES);
+            login.SerializeA("user");
+            Assert.True(login.SendPacketEx(false));
+            Until(() => log.ToString().Contains("-> E_LOAD_CLUBINFO") && Singleton<ItemManager>.Inst.totalCount > 0);
         }
 
         public void Load(SceneType scene, int subScene)
