@@ -1,7 +1,7 @@
 /// <summary>
 /// Up to 32 on/off flags in one int, each addressed by its bit number.
 /// </summary>
-public class Bit32Flag
+public struct Bit32Flag
 {
     /// <summary>
     /// Bits of the flags that choose how a player's overall is calculated.
@@ -13,8 +13,6 @@ public class Bit32Flag
     }
 
     public int value { get; private set; }
-
-    public Bit32Flag() { }
 
     public Bit32Flag(int value)
     {
