@@ -33,6 +33,7 @@ namespace GameServer
         string teamName;
         int gamePort;
         int clubPort;
+        int versusPort;
 
         public TextWriter log = Console.Out;
 
@@ -55,6 +56,8 @@ namespace GameServer
                 gamePort = port;
             if (kind == ServerKind.Club)
                 clubPort = port;
+            if (kind == ServerKind.Versus)
+                versusPort = port;
             Thread thread = new Thread(() => Accept(kind, listener)) { IsBackground = true, Name = kind + " accept" };
             thread.Start();
             Log("{0} server listening on 127.0.0.1:{1}", kind, port);
@@ -305,6 +308,7 @@ namespace GameServer
                     case "double": bw.Write(double.Parse(value, inv)); break;
                     case "string": WriteText(bw, value, Encoding.Unicode); break;
                     case "stringA": WriteText(bw, value, Encoding.UTF8); break;
+                    case "port": bw.Write((ushort)(value == "versus" ? versusPort : value == "club" ? clubPort : gamePort)); break;
                     default: throw new InvalidDataException(string.Format("{0}:{1}: unknown type '{2}'", path, lineNo, type));
                 }
             }
