@@ -417,6 +417,9 @@ public class OptionCommonUI : UIBase
 
     private void UpdatePushAllow()
     {
+        Toggle_All.value = GameSetting.IsPushAll;
+        Toggle_Notify.value = GameSetting.IsPushNotify;
+        Toggle_NightNotify.value = GameSetting.IsPushNight;
     }
 
     /// <summary>
@@ -431,18 +434,29 @@ public class OptionCommonUI : UIBase
     }
     public void OnPushAll()
     {
+        GameSetting.UpdateSetting(SettingType.PushAll, Toggle_All.value);
+        ShowSetAllowPushPopup(GameSetting.IsPushAll);
     }
 
     public void OnPushNotify()
     {
+        GameSetting.UpdateSetting(SettingType.PushNotify, Toggle_Notify.value);
     }
 
+    /// <summary>
+    /// The game and night push options are the ones the server keeps, so these two send them.
+    /// </summary>
     public void OnPushGame()
     {
+        GameSetting.UpdateSetting(SettingType.PushGame, GameSetting.IsPushGame == 0 ? 1 : 0);
+        (AppScene.scene as OptionScene).sceneProtocol.OnSend_N_UPDATE_USER_PUSH_OPTION();
     }
 
     public void OnPushNightNotice()
     {
+        GameSetting.UpdateSetting(SettingType.PushNight, Toggle_NightNotify.value);
+        (AppScene.scene as OptionScene).sceneProtocol.OnSend_N_UPDATE_USER_PUSH_OPTION();
+        ShowSetAllowPushPopup(GameSetting.IsPushNight);
     }
 
 

@@ -14,8 +14,8 @@ public class OptionSceneManager : TSceneManager<OptionSubScene.Type>
 
 
     /// <summary>
-    /// Returns false if obj is null. Only the common sub-scene is registered here, so other types
-    /// need their own Add before a Change to them.
+    /// Returns false if obj is null. The common and environment sub-scenes are registered here;
+    /// other types need their own Add before a Change to them.
     /// </summary>
     public bool Initialize(OptionScene obj)
     {
@@ -27,6 +27,7 @@ public class OptionSceneManager : TSceneManager<OptionSubScene.Type>
         Initialize();
 
         Add(OptionSubScene.Type.common, new OptionCommon(scene, false, true));
+        Add(OptionSubScene.Type.environment, new OptionEnvironment(scene, false, true));
 
         return true;
     }

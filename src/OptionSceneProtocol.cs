@@ -73,6 +73,8 @@ public class OptionSceneProtocol : IProtocol
 
 	private void OnRecv_A_TUTORIAL_USER_INFO(PacketRead reader)
 	{
+		Net.GProtocol.OnRecv_A_TUTORIAL_USER_INFO(reader);
+		this.scene.Refresh();
 	}
 
 	public void OnSend_N_UPDATE_USER_PUSH_OPTION()

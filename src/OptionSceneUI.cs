@@ -87,6 +87,8 @@ public class OptionSceneUI : UIManager
 
 	public void OnChangeEnvironmentTab()
 	{
+		AppSound.PlayUISound(UIEffectSound.Ok, true, 0f, 0f);
+		this.SceneChangeAction(OptionSubScene.Type.environment);
 	}
 
 	public void OnChangeTutorialTab()
