@@ -50,13 +50,15 @@ public class MissionScene : MonoBehaviour, IScene
         sceneProtocol = new MissionSceneProtocol();
         sceneProtocol.Initialize(this);
 
+        // The achievements, daily missions and Hall of Fame types of the tables, whose progress the
+        // info replies then apply; built before the first sub-scene enters, as the achievement and
+        // Hall of Fame screens list them.
+        Singleton<AchievementManager>.Inst.InitAchievementList();
+        Singleton<MissionDailyManager>.Inst.InitMissionDaily();
+        HallofFameManager.Inst.InitList();
         sceneMgr.Change((MissionSubScene.Type)Singleton<AppScene>.Inst.subSceneType, true);
         // Cleared every time the scene opens, so Hall of Fame data is fetched again.
         HallofFameManager.Inst.Clear();
-        // The achievements of the table, whose progress the achievement info reply then applies.
-        Singleton<AchievementManager>.Inst.InitAchievementList();
-        // The daily missions of the table, whose counts the daily mission info reply then applies.
-        Singleton<MissionDailyManager>.Inst.InitMissionDaily();
         return true;
     }
 

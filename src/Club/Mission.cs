@@ -266,13 +266,13 @@ public class Mission
 			if(null == iter)
 				continue;
 
-			if(MissionState.Complete == iter.state)
+			if(MissionState.Reward == iter.state)
 			{
 				lstClear.Add(iter.uID);
 			}
 		}
 
-		// Returns null instead of an empty list when nothing is complete, so callers must
+		// Returns null instead of an empty list when nothing waits for its reward, so callers must
 		// null-check.
 		return (lstClear.Count <= 0) ? null : lstClear;
 	}

@@ -31,10 +31,9 @@ namespace Game.Tests
                 Assert.EndsWith("( 4/5 )", run.Label(grid.GetChild(1), "label_desc"));
 
                 run.Send("MainUI/MissionSceneUI(Clone)/DailyMissionUI(Clone)", "OnAllReceive");
-                Transform box = run.Wait("MainUI/MessageItemBox(Clone)");
+                run.Until(() => MissionDailyManager.Inst.GetMissionDailyData(1001).eState == MissionDailyData.MissionDailyState.Complete);
                 Assert.Contains("R_DAILY_MISSION_REWARD", run.log.ToString());
-                Assert.EndsWith(" x 10", run.Label(box, "label_ItemName"));
-                Assert.Equal(MissionDailyData.MissionDailyState.Complete, MissionDailyManager.Inst.GetMissionDailyData(1001).eState);
+                Assert.EndsWith(" x 10", run.Label(run.Wait("MainUI/MessageItemBox(Clone)"), "label_ItemName"));
                 Assert.Equal(1000, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT));
             }
         }
@@ -72,7 +71,7 @@ namespace Game.Tests
         {
             using (var run = new SceneRun("inventory"))
             {
-                run.Login();
+                run.Login(() => Singleton<ItemManager>.Inst.totalCount == 2);
                 run.Load(SceneType.MailBoxScene, (int)MailBoxSubScene.Type.Inventory);
                 Transform inven = run.Wait("MainUI/MailBoxSceneUI(Clone)/InventoryGroupUI(Clone)");
                 Assert.Equal(2, inven.Find("grid").childCount);
@@ -89,7 +88,7 @@ namespace Game.Tests
         {
             using (var run = new SceneRun("item-exchange"))
             {
-                run.Login();
+                run.Login(() => Singleton<ItemManager>.Inst.totalCount == 2);
                 run.Load(SceneType.MailBoxScene, (int)MailBoxSubScene.Type.Exchange);
                 Transform grid = run.Wait("MainUI/MailBoxSceneUI(Clone)/ItemExchangeUI(Clone)/uiScrollView/uiGrid");
                 run.Until(() => grid.childCount == 2);
@@ -97,11 +96,92 @@ namespace Game.Tests
                 run.Send("MainUI/MailBoxSceneUI(Clone)/ItemExchangeUI(Clone)/uiScrollView/uiGrid/listItemPrefab", "OnClickExchangeBtn");
                 run.Send("MainUI/ItemExchangeBoxUI(Clone)", "OnClickExchange");
                 GameObject box = run.Wait("MainUI/MessageBox(Clone)").gameObject;
-                run.Until(() => box.activeSelf);
+                run.Until(() => Singleton<ItemManager>.Inst.GetItemByItemID(20001).nStackCount == 1);
+                Assert.True(box.activeSelf);
                 Assert.Contains("R_ITEM_EXCHANGE ", run.log.ToString());
-                Assert.Equal(1, Singleton<ItemManager>.Inst.GetItemByItemID(20001).nStackCount);
                 Assert.Equal(900, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT));
                 Assert.Equal(2, Singleton<ItemExchangeManager>.Inst.Get(1).CurrentCount);
+            }
+        }
+
+        /// <summary>
+        /// The achievement tab opened at once lists the table's achievements of the group; receive
+        /// all claims 3001's next level and the reward box tells which.
+        /// </summary>
+        [Fact]
+        public void AchievementsListAndReceiveAllClaimsTheNextLevel()
+        {
+            using (var run = new SceneRun("achievement"))
+            {
+                run.Load(SceneType.MissionScene, (int)MissionSubScene.Type.Achievement);
+                Transform ui = run.Wait("MainUI/MissionSceneUI(Clone)/AchievementUI(Clone)");
+                run.Until(() => run.log.ToString().Contains("-> A_ACHIEVEMENT_INFO") && Singleton<AchievementManager>.Inst.RewardableCount == 1);
+                Assert.Equal(2, ui.Find("Grid[2]").childCount);
+
+                run.Send("MainUI/MissionSceneUI(Clone)/AchievementUI(Clone)", "AllReceive");
+                run.Until(() => Singleton<AchievementManager>.Inst.GetAchievementData(3001).nClearLevel == 2);
+                Assert.Contains("R_ACHIEVEMENT_REWARD", run.log.ToString());
+                Assert.EndsWith(" x 2", run.Label(run.Wait("MainUI/MessageItemBoxEx(Clone)"), "label_ItemName"));
+            }
+        }
+
+        /// <summary>
+        /// A collection whose two cards the user holds waits for its reward; its detail box's
+        /// reward sends R_COLLECTION_REWARD and the set stands complete.
+        /// </summary>
+        [Fact]
+        public void CollectionOfHeldCardsIsRewarded()
+        {
+            using (var run = new SceneRun("collection"))
+            {
+                run.Login(() => Singleton<CardManager>.Inst.cardCount == 2);
+                run.Load(SceneType.MissionScene, (int)MissionSubScene.Type.Collection);
+                Transform themes = run.Wait("MainUI/MissionSceneUI(Clone)/CollectionUI(Clone)/Grid[1]");
+                Assert.Equal(2, themes.childCount);
+                Assert.Equal(CollectionSeriesData.State.NeedReward, Singleton<CollectionManager>.Inst.GetMyCollectionInfo(4001).State);
+
+                run.Send("MainUI/MissionSceneUI(Clone)/CollectionUI(Clone)/Grid[1]/prefab", "OnClickItem");
+                run.Send("MainUI/CollectionDetailBoxUI(Clone)", "OnReward");
+                run.Until(() => Singleton<CollectionManager>.Inst.GetMyCollectionInfo(4001).State == CollectionSeriesData.State.Complete);
+                Assert.Contains("R_COLLECTION_REWARD", run.log.ToString());
+            }
+        }
+
+        /// <summary>
+        /// The Hall of Fame lists a weekly and a total tile for each type of its table; the list
+        /// reply fills the leader and the user's own rank.
+        /// </summary>
+        [Fact]
+        public void HallOfFameListsEachTypeWithItsRanks()
+        {
+            using (var run = new SceneRun("hall-of-fame"))
+            {
+                run.Load(SceneType.MissionScene, (int)MissionSubScene.Type.HallofFame);
+                Transform grid = run.Wait("MainUI/MissionSceneUI(Clone)/HallofFameUI(Clone)/Grid");
+                run.Until(() => run.Label(grid, "Label_TopRankName") == "Bears");
+                Assert.Equal(4, grid.childCount);
+                Assert.Equal("6", run.Label(grid.GetChild(0), "Label_myRankCount"));
+            }
+        }
+
+        /// <summary>
+        /// The club screen's mission button (AppMove 300, 5) opens the club missions; receive all
+        /// claims the done daily mission and asks for the missions again.
+        /// </summary>
+        [Fact]
+        public void ClubMissionsOpenFromTheClubRouteAndAreClaimed()
+        {
+            using (var run = new SceneRun("club-mission"))
+            {
+                Assert.True(AppMove.Action(300, 5));
+                run.Until(() => AppScene.scene is MissionScene mission && mission.sceneMgr.currentScene == MissionSubScene.Type.ClubMission);
+                Transform grid = run.Wait("MainUI/MissionSceneUI(Clone)/ClubMissionUI(Clone)/uiGrid");
+                run.Until(() => grid.childCount == 2);
+                Assert.Equal(Club.MissionState.Reward, Singleton<ClubManager>.Inst.mission.lstDailyMission[0].state);
+
+                run.Send("MainUI/MissionSceneUI(Clone)/ClubMissionUI(Clone)", "OnClickAllRecieve");
+                run.Until(() => run.log.ToString().Split("R_CLUB_MISSION_INFO").Length == 3);
+                Assert.Contains("R_CLUB_MISSION_REWARD", run.log.ToString());
             }
         }
     }
@@ -135,13 +215,13 @@ namespace Game.Tests
 
         // The login's load packets (E_LOAD_*) from the stand-in, read as the game reads them
         // outside a scene.
-        public void Login()
+        public void Login(Func<bool> loaded)
         {
             net.CallBackRecv(GlobalProtocol.OnRecvMessage);
             PacketWriter login = net.PacketEx(PROTOCOL_TYPE.R_GAMEACCOUNT_LOGIN, PACKET_ENCRYPT_TYPE.pET_AES);
             login.SerializeA("user");
             Assert.True(login.SendPacketEx(false));
-            Until(() => log.ToString().Contains("-> E_LOAD_CLUBINFO") && Singleton<ItemManager>.Inst.totalCount > 0);
+            Until(loaded);
         }
 
         public void Load(SceneType scene, int subScene)
@@ -190,6 +270,7 @@ namespace Game.Tests
 
         public void Dispose()
         {
+            Singleton<CardManager>.Inst.Cleanup();
             Environment.SetEnvironmentVariable("UNITY_PLACEHOLDER_ARRAY", null);
             net.Disconnect(SERVER_TYPE.GSERVER);
             AppData.Destroy();
