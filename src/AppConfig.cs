@@ -12,12 +12,14 @@ public static class AppConfig
     public static int goodsMarket { get { return BuildConfig.buildMarket; } }
 
     /// <summary>
-    /// Puts Config in the state this build runs in: the MLB project, data under the app's own
-    /// folder, and the settings files read from the bundled Resources (no CDN patch).
+    /// Puts Config in the state this build runs in: the project type app_config names, data under
+    /// the app's own folder, and the settings files read from the bundled Resources (no CDN patch).
     /// </summary>
     public static void Setting()
     {
-        Config.OnProjectType(Config.ProjectType.MLB);
+        TextAsset appConfig = (TextAsset)Resources.Load("app_config", typeof(TextAsset));
+        string project = LitJson.JsonMapper.ToObject<Garlania.Service.Patch.AppConfigJson>(appConfig.text).project;
+        Config.OnProjectType((Config.ProjectType)System.Enum.Parse(typeof(Config.ProjectType), project));
         Config.OnDataPath(Application.persistentDataPath);
         Config.OnSecurity(false);
         Config.OnPatchMode(false);

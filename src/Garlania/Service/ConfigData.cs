@@ -95,6 +95,8 @@ namespace Garlania.Service.Patch
     /// </summary>
     public class AppConfigJson
     {
+        // the project type the build is made for (Config.ProjectType: MLB, KBO ...)
+        public string project;
         public bool club;
 
         // the platform service's web pages (ServiceModule); empty when the service has none
