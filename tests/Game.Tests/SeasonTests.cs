@@ -126,7 +126,8 @@ namespace Game.Tests
         /// A season under way at its last round (tests/data/season-end) loads from the server's
         /// records, and its last match quick-finished takes it to the pennant result: the rewards
         /// reply opens the result pages, whose record awards list their winners, and past the last
-        /// page the season ends on the server and the game offers the next one.
+        /// page the season ends on the server and the game offers the next one, whose Ok opens the
+        /// season creation.
         /// </summary>
         [Fact]
         public void LastRoundTakesTheSeasonThroughItsAwardsToItsEnd()
@@ -150,9 +151,12 @@ namespace Game.Tests
                     result.OnNextPage();
                     Run(() => true);
                 }
-                Run(() => log.ToString().Contains("A_SEASON_END"));
                 Run(() => seasonMgr.status == SeasonStatus.None);
                 Assert.Contains("R_SEASON_REWARD", log.ToString());
+                Assert.Contains("R_SEASON_END", log.ToString());
+
+                Send("MainUI/MessageBox(Clone)", "OnOk");
+                Run(() => scene.sceneMgr.currentObject is SeasonCreateScene);
             });
         }
 
