@@ -93,6 +93,8 @@ public class OptionSceneUI : UIManager
 
 	public void OnChangeTutorialTab()
 	{
+		AppSound.PlayUISound(UIEffectSound.Ok, true, 0f, 0f);
+		MessageBoxUI.Open(MsgType.OkCancel, Singleton<TutorialManager>.Inst.OnTutorial, NotiType.Notification, 0, 992005);
 	}
 
 	public void OnChangeStaffrollTab()

@@ -24,6 +24,12 @@ public class TeamSelectScene : TeamCreateSubScene {
 
 	void OnTeamSelectAction(int teamNumber) {
 		Singleton<TeamCreateManager>.Inst.teamNo = teamNumber;
+		// Until the in-game tutorial is complete, the picked team may play it first; its end
+		// returns to the name step (TutorialManager.End).
+		if (false == Singleton<TutorialManager>.Inst.IsComplete(TutorialInfoTBL.TYPE.InGame)) {
+			MessageBoxUI.Open(MsgType.OkCancel, id => OnTeamCreateAction(teamNumber, MsgID.Ok == id), NotiType.Notification, 0, 992005);
+			return;
+		}
 		scene.StateChange(TeamCreateSubScene.Type.TeamName);
 	}
 

@@ -78,9 +78,25 @@ public class TutorialManager : Singleton<TutorialManager>
         }
     }
 
-    void OnTutorial(MsgID id)
+    /// <summary>
+    /// The answer to the tutorial question: Ok starts the first menu tutorial not yet complete,
+    /// whose steps lead from here through the screens that open it. The in-game tutorial is
+    /// played from team creation instead, as its end returns there.
+    /// </summary>
+    public void OnTutorial(MsgID id)
     {
+        if (MsgID.Ok != id)
+            return;
 
+        foreach (Tutorial tutorial in dicDatas.Values)
+        {
+            if (tutorial.bComplete || TutorialInfoTBL.TYPE.InGame == tutorial.data.type)
+                continue;
+
+            Start(tutorial.data.type);
+            TutorialUI.Open(null);
+            return;
+        }
     }
 
     public void Start(TutorialInfoTBL.TYPE contents)

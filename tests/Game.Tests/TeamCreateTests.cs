@@ -48,6 +48,8 @@ namespace Game.Tests
                     Assert.Equal(2, grid.childCount);
                     grid.GetChild(1).gameObject.SendMessage("OnClick");
                     grid.GetChild(1).gameObject.SendMessage("OnClick");
+                    // the tutorial is offered first; this user goes on to name the team
+                    EngineLoop.FindPath("MainUI/MessageBox(Clone)", true).SendMessage("OnCancel");
 
                     EngineLoop.FindPath(Root + "TeamNameSelectSceneUI(Clone)/input", true).GetComponent<UIInput>().value = "Comets";
                     Send("TeamNameSelectSceneUI(Clone)", "OnNext");
