@@ -1,7 +1,13 @@
+extern alias server;
+
+using System;
 using System.Diagnostics;
+using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using StandInServer = server::GameServer.StandInServer;
+using ServerKind = server::GameServer.ServerKind;
 
 namespace Game.Tests
 {
@@ -44,11 +50,78 @@ namespace Game.Tests
             }
         }
 
-        static void Run(System.Func<bool> done)
+        /// <summary>
+        /// The option screen's tutorial tab asks the tutorial question; its OK starts the roster
+        /// tutorial, whose steps lead from the team management screen into the roster, and its
+        /// last step's completion goes to the server and ends it.
+        /// </summary>
+        [Fact]
+        public void RosterTutorialRunsFromTheOptionTabToItsEnd()
+        {
+            // a user with a full roster (the match's data), whose tutorial 2 is completed
+            string dataDir = Path.Combine(Path.GetTempPath(), "tutorial-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dataDir);
+            foreach (string file in Directory.GetFiles(FriendTests.DataDir("match"), "E_LOAD_*"))
+                File.Copy(file, Path.Combine(dataDir, Path.GetFileName(file)));
+            File.WriteAllLines(Path.Combine(dataDir, "A_TUTORIAL_COMPLETE"), new[] { "byte 0", "byte 2" });
+            AppNetwork app = Singleton<AppNetwork>.Inst;
+            NetworkManager net = Singleton<NetworkManager>.Inst;
+            TutorialManager tutorial = Singleton<TutorialManager>.Inst;
+            var log = new StringWriter();
+            using (StandInServer stand = new StandInServer(app.packetKey, dataDir) { log = log })
+            {
+                try
+                {
+                    AppData.Initialize();
+                    Singleton<ClubManager>.Inst.Initialize();
+                    net.Initialize(app);
+                    net.UpdateAddress(SERVER_TYPE.GSERVER, "127.0.0.1", (ushort)stand.Listen(ServerKind.Game, 0));
+                    bool? connected = null;
+                    net.ConnectToServerEx(r => connected = r.bResult, SERVER_TYPE.GSERVER);
+                    Run(() => connected != null, net);
+                    PacketWriter login = net.PacketEx(PROTOCOL_TYPE.R_GAMEACCOUNT_LOGIN, PACKET_ENCRYPT_TYPE.pET_AES);
+                    login.SerializeA("user");
+                    Assert.True(login.SendPacketEx(false));
+                    Run(() => Singleton<CardManager>.Inst.cardCount > 0, net);
+
+                    SceneManager.LoadScene("OptionScene");
+                    Run(() => EngineLoop.FindPath("MainUI/OptionSceneUI(Clone)/common(Clone)", true) != null, net);
+                    EngineLoop.FindPath("MainUI/OptionSceneUI(Clone)", true).SendMessage("OnChangeTutorialTab");
+                    EngineLoop.FindPath("MainUI/MessageBox(Clone)", true).SendMessage("OnOk");
+                    Assert.Equal(TutorialInfoTBL.TYPE.Roaster, tutorial.CurrentTutorial);
+
+                    Transform steps = EngineLoop.FindPath("MainUI/TutorialUI(Clone)/pool_parent", true);
+                    steps.GetChild(0).SendMessage("OnNext");
+                    Run(() => EngineLoop.sceneName == "TeamManageScene", net);
+                    EngineLoop.RunFrame();
+                    TutorialUI ui = MainUI.GetUI<TutorialUI>(UI.TutorialUI);
+                    Assert.True(ui.ItemList[1].gameObject.activeSelf);
+                    ui.ItemList[1].SendMessage("OnNext");
+                    Run(() => tutorial.CurrentTutorial == TutorialInfoTBL.TYPE.NONE, net);
+
+                    Assert.True(tutorial.IsComplete(TutorialInfoTBL.TYPE.Roaster));
+                    Assert.Contains("<- R_TUTORIAL_COMPLETE", log.ToString());
+                }
+                finally
+                {
+                    tutorial.Clear();
+                    Singleton<CardManager>.Inst.Cleanup();
+                    net.Disconnect(SERVER_TYPE.GSERVER);
+                    AppData.Destroy();
+                }
+            }
+            Directory.Delete(dataDir, true);
+        }
+
+        static void Run(Func<bool> done, NetworkManager net = null)
         {
             Stopwatch watch = Stopwatch.StartNew();
             while (!done() && watch.ElapsedMilliseconds < 5000)
+            {
+                net?.Update();
                 EngineLoop.RunFrame();
+                System.Threading.Thread.Sleep(net == null ? 0 : 10);
+            }
             Assert.True(done(), "timed out");
         }
     }
