@@ -75,6 +75,7 @@ namespace Game.Tests
                     AppData.Initialize();
                     Singleton<ClubManager>.Inst.Initialize();
                     net.Initialize(app);
+                    net.CallBackRecv(GlobalProtocol.OnRecvMessage);
                     net.UpdateAddress(SERVER_TYPE.GSERVER, "127.0.0.1", (ushort)stand.Listen(ServerKind.Game, 0));
                     bool? connected = null;
                     net.ConnectToServerEx(r => connected = r.bResult, SERVER_TYPE.GSERVER);
