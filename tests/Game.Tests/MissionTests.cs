@@ -98,6 +98,7 @@ namespace Game.Tests
                 GameObject box = run.Wait("MainUI/MessageBox(Clone)").gameObject;
                 run.Until(() => Singleton<ItemManager>.Inst.GetItemByItemID(20001).nStackCount == 1);
                 Assert.True(box.activeSelf);
+                Assert.Equal(Manage.Utility.GetString(981047), run.Label(box.transform, "Message"));
                 Assert.Contains("R_ITEM_EXCHANGE ", run.log.ToString());
                 Assert.Equal(900, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT));
                 Assert.Equal(2, Singleton<ItemExchangeManager>.Inst.Get(1).CurrentCount);
@@ -200,7 +201,6 @@ namespace Game.Tests
             while (!Directory.Exists(Path.Combine(dir, "tests", "data")))
                 dir = Path.GetDirectoryName(dir);
             AppNetwork app = Singleton<AppNetwork>.Inst;
-            Environment.SetEnvironmentVariable("UNITY_PLACEHOLDER_ARRAY", "40");
             stand = new StandInServer(app.packetKey, Path.Combine(dir, "tests", "data", job)) { log = log };
             AppConfig.Setting();
             AppData.Initialize();
@@ -271,7 +271,6 @@ namespace Game.Tests
         public void Dispose()
         {
             Singleton<CardManager>.Inst.Cleanup();
-            Environment.SetEnvironmentVariable("UNITY_PLACEHOLDER_ARRAY", null);
             net.Disconnect(SERVER_TYPE.GSERVER);
             AppData.Destroy();
             stand.Dispose();
