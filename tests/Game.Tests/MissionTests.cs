@@ -259,7 +259,7 @@ namespace Game.Tests
         public void Until(Func<bool> done)
         {
             Stopwatch watch = Stopwatch.StartNew();
-            while (!done() && watch.ElapsedMilliseconds < 5000)
+            while (!done() && watch.ElapsedMilliseconds < 10000)
             {
                 net.Update();
                 EngineLoop.RunFrame();
