@@ -443,15 +443,13 @@ public class OptionCommonUI : UIBase
         GameSetting.UpdateSetting(SettingType.PushNotify, Toggle_Notify.value);
     }
 
-    /// <summary>
-    /// The game and night push options are the ones the server keeps, so these two send them.
-    /// </summary>
     public void OnPushGame()
     {
-        GameSetting.UpdateSetting(SettingType.PushGame, GameSetting.IsPushGame == 0 ? 1 : 0);
-        (AppScene.scene as OptionScene).sceneProtocol.OnSend_N_UPDATE_USER_PUSH_OPTION();
     }
 
+    /// <summary>
+    /// The night push option is one the server keeps (with the game push), so it is sent.
+    /// </summary>
     public void OnPushNightNotice()
     {
         GameSetting.UpdateSetting(SettingType.PushNight, Toggle_NightNotify.value);
