@@ -40,6 +40,39 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// A member (tests/data/club-member: the login's load packets put the user in club 77)
+        /// opens ClubScene on its main view: the game joins the club server, the four replies
+        /// (club, members, community, buffs) show the view with the club and its online member,
+        /// and loading again refreshes the shown lists in place.
+        /// </summary>
+        [Fact]
+        public void MemberOpensTheMainViewWithItsMembers()
+        {
+            Run(Path.Combine("..", "..", "..", "..", "data", "club-member"), (net, log) =>
+            {
+                LoginSceneProtocol login = new LoginSceneProtocol();
+                net.CallBackRecv(login.OnRecvMessage);
+                Net.GServer.OnLogin(false);
+                Net.GProtocol.OnSend_R_GAMEACCOUNT_LOGIN("guest_1000001", "token", "1000001", "1.0.0", 0, string.Empty, "device", 0, 1, true, DateTime.Now.ToOADate());
+                Frames(net, () => Net.GServer.isLogin && Singleton<ClubManager>.Inst.isJoin);
+
+                SceneManager.LoadScene("ClubScene");
+                const string main = "MainUI/ClubSceneUI(Clone)/ClubMainSceneUI(Clone)";
+                Frames(net, () => EngineLoop.FindPath(main, false) != null);
+                Assert.Contains("Club: <- R_CLUB_USERJOIN", log.ToString());
+                Assert.Equal(2, Singleton<ClubManager>.Inst.members.length);
+                Assert.Equal("Bears", EngineLoop.FindPath(main + "/MyInfoUI(Clone)/uiInfoList/menu_ClubCard/clubCardUI/unit_ClubBase/label_ClubName", false).GetComponent<UILabel>().text);
+                string online = main + "/MyInfoUI(Clone)/uiInfoList/menu_Online/unit_ScrollView/uiGrid";
+                Assert.Equal(1, EngineLoop.FindPath(online, false).childCount);
+
+                ClubInterface.OnConnectComplete();
+                Frames(net, () => System.Text.RegularExpressions.Regex.Matches(log.ToString(), "-> A_CLUB_MEMBER_LIST").Count == 2);
+                Assert.Equal(1, EngineLoop.FindPath(online, false).childCount);
+                Assert.Equal("Tigers", EngineLoop.FindPath(online, false).GetChild(0).GetComponentInChildren<UILabel>().text);
+            });
+        }
+
+        /// <summary>
         /// The stand-in on the data folder, the game's network joined to it, then the job; the
         /// scene and the connection are left as the next test expects them.
         /// </summary>
