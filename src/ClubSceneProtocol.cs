@@ -586,7 +586,15 @@ public class ClubSceneProtocol : IProtocol
 
     void OnRecv_A_CLUB_OCCUPY_INFO(PacketRead reader)
     {
-        OnRecv_Occupy(GProtocol.OnRecv_A_CLUB_OCCUPY_INFO(reader));
+        Result result = GProtocol.OnRecv_A_CLUB_OCCUPY_INFO(reader);
+        if (result.isOK)
+        {
+            // Without a registered stadium the club may register; with one, the war at that
+            // stadium is on (enter the field) or the registration stands until it starts.
+            Club.OccupyManager occupyMgr = clubMgr.occupyMgr;
+            occupyMgr.SetState(!occupyMgr.IsSubmit() ? Club.OccupyState.Receive : occupyMgr.IsIng() ? Club.OccupyState.Ing : Club.OccupyState.ReceiveOk);
+        }
+        OnRecv_Occupy(result);
     }
 
     public void OnSend_R_CLUB_OCCUPY_DETAIL(int stadiumID) { GProtocol.OnSend_R_CLUB_OCCUPY_DETAIL(stadiumID); }

@@ -50,15 +50,8 @@ namespace Game.Tests
         {
             Run(Path.Combine("..", "..", "..", "..", "data", "club-member"), (net, log) =>
             {
-                LoginSceneProtocol login = new LoginSceneProtocol();
-                net.CallBackRecv(login.OnRecvMessage);
-                Net.GServer.OnLogin(false);
-                Net.GProtocol.OnSend_R_GAMEACCOUNT_LOGIN("guest_1000001", "token", "1000001", "1.0.0", 0, string.Empty, "device", 0, 1, true, DateTime.Now.ToOADate());
-                Frames(net, () => Net.GServer.isLogin && Singleton<ClubManager>.Inst.isJoin);
-
-                SceneManager.LoadScene("ClubScene");
                 const string main = "MainUI/ClubSceneUI(Clone)/ClubMainSceneUI(Clone)";
-                Frames(net, () => EngineLoop.FindPath(main, false) != null);
+                EnterAsMember(net);
                 Assert.Contains("Club: <- R_CLUB_USERJOIN", log.ToString());
                 Assert.Equal(2, Singleton<ClubManager>.Inst.members.length);
                 Assert.Equal("Bears", EngineLoop.FindPath(main + "/MyInfoUI(Clone)/uiInfoList/menu_ClubCard/clubCardUI/unit_ClubBase/label_ClubName", false).GetComponent<UILabel>().text);
@@ -70,6 +63,38 @@ namespace Game.Tests
                 Assert.Equal(1, EngineLoop.FindPath(online, false).childCount);
                 Assert.Equal("Tigers", EngineLoop.FindPath(online, false).GetChild(0).GetComponentInChildren<UILabel>().text);
             });
+        }
+
+        /// <summary>
+        /// The member's club holds stadium 1, whose war is on (tests/data/club-member's
+        /// A_CLUB_OCCUPY_INTO): the occupation screen, hidden until its reply, shows with the
+        /// button that enters the field.
+        /// </summary>
+        [Fact]
+        public void OccupationScreenShowsTheFieldEntryDuringTheWar()
+        {
+            Run(Path.Combine("..", "..", "..", "..", "data", "club-member"), (net, log) =>
+            {
+                EnterAsMember(net);
+                const string occupy = "MainUI/ClubSceneUI(Clone)/ClubOccupyMainSceneUI(Clone)";
+                ClubInterface.OnMoveSubScene(ClubSceneState.OccupyMain);
+                Frames(net, () => EngineLoop.FindPath(occupy, false) != null);
+                Assert.Equal(Club.OccupyState.Ing, Singleton<ClubManager>.Inst.occupyMgr.state);
+                Assert.Equal("970602", EngineLoop.FindPath(occupy + "/ButtonUI(Clone)/label_Name", false).GetComponent<UILabel>().text);
+            });
+        }
+
+        // Logs in as the program does (the load packets put the user in its club) and opens
+        // ClubScene on its main view.
+        static void EnterAsMember(NetworkManager net)
+        {
+            LoginSceneProtocol login = new LoginSceneProtocol();
+            net.CallBackRecv(login.OnRecvMessage);
+            Net.GServer.OnLogin(false);
+            Net.GProtocol.OnSend_R_GAMEACCOUNT_LOGIN("guest_1000001", "token", "1000001", "1.0.0", 0, string.Empty, "device", 0, 1, true, DateTime.Now.ToOADate());
+            Frames(net, () => Net.GServer.isLogin && Singleton<ClubManager>.Inst.isJoin);
+            SceneManager.LoadScene("ClubScene");
+            Frames(net, () => EngineLoop.FindPath("MainUI/ClubSceneUI(Clone)/ClubMainSceneUI(Clone)", false) != null);
         }
 
         /// <summary>
