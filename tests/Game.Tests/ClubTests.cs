@@ -23,7 +23,7 @@ namespace Game.Tests
         [Fact]
         public void SearchScreenListsTheClubsFound()
         {
-            Run(Path.Combine("..", "..", "..", "..", "data", "club"), (net, log) =>
+            Run(FriendTests.DataDir("club"), (net, log) =>
             {
                 SceneManager.LoadScene("ClubScene");
                 Frames(net, () => log.ToString().Contains("-> A_CLUB_SEARCH"));
@@ -40,6 +40,34 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// Joining as a user does, from a club of the search list through the enter box: the join
+        /// notice carries the club and the greeting, and only the server's E_CLUB_JOIN_FINISH
+        /// (pushed after it, tests/data/club/N_CLUB_JOIN_SEND.push) makes the user a member, who
+        /// then joins the club server.
+        /// </summary>
+        [Fact]
+        public void JoinFromTheSearchListMakesAMemberOnTheServersWord()
+        {
+            Run(FriendTests.DataDir("club"), (net, log) =>
+            {
+                SceneManager.LoadScene("ClubScene");
+                Frames(net, () => log.ToString().Contains("-> A_CLUB_SEARCH"));
+                EngineLoop.FindPath(ListPath + "/unit_ScrollView/uiGrid", true).GetChild(0).GetComponent<ClubSearchListItemUI>().OnClickEnter();
+                EngineLoop.RunFrame();
+                ClubEnterBoxUI box = EngineLoop.FindPath("MainUI/ClubEnterBoxUI(Clone)", true).GetComponent<ClubEnterBoxUI>();
+                ((UIInput)Field(box, "input_UserDesc")).value = "Hi";
+                Assert.False(Singleton<ClubManager>.Inst.isJoin);
+
+                box.OnOK();
+                Frames(net, () => log.ToString().Contains("Club: <- R_CLUB_USERJOIN"));
+                // Club 77, then "Hi" (UInt16 4, then UTF-16), then the lineup's overall.
+                Assert.Matches("<- N_CLUB_JOIN_SEND .*: 4D000000040048006900", log.ToString());
+                Assert.True(Singleton<ClubManager>.Inst.isJoin);
+                Assert.Equal(77, Singleton<ClubManager>.Inst.clubBase.clubKey);
+            });
+        }
+
+        /// <summary>
         /// A member (tests/data/club-member: the login's load packets put the user in club 77)
         /// opens ClubScene on its main view: the game joins the club server, the four replies
         /// (club, members, community, buffs) show the view with the club and its online member,
@@ -48,7 +76,7 @@ namespace Game.Tests
         [Fact]
         public void MemberOpensTheMainViewWithItsMembers()
         {
-            Run(Path.Combine("..", "..", "..", "..", "data", "club-member"), (net, log) =>
+            Run(FriendTests.DataDir("club-member"), (net, log) =>
             {
                 const string main = "MainUI/ClubSceneUI(Clone)/ClubMainSceneUI(Clone)";
                 EnterAsMember(net);
@@ -73,7 +101,7 @@ namespace Game.Tests
         [Fact]
         public void OccupationScreenShowsTheFieldEntryDuringTheWar()
         {
-            Run(Path.Combine("..", "..", "..", "..", "data", "club-member"), (net, log) =>
+            Run(FriendTests.DataDir("club-member"), (net, log) =>
             {
                 EnterAsMember(net);
                 const string occupy = "MainUI/ClubSceneUI(Clone)/ClubOccupyMainSceneUI(Clone)";

@@ -67,53 +67,6 @@ namespace Game.Tests
             Assert.Contains("team 3 \"Tigers\" created", log.ToString());
         }
 
-        /// <summary>
-        /// A message the server sends on its own: the data folder's N_CLUB_JOIN_SEND.push names
-        /// E_CLUB_JOIN_FINISH, which follows the join notice and reaches the global handler as the
-        /// scene protocols hand it on; the joiner takes the club's key and connects to the club
-        /// server (R_CLUB_CONNECT, then R_CLUB_USERJOIN on the second connection).
-        /// </summary>
-        [Fact]
-        public void PushedJoinFinishMakesTheJoinerAMember()
-        {
-            string dataDir = Path.Combine(Path.GetTempPath(), "club-join-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dataDir);
-            File.WriteAllText(Path.Combine(dataDir, "N_CLUB_JOIN_SEND.push"), "E_CLUB_JOIN_FINISH\n");
-            File.WriteAllText(Path.Combine(dataDir, "E_CLUB_JOIN_FINISH"), "byte 0\nint 77\n");
-            AppNetwork app = Singleton<AppNetwork>.Inst;
-            NetworkManager net = Singleton<NetworkManager>.Inst;
-            ClubManager clubMgr = Singleton<ClubManager>.Inst;
-            var log = new StringWriter();
-            using (StandInServer stand = new StandInServer(app.packetKey, dataDir) { log = log })
-            {
-                net.Initialize(app);
-                net.UpdateAddress(SERVER_TYPE.GSERVER, "127.0.0.1", (ushort)stand.Listen(ServerKind.Game, 0));
-                stand.Listen(ServerKind.Club, 0);
-                clubMgr.Initialize();
-                if (UIManager.uiMainMgr == null)
-                    MainUI.Initialize();
-                net.CallBackRecv(GlobalProtocol.OnRecvMessage);
-                bool? connected = null;
-                net.ConnectToServerEx(r => connected = r.bResult, SERVER_TYPE.GSERVER);
-                Pump(net, () => connected != null);
-
-                Assert.True(Net.GProtocol.OnSend_N_CLUB_JOIN_SEND(77, "hi", 80).isOK);
-                Pump(net, () => log.ToString().Contains("Club: -> A_CLUB_USERJOIN"));
-                net.Disconnect(SERVER_TYPE.CSERVER);
-                net.Disconnect(SERVER_TYPE.GSERVER);
-                Assert.Equal(77, clubMgr.clubBase.clubKey);
-                // The notice's body: club key 77, "hi" (2 + 4 bytes), overall 80.
-                Assert.Contains("<- N_CLUB_JOIN_SEND", log.ToString());
-                Assert.Contains("11 bytes: 4D00000004006800690050", log.ToString());
-                Assert.Contains("Game: -> E_CLUB_JOIN_FINISH", log.ToString());
-                Assert.Contains("Game: <- R_CLUB_CONNECT", log.ToString());
-                Assert.Matches("Club: <- R_CLUB_USERJOIN .*4D000000", log.ToString());
-            }
-            clubMgr.Initialize();
-            PacketChecker.UnlockAll();
-            Directory.Delete(dataDir, true);
-        }
-
         static Net.Result Login()
         {
             return Net.GProtocol.OnSend_R_GAMEACCOUNT_LOGIN("guest_1000001", "token", "1000001", "1.0.0", 0, string.Empty, "device", 0, 1, true, DateTime.Now.ToOADate());
