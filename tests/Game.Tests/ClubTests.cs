@@ -68,6 +68,49 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// A club founded as a user founds it (tests/data/club-create): the create box refuses an
+        /// empty name; with a name, a description, an emblem and a background picked, the confirm
+        /// box's OK sends R_CLUB_CREATE with them and the user's nation, and closing the result
+        /// opens the new club's main view.
+        /// </summary>
+        [Fact]
+        public void FoundedClubOpensItsMainView()
+        {
+            Run(FriendTests.DataDir("club-create"), (net, log) =>
+            {
+                LoginAs(net);
+                SceneManager.LoadScene("ClubScene");
+                Frames(net, () => log.ToString().Contains("-> A_CLUB_SEARCH"));
+                EngineLoop.FindPath("MainUI/ClubSceneUI(Clone)/ClubSearchSceneUI(Clone)/CreateUI(Clone)", false).GetComponent<ClubMenuButtonUI>().OnAction();
+                const string box = "MainUI/ClubCreateBoxUI(Clone)";
+                ClubCreateBoxUI create = EngineLoop.FindPath(box, false).GetComponent<ClubCreateBoxUI>();
+                create.OnOK();
+                Assert.DoesNotContain("R_CLUB_CREATE", log.ToString());
+
+                EngineLoop.FindPath(box + "/uiCreateMain/input_Name", true).GetComponent<UIInput>().value = "Owls";
+                EngineLoop.FindPath(box + "/uiCreateMain/input_Desc", true).GetComponent<UIInput>().value = "Hello";
+                create.OnClickEmblemGroup();
+                EngineLoop.FindPath(box + "/uiEmblem/unit_IconList/uiGrid", true).GetChild(0).GetComponent<ClubCreateBoxEmblemListItemUI>().OnClickAction();
+                EngineLoop.FindPath(box + "/uiEmblem/unit_ColorList/uiGrid", true).GetChild(0).GetComponent<ClubCreateBoxEmblemListItemUI>().OnClickAction();
+                create.OnOK();
+                create.OnClickImageGroup();
+                EngineLoop.FindPath(box + "/uiBackSkin/unit_SkinList/uiGrid", true).GetChild(0).GetComponent<ClubCreateBoxEmblemListItemUI>().OnClickAction();
+                create.OnOK();
+                create.OnOK();
+                EngineLoop.RunFrame();
+                MessageBoxUI.main.OnOk();
+                Frames(net, () => log.ToString().Contains("-> A_CLUB_CREATE"));
+                // "Owls", "Hello", the emblem (icon 1, colour 1, background 1), join and access
+                // types, the lineup's overall, then the user's nation (3).
+                Assert.Matches("<- R_CLUB_CREATE .*: 08004F0077006C0073000A00480065006C006C006F00010001010000.{8}03", log.ToString());
+
+                create.OnClose();
+                Frames(net, () => EngineLoop.FindPath("MainUI/ClubSceneUI(Clone)/ClubMainSceneUI(Clone)", false) != null);
+                Assert.Equal("Owls", EngineLoop.FindPath("MainUI/ClubSceneUI(Clone)/ClubMainSceneUI(Clone)/MyInfoUI(Clone)/uiInfoList/menu_ClubCard/clubCardUI/unit_ClubBase/label_ClubName", false).GetComponent<UILabel>().text);
+            });
+        }
+
+        /// <summary>
         /// A member (tests/data/club-member: the login's load packets put the user in club 77)
         /// opens ClubScene on its main view: the game joins the club server, the four replies
         /// (club, members, community, buffs) show the view with the club and its online member,
@@ -116,13 +159,20 @@ namespace Game.Tests
         // ClubScene on its main view.
         static void EnterAsMember(NetworkManager net)
         {
+            LoginAs(net);
+            Assert.True(Singleton<ClubManager>.Inst.isJoin);
+            SceneManager.LoadScene("ClubScene");
+            Frames(net, () => EngineLoop.FindPath("MainUI/ClubSceneUI(Clone)/ClubMainSceneUI(Clone)", false) != null);
+        }
+
+        // The account login, whose load packets bring the folder's user.
+        static void LoginAs(NetworkManager net)
+        {
             LoginSceneProtocol login = new LoginSceneProtocol();
             net.CallBackRecv(login.OnRecvMessage);
             Net.GServer.OnLogin(false);
             Net.GProtocol.OnSend_R_GAMEACCOUNT_LOGIN("guest_1000001", "token", "1000001", "1.0.0", 0, string.Empty, "device", 0, 1, true, DateTime.Now.ToOADate());
-            Frames(net, () => Net.GServer.isLogin && Singleton<ClubManager>.Inst.isJoin);
-            SceneManager.LoadScene("ClubScene");
-            Frames(net, () => EngineLoop.FindPath("MainUI/ClubSceneUI(Clone)/ClubMainSceneUI(Clone)", false) != null);
+            Frames(net, () => Net.GServer.isLogin);
         }
 
         /// <summary>
