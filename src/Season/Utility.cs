@@ -724,6 +724,7 @@ namespace Season
 			// before streaks are stored.
 			if (loader == null) {
 				loader = new GameLoader();
+				loader.playInning = 1;
 				loader.playType = matchMgr.playType;
 				loader.playQuick = matchMgr.playQuick;
 				matchMgr.ApplyGameLoader(loader);
@@ -780,6 +781,7 @@ namespace Season
 			GameLoader loader = matchMgr.gameLoader;
 			if (loader == null) {
 				loader = new GameLoader();
+				loader.playInning = 1;
 				loader.playType = matchMgr.playType;
 				loader.playQuick = matchMgr.playQuick;
 				matchMgr.ApplyGameLoader(loader);
