@@ -533,9 +533,14 @@ namespace UnityEngine
             {
                 return;
             }
-            string next = m_play ?? (m_state == null ? data.states[0] : null);
+            // a state Play names that the controller lacks is let be, as the engine does
+            string next = m_play != null && data.lengths.ContainsKey(m_play) ? m_play : null;
             m_play = null;
-            if (next == null)
+            if (m_state == null && next == null)
+            {
+                next = data.states[0];
+            }
+            else if (next == null)
             {
                 foreach (RuntimeAnimatorController.Transition t in data.transitions)
                 {
@@ -550,7 +555,7 @@ namespace UnityEngine
                     }
                 }
             }
-            if (next != null && data.lengths.ContainsKey(next))
+            if (next != null)
             {
                 Change(next, data);
             }

@@ -62,6 +62,36 @@ namespace Game.Tests
             }
         }
 
+        // The loader picks where a local match goes on from: a fresh one from its match info (where
+        // the play modules begin), a resumed one at the pitch, one saved on its third out at the
+        // inning change.
+        [Fact]
+        public void ALoadedMatchStartsAtItsInfoResumesAtThePitchAndChangesInningOnTheThirdOut()
+        {
+            GameManager game = MatchSetup.Start();
+            try
+            {
+                var loader = new GameLoader { playInning = 1 };
+                Assert.True(loader.ApplyMatchGame(game, true));
+                Assert.Equal(StateType.MatchInfo, game.GetNextGameState());
+                Assert.Equal(1, game.gameInfo.inning);
+
+                loader.isContinue = true;
+                loader.strikeCount = 2;
+                Assert.True(loader.ApplyMatchGame(game, true));
+                Assert.Equal(StateType.PitchAndSteal, game.GetNextGameState());
+                Assert.Equal(2, game.gameInfo.strikeCount);
+
+                loader.outCount = 3;
+                Assert.True(loader.ApplyMatchGame(game, true));
+                Assert.Equal(StateType.ChangeInning, game.GetNextGameState());
+            }
+            finally
+            {
+                MatchSetup.Stop();
+            }
+        }
+
         // Runners as the simulated games move them: the batter comes up, each runner is sent to a
         // base, and at the turn's end each takes the base he was sent to; one sent home leaves.
         // Only runners with every base behind them filled are forced.
