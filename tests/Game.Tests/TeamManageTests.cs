@@ -1,0 +1,211 @@
+extern alias server;
+
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using Net;
+using UnityEngine;
+using Xunit;
+using StandInServer = server::GameServer.StandInServer;
+using ServerKind = server::GameServer.ServerKind;
+
+namespace Game.Tests
+{
+    // TeamManageScene's sub-scenes with the user of tests/data/manage (25 cards in roster 1; 26,
+    // 28 and 29 batters and 27 a pitcher on no roster).
+    public class TeamManageTests
+    {
+        const string Root = "MainUI/TeamManageSceneUI(Clone)/";
+        static string DataDir { get { return Path.Combine(AppContext.BaseDirectory, "../../../../data/manage"); } }
+        static CardManager cardMgr { get { return Singleton<CardManager>.Inst; } }
+
+        /// <summary>
+        /// A trade as a user makes it from the lobby: three cards off the roster picked, the trade
+        /// window's offer count and overall range read from the trade tables, the request sent,
+        /// the offers shown and the first taken: the cards given leave and the card taken comes in.
+        /// </summary>
+        [Fact]
+        public void TradeRunsFromTheLobbyToTheOfferTaken()
+        {
+            var log = new StringWriter();
+            Run(log, net =>
+            {
+                Send("TeamManageLobbySceneUI(Clone)/goRoot_TeamManageLobby/TeamManageLobbySelectUI(Clone)/uiTeamManageLobbyItemList[0]", "OnPlayerTrade");
+                Send("PlayerTradeSceneUI(Clone)/targetLst", "AutoSelect_Three");
+                Assert.Equal("1", Label("PlayerTradeSceneUI(Clone)/info/label_SuggestCnt"));
+                Assert.Equal("50 - 69", Label("PlayerTradeSceneUI(Clone)/info/label_OverallCnt"));
+
+                Send("PlayerTradeSceneUI(Clone)/info", "ClickTradeBtn");
+                EngineLoop.FindPath("MainUI/PlayerTradePopupUI(Clone)", false).SendMessage("OnClick_OK");
+                Wait(net, () => EngineLoop.FindPath(Root + "PlayerTradeSceneUI(Clone)/suggest/grid/prefab", false) != null);
+                Send("PlayerTradeSceneUI(Clone)/suggest/grid/prefab", "OnClickElement");
+                Send("PlayerTradeSceneUI(Clone)/suggest", "OnClick_OK");
+                Wait(net, () => cardMgr.FindCard(30) != null);
+            });
+            Assert.Contains("<- R_TEAMCARD_TRADE_SELECT", log.ToString());
+            Assert.Null(cardMgr.FindCard(26));
+            Assert.Null(cardMgr.FindCard(29));
+            Assert.Equal(10000005, cardMgr.FindCard(30).playerID);
+            Assert.Equal(800, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT));
+        }
+
+        /// <summary>
+        /// The equipment screen drives the two step screens its prefab holds in fields: the
+        /// player-select step is the one shown and set up (its player info's stat flags and its
+        /// list's pool), and it lists the cards on no roster with the first of them chosen.
+        /// </summary>
+        [Fact]
+        public void EquipmentScreenShowsTheStepItHolds()
+        {
+            Run(new StringWriter(), net =>
+            {
+                Send("TeamManageLobbySceneUI(Clone)/goRoot_TeamManageLobby/TeamManageLobbySelectUI(Clone)/uiTeamManageLobbyItemList[0]", "OnEquipManage");
+                PlayerEquipmentSceneUI equipUI = EngineLoop.FindPath(Root + "PlayerEquipmentSceneUI(Clone)", false).GetComponent<PlayerEquipmentSceneUI>();
+                Assert.True(equipUI.uiPlayerSelect.gameObject.activeInHierarchy);
+                Assert.Equal(4, equipUI.uiPlayerSelect.uiPlayerList.playerInfoItems.Count);
+                Assert.NotNull(equipUI.uiPlayerSelect.uiPlayerList.GetComponent<GameObjectPool>());
+            });
+        }
+
+        /// <summary>
+        /// A card is released for the refund of the first release row of its kind and enchant
+        /// whose overall range holds it, bounds included; a card outside every row has none, and
+        /// the release asks nothing of the server (DataGlobalProtocol.OnSend_R_TEAMCARD_RELEASE).
+        /// </summary>
+        [Fact]
+        public void ReleaseRefundFollowsTheOverallRange()
+        {
+            Singleton<ManageReleaseTBL>.Inst.Destroy();
+            Assert.True(Singleton<ManageReleaseTBL>.Inst.Initialize());
+            Assert.Equal(100, ManageReleaseTBL.GetData(1, 1, 0).releaseReturn);
+            Assert.Equal(100, ManageReleaseTBL.GetData(1, 1, 59).releaseReturn);
+            Assert.Equal(300, ManageReleaseTBL.GetData(1, 1, 60).releaseReturn);
+            Assert.Equal(300, ManageReleaseTBL.GetData(1, 1, 99).releaseReturn);
+            Assert.Null(ManageReleaseTBL.GetData(1, 1, 100));
+            Assert.Null(ManageReleaseTBL.GetData(1, 2, 50));
+            Assert.Null(ManageReleaseTBL.GetData(2, 1, 50));
+        }
+
+        /// <summary>
+        /// The enchant reply raises the target to its new enchant (its stats then read that
+        /// enchant's stat-up row), takes the material card away and sets the gold left.
+        /// </summary>
+        [Fact]
+        public void EnchantReplyRaisesTheTargetAndUsesUpTheMaterial()
+        {
+            Singleton<PlayerTBL>.Inst.Destroy();
+            Assert.True(Singleton<PlayerTBL>.Inst.Initialize());
+            Singleton<ManageEnchantStatUpTBL>.Inst.Destroy();
+            Assert.True(Singleton<ManageEnchantStatUpTBL>.Inst.Initialize());
+            cardMgr.Cleanup();
+            PlayerBase target = cardMgr.BuildCard(26, 10000002, 1);
+            target.playerEnchant = 1;
+            cardMgr.BuildCard(27, 10000010, 1);
+            int contact = target.GetStat(PlayerAddStat.B_LContact, target.playerStatus.overallFlag);
+
+            PlayerBase[] cards;
+            bool success, tendency;
+            int change;
+            Result result = GProtocol.OnRecv_A_TEAMCARD_ENCHANT(Reply((byte)0, 26, 27, (byte)1, (byte)2, 0, (byte)0, 0, 900L),
+                out cards, out success, out tendency, out change);
+
+            Assert.True(result.isOK);
+            Assert.True(success);
+            Assert.Equal(1, cards[0].playerEnchant);
+            Assert.Same(target, cards[1]);
+            Assert.Equal(2, target.playerEnchant);
+            Assert.Equal(contact + 1, target.GetStat(PlayerAddStat.B_LContact, target.playerStatus.overallFlag));
+            Assert.Null(cardMgr.FindCard(27));
+            Assert.Equal(900, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT));
+            cardMgr.Cleanup();
+        }
+
+        // Logs the user of tests/data/manage in to a stand-in server, opens TeamManageScene on its
+        // lobby and runs the steps there.
+        static void Run(StringWriter log, Action<NetworkManager> steps)
+        {
+            AppNetwork app = Singleton<AppNetwork>.Inst;
+            NetworkManager net = Singleton<NetworkManager>.Inst;
+            using (StandInServer stand = new StandInServer(app.packetKey, DataDir) { log = log })
+            {
+                try
+                {
+                    AppConfig.Setting();
+                    AppData.Initialize();
+                    Singleton<ClubManager>.Inst.Initialize();
+                    cardMgr.Cleanup();
+                    Singleton<ItemManager>.Inst.Initialize();
+                    net.Initialize(app);
+                    net.UpdateAddress(SERVER_TYPE.GSERVER, "127.0.0.1", (ushort)stand.Listen(ServerKind.Game, 0));
+                    bool? connected = null;
+                    net.ConnectToServerEx(r => connected = r.bResult, SERVER_TYPE.GSERVER);
+                    Wait(net, () => connected != null);
+                    bool loaded = false;
+                    net.CallBackRecv((type, reader) =>
+                    {
+                        List<ItemTBLData> deleted = null;
+                        if (type == PROTOCOL_TYPE.E_LOAD_GAMEINFO) GProtocol.OnRecv_E_LOAD_GAMEINFO(reader);
+                        if (type == PROTOCOL_TYPE.E_LOAD_CARDINFO) GProtocol.OnRecv_E_LOAD_CARDINFO(reader);
+                        if (type == PROTOCOL_TYPE.E_LOAD_ITEMINFO) loaded = GProtocol.OnRecv_E_LOAD_ITEMINFO(reader, ref deleted).isOK;
+                    });
+                    PacketWriter login = net.PacketEx(PROTOCOL_TYPE.R_GAMEACCOUNT_LOGIN, PACKET_ENCRYPT_TYPE.pET_AES);
+                    login.SerializeA("user");
+                    Assert.True(login.SendPacketEx(false));
+                    Wait(net, () => loaded);
+
+                    AppScene.Load(SceneType.TeamManageScene, 0, true);
+                    Wait(net, () => EngineLoop.FindPath(Root + "TeamManageLobbySceneUI(Clone)", false) != null);
+                    steps(net);
+                }
+                finally
+                {
+                    net.Disconnect(SERVER_TYPE.GSERVER);
+                    AppData.Destroy();
+                }
+            }
+        }
+
+        static void Send(string path, string method)
+        {
+            EngineLoop.FindPath(Root + path, false).gameObject.SendMessage(method);
+            EngineLoop.RunFrame();
+        }
+
+        static string Label(string path)
+        {
+            return EngineLoop.FindPath(Root + path, false).GetComponent<UILabel>().text;
+        }
+
+        // Frames with the network pumped, as AppNetwork's object pumps it, until done.
+        static void Wait(NetworkManager net, Func<bool> done)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done() && watch.ElapsedMilliseconds < 5000)
+            {
+                net.Update();
+                EngineLoop.RunFrame();
+                System.Threading.Thread.Sleep(10);
+            }
+            Assert.True(done(), "timed out");
+        }
+
+        // A reply body as the server writes it: little-endian values in wire order.
+        static PacketRead Reply(params object[] values)
+        {
+            var stream = new MemoryStream();
+            var w = new BinaryWriter(stream);
+            foreach (object v in values)
+            {
+                switch (v)
+                {
+                    case byte b: w.Write(b); break;
+                    case int i: w.Write(i); break;
+                    case long l: w.Write(l); break;
+                    default: throw new ArgumentException(v.GetType().Name);
+                }
+            }
+            return new PacketRead(stream.ToArray());
+        }
+    }
+}
