@@ -45,7 +45,8 @@ namespace Game.Tests
             });
             Assert.Contains("<- R_TEAMCARD_TRADE_SELECT", log.ToString());
             Assert.Null(cardMgr.FindCard(26));
-            Assert.Null(cardMgr.FindCard(29));
+            Assert.Null(cardMgr.FindCard(27));
+            Assert.NotNull(cardMgr.FindCard(29));
             Assert.Equal(10000005, cardMgr.FindCard(30).playerID);
             Assert.Equal(800, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT));
         }
