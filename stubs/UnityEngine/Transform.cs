@@ -108,9 +108,18 @@ namespace UnityEngine
             foreach (string part in name.Split('/'))
             {
                 Transform next = null;
+                // the player's paths take "name#N" for the N-th child of that name (same-named items of a list)
+                string wanted = part;
+                int nth = 1;
+                int hash = makePlaceholder ? -1 : part.LastIndexOf('#');
+                if (hash > 0 && int.TryParse(part.Substring(hash + 1), out int n) && n > 0)
+                {
+                    wanted = part.Substring(0, hash);
+                    nth = n;
+                }
                 foreach (Transform c in t.m_children)
                 {
-                    if (c.gameObject.name == part)
+                    if (c.gameObject.name == wanted && --nth == 0)
                     {
                         next = c;
                         break;
