@@ -65,19 +65,11 @@ public class ElementShop : MonoBehaviour
 
 	public void OnClick_ShopElement()
 	{
-		WaitingUI.Active (true, null);
         AppSound.PlayUISound(UIEffectSound.MenuSelect);
 
-        // 여기서 구매 패킷 넘겨줌.
-
-        Lorrotix.Platform.GPSDK.PushLog("Click to purchase item.");
-        if (Lorrotix.Platform.GPSDK.isGooglePlayBuild)
-        {
-            Lorrotix.Platform.GPSDK.PurchaseItem("com.garlania.kbotest.dia60");
-        }
-        else
-            Lorrotix.Platform.GPSDK.PurchaseItem("0910099641");
-            
+        // 여기서 구매 패킷 넘겨줌: the goods clicked go to the shop's handler.
+        if (null != onClick_ShopElement)
+            onClick_ShopElement(goodsData);
     }
 
 	private void Apply_Goods(GoodsData goods)

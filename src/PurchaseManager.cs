@@ -67,7 +67,7 @@ public class PurchaseManager
                     if (chargeData == null)
                         return false;
 
-                    Singleton<GoodsManager>.Inst.Purchase(chargeData.productID);
+                    Singleton<GoodsManager>.Inst.Purchase(chargeData.productID, OnPurchase);
                 }
                 // Store purchases go through GoodsManager, and no shop-buy packet is sent for
                 // them.
@@ -77,5 +77,15 @@ public class PurchaseManager
         Singleton<DataGlobalProtocol>.Inst.OnSend_R_SHOP_BUY(goods.goodsID, goods.selSlotIndex, goods.selOption);
 
         return true;
+    }
+
+    // The store's answer: a paid receipt goes to the game server to be verified; an unpaid one is
+    // told to the user.
+    static void OnPurchase(Garlania.Result result, string receipt)
+    {
+        if (result.IsSuccess())
+            Singleton<DataGlobalProtocol>.Inst.OnSend_R_Verify(Lorrotix.Platform.GPSDK.getUser().platformUID, receipt, false);
+        else
+            MessageBoxUI.Open(MsgType.Ok, null, NotiType.Notification, string.Empty, string.Format(Manage.Utility.GetString(936389), result.code));
     }
 }

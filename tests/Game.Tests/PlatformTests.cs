@@ -25,32 +25,6 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// After signing in, the shop opens (the store was connected at start-up), and a click on a
-        /// shop element buys through the sign-in SDK and the store; the store answers unpaid, so the
-        /// login's billing handler grants no diamonds.
-        /// </summary>
-        [Fact]
-        public void PurchaseFromTheShopEndsUnpaid()
-        {
-            RunLoginSceneUntilSignedIn();
-            ShopPopUp.Open((int)GoodsCategory.Charge);
-            Assert.NotNull(ShopPopUp.Inst);
-            string billed = null;
-            GPListener.FinishedBilling loginHandler = GPListener.onFinishedBilling;
-            Assert.NotNull(loginHandler);
-            GPListener.onFinishedBilling = state => { billed = state; loginHandler(state); };
-            long cash = Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_CASH);
-
-            ElementShop element = new GameObject("ElementShop").AddComponent<ElementShop>();
-            element.OnClick_ShopElement();
-            GPListener.onFinishedBilling = loginHandler;
-
-            Assert.NotNull(billed);
-            Assert.NotEqual("0", billed);
-            Assert.Equal(cash, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_CASH));
-        }
-
-        /// <summary>
         /// The step the login scene's state machine is in.
         /// </summary>
         static LoginSceneSeq LoginStep()

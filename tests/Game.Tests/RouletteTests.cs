@@ -51,6 +51,8 @@ namespace Game.Tests
                 finally
                 {
                     net.Disconnect(SERVER_TYPE.GSERVER);
+                    // a request sent by an earlier test's scene while this one ran stays unanswered
+                    PacketChecker.UnlockAll();
                     Singleton<RouletteManager>.Inst.Cleanup();
                     AppData.Destroy();
                 }
