@@ -326,7 +326,14 @@ public class ClubSceneProtocol : IProtocol
         byte pageNO;
         Result result = GProtocol.OnRecv_A_CLUB_JOIN_RECV_INFO(reader, out pageNO);
         if (result.server == 0 || result.server == 4)
-            ClubJoinRecvBoxUI.Refresh();
+        {
+            // The page read opens the box (or shows it again); its Refresh asks for the page anew.
+            var setInfo = new ClubJoinRecvBoxUI.SetInfo();
+            setInfo.waitingUsers = clubMgr.waitingUsers;
+            setInfo.pageNO = pageNO;
+            setInfo.waitingCount = clubMgr.joinRecvCount;
+            ClubJoinRecvBoxUI.Open(setInfo);
+        }
         else
             OnError(result);
     }
@@ -543,9 +550,8 @@ public class ClubSceneProtocol : IProtocol
             OnError(result);
             return;
         }
-        var setInfo = new ClubShopPopupUI.SetInfo();
-        setInfo.openCategory = GoodsCategory.Club;
-        ClubShopPopupUI.Refresh(setInfo);
+        // The open shop popup lists the goods again (it registered its Apply for this refresh).
+        RefreshUI.Action(RefreshType.Club_ShopRefresh);
     }
 
     // Buffs ////////////////////////////////////////////////////
@@ -580,7 +586,15 @@ public class ClubSceneProtocol : IProtocol
 
     void OnRecv_A_CLUB_OCCUPY_INFO(PacketRead reader)
     {
-        OnRecv_Occupy(GProtocol.OnRecv_A_CLUB_OCCUPY_INFO(reader));
+        Result result = GProtocol.OnRecv_A_CLUB_OCCUPY_INFO(reader);
+        if (result.isOK)
+        {
+            // Without a registered stadium the club may register; with one, the war at that
+            // stadium is on (enter the field) or the registration stands until it starts.
+            Club.OccupyManager occupyMgr = clubMgr.occupyMgr;
+            occupyMgr.SetState(!occupyMgr.IsSubmit() ? Club.OccupyState.Receive : occupyMgr.IsIng() ? Club.OccupyState.Ing : Club.OccupyState.ReceiveOk);
+        }
+        OnRecv_Occupy(result);
     }
 
     public void OnSend_R_CLUB_OCCUPY_DETAIL(int stadiumID) { GProtocol.OnSend_R_CLUB_OCCUPY_DETAIL(stadiumID); }

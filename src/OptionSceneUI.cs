@@ -87,10 +87,14 @@ public class OptionSceneUI : UIManager
 
 	public void OnChangeEnvironmentTab()
 	{
+		AppSound.PlayUISound(UIEffectSound.Ok, true, 0f, 0f);
+		this.SceneChangeAction(OptionSubScene.Type.environment);
 	}
 
 	public void OnChangeTutorialTab()
 	{
+		AppSound.PlayUISound(UIEffectSound.Ok, true, 0f, 0f);
+		MessageBoxUI.Open(MsgType.OkCancel, Singleton<TutorialManager>.Inst.OnTutorial, NotiType.Notification, 0, 992005);
 	}
 
 	public void OnChangeStaffrollTab()

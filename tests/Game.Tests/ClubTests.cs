@@ -1,0 +1,235 @@
+extern alias server;
+
+using System;
+using System.Diagnostics;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+using StandInServer = server::GameServer.StandInServer;
+using ServerKind = server::GameServer.ServerKind;
+
+namespace Game.Tests
+{
+    public class ClubTests
+    {
+        const string ListPath = "MainUI/ClubSceneUI(Clone)/ClubSearchSceneUI(Clone)/ClubListUI(Clone)";
+
+        /// <summary>
+        /// A user outside a club opens ClubScene: its search screen sends the default search, and
+        /// the stand-in's two clubs (tests/data/club) leave the "no data" view for the list; a
+        /// name of one letter typed in the list's search input is refused with no request.
+        /// </summary>
+        [Fact]
+        public void SearchScreenListsTheClubsFound()
+        {
+            Run(FriendTests.DataDir("club"), (net, log) =>
+            {
+                SceneManager.LoadScene("ClubScene");
+                Frames(net, () => log.ToString().Contains("-> A_CLUB_SEARCH"));
+                ClubSearchClubListUI list = EngineLoop.FindPath(ListPath, true).GetComponent<ClubSearchClubListUI>();
+                Assert.Equal(2, list.searchList.Count);
+                Assert.False(((GameObject)Field(list, "object_NoDataRoot")).activeSelf);
+                Assert.True(((GameObject)Field(list, "object_MainRoot")).activeSelf);
+
+                ((UIInput)Field(list, "input_Search")).value = "B";
+                list.OnDetailSearch();
+                EngineLoop.RunFrame();
+                Assert.Single(System.Text.RegularExpressions.Regex.Matches(log.ToString(), "<- R_CLUB_SEARCH"));
+            });
+        }
+
+        /// <summary>
+        /// Joining as a user does, from a club of the search list through the enter box: the join
+        /// notice carries the club and the greeting, and only the server's E_CLUB_JOIN_FINISH
+        /// (pushed after it, tests/data/club/N_CLUB_JOIN_SEND.push) makes the user a member, who
+        /// then joins the club server.
+        /// </summary>
+        [Fact]
+        public void JoinFromTheSearchListMakesAMemberOnTheServersWord()
+        {
+            Run(FriendTests.DataDir("club"), (net, log) =>
+            {
+                SceneManager.LoadScene("ClubScene");
+                Frames(net, () => log.ToString().Contains("-> A_CLUB_SEARCH"));
+                EngineLoop.FindPath(ListPath + "/unit_ScrollView/uiGrid", true).GetChild(0).GetComponent<ClubSearchListItemUI>().OnClickEnter();
+                EngineLoop.RunFrame();
+                ClubEnterBoxUI box = EngineLoop.FindPath("MainUI/ClubEnterBoxUI(Clone)", true).GetComponent<ClubEnterBoxUI>();
+                ((UIInput)Field(box, "input_UserDesc")).value = "Hi";
+                Assert.False(Singleton<ClubManager>.Inst.isJoin);
+
+                box.OnOK();
+                Frames(net, () => log.ToString().Contains("Club: <- R_CLUB_USERJOIN"));
+                // Club 77, then "Hi" (UInt16 4, then UTF-16), then the lineup's overall.
+                Assert.Matches("<- N_CLUB_JOIN_SEND .*: 4D000000040048006900", log.ToString());
+                Assert.True(Singleton<ClubManager>.Inst.isJoin);
+                Assert.Equal(77, Singleton<ClubManager>.Inst.clubBase.clubKey);
+            });
+        }
+
+        /// <summary>
+        /// A club founded as a user founds it (tests/data/club-create): the create box refuses an
+        /// empty name; with a name, a description, an emblem and a background picked, the confirm
+        /// box's OK sends R_CLUB_CREATE with them and the user's nation, and closing the result
+        /// opens the new club's main view.
+        /// </summary>
+        [Fact]
+        public void FoundedClubOpensItsMainView()
+        {
+            Run(FriendTests.DataDir("club-create"), (net, log) =>
+            {
+                LoginAs(net);
+                SceneManager.LoadScene("ClubScene");
+                Frames(net, () => log.ToString().Contains("-> A_CLUB_SEARCH"));
+                EngineLoop.FindPath("MainUI/ClubSceneUI(Clone)/ClubSearchSceneUI(Clone)/CreateUI(Clone)", false).GetComponent<ClubMenuButtonUI>().OnAction();
+                const string box = "MainUI/ClubCreateBoxUI(Clone)";
+                ClubCreateBoxUI create = EngineLoop.FindPath(box, false).GetComponent<ClubCreateBoxUI>();
+                create.OnOK();
+                Assert.DoesNotContain("R_CLUB_CREATE", log.ToString());
+
+                EngineLoop.FindPath(box + "/uiCreateMain/input_Name", true).GetComponent<UIInput>().value = "Owls";
+                EngineLoop.FindPath(box + "/uiCreateMain/input_Desc", true).GetComponent<UIInput>().value = "Hello";
+                create.OnClickEmblemGroup();
+                EngineLoop.FindPath(box + "/uiEmblem/unit_IconList/uiGrid", true).GetChild(0).GetComponent<ClubCreateBoxEmblemListItemUI>().OnClickAction();
+                EngineLoop.FindPath(box + "/uiEmblem/unit_ColorList/uiGrid", true).GetChild(0).GetComponent<ClubCreateBoxEmblemListItemUI>().OnClickAction();
+                create.OnOK();
+                create.OnClickImageGroup();
+                EngineLoop.FindPath(box + "/uiBackSkin/unit_SkinList/uiGrid", true).GetChild(0).GetComponent<ClubCreateBoxEmblemListItemUI>().OnClickAction();
+                create.OnOK();
+                create.OnOK();
+                EngineLoop.RunFrame();
+                MessageBoxUI.main.OnOk();
+                Frames(net, () => log.ToString().Contains("-> A_CLUB_CREATE"));
+                // "Owls", "Hello", the emblem (icon 1, colour 1, background 1), join and access
+                // types, the lineup's overall, then the user's nation (3).
+                Assert.Matches("<- R_CLUB_CREATE .*: 08004F0077006C0073000A00480065006C006C006F00010001010000.{8}03", log.ToString());
+
+                create.OnClose();
+                Frames(net, () => EngineLoop.FindPath("MainUI/ClubSceneUI(Clone)/ClubMainSceneUI(Clone)", false) != null);
+                Assert.Equal("Owls", EngineLoop.FindPath("MainUI/ClubSceneUI(Clone)/ClubMainSceneUI(Clone)/MyInfoUI(Clone)/uiInfoList/menu_ClubCard/clubCardUI/unit_ClubBase/label_ClubName", false).GetComponent<UILabel>().text);
+            });
+        }
+
+        /// <summary>
+        /// A member (tests/data/club-member: the login's load packets put the user in club 77)
+        /// opens ClubScene on its main view: the game joins the club server, the four replies
+        /// (club, members, community, buffs) show the view with the club and its online member,
+        /// and loading again refreshes the shown lists in place.
+        /// </summary>
+        [Fact]
+        public void MemberOpensTheMainViewWithItsMembers()
+        {
+            Run(FriendTests.DataDir("club-member"), (net, log) =>
+            {
+                const string main = "MainUI/ClubSceneUI(Clone)/ClubMainSceneUI(Clone)";
+                EnterAsMember(net);
+                Assert.Contains("Club: <- R_CLUB_USERJOIN", log.ToString());
+                Assert.Equal(2, Singleton<ClubManager>.Inst.members.length);
+                Assert.Equal("Bears", EngineLoop.FindPath(main + "/MyInfoUI(Clone)/uiInfoList/menu_ClubCard/clubCardUI/unit_ClubBase/label_ClubName", false).GetComponent<UILabel>().text);
+                string online = main + "/MyInfoUI(Clone)/uiInfoList/menu_Online/unit_ScrollView/uiGrid";
+                Assert.Equal(1, EngineLoop.FindPath(online, false).childCount);
+
+                ClubInterface.OnConnectComplete();
+                Frames(net, () => System.Text.RegularExpressions.Regex.Matches(log.ToString(), "-> A_CLUB_MEMBER_LIST").Count == 2);
+                Assert.Equal(1, EngineLoop.FindPath(online, false).childCount);
+                Assert.Equal("Tigers", EngineLoop.FindPath(online, false).GetChild(0).GetComponentInChildren<UILabel>().text);
+            });
+        }
+
+        /// <summary>
+        /// The member's club holds stadium 1, whose war is on (tests/data/club-member's
+        /// A_CLUB_OCCUPY_INTO): the occupation screen, hidden until its reply, shows with the
+        /// button that enters the field.
+        /// </summary>
+        [Fact]
+        public void OccupationScreenShowsTheFieldEntryDuringTheWar()
+        {
+            Run(FriendTests.DataDir("club-member"), (net, log) =>
+            {
+                EnterAsMember(net);
+                const string occupy = "MainUI/ClubSceneUI(Clone)/ClubOccupyMainSceneUI(Clone)";
+                ClubInterface.OnMoveSubScene(ClubSceneState.OccupyMain);
+                Frames(net, () => EngineLoop.FindPath(occupy, false) != null);
+                Assert.Equal(Club.OccupyState.Ing, Singleton<ClubManager>.Inst.occupyMgr.state);
+                Assert.Equal("970602", EngineLoop.FindPath(occupy + "/ButtonUI(Clone)/label_Name", false).GetComponent<UILabel>().text);
+            });
+        }
+
+        // Logs in as the program does (the load packets put the user in its club) and opens
+        // ClubScene on its main view.
+        static void EnterAsMember(NetworkManager net)
+        {
+            LoginAs(net);
+            Assert.True(Singleton<ClubManager>.Inst.isJoin);
+            SceneManager.LoadScene("ClubScene");
+            Frames(net, () => EngineLoop.FindPath("MainUI/ClubSceneUI(Clone)/ClubMainSceneUI(Clone)", false) != null);
+        }
+
+        // The account login, whose load packets bring the folder's user.
+        static void LoginAs(NetworkManager net)
+        {
+            LoginSceneProtocol login = new LoginSceneProtocol();
+            net.CallBackRecv(login.OnRecvMessage);
+            Net.GServer.OnLogin(false);
+            Net.GProtocol.OnSend_R_GAMEACCOUNT_LOGIN("guest_1000001", "token", "1000001", "1.0.0", 0, string.Empty, "device", 0, 1, true, DateTime.Now.ToOADate());
+            Frames(net, () => Net.GServer.isLogin);
+        }
+
+        /// <summary>
+        /// The stand-in on the data folder, the game's network joined to it, then the job; the
+        /// scene and the connection are left as the next test expects them.
+        /// </summary>
+        internal static void Run(string dataDir, Action<NetworkManager, StringWriter> job)
+        {
+            AppNetwork app = Singleton<AppNetwork>.Inst;
+            NetworkManager net = Singleton<NetworkManager>.Inst;
+            var log = new StringWriter();
+            using (StandInServer stand = new StandInServer(app.packetKey, dataDir) { log = log })
+            {
+                try
+                {
+                    AppConfig.Setting();
+                    AppData.Initialize();
+                    Singleton<ClubManager>.Inst.Initialize();
+                    if (UIManager.uiMainMgr == null)
+                        MainUI.Initialize();
+                    net.Initialize(app);
+                    net.UpdateAddress(SERVER_TYPE.GSERVER, "127.0.0.1", (ushort)stand.Listen(ServerKind.Game, 0));
+                    stand.Listen(ServerKind.Club, 0);
+                    bool? connected = null;
+                    net.ConnectToServerEx(r => connected = r.bResult, SERVER_TYPE.GSERVER);
+                    Frames(net, () => connected != null);
+                    job(net, log);
+                }
+                finally
+                {
+                    net.Disconnect(SERVER_TYPE.CSERVER);
+                    net.Disconnect(SERVER_TYPE.GSERVER);
+                    SceneManager.LoadScene("MainMenuScene");
+                    EngineLoop.RunFrame();
+                    Singleton<ClubManager>.Inst.Initialize();
+                    PacketChecker.UnlockAll();
+                    AppData.Destroy();
+                }
+            }
+        }
+
+        internal static object Field(object target, string name)
+        {
+            return target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(target);
+        }
+
+        // Frames with the network pumped, as AppNetwork's object pumps it, until done.
+        internal static void Frames(NetworkManager net, Func<bool> done)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done() && watch.ElapsedMilliseconds < 5000)
+            {
+                EngineLoop.RunFrame();
+                System.Threading.Thread.Sleep(10);
+            }
+            EngineLoop.RunFrame();
+            Assert.True(done(), "timed out");
+        }
+    }
+}
