@@ -557,9 +557,11 @@ public class PlayerBase
 		return list;
 	}
 
+	// The gear worn of that kind; an empty unit (isEquip false) when there is none, as the equip
+	// screen reads it.
 	public EquipUnit GetEquip(EquipType type)
 	{
-		return equipment.Find(type);
+		return equipment.Find(type) ?? new EquipUnit();
 	}
 
 	// 장비 착용: the item goes into the slot of its kind, or the first empty one.

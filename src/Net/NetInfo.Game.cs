@@ -23,15 +23,23 @@ namespace Net
         public UseItemInfo useItem { get; set; }
         public List<int> lstUnequipItemID { get; private set; }
 
+        /// <summary>
+        /// The player now wears the gear in the slot of its kind.
+        /// </summary>
         public void OnEquip(byte slot, EquipBase equip)
         {
             this.equipSlot = slot;
             this.equip = equip;
+            player.OnEquip((EquipType)equip.equipType, equip.itemID);
         }
 
+        /// <summary>
+        /// The player takes off the gear of that kind.
+        /// </summary>
         public void UnEquip(int equipType, int itemID)
         {
             this.lstUnequipItemID.Add(itemID);
+            player.OnUnEquip((EquipType)equipType);
         }
     }
 

@@ -122,6 +122,37 @@ namespace Game.Tests
             cardMgr.Cleanup();
         }
 
+        /// <summary>
+        /// The equip reply puts the gear on the card in the slot of its kind; a kind the card
+        /// does not wear reads as an empty slot, which the equip screen's confirmation tells
+        /// apart from a replacement (PlayerEquipmentScene.OnEquip).
+        /// </summary>
+        [Fact]
+        public void EquipReplyPutsTheGearOnTheCard()
+        {
+            foreach (ITable table in new ITable[] { Singleton<PlayerTBL>.Inst, Singleton<ItemTBL>.Inst, Singleton<EquipListTBL>.Inst })
+            {
+                table.Destroy();
+                Assert.True(table.Initialize());
+            }
+            cardMgr.Cleanup();
+            EquipManager equipMgr = Singleton<EquipManager>.Inst;
+            equipMgr.Clear();
+            PlayerBase card = cardMgr.BuildCard(29, 10000004, 1);
+            Assert.NotNull(equipMgr.AddEquip(601, 7001));
+            Assert.False(card.GetEquip(EquipType.Bat).isEquip);
+
+            PlayerEquipResultInfo info = null;
+            Assert.True(GProtocol.OnRecv_A_TEAMCARD_EQUIP_ITEM(Reply((byte)0, 29, 601, (byte)2), ref info).isOK);
+
+            Assert.True(card.GetEquip(EquipType.Bat).isEquip);
+            Assert.Equal(7001, card.GetEquip(EquipType.Bat).itemID);
+            Assert.False(card.GetEquip(EquipType.BattingGlove).isEquip);
+            Assert.Equal(29, equipMgr.FindEquip(601).playerUniqueID);
+            equipMgr.Clear();
+            cardMgr.Cleanup();
+        }
+
         // Logs the user of tests/data/manage in to a stand-in server, opens TeamManageScene on its
         // lobby and runs the steps there.
         static void Run(StringWriter log, Action<NetworkManager> steps)
@@ -137,6 +168,7 @@ namespace Game.Tests
                     Singleton<ClubManager>.Inst.Initialize();
                     cardMgr.Cleanup();
                     Singleton<ItemManager>.Inst.Initialize();
+                    Singleton<EquipManager>.Inst.Clear();
                     net.Initialize(app);
                     net.UpdateAddress(SERVER_TYPE.GSERVER, "127.0.0.1", (ushort)stand.Listen(ServerKind.Game, 0));
                     bool? connected = null;
