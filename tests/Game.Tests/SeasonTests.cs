@@ -166,6 +166,11 @@ namespace Game.Tests
             AppNetwork app = Singleton<AppNetwork>.Inst;
             NetworkManager net = Singleton<NetworkManager>.Inst;
             var log = new StringWriter();
+            // the play settings the match box saves (PlayerPrefs), put back after the job
+            Match.PlayType playType = Season.Utility.playType;
+            Match.PlayStyle playStyle = Season.Utility.playStyle;
+            bool playQuick = Season.Utility.playQuick;
+            int passInning = Season.Utility.passInning, quickCount = Season.Utility.quickCount;
             using (StandInServer stand = new StandInServer(app.packetKey, FindData(replies)) { log = log })
             {
                 try
@@ -180,12 +185,19 @@ namespace Game.Tests
                     net.ConnectToServerEx(r => connected = r.bResult, SERVER_TYPE.GSERVER);
                     Run(() => connected != null);
                     net.CallBackRecv(GlobalProtocol.OnRecvMessage);
-                    Net.GProtocol.OnSend_R_GAMEACCOUNT_LOGIN("guest", "token", "1", "1.0", 0, "", "", 0, 0, false, 0);
+                    PacketWriter login = net.PacketEx(PROTOCOL_TYPE.R_GAMEACCOUNT_LOGIN, PACKET_ENCRYPT_TYPE.pET_AES);
+                    login.SerializeA("user");
+                    Assert.True(login.SendPacketEx(false));
                     Run(() => Net.GServer.isLogin);
                     job(log);
                 }
                 finally
                 {
+                    Season.Utility.playType = playType;
+                    Season.Utility.playStyle = playStyle;
+                    Season.Utility.playQuick = playQuick;
+                    Season.Utility.passInning = passInning;
+                    Season.Utility.quickCount = quickCount;
                     net.Disconnect(SERVER_TYPE.GSERVER);
                     AppData.Destroy();
                 }
