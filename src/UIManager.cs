@@ -159,9 +159,10 @@ public class UIManager : UIBase
     }
 
     /// <summary>
-    /// Shows the screen of the slot. An empty slot is filled first: with the child named after the
-    /// resource when find is set and there is one, else with a new screen made from the resource
-    /// under parent (this screen when none is given).
+    /// Shows the screen of the slot. An empty slot is filled first: with the resource's object when
+    /// it already stands under parent (this screen when none is given), with the child named after
+    /// the resource when find is set and there is one, else with a new screen made from the
+    /// resource under parent.
     /// </summary>
     public T Active<T>(int index, UIResc resc, GameObject parent = null, bool find = false, bool addComponent = false) where T : UIBase
     {
@@ -171,7 +172,10 @@ public class UIManager : UIBase
         T ui = At<T>(index);
         if (null == ui)
         {
-            GameObject go = find ? Find(resc, parent) : null;
+            // A screen handed over as an object already under the parent is that screen, not a
+            // prefab to copy.
+            bool placed = null != resc.uiBase && GameObjectUtil.IsParentObject((null != parent) ? parent : gameObject, resc.uiBase.gameObject);
+            GameObject go = (find || placed) ? Find(resc, parent) : null;
             if (null != go)
                 return Add<T>(index, go, parent, true, addComponent);
 

@@ -5,8 +5,15 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class PlatformTests
+    public class PlatformTests : System.IDisposable
     {
+        // The login ends with each test: later tests' frames would go on connecting to a server.
+        public void Dispose()
+        {
+            SceneManager.LoadScene("PlatformTests");
+            EngineLoop.RunFrame();
+        }
+
         /// <summary>
         /// The login scene inits the sign-in SDK and logs in automatically (GPSDK.Login through the
         /// device plugin); the plugin's didFinishedLogin reaches Authentication through GPListener,

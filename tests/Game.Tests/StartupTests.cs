@@ -21,6 +21,10 @@ namespace Game.Tests
 
             Assert.Equal("LoginScene", EngineLoop.sceneName);
             Assert.Equal(SceneType.LoginScene, AppScene.sceneType);
+
+            // The login ends here: later tests' frames would go on signing in and connecting.
+            SceneManager.LoadScene("StartupTests");
+            EngineLoop.RunFrame();
         }
     }
 }
