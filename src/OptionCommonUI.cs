@@ -417,6 +417,9 @@ public class OptionCommonUI : UIBase
 
     private void UpdatePushAllow()
     {
+        Toggle_All.value = GameSetting.IsPushAll;
+        Toggle_Notify.value = GameSetting.IsPushNotify;
+        Toggle_NightNotify.value = GameSetting.IsPushNight;
     }
 
     /// <summary>
@@ -431,18 +434,27 @@ public class OptionCommonUI : UIBase
     }
     public void OnPushAll()
     {
+        GameSetting.UpdateSetting(SettingType.PushAll, Toggle_All.value);
+        ShowSetAllowPushPopup(GameSetting.IsPushAll);
     }
 
     public void OnPushNotify()
     {
+        GameSetting.UpdateSetting(SettingType.PushNotify, Toggle_Notify.value);
     }
 
     public void OnPushGame()
     {
     }
 
+    /// <summary>
+    /// The night push option is one the server keeps (with the game push), so it is sent.
+    /// </summary>
     public void OnPushNightNotice()
     {
+        GameSetting.UpdateSetting(SettingType.PushNight, Toggle_NightNotify.value);
+        (AppScene.scene as OptionScene).sceneProtocol.OnSend_N_UPDATE_USER_PUSH_OPTION();
+        ShowSetAllowPushPopup(GameSetting.IsPushNight);
     }
 
 

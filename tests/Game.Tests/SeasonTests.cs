@@ -1,0 +1,223 @@
+extern alias server;
+
+using System;
+using System.Diagnostics;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+using StandInServer = server::GameServer.StandInServer;
+using ServerKind = server::GameServer.ServerKind;
+
+namespace Game.Tests
+{
+    public class SeasonTests
+    {
+        const string Root = "MainUI/SeasonSceneUI(Clone)/";
+        const string Cards = "MainUI/GameModeSceneUI(Clone)/goRoot_GameMode/GameModeSelectUI(Clone)/uiGameModeItemList";
+
+        /// <summary>
+        /// The game-mode screen names its cards and shows the lobby reply's values in its rows
+        /// (the turn match's three turns left).
+        /// </summary>
+        [Fact]
+        public void GameModeCardsShowTheirNamesAndTheLobbyValues()
+        {
+            GameSetting.LANGUAGE language = GameSetting.Language;
+            GameSetting.Language = GameSetting.LANGUAGE.ENG;
+            try
+            {
+                RunSeason("season", log =>
+                {
+                    SceneManager.LoadScene("GameModeScene");
+                    Run(() => EngineLoop.FindPath(Cards + "[0]", true)?.GetComponent<GameModeItemUI>().onClickAction != null);
+                    Assert.Equal("Season", EngineLoop.FindPath(Cards + "[0]/label_Title", true).GetComponent<UILabel>().text);
+                    Assert.Equal("Turns : 3", EngineLoop.FindPath(Cards + "[1]/label_DescTitle[0]", true).GetComponent<UILabel>().text);
+                });
+            }
+            finally
+            {
+                GameSetting.Language = language;
+            }
+        }
+
+        /// <summary>
+        /// A season made and its first match quick-finished as a user does it (SeasonScene's
+        /// create, match-start and play-select screens, one quick ticket of tests/data/season):
+        /// the simulation plays nine innings to a score made by the two teams' players, the
+        /// stand-in gets the result, and after the result pages the season stands at the round
+        /// the reply named.
+        /// </summary>
+        [Fact]
+        public void QuickMatchEndsInAScoreAndTheSeasonGoesOnToTheNextRound()
+        {
+            RunSeason("season", log =>
+            {
+                SeasonScene scene = OpenSeason();
+                Send(Root + "SeasonCreateSceneUI(Clone)", "OnSelectLevel", 1);
+                Send(Root + "SeasonCreateSceneUI(Clone)", "OnCreate");
+                Send("MainUI/SeasonCreateConfirmBoxUI(Clone)", "OnClick1stBtn");
+                Run(() => scene.sceneMgr.currentObject is SeasonMainScene);
+
+                SeasonManager seasonMgr = Singleton<SeasonManager>.Inst;
+                Assert.Equal(1, seasonMgr.roundNumber);
+                Match.GameResult result = PlayQuickMatch(scene);
+                Assert.InRange(result.gameScore.inning, 9, 12);
+                Assert.InRange(result.homeScore + result.awayScore, 1, 30);
+                Assert.Contains("R_SEASON_MATCHEND", log.ToString());
+                Assert.Equal(2, seasonMgr.roundNumber);
+            });
+        }
+
+        // The game-mode screen's season card opens SeasonScene, which loads the season.
+        static SeasonScene OpenSeason()
+        {
+            SceneManager.LoadScene("GameModeScene");
+            Run(() => EngineLoop.FindPath(Cards + "[0]", true)?.GetComponent<GameModeItemUI>().onClickAction != null);
+            Send(Cards + "[0]", "OnSeason");
+            Run(() => UnityEngine.Object.FindObjectOfType<SeasonScene>()?.sceneMgr.currentObject is SeasonCreateScene or SeasonMainScene);
+            return UnityEngine.Object.FindObjectOfType<SeasonScene>();
+        }
+
+        // The round's match quick-finished from the main screen's match box, and its result pages
+        // passed back to the main screen; the user's match result.
+        static Match.GameResult PlayQuickMatch(SeasonScene scene)
+        {
+            Send(Root + "SeasonMainSceneUI(Clone)", "OnMatchStart");
+            Send("MainUI/SeasonMatchPlaySelectBoxUI(Clone)", "OnClickTeamAutoQuickTab");
+            Send("MainUI/SeasonMatchPlaySelectBoxUI(Clone)", "OnClick1stBtn");
+            Run(() => scene.sceneMgr.currentObject is SeasonMatchResultScene, 10000);
+            Match.GameResult result = Singleton<SeasonManager>.Inst.GetUserMatchPlay().matchResult;
+            var resultScene = (SeasonMatchResultScene)scene.sceneMgr.currentObject;
+            for (int page = 0; page < 5 && scene.sceneMgr.currentObject == resultScene; ++page)
+            {
+                resultScene.OnNextPage();
+                EngineLoop.RunFrame();
+            }
+            Assert.IsType<SeasonMainScene>(scene.sceneMgr.currentObject);
+            return result;
+        }
+
+        /// <summary>
+        /// A season under way (tests/data/season-end): its record tab lists the records under
+        /// their sort tags, and the progress box's ranking lists the league's two teams.
+        /// </summary>
+        [Fact]
+        public void SeasonShowsItsRecordsAndStandings()
+        {
+            RunSeason("season-end", log =>
+            {
+                SeasonScene scene = OpenSeason();
+                Send(Root + "SeasonMainSceneUI(Clone)/SeasonMainTabUI(Clone)", "OnClickSeasonRecordTab");
+                Transform pitchers = EngineLoop.FindPath(Root + "SeasonMainSceneUI(Clone)/SeasonMainRecordUI(Clone)/uiPitcherRecord", true);
+                Assert.Equal(Manage.Utility.GetString(900143), pitchers.Find("uiSortTag[0]").GetComponent<UILabel>().text);
+                Assert.NotEqual("", pitchers.Find("uiSortTag[7]").GetComponent<UILabel>().text);
+
+                Send(Root + "SeasonMainSceneUI(Clone)", "OnSeasonProgressInfo");
+                Run(() => EngineLoop.FindPath("MainUI/SeasonProgressBoxUI(Clone)", false) != null);
+                Send("MainUI/SeasonProgressBoxUI(Clone)", "OnRank");
+                Transform rows = EngineLoop.FindPath("MainUI/SeasonProgressBoxUI(Clone)/RankUI/goRoot_ProgressRankList/SeasonPennantRaceProgressRankUI(Clone)/TeamRankUI/grid", false);
+                Assert.Equal(2, rows.childCount);
+                Assert.Equal("1", rows.GetChild(0).Find("label_rank").GetComponent<UILabel>().text);
+            });
+        }
+
+        /// <summary>
+        /// A season under way at its last round (tests/data/season-end) loads from the server's
+        /// records, and its last match quick-finished takes it to the pennant result: the rewards
+        /// reply opens the result pages, whose record awards list their winners, and past the last
+        /// page the season ends on the server and the game offers the next one.
+        /// </summary>
+        [Fact]
+        public void LastRoundTakesTheSeasonThroughItsAwardsToItsEnd()
+        {
+            RunSeason("season-end", log =>
+            {
+                SeasonScene scene = OpenSeason();
+                SeasonManager seasonMgr = Singleton<SeasonManager>.Inst;
+                Assert.Equal(2, seasonMgr.roundNumber);
+                PlayQuickMatch(scene);
+                Assert.Equal(SeasonSeries.PennantResult, seasonMgr.seriesType);
+
+                Send(Root + "SeasonMainSceneUI(Clone)", "OnMatchStart");
+                Run(() => scene.sceneMgr.currentObject is SeasonResultScene);
+                Transform rows = EngineLoop.FindPath(Root + "SeasonResultSceneUI(Clone)/SeasonResultPlayerAwardPageUI(Clone)/uiRankInfo/uiGrid", true);
+                Assert.NotEqual(0, rows.childCount);
+                Assert.Equal("1", rows.GetChild(0).Find("Label_Rank").GetComponent<UILabel>().text);
+
+                for (int page = 0; page < 12 && scene.sceneMgr.currentObject is SeasonResultScene result; ++page)
+                {
+                    result.OnNextPage();
+                    Run(() => true);
+                }
+                Run(() => log.ToString().Contains("A_SEASON_END"));
+                Run(() => seasonMgr.status == SeasonStatus.None);
+                Assert.Contains("R_SEASON_REWARD", log.ToString());
+            });
+        }
+
+        // A user logged in to a stand-in server that answers from tests/data/<replies>.
+        static void RunSeason(string replies, Action<StringWriter> job)
+        {
+            AppNetwork app = Singleton<AppNetwork>.Inst;
+            NetworkManager net = Singleton<NetworkManager>.Inst;
+            var log = new StringWriter();
+            using (StandInServer stand = new StandInServer(app.packetKey, FindData(replies)) { log = log })
+            {
+                try
+                {
+                    AppConfig.Setting();
+                    AppData.Initialize();
+                    Singleton<ClubManager>.Inst.Initialize();
+                    Singleton<SeasonManager>.Inst.Initialize();
+                    net.Initialize(app);
+                    net.UpdateAddress(SERVER_TYPE.GSERVER, "127.0.0.1", (ushort)stand.Listen(ServerKind.Game, 0));
+                    bool? connected = null;
+                    net.ConnectToServerEx(r => connected = r.bResult, SERVER_TYPE.GSERVER);
+                    Run(() => connected != null);
+                    net.CallBackRecv(GlobalProtocol.OnRecvMessage);
+                    Net.GProtocol.OnSend_R_GAMEACCOUNT_LOGIN("guest", "token", "1", "1.0", 0, "", "", 0, 0, false, 0);
+                    Run(() => Net.GServer.isLogin);
+                    job(log);
+                }
+                finally
+                {
+                    net.Disconnect(SERVER_TYPE.GSERVER);
+                    AppData.Destroy();
+                }
+            }
+        }
+
+        static string FindData(string job)
+        {
+            for (string dir = AppContext.BaseDirectory; dir != null; dir = Path.GetDirectoryName(dir))
+                if (Directory.Exists(Path.Combine(dir, "tests", "data", job)))
+                    return Path.Combine(dir, "tests", "data", job);
+            throw new DirectoryNotFoundException(job);
+        }
+
+        static void Send(string path, string method, object arg = null)
+        {
+            GameObject go = EngineLoop.FindPath(path, true).gameObject;
+            if (arg == null)
+                go.SendMessage(method);
+            else
+                go.SendMessage(method, arg);
+            EngineLoop.RunFrame();
+        }
+
+        // Frames with the network pumped, as AppNetwork's object pumps it, until done.
+        static void Run(Func<bool> done, int timeout = 5000)
+        {
+            NetworkManager net = Singleton<NetworkManager>.Inst;
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done() && watch.ElapsedMilliseconds < timeout)
+            {
+                net.Update();
+                EngineLoop.RunFrame();
+                System.Threading.Thread.Sleep(10);
+            }
+            Assert.True(done(), "timed out");
+        }
+    }
+}
