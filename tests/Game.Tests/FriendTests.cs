@@ -54,6 +54,7 @@ namespace Game.Tests
                     // a request sent by an earlier test's scene while this one ran stays unanswered
                     PacketChecker.UnlockAll();
                     Singleton<FriendManager>.Inst.GetFriends(FriendType.Request).Clear();
+                    Singleton<FriendManager>.Inst.GetFriends(FriendType.Accept).Clear();
                     AppData.Destroy();
                 }
             }
