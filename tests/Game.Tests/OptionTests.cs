@@ -28,7 +28,6 @@ namespace Game.Tests
             GameSetting.GrapicQuality quality = GameSetting.gQuality;
             bool night = GameSetting.IsPushNight;
             var log = new StringWriter();
-            Environment.SetEnvironmentVariable("UNITY_PLACEHOLDER_ARRAY", "40");
             using (StandInServer stand = new StandInServer(app.packetKey, null) { log = log })
             {
                 try
@@ -61,7 +60,6 @@ namespace Game.Tests
                 }
                 finally
                 {
-                    Environment.SetEnvironmentVariable("UNITY_PLACEHOLDER_ARRAY", null);
                     GameSetting.UpdateSetting(SettingType.GrapicQuility, (int)quality);
                     GameSetting.UpdateSetting(SettingType.PushNight, night);
                     net.Disconnect(SERVER_TYPE.GSERVER);
