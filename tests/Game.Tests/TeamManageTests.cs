@@ -86,6 +86,7 @@ namespace Game.Tests
             Assert.Null(ManageReleaseTBL.GetData(1, 1, 100));
             Assert.Null(ManageReleaseTBL.GetData(1, 2, 50));
             Assert.Null(ManageReleaseTBL.GetData(2, 1, 50));
+            Singleton<ManageReleaseTBL>.Inst.Destroy();
         }
 
         /// <summary>
@@ -120,6 +121,8 @@ namespace Game.Tests
             Assert.Null(cardMgr.FindCard(27));
             Assert.Equal(900, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT));
             cardMgr.Cleanup();
+            Singleton<PlayerTBL>.Inst.Destroy();
+            Singleton<ManageEnchantStatUpTBL>.Inst.Destroy();
         }
 
         /// <summary>
@@ -130,7 +133,8 @@ namespace Game.Tests
         [Fact]
         public void EquipReplyPutsTheGearOnTheCard()
         {
-            foreach (ITable table in new ITable[] { Singleton<PlayerTBL>.Inst, Singleton<ItemTBL>.Inst, Singleton<EquipListTBL>.Inst })
+            ITable[] tables = { Singleton<PlayerTBL>.Inst, Singleton<ItemTBL>.Inst, Singleton<EquipListTBL>.Inst };
+            foreach (ITable table in tables)
             {
                 table.Destroy();
                 Assert.True(table.Initialize());
@@ -151,6 +155,8 @@ namespace Game.Tests
             Assert.Equal(29, equipMgr.FindEquip(601).playerUniqueID);
             equipMgr.Clear();
             cardMgr.Cleanup();
+            foreach (ITable table in tables)
+                table.Destroy();
         }
 
         // Logs the user of tests/data/manage in to a stand-in server, opens TeamManageScene on its
