@@ -116,7 +116,18 @@ namespace Game.Tests
             {
                 try
                 {
-                    // What an earlier test's scene left running (a login connecting) ends with it.
+                    // What an earlier test's scene left running (a login connecting) ends with it; the
+                    // error box its connect may still open is answered, and the login it reloads
+                    // does not start.
+                    SceneManager.LoadScene("RecruitTests");
+                    Stopwatch drain = Stopwatch.StartNew();
+                    while (drain.ElapsedMilliseconds < 300)
+                    {
+                        net.Update();
+                        EngineLoop.RunFrame();
+                    }
+                    if (Shown("MainUI/MessageBox(Clone)"))
+                        Find("MainUI/MessageBox(Clone)").SendMessage("OnOk");
                     SceneManager.LoadScene("RecruitTests");
                     EngineLoop.RunFrame();
                     AppConfig.Setting();
@@ -175,7 +186,7 @@ namespace Game.Tests
         static void Frames(NetworkManager net, Func<bool> done)
         {
             Stopwatch watch = Stopwatch.StartNew();
-            while (!done() && watch.ElapsedMilliseconds < 5000)
+            while (!done() && watch.ElapsedMilliseconds < 10000)
             {
                 net.Update();
                 EngineLoop.RunFrame();
