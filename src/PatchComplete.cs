@@ -23,6 +23,8 @@ public class PatchComplete : LoginState
             ChangeState(LoginSceneSeq.Error, true);
             yield break;
         }
+        // The club's buff slots are sized from ClubLevelUpTBL, loaded just now.
+        Singleton<ClubManager>.Inst.Initialize();
 
         if (!Config.isPatchMode)
         {

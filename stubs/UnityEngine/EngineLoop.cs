@@ -845,7 +845,7 @@ namespace UnityEngine
 
         // A component added to a placeholder gets, for each serialized field of type GameObject or
         // a Component that is still empty, the child named after the field (a placeholder child
-        // when the view made none) holding that component. Arrays of objects or of [Serializable]
+        // when the view made none) holding that component, unless the view leaves it empty. Arrays of objects or of [Serializable]
         // classes get as many as the prefab's view gives (PrefabView), each under a child named
         // "field[i]"; an array the script made itself has its empty entries filled. Other arrays,
         // lists and strings stay empty; a [Serializable] class is made and its own fields filled
@@ -903,7 +903,7 @@ namespace UnityEngine
                     }
                     continue;
                 }
-                if (IsPlaceable(ft))
+                if (IsPlaceable(ft) && !PrefabView.Empty(go, f.Name))
                 {
                     GameObject child = Child(go, f.Name, null);
                     f.SetValue(target, ft == typeof(GameObject) ? child : (object)child.GetComponent(ft));

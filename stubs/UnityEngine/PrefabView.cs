@@ -8,6 +8,8 @@
 //     Title                   a child of BoxArea (a blank placeholder: it gets the component asked for)
 //   uiSortList = 12           the arrays of objects of that field name, on any script of the prefab
 //     Sprite_ArrowUp          (or of what is made under it), get 12 placeholders, each holding these
+//   go_Prefab.toggle = 0      the field toggle of the scripts on the objects named go_Prefab stays
+//   toggle = 0                empty (the prefab holds none there); without "go_Prefab." on all of them
 //
 // Arrays that no view sizes get 40 placeholders.
 using System.Collections.Generic;
@@ -81,6 +83,14 @@ namespace UnityEngine
                 }
             }
             return null;
+        }
+
+        // Whether the view leaves that object field of the scripts on go empty ("go.field = 0" or
+        // "field = 0").
+        internal static bool Empty(GameObject go, string field)
+        {
+            Node node = Array(go, go.name + "." + field) ?? Array(go, field);
+            return node != null && node.size == 0;
         }
 
         // Blank placeholder children of go, as the nodes list them.

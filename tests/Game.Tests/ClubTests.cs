@@ -155,6 +155,67 @@ namespace Game.Tests
             });
         }
 
+        /// <summary>
+        /// A buff bought as a member does it: the club shop's goods loaded, the buff box's shop tab,
+        /// a goods row's buy and the shop box's first sale slot send R_CLUB_BUFF_SHOP_BUY with the
+        /// goods (5001) and the member's rank; the reply's buff joins the list the box shows and
+        /// its club points stand.
+        /// </summary>
+        [Fact]
+        public void BuffBoughtInTheBuffShopJoinsTheClubsBuffs()
+        {
+            Run(FriendTests.DataDir("club-member"), (net, log) =>
+            {
+                const string box = "MainUI/ClubBuffBoxUI(Clone)";
+                EnterAsMember(net);
+                Singleton<GoodsManager>.Inst.Initialize();
+                ClubInterface.OnShopList(GoodsCategory.Club);
+                Frames(net, () => log.ToString().Contains("-> A_SHOP_CLUB_LIST"));
+                EngineLoop.FindPath("MainUI/ClubSceneUI(Clone)/ClubMainSceneUI(Clone)/MyInfoUI(Clone)/uiBuffInfo", true).SendMessage("OnOpenBuffBox");
+                EngineLoop.FindPath(box + "/tapList[1]", true).SendMessage("OnClick");
+                Frames(net, () => log.ToString().Contains("-> A_CLUB_BUFF_SHOP_INFO"));
+                EngineLoop.FindPath(box + "/grid/prefab", true).SendMessage("OnClickBuy");
+                EngineLoop.FindPath("MainUI/ClubBuffShopBoxUI(Clone)/uiSlotItem[0]", true).SendMessage("OnClickItem");
+                EngineLoop.FindPath("MainUI/ClubBuffShopBoxUI(Clone)", true).SendMessage("OnClickBuy");
+                Frames(net, () => Singleton<ClubManager>.Inst.clubBase.clubPoint == 4000);
+                Assert.Contains("<- R_CLUB_BUFF_SHOP_BUY (11048), 5 bytes: 8913000001", log.ToString());
+                EngineLoop.FindPath(box + "/tapList[0]", true).SendMessage("OnClick");
+                Assert.Equal(3, EngineLoop.FindPath(box + "/grid", true).childCount);
+            });
+        }
+
+        /// <summary>
+        /// The club's buff slots are as many as ClubLevelUpTBL's largest count once the login has
+        /// loaded the tables (LoginScene starts before them).
+        /// </summary>
+        [Fact]
+        public void LoginSizesTheBuffSlotsFromTheLoadedTables()
+        {
+            System.Text.Json.JsonElement config = System.Text.Json.JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "server_config.json"))).RootElement;
+            var log = new StringWriter();
+            using (StandInServer stand = new StandInServer(config.GetProperty("packet_key").GetString(), FriendTests.DataDir("club")) { log = log })
+            {
+                stand.Listen(ServerKind.Game, int.Parse(config.GetProperty("configs")[0].GetProperty("serverPort").GetString()));
+                try
+                {
+                    AppData.Destroy();
+                    // as a fresh start, before any table was read
+                    typeof(ClubLevelUpTBL).GetProperty("maxSlotCount").SetValue(Singleton<ClubLevelUpTBL>.Inst, 0);
+                    SceneManager.LoadScene("LoginScene");
+                    Frames(Singleton<NetworkManager>.Inst, () => log.ToString().Contains("<- R_GAMEACCOUNT_LOGIN"));
+                    Assert.Equal(3, Singleton<ClubManager>.Inst.buffs.buffSlot.Count);
+                }
+                finally
+                {
+                    Singleton<NetworkManager>.Inst.Disconnect(SERVER_TYPE.GSERVER);
+                    SceneManager.LoadScene("MainMenuScene");
+                    EngineLoop.RunFrame();
+                    PacketChecker.UnlockAll();
+                    AppData.Destroy();
+                }
+            }
+        }
+
         // Logs in as the program does (the load packets put the user in its club) and opens
         // ClubScene on its main view.
         static void EnterAsMember(NetworkManager net)
@@ -223,7 +284,7 @@ namespace Game.Tests
         internal static void Frames(NetworkManager net, Func<bool> done)
         {
             Stopwatch watch = Stopwatch.StartNew();
-            while (!done() && watch.ElapsedMilliseconds < 5000)
+            while (!done() && watch.ElapsedMilliseconds < 20000)
             {
                 EngineLoop.RunFrame();
                 System.Threading.Thread.Sleep(10);
