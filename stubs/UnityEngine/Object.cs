@@ -209,7 +209,9 @@ namespace UnityEngine
             {
                 return all[0];
             }
-            return m_placeholder ? GetComponent<T>() : default(T);
+            // as the search, a blank placeholder gives what is asked only where it looks (an
+            // inactive object is skipped unless includeInactive)
+            return m_placeholder && (includeInactive || m_asset || activeInHierarchy) ? GetComponent<T>() : default(T);
         }
 
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
