@@ -185,6 +185,38 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The club's buff slots are as many as ClubLevelUpTBL's largest count once the login has
+        /// loaded the tables (LoginScene starts before them).
+        /// </summary>
+        [Fact]
+        public void LoginSizesTheBuffSlotsFromTheLoadedTables()
+        {
+            System.Text.Json.JsonElement config = System.Text.Json.JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "server_config.json"))).RootElement;
+            var log = new StringWriter();
+            using (StandInServer stand = new StandInServer(config.GetProperty("packet_key").GetString(), FriendTests.DataDir("club")) { log = log })
+            {
+                stand.Listen(ServerKind.Game, int.Parse(config.GetProperty("configs")[0].GetProperty("serverPort").GetString()));
+                try
+                {
+                    AppData.Destroy();
+                    // as a fresh start, before any table was read
+                    typeof(ClubLevelUpTBL).GetProperty("maxSlotCount").SetValue(Singleton<ClubLevelUpTBL>.Inst, 0);
+                    SceneManager.LoadScene("LoginScene");
+                    Frames(Singleton<NetworkManager>.Inst, () => log.ToString().Contains("<- R_GAMEACCOUNT_LOGIN"));
+                    Assert.Equal(3, Singleton<ClubManager>.Inst.buffs.buffSlot.Count);
+                }
+                finally
+                {
+                    Singleton<NetworkManager>.Inst.Disconnect(SERVER_TYPE.GSERVER);
+                    SceneManager.LoadScene("MainMenuScene");
+                    EngineLoop.RunFrame();
+                    PacketChecker.UnlockAll();
+                    AppData.Destroy();
+                }
+            }
+        }
+
+        /// <summary>
         /// The main view's activity menu opens on a press of its list and its mission item moves to
         /// the club mission screen (AppMoveTBL's 300, 5), which asks for the club's missions.
         /// </summary>
