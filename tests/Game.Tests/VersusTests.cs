@@ -1,0 +1,199 @@
+extern alias server;
+
+using System;
+using System.Diagnostics;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+using StandInServer = server::GameServer.StandInServer;
+using ServerKind = server::GameServer.ServerKind;
+
+namespace Game.Tests
+{
+    public class VersusTests
+    {
+        const string Cards = "MainUI/GameModeSceneUI(Clone)/goRoot_GameMode/GameModeSelectUI(Clone)/uiGameModeItemList";
+        const string Lobby = "MainUI/uiPrefab/VersusModeSceneUI(Clone)";
+
+        /// <summary>
+        /// The versus lobby's start joins (tests/data/versus: five tickets): the game server finds
+        /// a match on the stand-in's versus server, the game joins it there with both teams, sends
+        /// its buff items after the countdown and, the match ready, loads GamePlayScene.
+        /// </summary>
+        [Fact]
+        public void VersusJoinReachesTheMatchServer()
+        {
+            RunVersus(null, log =>
+            {
+                OpenLobby(log);
+                Assert.Equal(5, Singleton<VersusManager>.Inst.vsDescInfo.ticketCount);
+                Send(Lobby, "OnClickInGameStart");
+                Run(() => UnityEngine.Object.FindObjectOfType<GamePlayScene>() != null, 30000);
+                Assert.Contains("Versus: <- R_USER_JOIN", log.ToString());
+                Assert.Contains("Versus: <- N_MATCH_BUFFITEM", log.ToString());
+                Assert.Equal(7u, Singleton<VersusManager>.Inst.matchID);
+                Assert.Equal(Match.GameMode.Versus, GameData.matchMode);
+                Assert.Equal("Tigers", Singleton<VersusManager>.Inst.matchDataMgr.teamMgr.homeTeam.teamName);
+            });
+        }
+
+        /// <summary>
+        /// With no ticket left the start asks whether to open the shop and sends no join.
+        /// </summary>
+        [Fact]
+        public void VersusWithoutTicketIsRefused()
+        {
+            RunVersus(data => File.WriteAllText(Path.Combine(data, "A_VERSUS_INFO"), "byte 1\nint 3\nint 86400\nint 0\nint 600\n"), log =>
+            {
+                OpenLobby(log);
+                Assert.Equal(0, Singleton<VersusManager>.Inst.vsDescInfo.ticketCount);
+                Send(Lobby, "OnClickInGameStart");
+                Assert.True(EngineLoop.FindPath("MainUI/MessageBox(Clone)", true).gameObject.activeInHierarchy);
+                Pump(50);
+                Assert.DoesNotContain("R_VERSUS_JOIN", log.ToString());
+            });
+        }
+
+        /// <summary>
+        /// Turn versus' match button asks for a match and the reply's two teams load GamePlayScene
+        /// in the turn versus mode, the user's team away, batting in the first inning's top.
+        /// </summary>
+        [Fact]
+        public void TurnVersusMatchLoadsTheGame()
+        {
+            RunVersus(null, log =>
+            {
+                SceneManager.LoadScene("GameModeScene");
+                Run(() => EngineLoop.FindPath(Cards + "[1]", true)?.GetComponent<GameModeItemUI>().onClickAction != null);
+                Send(Cards + "[1]", "OnTurnVersus");
+                Run(() => log.ToString().Contains("A_TURNVERSUS_USER_INFO"));
+                Pump(50);
+                Send("MainUI/TurnVersusSceneUI(Clone)/TurnVersusMain(Clone)", "OnClick_Match");
+                Run(() => UnityEngine.Object.FindObjectOfType<GamePlayScene>() != null, 30000);
+                Assert.Equal(Match.GameMode.TurnVersus, GameData.matchMode);
+                Match.TeamInfo away = Singleton<TurnVersusManager>.Inst.matchDataMgr.teamMgr.awayTeam;
+                Assert.Equal("Comets", away.teamName);
+                Assert.True(away.isUserTeam);
+            });
+        }
+
+        /// <summary>
+        /// Under KBO the home-run card opens the mode; a batter picked and started, the game takes a
+        /// ticket's start and GamePlayScene plays the home-run mode with the batter.
+        /// </summary>
+        [Fact]
+        public void HomerunStartPlaysTheHomerunMode()
+        {
+            const string Root = "MainUI/HomerunSceneUI(Clone)/";
+            RunVersus(null, log =>
+            {
+                SceneManager.LoadScene("GameModeScene");
+                Run(() => EngineLoop.FindPath(Cards + "[4]", true)?.GetComponent<GameModeItemUI>().onClickAction != null);
+                Send(Cards + "[4]", "OnHomerun");
+                Run(() => log.ToString().Contains("A_HOMERUNMODE_TICKET"));
+                Pump(50);
+                Send(Root + "HomerunMainSceneUI(Clone)", "OnClickSelectPlayer");
+                Pump(50);
+                Send(Root + "HomerunStartSceneUI(Clone)", "OnClickLineupCard", 12);
+                Send(Root + "HomerunStartSceneUI(Clone)", "OnClickStartGame");
+                Run(() => UnityEngine.Object.FindObjectOfType<GamePlayScene>() != null, 30000);
+                Assert.Contains("R_HOMERUNMODE_START", log.ToString());
+                Assert.Equal(Match.GameMode.HomerunMode, GameData.matchMode);
+            }, Config.ProjectType.KBO);
+        }
+
+        static void OpenLobby(StringWriter log)
+        {
+            SceneManager.LoadScene("GameModeScene");
+            Run(() => EngineLoop.FindPath(Cards + "[2]", true)?.GetComponent<GameModeItemUI>().onClickAction != null);
+            Send(Cards + "[2]", "OnVersusSimul");
+            Run(() => log.ToString().Contains("A_VERSUS_INFO"));
+            Pump(50);
+        }
+
+        // A user logged in to a stand-in server (game and versus) that answers from a copy of
+        // tests/data/versus, changed by edit; the project type as given.
+        static void RunVersus(Action<string> edit, Action<StringWriter> job, Config.ProjectType project = Config.ProjectType.MLB)
+        {
+            string data = Path.Combine(Path.GetTempPath(), "versus-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(data);
+            foreach (string file in Directory.GetFiles(FindData("versus")))
+                File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
+            edit?.Invoke(data);
+            AppNetwork app = Singleton<AppNetwork>.Inst;
+            NetworkManager net = Singleton<NetworkManager>.Inst;
+            var log = new StringWriter();
+            using (StandInServer stand = new StandInServer(app.packetKey, data) { log = log })
+            {
+                try
+                {
+                    AppConfig.Setting();
+                    Config.OnProjectType(project);
+                    AppData.Initialize();
+                    Singleton<ClubManager>.Inst.Initialize();
+                    Singleton<SeasonManager>.Inst.Initialize();
+                    Singleton<VersusManager>.Inst.Initialize();
+                    Singleton<TurnVersusManager>.Inst.Initialize();
+                    Singleton<HomerunManager>.Inst.Initialize();
+                    net.Initialize(app);
+                    net.UpdateAddress(SERVER_TYPE.GSERVER, "127.0.0.1", (ushort)stand.Listen(ServerKind.Game, 0));
+                    stand.Listen(ServerKind.Versus, 0);
+                    bool? connected = null;
+                    net.ConnectToServerEx(r => connected = r.bResult, SERVER_TYPE.GSERVER);
+                    Run(() => connected != null);
+                    net.CallBackRecv(GlobalProtocol.OnRecvMessage);
+                    Net.GProtocol.OnSend_R_GAMEACCOUNT_LOGIN("guest", "token", "1", "1.0", 0, "", "", 0, 0, false, 0);
+                    Run(() => Net.GServer.isLogin);
+                    job(log);
+                }
+                finally
+                {
+                    net.Disconnect(SERVER_TYPE.ASERVER);
+                    net.Disconnect(SERVER_TYPE.GSERVER);
+                    AppData.Destroy();
+                    AppConfig.Setting();
+                    Directory.Delete(data, true);
+                }
+            }
+        }
+
+        static string FindData(string job)
+        {
+            for (string dir = AppContext.BaseDirectory; dir != null; dir = Path.GetDirectoryName(dir))
+                if (Directory.Exists(Path.Combine(dir, "tests", "data", job)))
+                    return Path.Combine(dir, "tests", "data", job);
+            throw new DirectoryNotFoundException(job);
+        }
+
+        static void Send(string path, string method, object arg = null)
+        {
+            GameObject go = EngineLoop.FindPath(path, true).gameObject;
+            if (arg == null)
+                go.SendMessage(method);
+            else
+                go.SendMessage(method, arg);
+            EngineLoop.RunFrame();
+        }
+
+        static void Pump(int frames)
+        {
+            int n = 0;
+            Run(() => ++n > frames);
+        }
+
+        // Frames with the network pumped, as AppNetwork's object pumps it, until done.
+        static void Run(Func<bool> done, int timeout = 10000)
+        {
+            NetworkManager net = Singleton<NetworkManager>.Inst;
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done() && watch.ElapsedMilliseconds < timeout)
+            {
+                net.Update();
+                EngineLoop.RunFrame();
+                System.Threading.Thread.Sleep(10);
+            }
+            Assert.True(done(), "timed out");
+        }
+    }
+}
