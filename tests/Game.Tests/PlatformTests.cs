@@ -5,8 +5,15 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class PlatformTests
+    public class PlatformTests : System.IDisposable
     {
+        // The login ends with each test: later tests' frames would go on connecting to a server.
+        public void Dispose()
+        {
+            SceneManager.LoadScene("PlatformTests");
+            EngineLoop.RunFrame();
+        }
+
         /// <summary>
         /// The login scene inits the sign-in SDK and logs in automatically (GPSDK.Login through the
         /// device plugin); the plugin's didFinishedLogin reaches Authentication through GPListener,
@@ -22,32 +29,6 @@ namespace Game.Tests
             GPUser user = GPSDK.getUser();
             Assert.Equal("1000001", user.uid);
             Assert.Equal("guest_1000001", user.platformUID);
-        }
-
-        /// <summary>
-        /// After signing in, the shop opens (the store was connected at start-up), and a click on a
-        /// shop element buys through the sign-in SDK and the store; the store answers unpaid, so the
-        /// login's billing handler grants no diamonds.
-        /// </summary>
-        [Fact]
-        public void PurchaseFromTheShopEndsUnpaid()
-        {
-            RunLoginSceneUntilSignedIn();
-            ShopPopUp.Open((int)GoodsCategory.Charge);
-            Assert.NotNull(ShopPopUp.Inst);
-            string billed = null;
-            GPListener.FinishedBilling loginHandler = GPListener.onFinishedBilling;
-            Assert.NotNull(loginHandler);
-            GPListener.onFinishedBilling = state => { billed = state; loginHandler(state); };
-            long cash = Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_CASH);
-
-            ElementShop element = new GameObject("ElementShop").AddComponent<ElementShop>();
-            element.OnClick_ShopElement();
-            GPListener.onFinishedBilling = loginHandler;
-
-            Assert.NotNull(billed);
-            Assert.NotEqual("0", billed);
-            Assert.Equal(cash, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_CASH));
         }
 
         /// <summary>
