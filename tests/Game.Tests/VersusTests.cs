@@ -151,6 +151,7 @@ namespace Game.Tests
                 {
                     net.Disconnect(SERVER_TYPE.ASERVER);
                     net.Disconnect(SERVER_TYPE.GSERVER);
+                    Match.Instance.Destroy();
                     AppData.Destroy();
                     AppConfig.Setting();
                     Directory.Delete(data, true);
