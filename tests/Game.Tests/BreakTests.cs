@@ -28,7 +28,7 @@ namespace Game.Tests
             File.WriteAllText(Path.Combine(dataDir, "A_GAMEACCOUNT_LOGIN"), "byte 13\n");
             JsonElement config = JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "server_config.json"))).RootElement;
             JsonElement local = config.GetProperty("configs").EnumerateArray().First(c => c.GetProperty("name").GetString() == config.GetProperty("selected_config").GetString());
-            var log = new StringWriter();
+            var log = new ServerLog();
             using (StandInServer stand = new StandInServer(config.GetProperty("packet_key").GetString(), dataDir) { log = log })
             {
                 stand.Listen(ServerKind.Game, int.Parse(local.GetProperty("serverPort").GetString()));

@@ -35,7 +35,7 @@ namespace Game.Tests
             NetworkManager net = Singleton<NetworkManager>.Inst;
             ClubManager clubMgr = Singleton<ClubManager>.Inst;
             clubMgr.Initialize();
-            var log = new StringWriter();
+            var log = new ServerLog();
             using (StandInServer stand = new StandInServer(app.packetKey, dataDir) { log = log })
             {
                 net.Initialize(app);

@@ -192,7 +192,7 @@ namespace Game.Tests
         public void LoginSizesTheBuffSlotsFromTheLoadedTables()
         {
             System.Text.Json.JsonElement config = System.Text.Json.JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "server_config.json"))).RootElement;
-            var log = new StringWriter();
+            var log = new ServerLog();
             using (StandInServer stand = new StandInServer(config.GetProperty("packet_key").GetString(), FriendTests.DataDir("club")) { log = log })
             {
                 stand.Listen(ServerKind.Game, int.Parse(config.GetProperty("configs")[0].GetProperty("serverPort").GetString()));
@@ -265,7 +265,7 @@ namespace Game.Tests
         {
             AppNetwork app = Singleton<AppNetwork>.Inst;
             NetworkManager net = Singleton<NetworkManager>.Inst;
-            var log = new StringWriter();
+            var log = new ServerLog();
             using (StandInServer stand = new StandInServer(app.packetKey, dataDir) { log = log })
             {
                 try

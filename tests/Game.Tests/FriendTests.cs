@@ -22,7 +22,7 @@ namespace Game.Tests
         {
             AppNetwork app = Singleton<AppNetwork>.Inst;
             NetworkManager net = Singleton<NetworkManager>.Inst;
-            var log = new StringWriter();
+            var log = new ServerLog();
             using (StandInServer stand = new StandInServer(app.packetKey, DataDir("friend")) { log = log })
             {
                 try

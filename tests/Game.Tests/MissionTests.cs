@@ -191,7 +191,7 @@ namespace Game.Tests
     // network pumped as AppNetwork's object pumps it.
     sealed class SceneRun : IDisposable
     {
-        public readonly StringWriter log = new StringWriter();
+        public readonly StringWriter log = new ServerLog();
         readonly StandInServer stand;
         readonly NetworkManager net = Singleton<NetworkManager>.Inst;
 

@@ -27,7 +27,7 @@ namespace Game.Tests
             NetworkManager net = Singleton<NetworkManager>.Inst;
             GameSetting.GrapicQuality quality = GameSetting.gQuality;
             bool night = GameSetting.IsPushNight;
-            var log = new StringWriter();
+            var log = new ServerLog();
             using (StandInServer stand = new StandInServer(app.packetKey, null) { log = log })
             {
                 try

@@ -111,7 +111,7 @@ namespace Game.Tests
             AppNetwork app = Singleton<AppNetwork>.Inst;
             NetworkManager net = Singleton<NetworkManager>.Inst;
             string data = Path.Combine(AppContext.BaseDirectory, "..", "..", "..", "..", "data", "recruit");
-            var log = new StringWriter();
+            var log = new ServerLog();
             using (StandInServer stand = new StandInServer(app.packetKey, data) { log = log })
             {
                 try

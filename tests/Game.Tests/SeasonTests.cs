@@ -165,7 +165,7 @@ namespace Game.Tests
         {
             AppNetwork app = Singleton<AppNetwork>.Inst;
             NetworkManager net = Singleton<NetworkManager>.Inst;
-            var log = new StringWriter();
+            var log = new ServerLog();
             // the play settings the match box saves (PlayerPrefs), put back after the job
             Match.PlayType playType = Season.Utility.playType;
             Match.PlayStyle playStyle = Season.Utility.playStyle;

@@ -28,7 +28,7 @@ namespace Game.Tests
         [Fact]
         public void TradeRunsFromTheLobbyToTheOfferTaken()
         {
-            var log = new StringWriter();
+            var log = new ServerLog();
             Run(log, net =>
             {
                 Send("TeamManageLobbySceneUI(Clone)/goRoot_TeamManageLobby/TeamManageLobbySelectUI(Clone)/uiTeamManageLobbyItemList[0]", "OnPlayerTrade");
@@ -59,7 +59,7 @@ namespace Game.Tests
         [Fact]
         public void EquipmentScreenShowsTheStepItHolds()
         {
-            Run(new StringWriter(), net =>
+            Run(new ServerLog(), net =>
             {
                 Send("TeamManageLobbySceneUI(Clone)/goRoot_TeamManageLobby/TeamManageLobbySelectUI(Clone)/uiTeamManageLobbyItemList[0]", "OnEquipManage");
                 PlayerEquipmentSceneUI equipUI = EngineLoop.FindPath(Root + "PlayerEquipmentSceneUI(Clone)", false).GetComponent<PlayerEquipmentSceneUI>();

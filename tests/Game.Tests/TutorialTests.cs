@@ -67,7 +67,7 @@ namespace Game.Tests
             AppNetwork app = Singleton<AppNetwork>.Inst;
             NetworkManager net = Singleton<NetworkManager>.Inst;
             TutorialManager tutorial = Singleton<TutorialManager>.Inst;
-            var log = new StringWriter();
+            var log = new ServerLog();
             using (StandInServer stand = new StandInServer(app.packetKey, dataDir) { log = log })
             {
                 try

@@ -123,7 +123,7 @@ namespace Game.Tests
             edit?.Invoke(data);
             AppNetwork app = Singleton<AppNetwork>.Inst;
             NetworkManager net = Singleton<NetworkManager>.Inst;
-            var log = new StringWriter();
+            var log = new ServerLog();
             using (StandInServer stand = new StandInServer(app.packetKey, data) { log = log })
             {
                 try
