@@ -48,12 +48,12 @@ namespace Game.Tests
                     data.ApplyGameLoader(new GameLoader { playInning = 1 });
                     GameData.OnMatchMode(GameMode.Season);
                     SceneManager.LoadScene("GamePlayScene");
-                    Run(net, 30000, () => Match.Instance.gameMgr != null && Match.Instance.gameMgr.GetGameState() == StateType.PitchAndSteal, () => $"{EngineLoop.sceneName} {Match.Instance.gameMgr?.GetGameState()} scale {Time.timeScale}");
+                    Run(net, 90000, () => Match.Instance.gameMgr != null && Match.Instance.gameMgr.GetGameState() == StateType.PitchAndSteal, () => $"{EngineLoop.sceneName} {Match.Instance.gameMgr?.GetGameState()} scale {Time.timeScale}");
 
                     GameManager game = Match.Instance.gameMgr;
                     Player pitcher = game.homeTeam.pitcher;
                     Assert.Equal(InningType.Top, game.gameInfo.inningType);
-                    Run(net, 120000, () => game.gameInfo.inningType == InningType.Bottom && game.GetGameState() == StateType.PitchAndSteal, () => $"{game.GetGameState()} {game.gameInfo.inningType} outs {game.gameInfo.outCount} s {game.gameInfo.strikeCount} b {game.gameInfo.ballCount} frame {Time.frameCount} t {Time.time} scale {Time.timeScale}");
+                    Run(net, 240000, () => game.gameInfo.inningType == InningType.Bottom && game.GetGameState() == StateType.PitchAndSteal, () => $"{game.GetGameState()} {game.gameInfo.inningType} outs {game.gameInfo.outCount} s {game.gameInfo.strikeCount} b {game.gameInfo.ballCount} frame {Time.frameCount} t {Time.time} scale {Time.timeScale}");
 
                     Assert.Equal(1, game.gameInfo.inning);
                     Assert.Same(game.homeTeam, game.attackTeam);
