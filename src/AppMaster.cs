@@ -9,7 +9,8 @@ public static class AppMaster
 
     /// <summary>
     /// Sets up, once, what lives for the whole run: the persistent object that takes the back key
-    /// (g_AppManager), the app's own strings and its sounds, and the managers of the game modes.
+    /// (g_AppManager), the app's own strings and its sounds, the managers of the game modes and the
+    /// notice marks.
     /// </summary>
     public static void Initialize()
     {
@@ -33,6 +34,7 @@ public static class AppMaster
         Singleton<HomerunManager>.Inst.Initialize();
         Singleton<GoodsManager>.Inst.Initialize();
         Singleton<PlayerPieceManager>.Inst.Initialize();
+        Singleton<NoticeMarkManager>.Inst.InitNoticeMarkManager();
     }
 
     /// <summary>

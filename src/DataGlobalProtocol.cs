@@ -59,6 +59,7 @@ public class DataGlobalProtocol : Singleton<DataGlobalProtocol>
 			case PROTOCOL_TYPE.E_BROADCAST_MESSAGE:			OnRecv_E_BROADCAST_MESSAGE(reader);			break;
 			case PROTOCOL_TYPE.E_NOTICE:					OnRecv_E_NOTICE(reader);					break;
 			case PROTOCOL_TYPE.N_DAILY_UPDATE: break;
+			case PROTOCOL_TYPE.E_DAILY_UPDATE:				OnRecv_E_DAILY_UPDATE(reader);				break;
 			case PROTOCOL_TYPE.E_SPACIAL_EVENT:				OnRecv_E_SPACIAL_EVENT(reader);				break;
 
             // BEGIN Load ------------------------

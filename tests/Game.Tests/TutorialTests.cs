@@ -18,12 +18,15 @@ namespace Game.Tests
         /// <summary>
         /// A new user who picks a team and takes the offered tutorial plays the in-game tutorial:
         /// TutorialLoader builds the picked team against the other one and GamePlayScene loads
-        /// the tutorial match.
+        /// the tutorial match, which plays to its steps; their end completes the tutorial and
+        /// returns to team creation's name step.
         /// </summary>
         [Fact]
         public void PickedTeamTakesTheInGameTutorial()
         {
             AppData.Initialize();
+            // as AppMaster starts it (the stadium reads the season's series)
+            Singleton<SeasonManager>.Inst.Initialize();
             try
             {
                 SceneManager.LoadScene("TeamCreateScene");
@@ -41,11 +44,22 @@ namespace Game.Tests
                 Assert.Equal(Match.GameMode.Tutorial, tutorial.matchDataMgr.gameMode);
                 Assert.Equal(1, tutorial.matchDataMgr.teamMgr.homeTeam.teamNo);
                 Assert.Equal(2, tutorial.matchDataMgr.teamMgr.awayTeam.teamNo);
+
+                // the match plays to its player-status view, where the first step shows; its
+                // action sets the pitch up, and the last step's end returns to the name step
+                TutorialUI ui = null;
+                Run(() => (ui = MainUI.GetUI<TutorialUI>(UI.TutorialUI)) != null && ui.ItemList[0].gameObject.activeSelf, null, 60000);
+                ui.ItemList[0].SendMessage("OnNext");
+                Run(() => ui.ItemList[1].gameObject.activeSelf && Match.Instance.gameMgr.GetGameState() == Match.StateType.PitchAndSteal, null, 60000);
+                ui.ItemList[1].SendMessage("OnNext");
+                Run(() => EngineLoop.FindPath(Root + "TeamNameSelectSceneUI(Clone)", true) != null, null, 60000);
+                Assert.True(tutorial.IsComplete(TutorialInfoTBL.TYPE.InGame));
             }
             finally
             {
                 Singleton<TutorialManager>.Inst.Clear();
                 Singleton<TutorialManager>.Inst.matchDataMgr = null;
+                Match.Instance.Destroy();
                 AppData.Destroy();
             }
         }
@@ -114,16 +128,64 @@ namespace Game.Tests
             Directory.Delete(dataDir, true);
         }
 
-        static void Run(Func<bool> done, NetworkManager net = null)
+        /// <summary>
+        /// A new team's main menu asks the tutorial question when its attendance box closes: the
+        /// menu's N_DAILY_UPDATE is answered with the attendance notice mark and E_DAILY_UPDATE for
+        /// a new user, which open the box.
+        /// </summary>
+        [Fact]
+        public void NewTeamsAttendanceBoxAsksTheTutorialOnClose()
+        {
+            AppNetwork app = Singleton<AppNetwork>.Inst;
+            NetworkManager net = Singleton<NetworkManager>.Inst;
+            TutorialManager tutorial = Singleton<TutorialManager>.Inst;
+            // what the login's CDN step leaves: the app config
+            var config = typeof(LoginStateCDNCheck).GetProperty("appConfig");
+            object loaded = config.GetValue(null);
+            config.SetValue(null, new Garlania.Service.Patch.AppConfigJson());
+            using (StandInServer stand = new StandInServer(app.packetKey, FriendTests.DataDir("tutorial")))
+            {
+                try
+                {
+                    AppData.Initialize();
+                    Singleton<NoticeMarkManager>.Inst.InitNoticeMarkManager();
+                    net.Initialize(app);
+                    net.CallBackRecv(GlobalProtocol.OnRecvMessage);
+                    net.UpdateAddress(SERVER_TYPE.GSERVER, "127.0.0.1", (ushort)stand.Listen(ServerKind.Game, 0));
+                    bool? connected = null;
+                    net.ConnectToServerEx(r => connected = r.bResult, SERVER_TYPE.GSERVER);
+                    Run(() => connected != null, net);
+                    // as team creation leaves it
+                    tutorial.bCreate = true;
+
+                    SceneManager.LoadScene("MainMenuScene");
+                    Run(() => EngineLoop.FindPath("MainUI/DailyCheckBoxUI(Clone)", false) != null, net, 30000);
+                    EngineLoop.FindPath("MainUI/DailyCheckBoxUI(Clone)", false).SendMessage("OnClickClose");
+
+                    Transform box = EngineLoop.FindPath("MainUI/MessageBox(Clone)", false);
+                    Assert.Equal(Manage.Utility.GetString(992005), box.Find("BoxArea/Message").GetComponent<UILabel>().text);
+                }
+                finally
+                {
+                    tutorial.Clear();
+                    Singleton<NoticeMarkManager>.Inst.Destroy();
+                    net.Disconnect(SERVER_TYPE.GSERVER);
+                    AppData.Destroy();
+                    config.SetValue(null, loaded);
+                }
+            }
+        }
+
+        static void Run(Func<bool> done, NetworkManager net = null, int timeout = 5000)
         {
             Stopwatch watch = Stopwatch.StartNew();
-            while (!done() && watch.ElapsedMilliseconds < 5000)
+            while (!done() && watch.ElapsedMilliseconds < timeout)
             {
                 net?.Update();
                 EngineLoop.RunFrame();
                 System.Threading.Thread.Sleep(net == null ? 0 : 10);
             }
-            Assert.True(done(), "timed out");
+            Assert.True(done(), "timed out " + Match.Instance.gameMgr?.GetGameState() + " " + EngineLoop.sceneName + " " + Time.timeScale);
         }
     }
 }
