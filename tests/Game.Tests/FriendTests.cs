@@ -51,7 +51,10 @@ namespace Game.Tests
                 finally
                 {
                     net.Disconnect(SERVER_TYPE.GSERVER);
+                    // a request sent by an earlier test's scene while this one ran stays unanswered
+                    PacketChecker.UnlockAll();
                     Singleton<FriendManager>.Inst.GetFriends(FriendType.Request).Clear();
+                    Singleton<FriendManager>.Inst.GetFriends(FriendType.Accept).Clear();
                     AppData.Destroy();
                 }
             }

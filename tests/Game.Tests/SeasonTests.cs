@@ -126,7 +126,8 @@ namespace Game.Tests
         /// A season under way at its last round (tests/data/season-end) loads from the server's
         /// records, and its last match quick-finished takes it to the pennant result: the rewards
         /// reply opens the result pages, whose record awards list their winners, and past the last
-        /// page the season ends on the server and the game offers the next one.
+        /// page the season ends on the server and the game offers the next one, whose Ok opens the
+        /// season creation.
         /// </summary>
         [Fact]
         public void LastRoundTakesTheSeasonThroughItsAwardsToItsEnd()
@@ -150,9 +151,12 @@ namespace Game.Tests
                     result.OnNextPage();
                     Run(() => true);
                 }
-                Run(() => log.ToString().Contains("A_SEASON_END"));
                 Run(() => seasonMgr.status == SeasonStatus.None);
                 Assert.Contains("R_SEASON_REWARD", log.ToString());
+                Assert.Contains("R_SEASON_END", log.ToString());
+
+                Send("MainUI/MessageBox(Clone)", "OnOk");
+                Run(() => scene.sceneMgr.currentObject is SeasonCreateScene);
             });
         }
 
@@ -162,6 +166,11 @@ namespace Game.Tests
             AppNetwork app = Singleton<AppNetwork>.Inst;
             NetworkManager net = Singleton<NetworkManager>.Inst;
             var log = new StringWriter();
+            // the play settings the match box saves (PlayerPrefs), put back after the job
+            Match.PlayType playType = Season.Utility.playType;
+            Match.PlayStyle playStyle = Season.Utility.playStyle;
+            bool playQuick = Season.Utility.playQuick;
+            int passInning = Season.Utility.passInning, quickCount = Season.Utility.quickCount;
             using (StandInServer stand = new StandInServer(app.packetKey, FindData(replies)) { log = log })
             {
                 try
@@ -176,12 +185,19 @@ namespace Game.Tests
                     net.ConnectToServerEx(r => connected = r.bResult, SERVER_TYPE.GSERVER);
                     Run(() => connected != null);
                     net.CallBackRecv(GlobalProtocol.OnRecvMessage);
-                    Net.GProtocol.OnSend_R_GAMEACCOUNT_LOGIN("guest", "token", "1", "1.0", 0, "", "", 0, 0, false, 0);
+                    PacketWriter login = net.PacketEx(PROTOCOL_TYPE.R_GAMEACCOUNT_LOGIN, PACKET_ENCRYPT_TYPE.pET_AES);
+                    login.SerializeA("user");
+                    Assert.True(login.SendPacketEx(false));
                     Run(() => Net.GServer.isLogin);
                     job(log);
                 }
                 finally
                 {
+                    Season.Utility.playType = playType;
+                    Season.Utility.playStyle = playStyle;
+                    Season.Utility.playQuick = playQuick;
+                    Season.Utility.passInning = passInning;
+                    Season.Utility.quickCount = quickCount;
                     net.Disconnect(SERVER_TYPE.GSERVER);
                     AppData.Destroy();
                 }
