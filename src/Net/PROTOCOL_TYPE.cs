@@ -502,5 +502,7 @@ public enum PROTOCOL_TYPE
     R_VERSUS_TICKET,
     A_VERSUS_TICKET,
     E_VERSUS_WEEKLY_REWARD,
-    E_VERSUS_WEEKLY_REWARD_EX
+    E_VERSUS_WEEKLY_REWARD_EX,
+    // the daily update's answer, last so that no other code moves
+    E_DAILY_UPDATE
 }
