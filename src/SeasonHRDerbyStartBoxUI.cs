@@ -109,12 +109,14 @@ public class SeasonHRDerbyStartBoxUI : UIBase
     //----------------------------------------------------------
     void SetAutoMode()
     {
-        // Auto mode is always hidden, so OnAutoMode is never reached from this dialog.
-        UIUtil.SetActive(toggle_AutoMode, false);
+        // The toggle shows the season's quick-derby choice; OnAutoMode sets it from the toggle.
+        UIUtil.SetActive(toggle_AutoMode, true);
+        toggle_AutoMode.Set(seasonMgr.isQuickHRDerby, false);
     }
     //----------------------------------------------------------
     public void OnAutoMode()
     {
+        seasonMgr.SetQuickHRDerby(toggle_AutoMode.value);
     }
 
 }

@@ -722,6 +722,7 @@ public class SeasonSceneProtocol : IProtocol
                         break;
 
                     case ClientResultCode.FindSlot:
+                    case ClientResultCode.SeasonMatchResult:
                         this.OnSend_R_SEASON_HRDERBY_START();
                         break;
 
