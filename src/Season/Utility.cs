@@ -509,7 +509,7 @@ namespace Season
 					playerBase = Manage.Utility.FindPlayerCard (record.uID);
 				}
 				if (playerBase == null) {
-					playerBase = PlayerFactory.BuildNewCard (record.subID, record.enchant);
+					playerBase = PlayerFactory.BuildNewCard (record.subID, record.enchant, 0);
 				}
 			}
 			return playerBase;
