@@ -67,7 +67,8 @@ public class ElementShop : MonoBehaviour
 	{
         AppSound.PlayUISound(UIEffectSound.MenuSelect);
 
-        // 여기서 구매 패킷 넘겨줌: the goods clicked go to the shop's handler.
+        // 여기서 구매 패킷 넘겨줌.
+        // The goods clicked go to the shop's handler.
         if (null != onClick_ShopElement)
             onClick_ShopElement(goodsData);
     }
