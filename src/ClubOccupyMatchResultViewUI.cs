@@ -70,23 +70,23 @@ public class ClubOccupyMatchResultViewUI : MatchResultGroupUI
     }
 
     /// <summary>
-    /// Returns a result from the user's side: 0, 1 for a draw, or 2. For example, away 3 and home 5
-    /// with the user at home gives score -2, which returns 0.
+    /// Returns the result from the user's side as MatchResultClubOccupyUI reads it: 0 a loss, 1 a
+    /// win, 2 a draw. For example, away 3 and home 5 with the user at home gives score -2, a win.
     /// </summary>
     int GetResult(int awayScore, int homeScore, bool isHome)
     {
         int score = awayScore - homeScore;
 
         if (score == 0)
-            return 1;
+            return 2;
 
         if(isHome)
         {
-            return 0 < score ? 2 : 0;
+            return 0 < score ? 0 : 1;
         }
         else
         {
-            return 0 < score ? 0 : 2;
+            return 0 < score ? 1 : 0;
         }
     }
 

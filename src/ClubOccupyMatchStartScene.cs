@@ -34,6 +34,14 @@ public class ClubOccupyMatchStartScene : ClubSubScene
         UIUtil.SetActive(subSceneUI, false);
     }
 
+	/// <summary>
+	/// The match start hands on to the simulated match, which plays the teams its reply built.
+	/// </summary>
+	public override void Execute()
+	{
+		ClubInterface.OnMoveSubScene(ClubSceneState.OccupySimul);
+	}
+
 	public override void Exit()
 	{
 		subSceneUI = null;

@@ -18,7 +18,7 @@ public class ClubOccupySimulScene : ClubSubScene
 
         WaitingUI.Active(true);
 
-        Match.Instance.Initialize(clubMgr.occupyMgr.matchDataMgr);
+        Match.Instance.Initialize(clubMgr.occupyMgr.matchDataMgr, null, true);
         Match.Instance.Loading();
 
         if (clubMgr.occupyMgr.matchDataMgr.gameLoader != null)

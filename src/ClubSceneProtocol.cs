@@ -730,7 +730,10 @@ public class ClubSceneProtocol : IProtocol
 
     void OnRecv_A_CLUB_OCCUPY_MATCH_END(PacketRead reader)
     {
-        OnRecv_Match(GProtocol.OnRecv_A_CLUB_OCCUPY_MATCH_END(reader), ClubSceneState.OccupyMatchResult);
+        Result result = GProtocol.OnRecv_A_CLUB_OCCUPY_MATCH_END(reader);
+        // The gold the reply gives shows on the top bar.
+        MainTopUI.RefreshMyMoney();
+        OnRecv_Match(result, ClubSceneState.OccupyMatchResult);
     }
 
     void OnRecv_Match(Result result, ClubSceneState state)

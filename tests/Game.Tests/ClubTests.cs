@@ -156,6 +156,41 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The war as a member fights it (tests/data/club-member): the field lists the other club's
+        /// user, whose pick and the enter button send R_CLUB_OCCUPY_MATCH_START with him and his
+        /// club; the reply's teams pass the match start to the simulated match, which reports its
+        /// turns and asks for the match's end; the result shows the simulated score and the user's
+        /// outcome by it (the user is home), and the gold the end gives.
+        /// </summary>
+        [Fact]
+        public void FieldMatchIsSimulatedToItsResult()
+        {
+            Run(FriendTests.DataDir("club-member"), (net, log) =>
+            {
+                const string club = "MainUI/ClubSceneUI(Clone)/";
+                EnterAsMember(net);
+                ClubInterface.OnMoveSubScene(ClubSceneState.OccupyMain);
+                Frames(net, () => EngineLoop.FindPath(club + "ClubOccupyMainSceneUI(Clone)", false) != null);
+                EngineLoop.FindPath(club + "ClubOccupyMainSceneUI(Clone)/ButtonUI(Clone)", true).SendMessage("OnAction");
+                Frames(net, () => EngineLoop.FindPath(club + "ClubOccupyFieldSceneUI(Clone)", false) != null);
+                EngineLoop.FindPath(club + "ClubOccupyFieldSceneUI(Clone)/MatchInfoUI(Clone)/uiAwayInfo/grid/prefab", true).SendMessage("OnClickUser");
+                EngineLoop.FindPath(club + "ClubOccupyFieldSceneUI(Clone)/BottomBarUI(Clone)", true).SendMessage("OnClickEnterGame");
+                Frames(net, () => EngineLoop.FindPath(club + "ClubOccupyMatchResultSceneUI(Clone)", false) != null);
+
+                // Stadium 1, slot 1, user 44 of division 1, club 78 of division 1, "Owls", "Eagles".
+                Assert.Matches("<- R_CLUB_OCCUPY_MATCH_START .*: 01000000012C000000014E0000000108004F0077006C0073000C0045", log.ToString());
+                Assert.Contains("<- N_CLUB_OCCUPY_MATCH_TURNEND", log.ToString());
+                Assert.Contains("<- R_CLUB_OCCUPY_MATCH_END (1100), 8 bytes: 0100000007000000", log.ToString());
+                Match.GameResult result = Singleton<ClubManager>.Inst.occupyMgr.matchDataMgr.gameResult;
+                string view = club + "ClubOccupyMatchResultSceneUI(Clone)/uiView/root_object/prefab_object(Clone)";
+                Assert.Equal(result.homeScore.ToString(), EngineLoop.FindPath(view + "/label_homeScore", true).GetComponent<UILabel>().text);
+                string outcome = result.homeScore > result.awayScore ? "970689" : result.homeScore < result.awayScore ? "970688" : "970690";
+                Assert.StartsWith(outcome, EngineLoop.FindPath(view + "#8/label_GetPoint", true).GetComponent<UILabel>().text);
+                Frames(net, () => EngineLoop.FindPath("MainUI/MainTopUI(Clone)/label_Gold", true).GetComponent<UILabel>().text == "1,100");
+            });
+        }
+
+        /// <summary>
         /// A buff bought as a member does it: the club shop's goods loaded, the buff box's shop tab,
         /// a goods row's buy and the shop box's first sale slot send R_CLUB_BUFF_SHOP_BUY with the
         /// goods (5001) and the member's rank; the reply's buff joins the list the box shows and
