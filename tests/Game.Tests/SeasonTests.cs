@@ -160,6 +160,33 @@ namespace Game.Tests
             });
         }
 
+        /// <summary>
+        /// The season at the home-run derby's round (tests/data/season-derby): the derby's rankers
+        /// come from both teams' records, the quick derby simulates the other pairings and sends
+        /// the user's round, and the server's counts (the user out in round 1 with 3 home runs)
+        /// end it with its rewards on the result page; its action leads back to the main screen.
+        /// </summary>
+        [Fact]
+        public void QuickDerbyRunsToItsResultAndReward()
+        {
+            RunSeason("season-derby", log =>
+            {
+                SeasonScene scene = OpenSeason();
+                Send(Root + "SeasonMainSceneUI(Clone)", "OnMatchStart");
+                Run(() => EngineLoop.FindPath("MainUI/SeasonHRDerbyStartBoxUI(Clone)", false) != null);
+                Send("MainUI/SeasonHRDerbyStartBoxUI(Clone)/toggle_AutoMode", "OnClick");
+                Send("MainUI/SeasonHRDerbyStartBoxUI(Clone)", "OnAutoMode");
+                Send("MainUI/SeasonHRDerbyStartBoxUI(Clone)", "OnOk");
+                Run(() => scene.sceneMgr.currentObject is SeasonHRDerbyResultScene);
+
+                Assert.Contains("R_SEASON_HRDERBY_MATCHEND (1322), 31 bytes: 03", log.ToString());
+                Assert.Equal("3", EngineLoop.FindPath(Root + "SeasonHRDerbyResultSceneUI(Clone)/label_count", true).GetComponent<UILabel>().text);
+                Assert.Equal(5100, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT));
+                Send(Root + "SeasonHRDerbyResultSceneUI(Clone)", "OnAction");
+                Assert.IsType<SeasonMainScene>(scene.sceneMgr.currentObject);
+            });
+        }
+
         // A user logged in to a stand-in server that answers from tests/data/<replies>.
         static void RunSeason(string replies, Action<StringWriter> job)
         {
