@@ -213,7 +213,7 @@ public class SeasonResultScene : SeasonSubScene
 					seasonMgr.Reset(SeasonSeries.SeasonResult, 0, SeasonMatchStatus.Waiting);
 					
 					// 마지막 시리즈 결과, 시즌 결과로 넘어감.
-					sceneMgr.ChangeState(SeasonSubScene.Type.SeasonResult);
+					sceneMgr.ChangeState(SeasonSubScene.Type.SeasonResult, true);
 					break;
 				}
 				case SeasonSeries.SeasonResult:

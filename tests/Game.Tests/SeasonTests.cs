@@ -65,6 +65,7 @@ namespace Game.Tests
                 Assert.InRange(result.gameScore.inning, 9, 12);
                 Assert.InRange(result.homeScore + result.awayScore, 1, 30);
                 Assert.Contains("R_SEASON_MATCHEND", log.ToString());
+                Assert.IsType<SeasonMainScene>(scene.sceneMgr.currentObject);
                 Assert.Equal(2, seasonMgr.roundNumber);
             });
         }
@@ -80,7 +81,7 @@ namespace Game.Tests
         }
 
         // The round's match quick-finished from the main screen's match box, and its result pages
-        // passed back to the main screen; the user's match result.
+        // passed; the user's match result.
         static Match.GameResult PlayQuickMatch(SeasonScene scene)
         {
             Send(Root + "SeasonMainSceneUI(Clone)", "OnMatchStart");
@@ -94,7 +95,6 @@ namespace Game.Tests
                 resultScene.OnNextPage();
                 EngineLoop.RunFrame();
             }
-            Assert.IsType<SeasonMainScene>(scene.sceneMgr.currentObject);
             return result;
         }
 
@@ -184,6 +184,39 @@ namespace Game.Tests
                 Assert.Equal(5100, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT));
                 Send(Root + "SeasonHRDerbyResultSceneUI(Clone)", "OnAction");
                 Assert.IsType<SeasonMainScene>(scene.sceneMgr.currentObject);
+            });
+        }
+
+        /// <summary>
+        /// A season in its post-season final (tests/data/season-post): the post-season info seeds
+        /// the two teams into SeasonPostSeasonTBL's final, the final quick-finished ends the
+        /// series, the post-season rewards open their pages, and past the series' pages the season
+        /// result opens again on its final page, whose end ends the season on the server.
+        /// </summary>
+        [Fact]
+        public void PostSeasonFinalRunsToItsRewardsAndTheSeasonEnd()
+        {
+            RunSeason("season-post", log =>
+            {
+                SeasonScene scene = OpenSeason();
+                SeasonManager seasonMgr = Singleton<SeasonManager>.Inst;
+                Assert.Equal(SeasonSeries.PostSeason_S, seasonMgr.seriesType);
+                PlayQuickMatch(scene);
+                Assert.True(seasonMgr.postSeason.IsSeriesEnding(SeasonSeries.PostSeason_S));
+
+                Run(() => scene.sceneMgr.currentObject is SeasonResultScene);
+                Assert.Contains("R_SEASON_POSTSEASON_REWARD", log.ToString());
+                var result = (SeasonResultScene)scene.sceneMgr.currentObject;
+                const string Final = Root + "SeasonResultSceneUI(Clone)/SeasonResultFinalPageUI(Clone)";
+                for (int page = 0; page < 3 && EngineLoop.FindPath(Final, false) == null; ++page)
+                {
+                    result.OnNextPage();
+                    EngineLoop.RunFrame();
+                }
+                Assert.NotNull(EngineLoop.FindPath(Final, false));
+                result.OnNextPage();
+                Run(() => seasonMgr.status == SeasonStatus.None);
+                Assert.Contains("R_SEASON_END", log.ToString());
             });
         }
 
