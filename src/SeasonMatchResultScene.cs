@@ -197,45 +197,7 @@ public class SeasonMatchResultScene : SeasonSubScene
 
 	private void OnClickOtherMatchResult()
 	{
-		// Only matches of other teams with a result and in the user's league are listed; nothing
-		// opens if none qualify.
-		int userTeamLeague = seasonMgr.userTeamLeague;
-
-		var lstRecord = new System.Collections.Generic.List<SeasonMatchOtherRecordBoxUI.Result>();
-		Season.MatchPlaying playing = seasonMgr.GetMatchPlaying();
-		if (null != playing)
-		{
-			foreach (var match in playing.roundMatches)
-			{
-				if (false == match.isUserMatch && match.IsExitsResult())
-				{
-					SeasonMatchOtherRecordBoxUI.Result result = new SeasonMatchOtherRecordBoxUI.Result();
-
-					result.awayTeamNo = Manage.Utility.GetTeamNoFromTeamID(match.awayTeamID);
-					result.homeTeamNo = Manage.Utility.GetTeamNoFromTeamID(match.homeTeamID);
-					result.awayScore = match.matchResult.awayScore;
-					result.homeScore = match.matchResult.homeScore;
-					result.winPitcherID = match.matchResult.winPitcherUID;
-					result.losePitcherID = match.matchResult.losePitcherUID;
-
-					// The league is taken from the home team, so both teams of a match are taken
-					// to share a league.
-					TeamGroupData teamGroupData = Manage.Utility.GetTeamGroupData(result.homeTeamNo);
-					if (userTeamLeague == teamGroupData.teamLeague)
-					{
-						lstRecord.Add(result);
-					}
-				}
-			}
-		}
-
-		if (0 < lstRecord.Count)
-		{
-			var uiBox = SeasonMatchOtherRecordBoxUI.Open(lstRecord, seasonMgr.roundNumber);
-			if (null != uiBox)
-			{
-			}
-		}
+		scene.OnOpenMatchesResultBox();
 	}
 
 	private void OnClickGameRecord()

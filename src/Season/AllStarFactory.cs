@@ -508,14 +508,14 @@ namespace Season
 		}
 
 		/// <summary>
-		/// Takes at most one candidate per position (P skipped), the best-ranked player not already
-		/// on the team. AddList drops anyone whose player number is already on the list and moves
-		/// on.
+		/// Takes at most one candidate per fielding position (DH to RF, P skipped), the best-ranked
+		/// player not already on the team. AddList drops anyone whose player number is already on
+		/// the list and moves on.
 		/// </summary>
 		private List<AllStarMan> GetTopBatters(AllStarTeam team, PlayerPosRanking ranking)
 		{
 			var list = new List<AllStarMan>(9);
-			for (var pos = PlayerPosition.DH; pos < PlayerPosition.Max; ++pos)
+			for (var pos = PlayerPosition.DH; pos <= PlayerPosition.RF; ++pos)
 			{
 				#region check pos
 				switch (pos)
@@ -587,7 +587,7 @@ namespace Season
 
 			var ranking = new PlayerPosRanking();
 			ranking.Init(teamMgr);
-			ranking.RefreshPlayerPosRanking(true);
+			ranking.RefreshPlayerPosRanking(true, true);
 			return ranking;
 		}
 

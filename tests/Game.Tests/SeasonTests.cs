@@ -80,11 +80,13 @@ namespace Game.Tests
             return UnityEngine.Object.FindObjectOfType<SeasonScene>();
         }
 
-        // The round's match quick-finished from the main screen's match box, and its result pages
-        // passed; the user's match result.
-        static Match.GameResult PlayQuickMatch(SeasonScene scene)
+        // The round's match quick-finished from the main screen's match box (reached through
+        // opened, when the start opens another screen first), and its result pages passed; the
+        // user's match result.
+        static Match.GameResult PlayQuickMatch(SeasonScene scene, Action opened = null)
         {
             Send(Root + "SeasonMainSceneUI(Clone)", "OnMatchStart");
+            opened?.Invoke();
             Send("MainUI/SeasonMatchPlaySelectBoxUI(Clone)", "OnClickTeamAutoQuickTab");
             Send("MainUI/SeasonMatchPlaySelectBoxUI(Clone)", "OnClick1stBtn");
             Run(() => scene.sceneMgr.currentObject is SeasonMatchResultScene, 10000);
@@ -217,6 +219,37 @@ namespace Game.Tests
                 result.OnNextPage();
                 Run(() => seasonMgr.status == SeasonStatus.None);
                 Assert.Contains("R_SEASON_END", log.ToString());
+            });
+        }
+
+        /// <summary>
+        /// A three-team season at its rest round (tests/data/season-allstar, level 2): the round's
+        /// other match is simulated and sent, the box of the round's other results lists it, and
+        /// the next round's all-star game picks both all-star teams from the two leagues, plays
+        /// quick-finished to its end on the server and leads on to round 4.
+        /// </summary>
+        [Fact]
+        public void RestRoundShowsTheOtherResultsAndTheAllStarGameFollows()
+        {
+            RunSeason("season-allstar", log =>
+            {
+                SeasonScene scene = OpenSeason();
+                SeasonManager seasonMgr = Singleton<SeasonManager>.Inst;
+                Send(Root + "SeasonMainSceneUI(Clone)", "OnMatchStart");
+                Send("MainUI/MessageBox(Clone)", "OnOk");
+                Run(() => EngineLoop.FindPath("MainUI/SeasonMatchOtherRecordBoxUI(Clone)", false) != null, 10000);
+                Assert.Equal(1, EngineLoop.FindPath("MainUI/SeasonMatchOtherRecordBoxUI(Clone)/grid", false).childCount);
+                Assert.Contains("R_SEASON_BREAKTIME", log.ToString());
+
+                Assert.True(seasonMgr.isPlayAllStar);
+                PlayQuickMatch(scene, () =>
+                {
+                    Assert.IsType<SeasonAllStarGameScene>(scene.sceneMgr.currentObject);
+                    Assert.Equal(25, seasonMgr.asFactory.aTeam.players.Count);
+                    Send(Root + "SeasonAllStarGameSceneUI(Clone)", "OnStartGame");
+                });
+                Assert.Contains("R_SEASON_ALLSTAR_END", log.ToString());
+                Assert.Equal(4, seasonMgr.roundNumber);
             });
         }
 
