@@ -65,6 +65,7 @@ namespace Game.Tests
                 Assert.InRange(result.gameScore.inning, 9, 12);
                 Assert.InRange(result.homeScore + result.awayScore, 1, 30);
                 Assert.Contains("R_SEASON_MATCHEND", log.ToString());
+                Assert.IsType<SeasonMainScene>(scene.sceneMgr.currentObject);
                 Assert.Equal(2, seasonMgr.roundNumber);
             });
         }
@@ -79,11 +80,13 @@ namespace Game.Tests
             return UnityEngine.Object.FindObjectOfType<SeasonScene>();
         }
 
-        // The round's match quick-finished from the main screen's match box, and its result pages
-        // passed back to the main screen; the user's match result.
-        static Match.GameResult PlayQuickMatch(SeasonScene scene)
+        // The round's match quick-finished from the main screen's match box (reached through
+        // opened, when the start opens another screen first), and its result pages passed; the
+        // user's match result.
+        static Match.GameResult PlayQuickMatch(SeasonScene scene, Action opened = null)
         {
             Send(Root + "SeasonMainSceneUI(Clone)", "OnMatchStart");
+            opened?.Invoke();
             Send("MainUI/SeasonMatchPlaySelectBoxUI(Clone)", "OnClickTeamAutoQuickTab");
             Send("MainUI/SeasonMatchPlaySelectBoxUI(Clone)", "OnClick1stBtn");
             Run(() => scene.sceneMgr.currentObject is SeasonMatchResultScene, 10000);
@@ -94,7 +97,6 @@ namespace Game.Tests
                 resultScene.OnNextPage();
                 EngineLoop.RunFrame();
             }
-            Assert.IsType<SeasonMainScene>(scene.sceneMgr.currentObject);
             return result;
         }
 
@@ -157,6 +159,97 @@ namespace Game.Tests
 
                 Send("MainUI/MessageBox(Clone)", "OnOk");
                 Run(() => scene.sceneMgr.currentObject is SeasonCreateScene);
+            });
+        }
+
+        /// <summary>
+        /// The season at the home-run derby's round (tests/data/season-derby): the derby's rankers
+        /// come from both teams' records, the quick derby simulates the other pairings and sends
+        /// the user's round, and the server's counts (the user out in round 1 with 3 home runs)
+        /// end it with its rewards on the result page; its action leads back to the main screen.
+        /// </summary>
+        [Fact]
+        public void QuickDerbyRunsToItsResultAndReward()
+        {
+            RunSeason("season-derby", log =>
+            {
+                SeasonScene scene = OpenSeason();
+                Send(Root + "SeasonMainSceneUI(Clone)", "OnMatchStart");
+                Run(() => EngineLoop.FindPath("MainUI/SeasonHRDerbyStartBoxUI(Clone)", false) != null);
+                Send("MainUI/SeasonHRDerbyStartBoxUI(Clone)/toggle_AutoMode", "OnClick");
+                Send("MainUI/SeasonHRDerbyStartBoxUI(Clone)", "OnAutoMode");
+                Send("MainUI/SeasonHRDerbyStartBoxUI(Clone)", "OnOk");
+                Run(() => scene.sceneMgr.currentObject is SeasonHRDerbyResultScene);
+
+                Assert.Contains("R_SEASON_HRDERBY_MATCHEND (1322), 31 bytes: 03", log.ToString());
+                Assert.Equal("3", EngineLoop.FindPath(Root + "SeasonHRDerbyResultSceneUI(Clone)/label_count", true).GetComponent<UILabel>().text);
+                Assert.Equal(5100, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT));
+                Send(Root + "SeasonHRDerbyResultSceneUI(Clone)", "OnAction");
+                Assert.IsType<SeasonMainScene>(scene.sceneMgr.currentObject);
+            });
+        }
+
+        /// <summary>
+        /// A season in its post-season final (tests/data/season-post): the post-season info seeds
+        /// the two teams into SeasonPostSeasonTBL's final, the final quick-finished ends the
+        /// series, the post-season rewards open their pages, and past the series' pages the season
+        /// result opens again on its final page, whose end ends the season on the server.
+        /// </summary>
+        [Fact]
+        public void PostSeasonFinalRunsToItsRewardsAndTheSeasonEnd()
+        {
+            RunSeason("season-post", log =>
+            {
+                SeasonScene scene = OpenSeason();
+                SeasonManager seasonMgr = Singleton<SeasonManager>.Inst;
+                Assert.Equal(SeasonSeries.PostSeason_S, seasonMgr.seriesType);
+                PlayQuickMatch(scene);
+                Assert.True(seasonMgr.postSeason.IsSeriesEnding(SeasonSeries.PostSeason_S));
+
+                Run(() => scene.sceneMgr.currentObject is SeasonResultScene);
+                Assert.Contains("R_SEASON_POSTSEASON_REWARD", log.ToString());
+                var result = (SeasonResultScene)scene.sceneMgr.currentObject;
+                const string Final = Root + "SeasonResultSceneUI(Clone)/SeasonResultFinalPageUI(Clone)";
+                for (int page = 0; page < 3 && EngineLoop.FindPath(Final, false) == null; ++page)
+                {
+                    result.OnNextPage();
+                    EngineLoop.RunFrame();
+                }
+                Assert.NotNull(EngineLoop.FindPath(Final, false));
+                result.OnNextPage();
+                Run(() => seasonMgr.status == SeasonStatus.None);
+                Assert.Contains("R_SEASON_END", log.ToString());
+            });
+        }
+
+        /// <summary>
+        /// A three-team season at its rest round (tests/data/season-allstar, level 2): the round's
+        /// other match is simulated and sent, the box of the round's other results lists it, and
+        /// the next round's all-star game picks both all-star teams from the two leagues, plays
+        /// quick-finished to its end on the server and leads on to round 4.
+        /// </summary>
+        [Fact]
+        public void RestRoundShowsTheOtherResultsAndTheAllStarGameFollows()
+        {
+            RunSeason("season-allstar", log =>
+            {
+                SeasonScene scene = OpenSeason();
+                SeasonManager seasonMgr = Singleton<SeasonManager>.Inst;
+                Send(Root + "SeasonMainSceneUI(Clone)", "OnMatchStart");
+                Send("MainUI/MessageBox(Clone)", "OnOk");
+                Run(() => EngineLoop.FindPath("MainUI/SeasonMatchOtherRecordBoxUI(Clone)", false) != null, 10000);
+                Assert.Equal(1, EngineLoop.FindPath("MainUI/SeasonMatchOtherRecordBoxUI(Clone)/grid", false).childCount);
+                Assert.Contains("R_SEASON_BREAKTIME", log.ToString());
+
+                Assert.True(seasonMgr.isPlayAllStar);
+                PlayQuickMatch(scene, () =>
+                {
+                    Assert.IsType<SeasonAllStarGameScene>(scene.sceneMgr.currentObject);
+                    Assert.Equal(25, seasonMgr.asFactory.aTeam.players.Count);
+                    Send(Root + "SeasonAllStarGameSceneUI(Clone)", "OnStartGame");
+                });
+                Assert.Contains("R_SEASON_ALLSTAR_END", log.ToString());
+                Assert.Equal(4, seasonMgr.roundNumber);
             });
         }
 
