@@ -3,7 +3,8 @@
 // every request R_X with its reply A_X, whose body is the result code 0 followed by zeros (the
 // client reads that as success with empty lists and blank strings) unless the data folder holds a
 // file named after the reply. A file named after a request with ".push" lists the messages to send
-// on that connection after the request's reply, as the real servers send them on their own.
+// on that connection after the request's reply, as the real servers send them on their own (after
+// a request whose body starts with given bytes only, or some time later, as the file says).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -101,7 +102,7 @@ namespace GameServer
                         if (name != null)
                         {
                             Answer(kind, codes, name, body, stream);
-                            Push(kind, codes, name, stream);
+                            Push(kind, codes, name, body, stream);
                         }
                     }
                 }
@@ -157,25 +158,51 @@ namespace GameServer
 
         /// <summary>
         /// The messages that the data folder's "REQUEST.push" names, one a line ('#' starts a comment
-        /// line), each sent with the values of its own file (zeros without one).
+        /// line), each sent with the values of its own file (zeros without one). "REQUEST.HEX.push"
+        /// takes the place of "REQUEST.push" after a request whose body starts with those bytes (hex,
+        /// as the log shows them: "N_MATCH_STATUS.1C.push"). A line "NAME.SUFFIX" sends NAME with the
+        /// values of the file "NAME.SUFFIX", so one message can go out with different values; a line
+        /// "wait MS" waits that many milliseconds first, as a message that comes later (from another
+        /// player) does.
         /// </summary>
-        void Push(ServerKind kind, Type codes, string request, NetworkStream stream)
+        void Push(ServerKind kind, Type codes, string request, byte[] body, NetworkStream stream)
         {
-            string path = FilePath(request + ".push");
+            string path = PushPath(request, body);
             if (path == null)
                 return;
             foreach (string raw in File.ReadAllLines(path))
             {
-                string message = raw.Trim();
-                if (message.Length == 0 || message.StartsWith("#"))
+                string line = raw.Trim();
+                if (line.Length == 0 || line.StartsWith("#"))
                     continue;
+                if (line.StartsWith("wait "))
+                {
+                    Thread.Sleep(int.Parse(line.Substring(5), CultureInfo.InvariantCulture));
+                    continue;
+                }
+                string message = line.Split('.')[0];
                 if (!Enum.IsDefined(codes, message))
                 {
                     Log("{0}: {1}: no message {2} on this server", kind, path, message);
                     continue;
                 }
-                Send(kind, codes, message, FromFile(message) ?? Zeros(1), stream);
+                Send(kind, codes, message, FromFile(line) ?? Zeros(1), stream);
             }
+        }
+
+        string PushPath(string request, byte[] body)
+        {
+            if (string.IsNullOrEmpty(dataDir))
+                return null;
+            string hex = Convert.ToHexString(body);
+            foreach (string path in Directory.GetFiles(dataDir, request + ".*.push"))
+            {
+                string key = Path.GetFileName(path);
+                key = key.Substring(request.Length + 1, key.Length - request.Length - ".push".Length - 1);
+                if (hex.StartsWith(key, StringComparison.OrdinalIgnoreCase))
+                    return path;
+            }
+            return FilePath(request + ".push");
         }
 
         /// <summary>
