@@ -60,6 +60,32 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// A friend invited to a friendship match accepts and, on the match screen, readies; the
+        /// host's start joins the match on the stand-in's versus server, whose messages take it
+        /// from its intro to its end, and the friendship result shows the result it is sent.
+        /// </summary>
+        [Fact]
+        public void FriendshipMatchPlaysToItsResult()
+        {
+            const string View = "MainUI/uiPrefab/FriendShipMatchResultSceneUI(Clone)/FriendShipMatchResultViewUI(Clone)";
+            VersusTests.RunVersus(null, log =>
+            {
+                SceneManager.LoadScene("FriendScene");
+                VersusTests.Run(() => Singleton<FriendManager>.Inst.GetFriends(FriendType.Accept).friendCount > 0);
+                VersusTests.Send("MainUI/FriendSceneUI(Clone)/FriendListSceneUI(Clone)/Grid/prefab", "OnMatch");
+                VersusTests.Run(() => Singleton<VersusManager>.Inst.vsFriendly.setInfo.IsReady == 1);
+                VersusTests.Send("MainUI/uiPrefab/FriendShipMatchMainUI(Clone)/VersusMatchFriendBottom", "OnMatchStart");
+                VersusTests.Run(() => EngineLoop.FindPath(View, false) != null, 60000);
+
+                Assert.Contains("Game: <- N_EXERCISE_START", log.ToString());
+                Assert.Contains("Versus: <- R_USER_JOIN", log.ToString());
+                Transform board = EngineLoop.FindPath(View + "/root_object/prefab_object(Clone)", true);
+                Assert.Equal("1", board.Find("label_awayScore").GetComponent<UILabel>().text);
+                Assert.Equal("3", board.Find("label_homeScore").GetComponent<UILabel>().text);
+            }, folder: "friend");
+        }
+
         // A folder of tests/data, found above the test's build folder.
         internal static string DataDir(string job)
         {

@@ -125,12 +125,12 @@ namespace Game.Tests
         }
 
         // A user logged in to a stand-in server (game and versus) that answers from a copy of
-        // tests/data/versus, changed by edit; the project type as given.
-        static void RunVersus(Action<string> edit, Action<StringWriter> job, Config.ProjectType project = Config.ProjectType.MLB)
+        // tests/data/versus (or the folder named), changed by edit; the project type as given.
+        internal static void RunVersus(Action<string> edit, Action<StringWriter> job, Config.ProjectType project = Config.ProjectType.MLB, string folder = "versus")
         {
-            string data = Path.Combine(Path.GetTempPath(), "versus-" + Guid.NewGuid().ToString("N"));
+            string data = Path.Combine(Path.GetTempPath(), folder + "-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(data);
-            foreach (string file in Directory.GetFiles(FindData("versus")))
+            foreach (string file in Directory.GetFiles(FindData(folder)))
                 File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
             edit?.Invoke(data);
             AppNetwork app = Singleton<AppNetwork>.Inst;
@@ -179,7 +179,7 @@ namespace Game.Tests
             throw new DirectoryNotFoundException(job);
         }
 
-        static void Send(string path, string method, object arg = null)
+        internal static void Send(string path, string method, object arg = null)
         {
             GameObject go = EngineLoop.FindPath(path, true).gameObject;
             if (arg == null)
@@ -196,7 +196,7 @@ namespace Game.Tests
         }
 
         // Frames with the network pumped, as AppNetwork's object pumps it, until done.
-        static void Run(Func<bool> done, int timeout = 10000)
+        internal static void Run(Func<bool> done, int timeout = 10000)
         {
             NetworkManager net = Singleton<NetworkManager>.Inst;
             Stopwatch watch = Stopwatch.StartNew();
