@@ -19,10 +19,12 @@ namespace Game.Tests
         /// <summary>
         /// The versus lobby's start joins (tests/data/versus: five tickets): the game server finds
         /// a match on the stand-in's versus server, the game joins it there with both teams, sends
-        /// its buff items after the countdown and, the match ready, loads GamePlayScene.
+        /// its buff items after the countdown and, the match ready, loads GamePlayScene. The match
+        /// server's messages take the watched match from its intro to its end; back in VersusScene
+        /// the game leaves the match and the result it is sent shows, with its record box.
         /// </summary>
         [Fact]
-        public void VersusJoinReachesTheMatchServer()
+        public void VersusJoinPlaysTheMatchToItsResult()
         {
             RunVersus(null, log =>
             {
@@ -35,6 +37,16 @@ namespace Game.Tests
                 Assert.Equal(7u, Singleton<VersusManager>.Inst.matchID);
                 Assert.Equal(Match.GameMode.Versus, GameData.matchMode);
                 Assert.Equal("Tigers", Singleton<VersusManager>.Inst.matchDataMgr.teamMgr.homeTeam.teamName);
+
+                const string View = "MainUI/uiPrefab/VersusMatchResultSceneUI(Clone)/VersusMatchResultViewUI(Clone)";
+                Run(() => EngineLoop.FindPath(View, false) != null, 60000);
+                Assert.Contains("Versus: <- N_MATCH_STATUS (10005), 1 bytes: 1C", log.ToString());
+                Transform board = EngineLoop.FindPath(View + "/root_object/prefab_object(Clone)", true);
+                Assert.Equal("3", board.Find("label_awayScore").GetComponent<UILabel>().text);
+                Assert.Equal("1", board.Find("label_homeScore").GetComponent<UILabel>().text);
+                Send(View, "OnClickGameRecord");
+                UILabel[] records = UnityEngine.Object.FindObjectOfType<VersusMatchRecordBoxUI>().GetComponentsInChildren<UILabel>(true);
+                Assert.Contains(records, l => l.text == "H. Lim");
             });
         }
 
@@ -113,12 +125,12 @@ namespace Game.Tests
         }
 
         // A user logged in to a stand-in server (game and versus) that answers from a copy of
-        // tests/data/versus, changed by edit; the project type as given.
-        static void RunVersus(Action<string> edit, Action<StringWriter> job, Config.ProjectType project = Config.ProjectType.MLB)
+        // tests/data/versus (or the folder named), changed by edit; the project type as given.
+        internal static void RunVersus(Action<string> edit, Action<StringWriter> job, Config.ProjectType project = Config.ProjectType.MLB, string folder = "versus")
         {
-            string data = Path.Combine(Path.GetTempPath(), "versus-" + Guid.NewGuid().ToString("N"));
+            string data = Path.Combine(Path.GetTempPath(), folder + "-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(data);
-            foreach (string file in Directory.GetFiles(FindData("versus")))
+            foreach (string file in Directory.GetFiles(FindData(folder)))
                 File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
             edit?.Invoke(data);
             AppNetwork app = Singleton<AppNetwork>.Inst;
@@ -167,7 +179,7 @@ namespace Game.Tests
             throw new DirectoryNotFoundException(job);
         }
 
-        static void Send(string path, string method, object arg = null)
+        internal static void Send(string path, string method, object arg = null)
         {
             GameObject go = EngineLoop.FindPath(path, true).gameObject;
             if (arg == null)
@@ -184,7 +196,7 @@ namespace Game.Tests
         }
 
         // Frames with the network pumped, as AppNetwork's object pumps it, until done.
-        static void Run(Func<bool> done, int timeout = 10000)
+        internal static void Run(Func<bool> done, int timeout = 10000)
         {
             NetworkManager net = Singleton<NetworkManager>.Inst;
             Stopwatch watch = Stopwatch.StartNew();
