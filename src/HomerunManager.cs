@@ -26,6 +26,7 @@ public class HomerunManager : Singleton<HomerunManager>
     SpecialBallEventInfo m_specialBallInfo = null;
 
     Match.DataManager m_matchMgr = null;
+    ResultInfo m_resultInfo = null;
 
     public Match.DataManager matchDataMgr
     {
@@ -336,6 +337,7 @@ public class HomerunManager : Singleton<HomerunManager>
     public bool MatchStart()
     {
         m_matchMgr = new DataManager(GameMode.HomerunMode);
+        m_resultInfo = null;
 
         if (!ApplyHRGameInfo() ||
               !ApplyGameModeInfo() ||
@@ -509,10 +511,16 @@ public class HomerunManager : Singleton<HomerunManager>
     }
 
     /// <summary>
-    /// Returns null until a match has been started and has a user player.
+    /// Returns null until a match has been started and has a user player. The result is made once a
+    /// match, so the end reply's record (ResultInfo.Refresh) is what the result screen shows.
     /// </summary>
     public ResultInfo GetResult()
     {
+        if (m_resultInfo != null)
+        {
+            return m_resultInfo;
+        }
+
         if (m_matchMgr == null || m_matchMgr.hrDerby == null)
         {
             return null;
@@ -530,11 +538,12 @@ public class HomerunManager : Singleton<HomerunManager>
             return null;
         }
 
-        return new ResultInfo(hrPlayer.curPoint,
+        m_resultInfo = new ResultInfo(hrPlayer.curPoint,
                               hrPlayer.maxCombo,
                               hrPlayer.totalCount,
                               hrPlayer.maxDistance,
                               m_matchMgr.hrDerby.hrInfo.specialBalls.ToArray());
+        return m_resultInfo;
     }
 }
 

@@ -2,13 +2,15 @@
 // here. It is not the real game server: it keeps no accounts or data beyond one run, and answers
 // every request R_X with its reply A_X, whose body is the result code 0 followed by zeros (the
 // client reads that as success with empty lists and blank strings) unless the data folder holds a
-// file named after the reply. A file named after a request with ".push" lists the messages to send
-// on that connection after the request's reply, as the real servers send them on their own (after
-// a request whose body starts with given bytes only, or some time later, as the file says).
+// file named after the reply (or after the reply and the request's leading bytes). A file named
+// after a request with ".push" lists the messages to send on that connection after the request's
+// reply, as the real servers send them on their own (after a request whose body starts with given
+// bytes only, or some time later, as the file says).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -143,7 +145,7 @@ namespace GameServer
                 return;
             }
 
-            byte[] answer = FromFile(reply) ?? (reply == "A_CLUB_CONNECT" ? AddressReply(clubPort) : Zeros(1));
+            byte[] answer = FromFile(KeyedReply(reply, body)) ?? (reply == "A_CLUB_CONNECT" ? AddressReply(clubPort) : Zeros(1));
             Send(kind, codes, reply, answer, stream);
             if (reply == "A_TEAM_CREATE" && answer[0] == 0)
             {
@@ -154,6 +156,25 @@ namespace GameServer
                 }
                 PushLoads(kind, codes, stream);
             }
+        }
+
+        /// <summary>
+        /// "A_X.HEX" takes the place of "A_X" after a request whose body starts with those bytes
+        /// (hex, as the log shows them: "A_TURNVERSUS_MATCH_PLAY.00"), as "REQUEST.HEX.push" does
+        /// for the pushes.
+        /// </summary>
+        string KeyedReply(string reply, byte[] body)
+        {
+            if (string.IsNullOrEmpty(dataDir))
+                return reply;
+            string hex = Convert.ToHexString(body);
+            foreach (string path in Directory.GetFiles(dataDir, reply + ".*"))
+            {
+                string key = Path.GetFileName(path).Substring(reply.Length).TrimStart('.');
+                if (key.Length > 0 && key.All(Uri.IsHexDigit) && hex.StartsWith(key, StringComparison.OrdinalIgnoreCase))
+                    return reply + "." + key;
+            }
+            return reply;
         }
 
         /// <summary>

@@ -202,15 +202,20 @@ namespace UnityEngine
         LeftControl = 306,
     }
 
-    // No keyboard, mouse or touch here: nothing is pressed.
+    // No keyboard or touch here; the mouse's left button is pressed only by Tap (the player's
+    // `tap`), for the one frame after it.
     public static class Input
     {
+        static int s_tapFrame = -1;
+
+        public static void Tap() { s_tapFrame = Time.frameCount + 1; }
+
         public static Vector3 mousePosition { get { return Vector3.zero; } }
         public static int touchCount { get { return 0; } }
         public static bool GetKeyDown(KeyCode key) { return false; }
         public static bool GetKeyUp(KeyCode key) { return false; }
-        public static bool GetMouseButton(int button) { return false; }
-        public static bool GetMouseButtonDown(int button) { return false; }
+        public static bool GetMouseButton(int button) { return button == 0 && Time.frameCount == s_tapFrame; }
+        public static bool GetMouseButtonDown(int button) { return GetMouseButton(button); }
         public static bool GetMouseButtonUp(int button) { return false; }
         public static float GetAxis(string axisName) { return 0f; }
     }

@@ -5,6 +5,7 @@
 //   send PATH METHOD [ARG]    SendMessage to the object at PATH (e.g. LogoScene/Button; names may hold spaces)
 //   input PATH TEXT           set the text of the input field (UIInput) at PATH
 //                             (both refuse an object that is hidden, as a finger can't reach it)
+//   tap                       touch the screen (the mouse's left button, pressed for a frame)
 //   dump [PATH]               print the live hierarchy under PATH, with the text its labels show
 //                             and the state of its toggles
 //   quit                      stop (so does the end of the input)
@@ -60,6 +61,10 @@ static class Program
                         break;
                     case "input":
                         Input(rest);
+                        Frame();
+                        break;
+                    case "tap":
+                        UnityEngine.Input.Tap();
                         Frame();
                         break;
                     case "dump":

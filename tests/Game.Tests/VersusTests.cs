@@ -15,6 +15,7 @@ namespace Game.Tests
     {
         const string Cards = "MainUI/GameModeSceneUI(Clone)/goRoot_GameMode/GameModeSelectUI(Clone)/uiGameModeItemList";
         const string Lobby = "MainUI/uiPrefab/VersusModeSceneUI(Clone)";
+        const string TurnMain = "MainUI/TurnVersusSceneUI(Clone)/TurnVersusMain(Clone)";
 
         /// <summary>
         /// The versus lobby's start joins (tests/data/versus: five tickets): the game server finds
@@ -76,12 +77,8 @@ namespace Game.Tests
         {
             RunVersus(null, log =>
             {
-                SceneManager.LoadScene("GameModeScene");
-                Run(() => EngineLoop.FindPath(Cards + "[1]", true)?.GetComponent<GameModeItemUI>().onClickAction != null);
-                Send(Cards + "[1]", "OnTurnVersus");
-                Run(() => log.ToString().Contains("A_TURNVERSUS_USER_INFO"));
-                Pump(50);
-                Send("MainUI/TurnVersusSceneUI(Clone)/TurnVersusMain(Clone)", "OnClick_Match");
+                OpenTurnVersus(log);
+                Send(TurnMain, "OnClick_Match");
                 Run(() => UnityEngine.Object.FindObjectOfType<GamePlayScene>() != null, 30000);
                 Assert.Equal(Match.GameMode.TurnVersus, GameData.matchMode);
                 Match.TeamInfo away = Singleton<TurnVersusManager>.Inst.matchDataMgr.teamMgr.awayTeam;
@@ -91,11 +88,42 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Under KBO the home-run card opens the mode; a batter picked and started, the game takes a
-        /// ticket's start and GamePlayScene plays the home-run mode with the batter.
+        /// The listed match no. 3 is at its last turn (the ninth inning's top, the Tigers ahead
+        /// 1-0): the user plays it on from the list and bats, a tap to each batter; the half inning
+        /// over, the match ends, the inning end goes out with its end flag and the match result
+        /// shows the score and the reply's grade points.
         /// </summary>
         [Fact]
-        public void HomerunStartPlaysTheHomerunMode()
+        public void TurnVersusLastTurnEndsInTheMatchResult()
+        {
+            RunVersus(null, log =>
+            {
+                OpenTurnVersus(log);
+                Send(TurnMain, "OnToggle_Match");
+                Send(TurnMain + "/uiScrollView_List/uiGrid/0_247_TurnVersusMatchItemUI_0", "OnClick_Play");
+                int frame = 0;
+                Run(() =>
+                {
+                    if (++frame % 60 == 0)
+                        UnityEngine.Input.Tap();
+                    return UnityEngine.Object.FindObjectOfType<TurnVersusResultUI>() != null;
+                }, 300000);
+                Assert.Contains("R_TURNVERSUS_MATCH_PLAY (1453), 6 bytes: 000103000000", log.ToString());
+                Assert.Contains("R_TURNVERSUS_MATCH_INNING_END (1451), 17 bytes: 0300000001", log.ToString());
+                UILabel[] labels = UnityEngine.Object.FindObjectOfType<TurnVersusMatchResultViewUI>().GetComponentsInChildren<UILabel>(true);
+                Assert.Contains(labels, l => l.name == "label_homeScore" && l.text == "1");
+                Assert.Contains(labels, l => l.name == "label_addPoint" && l.text == "+30");
+            });
+        }
+
+        /// <summary>
+        /// Under KBO the home-run card opens the mode; a batter picked and started, the game takes a
+        /// ticket's start and GamePlayScene plays the home-run round with the batter. The round's
+        /// time run out (no swing lands yet), its record goes to the server with the batter's card
+        /// and the result shows the reply's record and reward.
+        /// </summary>
+        [Fact]
+        public void HomerunRoundEndsInItsResult()
         {
             const string Root = "MainUI/HomerunSceneUI(Clone)/";
             RunVersus(null, log =>
@@ -112,7 +140,22 @@ namespace Game.Tests
                 Run(() => UnityEngine.Object.FindObjectOfType<GamePlayScene>() != null, 30000);
                 Assert.Contains("R_HOMERUNMODE_START", log.ToString());
                 Assert.Equal(Match.GameMode.HomerunMode, GameData.matchMode);
+                Run(() => log.ToString().Contains("-> A_HOMERUNMODE_END"), 300000);
+                Pump(50);
+                Assert.Contains("R_HOMERUNMODE_END (1229), 21 bytes: 000000000000000000000000000000000C00000000", log.ToString());
+                UILabel[] labels = UnityEngine.Object.FindObjectOfType<HomerunResultSceneUI>().GetComponentsInChildren<UILabel>(true);
+                Assert.Contains(labels, l => l.name == "label_ResultPoint" && l.text == "0");
+                Assert.Contains(labels, l => l.name == "label_BaseReward" && l.text.StartsWith("100"));
             }, Config.ProjectType.KBO);
+        }
+
+        static void OpenTurnVersus(StringWriter log)
+        {
+            SceneManager.LoadScene("GameModeScene");
+            Run(() => EngineLoop.FindPath(Cards + "[1]", true)?.GetComponent<GameModeItemUI>().onClickAction != null);
+            Send(Cards + "[1]", "OnTurnVersus");
+            Run(() => log.ToString().Contains("A_TURNVERSUS_USER_INFO"));
+            Pump(50);
         }
 
         static void OpenLobby(StringWriter log)
