@@ -22,14 +22,13 @@ public partial class DefenseAIManager
         if (Ball == null)
             return;
 
-        // The plan is made before play starts (OnHit starts it), on the hit's own clock.
-        ResetDictionary();
+        // The plan is made before play starts (OnHit starts it), on the hit's own clock: the last
+        // play stops and is cleared here.
+        SetPlay(false);
+        Reset();
         BuntDefense = bBuntDefense;
         Situation = DEFENSE_SITUATION.In_Play;
         CatchType = BALL_CATCH_TYPE.Hitball;
-        CatchPlayerPosition = E_PLAYER_POSITION.ePP_NONE;
-        CatchTargetTime = float.MaxValue;
-        CurTime = 0.0f;
 
         // Over the fence, or over it after one bounce: nobody fields it.
         if (!gameInfo.isFoul && (gameInfo.hitResult == HitResult.Homerun || gameInfo.hitResult == HitResult.GroundDouble))
@@ -208,8 +207,13 @@ public partial class DefenseAIManager
         {
             case BALL_CATCH_TYPE.Hitball:
                 ballMgr.CatchTheBall(catcher.m_Player.playerGlove);
+                // Caught in the air: the batter is out and the runners play the catch (tag up, or
+                // go back from halfway).
                 if (!MufPlay && !FumblePlay && ballMgr.ballPhysics != null && CatchedTime < ballMgr.ballPhysics.GetImpactTime(0))
+                {
                     gameMgr.OnJudgeReport(AI_REPORT.eAR_FLY_CATCH, catcher.m_Player, catcher);
+                    playerMgr.runnerMgr.OnCatchRunnerState(true, RunnerJudgment_HitBall(RunnerBallJudgmentTiming.OnCatch));
+                }
                 if (bDecideNext)
                     MakeDefenseSenario_ThrowBall(DEFENSE_ACTION_BASE.None);
                 break;

@@ -396,6 +396,7 @@ public class PlayerManager{
         }
         m_PlayerBatter.parts.CheckSwitchParts();
         m_PlayerBatter.runState = E_RUN_STATE.OnBatterBox;
+        ResetPosition(m_PlayerBatter);
         m_PlayerBatter.playerShadowPJ.SetActive(false);
         m_PlayerBatter.playerShadow.SetActive(true);
 

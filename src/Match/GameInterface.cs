@@ -189,11 +189,16 @@ namespace Match
 		public void OnSwing(bool isAI = false)
 		{
 			// The player's input counts only while the player's team bats.
-			if (gameInfo.isSwing || (!isAI && !gameMgr.attackTeam.isControl))
+			if (!isAI && (gameInfo.isSwing || !gameMgr.attackTeam.isControl))
 				return;
 
-			gameInfo.hitRatio = gameMgr.ballMgr.pitchRatio;
-			gameMgr.playerMgr.OnSwing(gameInfo.hitIndicatorPos);
+			// The AI's at-bat (GameManager.CalcAIPitchAndSteal) has already swung at this pitch:
+			// that swing plays as it was worked out.
+			if (!gameInfo.isSwing)
+			{
+				gameInfo.hitRatio = gameMgr.ballMgr.pitchRatio;
+				gameMgr.playerMgr.OnSwing(gameInfo.hitIndicatorPos);
+			}
 			gameMgr.playerMgr.Pre_Calculate_Defense();
 			gameMgr.OnSwing();
 			matchProtocol.OnSend_N_MATCH_SWING();
@@ -203,11 +208,15 @@ namespace Match
 		public void OnBunt(bool isAI)
 		{
 			// The player's input counts only while the player's team bats.
-			if (gameInfo.isSwing || (!isAI && !gameMgr.attackTeam.isControl))
+			if (!isAI && (gameInfo.isSwing || !gameMgr.attackTeam.isControl))
 				return;
 
-			gameInfo.hitRatio = gameMgr.ballMgr.pitchRatio;
-			gameMgr.playerMgr.OnBunt();
+			// As for the swing, a bunt the AI's at-bat worked out plays as it was.
+			if (!gameInfo.isSwing)
+			{
+				gameInfo.hitRatio = gameMgr.ballMgr.pitchRatio;
+				gameMgr.playerMgr.OnBunt();
+			}
 			gameMgr.playerMgr.Pre_Calculate_Defense(true);
 			gameMgr.OnBunt();
 			matchProtocol.OnSend_N_MATCH_SWING();
@@ -225,7 +234,8 @@ namespace Match
 
 		void SetBuntReady(bool ready, BuntType type)
 		{
-			if (gameInfo.isSwing)
+			// The AI's worked-out bunt still takes its stance.
+			if (gameInfo.isSwing && !gameInfo.aiBunt)
 				return;
 
 			gameInfo.isBuntReady = ready;

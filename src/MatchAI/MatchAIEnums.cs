@@ -409,14 +409,20 @@ public enum E_PLAYER_TUNNEL_TYPE
 	ALERT,
 }
 
+/// <summary>
+/// The ball's state (BallManager.SetBallType). Normal is the pitched ball in flight, the one a
+/// swing or bunt meets: the modules set PitchBall as they throw, and PlayerManager's swing and
+/// bunt, also run by the AI's at-bat loop right after the pitch's path is built, read Normal.
+/// </summary>
 public enum BallType
 {
 	None = 0,
-	Normal,
 	PitchBall,
 	HitBall,
 	ThrowBall,
 	CatchBall,
+
+	Normal = PitchBall,
 }
 
 /// <summary>
