@@ -8,11 +8,12 @@ namespace Game.Tests
     public class MatchFieldingTests
     {
         // The scene's ball as BallManager.Initialize finds it: "BaseBall" with its ball physics,
-        // trails, shadow and blur, and the landing marker "BallPos".
-        static List<GameObject> PlaceBall()
+        // animation, trails, shadow and blur, and the landing marker "BallPos".
+        internal static List<GameObject> PlaceBall()
         {
             var ball = new GameObject("BaseBall");
             ball.AddComponent<BallPhysics>();
+            ball.AddComponent<Animation>();
             foreach (string child in new[] { "Eff_Trail_1", "Eff_Trail_2", "Eff_Trail_3", "SHProjector", "MotionBlur" })
                 new GameObject(child).transform.parent = ball.transform;
             var marker = new GameObject("BallPos");
@@ -79,6 +80,17 @@ namespace Game.Tests
                 Assert.Equal(E_PLAYER_POSITION.ePP_RF, ai.CatchPlayerPosition);
                 Assert.True(ai.CatchTargetTime < ball.GetImpactTime(0));       // caught in the air
                 Assert.Equal(HITBALL_CATCH_TYPE.EasyOutfieldFly_Short, ai.HitBallCatchType);
+
+                // Caught, the play is over; the next hit's plan starts from a cleared one, its clock
+                // stopped until the hit starts it.
+                ai.SetPlay(true);
+                ai.CatchBall();
+                Assert.True(ai.BallCatchDone);
+                game.ballMgr.MakeHitBall(new Vector3(0f, 1f, 0.5f), 60f, 14f, 130f);
+                ai.MakeDefenseSenario_HitBall(false);
+                Assert.False(ai.BallCatchDone);
+                Assert.False(ai.Play);
+                Assert.Equal(0f, ai.CurTime);
             }
             finally
             {

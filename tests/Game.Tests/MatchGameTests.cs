@@ -16,11 +16,13 @@ namespace Game.Tests
     {
         /// <summary>
         /// A season match simulated by the game (both teams under the AI) as GamePlayScene loads
-        /// and runs it: from its first pitch, thrown through the pitcher's animator, the count and
-        /// the outs go up pitch by pitch until the first half ends and the home team bats.
+        /// and runs it, from the top of the ninth with the away side nine runs up and two out: pitch
+        /// by pitch, thrown through the pitcher's animator, swung at and fielded, the third out
+        /// changes the inning, the home side bats until its third out ends the match, and the end
+        /// hands the match over to the season's match finish.
         /// </summary>
         [Fact]
-        public void ASimulatedSeasonMatchPlaysPitchByPitchIntoTheNextHalfInning()
+        public void ASimulatedSeasonMatchPlaysThroughTheNinthToItsEnd()
         {
             AppNetwork app = Singleton<AppNetwork>.Inst;
             NetworkManager net = Singleton<NetworkManager>.Inst;
@@ -37,28 +39,42 @@ namespace Game.Tests
                     net.ConnectToServerEx(r => connected = r.bResult, SERVER_TYPE.GSERVER);
                     Run(net, 5000, () => connected != null);
 
-                    Singleton<SeasonManager>.Inst.Initialize();
-                    DataManager data = Singleton<SeasonManager>.Inst.matchDataMgr;
+                    SeasonManager season = Singleton<SeasonManager>.Inst;
+                    season.Initialize();
+                    DataManager data = season.matchDataMgr;
                     data.Initialize();
                     // the two season teams of the lineup table, as the game builds an AI team
                     TeamFactory.BuildSeasonAITeam(data, FieldType.Away, 1, 0, 1, 1, true);
                     TeamFactory.BuildSeasonAITeam(data, FieldType.Home, 2, 0, 1, 1, false);
                     data.setInfo.stadiumID = 1;
                     data.SetModuleType(PlayModuleType.SingleAI);
-                    data.ApplyGameLoader(new GameLoader { playInning = 1 });
+                    var loader = new GameLoader { playInning = 9, outCount = 2 };
+                    loader.awayTeamInfo.inningScore.Add(new xInningScore(1, 9));
+                    data.ApplyGameLoader(loader);
                     GameData.OnMatchMode(GameMode.Season);
                     SceneManager.LoadScene("GamePlayScene");
                     Run(net, 90000, () => Match.Instance.gameMgr != null && Match.Instance.gameMgr.GetGameState() == StateType.PitchAndSteal, () => $"{EngineLoop.sceneName} {Match.Instance.gameMgr?.GetGameState()} scale {Time.timeScale}");
 
                     GameManager game = Match.Instance.gameMgr;
+                    GameInfo info = game.gameInfo;
                     Player pitcher = game.homeTeam.pitcher;
-                    Assert.Equal(InningType.Top, game.gameInfo.inningType);
-                    Run(net, 240000, () => game.gameInfo.inningType == InningType.Bottom && game.GetGameState() == StateType.PitchAndSteal, () => $"{game.GetGameState()} {game.gameInfo.inningType} outs {game.gameInfo.outCount} s {game.gameInfo.strikeCount} b {game.gameInfo.ballCount} frame {Time.frameCount} t {Time.time} scale {Time.timeScale}");
+                    Assert.Equal(InningType.Top, info.inningType);
+                    // swings land (a batted ball flies) and are fielded (a fielder holds it in play)
+                    bool batted = false, fielded = false;
+                    Run(net, 240000, () =>
+                    {
+                        batted |= game.ballMgr.ballType == BallType.HitBall;
+                        fielded |= batted && game.ballMgr.ballType == BallType.CatchBall && game.GetGameState() == StateType.Control;
+                        return season.status == SeasonStatus.MatchFinish;
+                    }, () => $"{game.GetGameState()} {info.inning} {info.inningType} outs {info.outCount} {info.awayScore}:{info.homeScore} frame {Time.frameCount}");
 
-                    Assert.Equal(1, game.gameInfo.inning);
-                    Assert.Same(game.homeTeam, game.attackTeam);
-                    Assert.Equal(3, pitcher.recorder.pitcherRecord.GetRecord(PitcherRecord.Type.Outs));
-                    Assert.True(pitcher.playerBase.pitchCount >= 3);
+                    Assert.Equal(StateType.GameExit, game.GetGameState());
+                    Assert.Equal(9, info.inning);
+                    Assert.Equal(InningType.Bottom, info.inningType);
+                    Assert.Equal(3, info.outCount);
+                    Assert.True(info.awayScore >= 9 && info.homeScore < info.awayScore);
+                    Assert.True(pitcher.playerBase.pitchCount >= 1);
+                    Assert.True(batted && fielded);
                 }
                 finally
                 {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 using UnityEngine;
 using Xunit;
@@ -59,6 +60,37 @@ namespace Game.Tests
             finally
             {
                 MatchSetup.Stop();
+            }
+        }
+
+        // A fastball as the AI throws it (BallManager.BuildSplinePoint: the pitch table's points
+        // through SplineData's curve weights), released at the mound and aimed at the middle of
+        // the zone: it comes nearer the plate at every step of its path, ends past the plate, and
+        // crosses it at the height aimed at.
+        [Fact]
+        public void AFastballRunsItsPathFromTheMoundToPastThePlate()
+        {
+            GameManager game = MatchSetup.Start();
+            List<GameObject> scene = MatchFieldingTests.PlaceBall();
+            try
+            {
+                game.ballMgr.Initialize();
+                Spline path = game.ballMgr.BuildSplinePoint_Sample(BallDataTBL.GetBallData(1, true), 0.5f, new Vector3(0f, 1.8f, 18.4f), Utility.strikeZoneCenter, true);
+                float z = path.FindPosition(0f).z;
+                for (int i = 1; i <= 50; ++i)
+                {
+                    Vector3 p = path.FindPosition(i / 50f);
+                    Assert.True(p.z < z, $"at {i / 50f} the ball is at {p}, back from {z}");
+                    z = p.z;
+                }
+                Assert.True(z < 0f);
+                Assert.True(GameUtil.IsStrike(game.ballMgr.splineZeroPos));
+            }
+            finally
+            {
+                MatchSetup.Stop();
+                foreach (GameObject go in scene)
+                    UnityEngine.Object.DestroyImmediate(go);
             }
         }
 
