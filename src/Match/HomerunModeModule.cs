@@ -149,6 +149,7 @@ namespace Match
 			// With no time left the round is closed and the game ends instead of pitching.
 			if (0f < remainTime)
 			{
+				defenseTeam.pitcher.SetPosition(new Vector3(-0.3f, 0.0f, ballMgr.throwDistance), true, false);
 				gameInterface.OnReset();
 				playerMgr.ActiveSetItemEffect(false, true, true);
 				gameInfo.ResetResult();

@@ -118,9 +118,10 @@ namespace Game.Tests
 
         /// <summary>
         /// Under KBO the home-run card opens the mode; a batter picked and started, the game takes a
-        /// ticket's start and GamePlayScene plays the home-run round with the batter. The round's
-        /// time run out (no swing lands yet), its record goes to the server with the batter's card
-        /// and the result shows the reply's record and reward.
+        /// ticket's start and GamePlayScene plays the home-run round with the batter, who swings
+        /// (the swing button) as each pitch nears the plate: the hits' points go to the server as
+        /// they come; the round's time run out, its record goes to the server with the batter's
+        /// card and the result shows the record the server keeps and the reward.
         /// </summary>
         [Fact]
         public void HomerunRoundEndsInItsResult()
@@ -140,11 +141,20 @@ namespace Game.Tests
                 Run(() => UnityEngine.Object.FindObjectOfType<GamePlayScene>() != null, 30000);
                 Assert.Contains("R_HOMERUNMODE_START", log.ToString());
                 Assert.Equal(Match.GameMode.HomerunMode, GameData.matchMode);
-                Run(() => log.ToString().Contains("-> A_HOMERUNMODE_END"), 300000);
+                const string Swing = "MainUI/GamePlaySceneUI(Clone)/BatterUI(Clone)/ControlButtonUI(Clone)/button_Objects[0]";
+                Run(() =>
+                {
+                    Match.GameManager game = Match.Instance.gameMgr;
+                    if (game?.gameInfo != null && game.GetGameState() == Match.StateType.Throw && !game.gameInfo.isSwing
+                        && game.ballMgr.pitchRatio > 0.45f && EngineLoop.FindPath(Swing, false) != null)
+                        Send(Swing, "OnActionPress");
+                    return log.ToString().Contains("-> A_HOMERUNMODE_END");
+                }, 300000);
                 Pump(50);
-                Assert.Contains("R_HOMERUNMODE_END (1229), 21 bytes: 000000000000000000000000000000000C00000000", log.ToString());
+                Assert.Contains("<- N_HOMERUNMODE_DATA", log.ToString());
+                Assert.Matches("R_HOMERUNMODE_END \\(1229\\), 21 bytes: (?!00000000)[0-9A-F]{32}0C00000000", log.ToString());
                 UILabel[] labels = UnityEngine.Object.FindObjectOfType<HomerunResultSceneUI>().GetComponentsInChildren<UILabel>(true);
-                Assert.Contains(labels, l => l.name == "label_ResultPoint" && l.text == "0");
+                Assert.Contains(labels, l => l.name == "label_ResultPoint" && l.text == "500");
                 Assert.Contains(labels, l => l.name == "label_BaseReward" && l.text.StartsWith("100"));
             }, Config.ProjectType.KBO);
         }
