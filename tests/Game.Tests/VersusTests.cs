@@ -29,7 +29,7 @@ namespace Game.Tests
         {
             RunVersus(null, log =>
             {
-                OpenLobby(log);
+                OpenMode(log, 2, "OnVersusSimul", "A_VERSUS_INFO");
                 Assert.Equal(5, Singleton<VersusManager>.Inst.vsDescInfo.ticketCount);
                 Send(Lobby, "OnClickInGameStart");
                 Run(() => UnityEngine.Object.FindObjectOfType<GamePlayScene>() != null, 30000);
@@ -59,7 +59,7 @@ namespace Game.Tests
         {
             RunVersus(data => File.WriteAllText(Path.Combine(data, "A_VERSUS_INFO"), "byte 1\nint 3\nint 86400\nint 0\nint 600\n"), log =>
             {
-                OpenLobby(log);
+                OpenMode(log, 2, "OnVersusSimul", "A_VERSUS_INFO");
                 Assert.Equal(0, Singleton<VersusManager>.Inst.vsDescInfo.ticketCount);
                 Send(Lobby, "OnClickInGameStart");
                 Assert.True(EngineLoop.FindPath("MainUI/MessageBox(Clone)", true).gameObject.activeInHierarchy);
@@ -77,7 +77,7 @@ namespace Game.Tests
         {
             RunVersus(null, log =>
             {
-                OpenTurnVersus(log);
+                OpenMode(log, 1, "OnTurnVersus", "A_TURNVERSUS_USER_INFO");
                 Send(TurnMain, "OnClick_Match");
                 Run(() => UnityEngine.Object.FindObjectOfType<GamePlayScene>() != null, 30000);
                 Assert.Equal(Match.GameMode.TurnVersus, GameData.matchMode);
@@ -98,7 +98,7 @@ namespace Game.Tests
         {
             RunVersus(null, log =>
             {
-                OpenTurnVersus(log);
+                OpenMode(log, 1, "OnTurnVersus", "A_TURNVERSUS_USER_INFO");
                 Send(TurnMain, "OnToggle_Match");
                 Send(TurnMain + "/uiScrollView_List/uiGrid/0_247_TurnVersusMatchItemUI_0", "OnClick_Play");
                 int frame = 0;
@@ -129,11 +129,7 @@ namespace Game.Tests
             const string Root = "MainUI/HomerunSceneUI(Clone)/";
             RunVersus(null, log =>
             {
-                SceneManager.LoadScene("GameModeScene");
-                Run(() => EngineLoop.FindPath(Cards + "[4]", true)?.GetComponent<GameModeItemUI>().onClickAction != null);
-                Send(Cards + "[4]", "OnHomerun");
-                Run(() => log.ToString().Contains("A_HOMERUNMODE_TICKET"));
-                Pump(50);
+                OpenMode(log, 4, "OnHomerun", "A_HOMERUNMODE_TICKET");
                 Send(Root + "HomerunMainSceneUI(Clone)", "OnClickSelectPlayer");
                 Pump(50);
                 Send(Root + "HomerunStartSceneUI(Clone)", "OnClickLineupCard", 12);
@@ -159,21 +155,14 @@ namespace Game.Tests
             }, Config.ProjectType.KBO);
         }
 
-        static void OpenTurnVersus(StringWriter log)
+        // The game-mode screen's card (its place in the list and its click) opens the mode, whose
+        // first reply is awaited.
+        static void OpenMode(StringWriter log, int card, string click, string reply)
         {
             SceneManager.LoadScene("GameModeScene");
-            Run(() => EngineLoop.FindPath(Cards + "[1]", true)?.GetComponent<GameModeItemUI>().onClickAction != null);
-            Send(Cards + "[1]", "OnTurnVersus");
-            Run(() => log.ToString().Contains("A_TURNVERSUS_USER_INFO"));
-            Pump(50);
-        }
-
-        static void OpenLobby(StringWriter log)
-        {
-            SceneManager.LoadScene("GameModeScene");
-            Run(() => EngineLoop.FindPath(Cards + "[2]", true)?.GetComponent<GameModeItemUI>().onClickAction != null);
-            Send(Cards + "[2]", "OnVersusSimul");
-            Run(() => log.ToString().Contains("A_VERSUS_INFO"));
+            Run(() => EngineLoop.FindPath(Cards + "[" + card + "]", true)?.GetComponent<GameModeItemUI>().onClickAction != null);
+            Send(Cards + "[" + card + "]", click);
+            Run(() => log.ToString().Contains(reply));
             Pump(50);
         }
 
