@@ -15,6 +15,7 @@ namespace Game.Tests
     {
         const string Cards = "MainUI/GameModeSceneUI(Clone)/goRoot_GameMode/GameModeSelectUI(Clone)/uiGameModeItemList";
         const string Lobby = "MainUI/uiPrefab/VersusModeSceneUI(Clone)";
+        const string TurnMain = "MainUI/TurnVersusSceneUI(Clone)/TurnVersusMain(Clone)";
 
         /// <summary>
         /// The versus lobby's start joins (tests/data/versus: five tickets): the game server finds
@@ -28,7 +29,7 @@ namespace Game.Tests
         {
             RunVersus(null, log =>
             {
-                OpenLobby(log);
+                OpenMode(log, 2, "OnVersusSimul", "A_VERSUS_INFO");
                 Assert.Equal(5, Singleton<VersusManager>.Inst.vsDescInfo.ticketCount);
                 Send(Lobby, "OnClickInGameStart");
                 Run(() => UnityEngine.Object.FindObjectOfType<GamePlayScene>() != null, 30000);
@@ -58,7 +59,7 @@ namespace Game.Tests
         {
             RunVersus(data => File.WriteAllText(Path.Combine(data, "A_VERSUS_INFO"), "byte 1\nint 3\nint 86400\nint 0\nint 600\n"), log =>
             {
-                OpenLobby(log);
+                OpenMode(log, 2, "OnVersusSimul", "A_VERSUS_INFO");
                 Assert.Equal(0, Singleton<VersusManager>.Inst.vsDescInfo.ticketCount);
                 Send(Lobby, "OnClickInGameStart");
                 Assert.True(EngineLoop.FindPath("MainUI/MessageBox(Clone)", true).gameObject.activeInHierarchy);
@@ -76,12 +77,8 @@ namespace Game.Tests
         {
             RunVersus(null, log =>
             {
-                SceneManager.LoadScene("GameModeScene");
-                Run(() => EngineLoop.FindPath(Cards + "[1]", true)?.GetComponent<GameModeItemUI>().onClickAction != null);
-                Send(Cards + "[1]", "OnTurnVersus");
-                Run(() => log.ToString().Contains("A_TURNVERSUS_USER_INFO"));
-                Pump(50);
-                Send("MainUI/TurnVersusSceneUI(Clone)/TurnVersusMain(Clone)", "OnClick_Match");
+                OpenMode(log, 1, "OnTurnVersus", "A_TURNVERSUS_USER_INFO");
+                Send(TurnMain, "OnClick_Match");
                 Run(() => UnityEngine.Object.FindObjectOfType<GamePlayScene>() != null, 30000);
                 Assert.Equal(Match.GameMode.TurnVersus, GameData.matchMode);
                 Match.TeamInfo away = Singleton<TurnVersusManager>.Inst.matchDataMgr.teamMgr.awayTeam;
@@ -91,20 +88,48 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Under KBO the home-run card opens the mode; a batter picked and started, the game takes a
-        /// ticket's start and GamePlayScene plays the home-run mode with the batter.
+        /// The listed match no. 3 is at its last turn (the ninth inning's top, the Tigers ahead
+        /// 1-0): the user plays it on from the list and bats, a tap to each batter; the half inning
+        /// over, the match ends, the inning end goes out with its end flag and the match result
+        /// shows the score and the reply's grade points.
         /// </summary>
         [Fact]
-        public void HomerunStartPlaysTheHomerunMode()
+        public void TurnVersusLastTurnEndsInTheMatchResult()
+        {
+            RunVersus(null, log =>
+            {
+                OpenMode(log, 1, "OnTurnVersus", "A_TURNVERSUS_USER_INFO");
+                Send(TurnMain, "OnToggle_Match");
+                Send(TurnMain + "/uiScrollView_List/uiGrid/0_247_TurnVersusMatchItemUI_0", "OnClick_Play");
+                int frame = 0;
+                Run(() =>
+                {
+                    if (++frame % 60 == 0)
+                        UnityEngine.Input.Tap();
+                    return UnityEngine.Object.FindObjectOfType<TurnVersusResultUI>() != null;
+                }, 300000);
+                Assert.Contains("R_TURNVERSUS_MATCH_PLAY (1453), 6 bytes: 000103000000", log.ToString());
+                Assert.Contains("R_TURNVERSUS_MATCH_INNING_END (1451), 17 bytes: 0300000001", log.ToString());
+                UILabel[] labels = UnityEngine.Object.FindObjectOfType<TurnVersusMatchResultViewUI>().GetComponentsInChildren<UILabel>(true);
+                Assert.Contains(labels, l => l.name == "label_homeScore" && l.text == "1");
+                Assert.Contains(labels, l => l.name == "label_addPoint" && l.text == "+30");
+            });
+        }
+
+        /// <summary>
+        /// Under KBO the home-run card opens the mode; a batter picked and started, the game takes a
+        /// ticket's start and GamePlayScene plays the home-run round with the batter, who swings
+        /// (the swing button) as each pitch nears the plate: the hits' points go to the server as
+        /// they come; the round's time run out, its record goes to the server with the batter's
+        /// card and the result shows the record the server keeps and the reward.
+        /// </summary>
+        [Fact]
+        public void HomerunRoundEndsInItsResult()
         {
             const string Root = "MainUI/HomerunSceneUI(Clone)/";
             RunVersus(null, log =>
             {
-                SceneManager.LoadScene("GameModeScene");
-                Run(() => EngineLoop.FindPath(Cards + "[4]", true)?.GetComponent<GameModeItemUI>().onClickAction != null);
-                Send(Cards + "[4]", "OnHomerun");
-                Run(() => log.ToString().Contains("A_HOMERUNMODE_TICKET"));
-                Pump(50);
+                OpenMode(log, 4, "OnHomerun", "A_HOMERUNMODE_TICKET");
                 Send(Root + "HomerunMainSceneUI(Clone)", "OnClickSelectPlayer");
                 Pump(50);
                 Send(Root + "HomerunStartSceneUI(Clone)", "OnClickLineupCard", 12);
@@ -112,15 +137,32 @@ namespace Game.Tests
                 Run(() => UnityEngine.Object.FindObjectOfType<GamePlayScene>() != null, 30000);
                 Assert.Contains("R_HOMERUNMODE_START", log.ToString());
                 Assert.Equal(Match.GameMode.HomerunMode, GameData.matchMode);
+                const string Swing = "MainUI/GamePlaySceneUI(Clone)/BatterUI(Clone)/ControlButtonUI(Clone)/button_Objects[0]";
+                Run(() =>
+                {
+                    Match.GameManager game = Match.Instance.gameMgr;
+                    if (game?.gameInfo != null && game.GetGameState() == Match.StateType.Throw && !game.gameInfo.isSwing
+                        && game.ballMgr.pitchRatio > 0.45f && EngineLoop.FindPath(Swing, false) != null)
+                        Send(Swing, "OnActionPress");
+                    return log.ToString().Contains("-> A_HOMERUNMODE_END");
+                }, 300000);
+                Pump(50);
+                Assert.Contains("<- N_HOMERUNMODE_DATA", log.ToString());
+                Assert.Matches("R_HOMERUNMODE_END \\(1229\\), 21 bytes: (?!00000000)[0-9A-F]{32}0C00000000", log.ToString());
+                UILabel[] labels = UnityEngine.Object.FindObjectOfType<HomerunResultSceneUI>().GetComponentsInChildren<UILabel>(true);
+                Assert.Contains(labels, l => l.name == "label_ResultPoint" && l.text == "500");
+                Assert.Contains(labels, l => l.name == "label_BaseReward" && l.text.StartsWith("100"));
             }, Config.ProjectType.KBO);
         }
 
-        static void OpenLobby(StringWriter log)
+        // The game-mode screen's card (its place in the list and its click) opens the mode, whose
+        // first reply is awaited.
+        static void OpenMode(StringWriter log, int card, string click, string reply)
         {
             SceneManager.LoadScene("GameModeScene");
-            Run(() => EngineLoop.FindPath(Cards + "[2]", true)?.GetComponent<GameModeItemUI>().onClickAction != null);
-            Send(Cards + "[2]", "OnVersusSimul");
-            Run(() => log.ToString().Contains("A_VERSUS_INFO"));
+            Run(() => EngineLoop.FindPath(Cards + "[" + card + "]", true)?.GetComponent<GameModeItemUI>().onClickAction != null);
+            Send(Cards + "[" + card + "]", click);
+            Run(() => log.ToString().Contains(reply));
             Pump(50);
         }
 
