@@ -278,6 +278,9 @@ namespace Game.Tests
                     net.ConnectToServerEx(r => connected = r.bResult, SERVER_TYPE.GSERVER);
                     Run(() => connected != null);
                     net.CallBackRecv(GlobalProtocol.OnRecvMessage);
+                    // as LoginScene does: this login's load packets, not the last test's, log in
+                    Net.GServer.OnLogin(false);
+                    Net.GServer.OnLoadDataCount(0);
                     PacketWriter login = net.PacketEx(PROTOCOL_TYPE.R_GAMEACCOUNT_LOGIN, PACKET_ENCRYPT_TYPE.pET_AES);
                     login.SerializeA("user");
                     Assert.True(login.SendPacketEx(false));

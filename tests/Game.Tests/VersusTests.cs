@@ -197,7 +197,14 @@ namespace Game.Tests
                     net.ConnectToServerEx(r => connected = r.bResult, SERVER_TYPE.GSERVER);
                     Run(() => connected != null);
                     net.CallBackRecv(GlobalProtocol.OnRecvMessage);
-                    Net.GProtocol.OnSend_R_GAMEACCOUNT_LOGIN("guest", "token", "1", "1.0", 0, "", "", 0, 0, false, 0);
+                    // as LoginScene does: this login's load packets, not the last test's, log in
+                    Net.GServer.OnLogin(false);
+                    Net.GServer.OnLoadDataCount(0);
+                    // the login packet alone: GlobalProtocol doesn't take its answer, so the login
+                    // protocol's lock would stay on for the next test's login
+                    PacketWriter login = net.PacketEx(PROTOCOL_TYPE.R_GAMEACCOUNT_LOGIN, PACKET_ENCRYPT_TYPE.pET_AES);
+                    login.SerializeA("guest");
+                    Assert.True(login.SendPacketEx(false));
                     Run(() => Net.GServer.isLogin);
                     job(log);
                 }
