@@ -198,6 +198,9 @@ namespace Match
 			{
 				gameInfo.hitRatio = gameMgr.ballMgr.pitchRatio;
 				gameMgr.playerMgr.OnSwing(gameInfo.hitIndicatorPos);
+				// Declined before the pitch is in the air: the batter does not swing.
+				if (!gameInfo.isSwing)
+					return;
 			}
 			gameMgr.playerMgr.Pre_Calculate_Defense();
 			gameMgr.OnSwing();
