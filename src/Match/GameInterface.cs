@@ -219,6 +219,9 @@ namespace Match
 			{
 				gameInfo.hitRatio = gameMgr.ballMgr.pitchRatio;
 				gameMgr.playerMgr.OnBunt();
+				// Declined before the pitch is in the air: the batter does not bunt.
+				if (!gameInfo.isSwing)
+					return;
 			}
 			gameMgr.playerMgr.Pre_Calculate_Defense(true);
 			gameMgr.OnBunt();
