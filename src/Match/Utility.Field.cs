@@ -59,12 +59,13 @@ namespace Match
             return from + dir.normalized * dist;
         }
 
-        // Where value stands between min and max, 0 to 1.
+        // Where value stands between min and max, 0 to 1 between them; a value outside gives a
+        // ratio outside (the swing's timing check reads those as misses).
         public static float Ratio(float min, float max, float value)
         {
             if (max == min)
                 return value < min ? 0.0f : 1.0f;
-            return Mathf.Clamp01((value - min) / (max - min));
+            return (value - min) / (max - min);
         }
 
         // True with a chance of per in 100.

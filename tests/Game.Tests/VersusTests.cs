@@ -119,7 +119,7 @@ namespace Game.Tests
         /// <summary>
         /// Under KBO the home-run card opens the mode; a batter picked and started, the game takes a
         /// ticket's start and GamePlayScene plays the home-run round with the batter, who swings
-        /// (the swing button) as each pitch nears the plate (a press in the wind-up counts for
+        /// (the swing button) timed to meet each pitch within a metre of the plate (a press in the wind-up counts for
         /// nothing, and the pitch still comes): the hits' points go to the server as
         /// they come; the round's time run out, its record goes to the server with the batter's
         /// card and the result shows the record the server keeps and the reward.
@@ -143,7 +143,7 @@ namespace Game.Tests
                 {
                     Match.GameManager game = Match.Instance.gameMgr;
                     if (game?.gameInfo != null && !game.gameInfo.isSwing && EngineLoop.FindPath(Swing, false) != null
-                        && (game.GetGameState() == Match.StateType.ThrowStart || game.GetGameState() == Match.StateType.Throw && game.ballMgr.pitchRatio > 0.45f))
+                        && (game.GetGameState() == Match.StateType.ThrowStart || game.GetGameState() == Match.StateType.Throw && game.ballMgr.splineBall.FindPosition(game.ballMgr.pitchRatio + GameGlobal.Inst.hitMotionTime / game.gameInfo.ballSpeed).z < 1f))
                         Send(Swing, "OnActionPress");
                     return log.ToString().Contains("-> A_HOMERUNMODE_END");
                 }, 300000);
