@@ -906,7 +906,13 @@ namespace UnityEngine
                 if (IsPlaceable(ft) && !PrefabView.Empty(go, f.Name))
                 {
                     GameObject child = Child(go, f.Name, null);
-                    f.SetValue(target, ft == typeof(GameObject) ? child : (object)child.GetComponent(ft));
+                    object placed = ft == typeof(GameObject) ? child : (object)child.GetComponent(ft);
+                    // a blank prefab's camera is its UI's (camera_UI): NGUI draws orthographically
+                    if (placed is Camera camera)
+                    {
+                        camera.orthographic = true;
+                    }
+                    f.SetValue(target, placed);
                 }
             }
         }

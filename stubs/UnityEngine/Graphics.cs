@@ -103,16 +103,18 @@ namespace UnityEngine
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public Color backgroundColor { get; set; }
         public float orthographicSize { get; set; } = 5f;
+        public bool orthographic { get; set; }
 
-        // Perspective projection over the whole screen, from the camera's transform: x and y in
-        // pixels, z the depth along the view.
+        // Projection over the whole screen, from the camera's transform: x and y in pixels, z the
+        // depth along the view. Perspective, or orthographic (orthographicSize world units over
+        // half the screen's height).
         float aspect { get { return (float)Screen.width / Screen.height; } }
         float tanHalfFov { get { return (float)System.Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad); } }
 
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
             Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-            float halfH = local.z * tanHalfFov;
+            float halfH = orthographic ? orthographicSize : local.z * tanHalfFov;
             if (halfH == 0f)
             {
                 return new Vector3(0f, 0f, local.z);
@@ -124,7 +126,7 @@ namespace UnityEngine
 
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
-            float halfH = position.z * tanHalfFov;
+            float halfH = orthographic ? orthographicSize : position.z * tanHalfFov;
             float nx = position.x / Screen.width * 2f - 1f;
             float ny = position.y / Screen.height * 2f - 1f;
             return transform.position + transform.rotation * new Vector3(nx * halfH * aspect, ny * halfH, position.z);
@@ -134,6 +136,10 @@ namespace UnityEngine
         {
             float nx = position.x / Screen.width * 2f - 1f;
             float ny = position.y / Screen.height * 2f - 1f;
+            if (orthographic)
+            {
+                return new Ray(transform.position + transform.rotation * new Vector3(nx * orthographicSize * aspect, ny * orthographicSize, 0f), transform.rotation * Vector3.forward);
+            }
             return new Ray(transform.position, transform.rotation * new Vector3(nx * tanHalfFov * aspect, ny * tanHalfFov, 1f));
         }
 

@@ -40,22 +40,7 @@ namespace Game.Tests
                     Run(net, 5000, () => connected != null);
 
                     SeasonManager season = Singleton<SeasonManager>.Inst;
-                    season.Initialize();
-                    DataManager data = season.matchDataMgr;
-                    data.Initialize();
-                    // the two season teams of the lineup table, as the game builds an AI team
-                    TeamFactory.BuildSeasonAITeam(data, FieldType.Away, 1, 0, 1, 1, true);
-                    TeamFactory.BuildSeasonAITeam(data, FieldType.Home, 2, 0, 1, 1, false);
-                    data.setInfo.stadiumID = 1;
-                    data.SetModuleType(PlayModuleType.SingleAI);
-                    var loader = new GameLoader { playInning = 9, outCount = 2 };
-                    loader.awayTeamInfo.inningScore.Add(new xInningScore(1, 9));
-                    data.ApplyGameLoader(loader);
-                    GameData.OnMatchMode(GameMode.Season);
-                    SceneManager.LoadScene("GamePlayScene");
-                    Run(net, 90000, () => Match.Instance.gameMgr != null && Match.Instance.gameMgr.GetGameState() == StateType.PitchAndSteal, () => $"{EngineLoop.sceneName} {Match.Instance.gameMgr?.GetGameState()} scale {Time.timeScale}");
-
-                    GameManager game = Match.Instance.gameMgr;
+                    GameManager game = Load(net, PlayModuleType.SingleAI, FieldType.Away, FieldType.Away, StateType.PitchAndSteal);
                     GameInfo info = game.gameInfo;
                     Player pitcher = game.homeTeam.pitcher;
                     Assert.Equal(InningType.Top, info.inningType);
@@ -86,8 +71,31 @@ namespace Game.Tests
             Assert.Contains("R_SEASON_INGAME_INNING_CHANGE", log.ToString());
         }
 
+        // The two season teams of the lineup table (team 1 the user's side) at the top of the
+        // ninth with two out, one side nine runs up, as GamePlayScene loads the match and starts it.
+        internal static GameManager Load(NetworkManager net, PlayModuleType module, FieldType mine, FieldType ahead, StateType started)
+        {
+            SeasonManager season = Singleton<SeasonManager>.Inst;
+            season.Initialize();
+            season.OnStatus(SeasonStatus.Playing);
+            DataManager data = season.matchDataMgr;
+            data.Initialize();
+            FieldType other = mine == FieldType.Home ? FieldType.Away : FieldType.Home;
+            TeamFactory.BuildSeasonAITeam(data, mine, 1, 0, 1, 1, true);
+            TeamFactory.BuildSeasonAITeam(data, other, 2, 0, 1, 1, false);
+            data.setInfo.stadiumID = 1;
+            data.SetModuleType(module);
+            var loader = new GameLoader { playInning = 9, outCount = 2 };
+            (ahead == FieldType.Away ? loader.awayTeamInfo : loader.homeTeamInfo).inningScore.Add(new xInningScore(1, 9));
+            data.ApplyGameLoader(loader);
+            GameData.OnMatchMode(GameMode.Season);
+            SceneManager.LoadScene("GamePlayScene");
+            Run(net, 90000, () => Match.Instance.gameMgr != null && Match.Instance.gameMgr.GetGameState() == started, () => $"{EngineLoop.sceneName} {Match.Instance.gameMgr?.GetGameState()}");
+            return Match.Instance.gameMgr;
+        }
+
         // Frames with the network pumped, as AppNetwork's object pumps it, until done.
-        static void Run(NetworkManager net, int ms, Func<bool> done, Func<string> what = null)
+        internal static void Run(NetworkManager net, int ms, Func<bool> done, Func<string> what = null)
         {
             Stopwatch watch = Stopwatch.StartNew();
             while (!done() && watch.ElapsedMilliseconds < ms)
