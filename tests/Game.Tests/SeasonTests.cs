@@ -73,8 +73,17 @@ namespace Game.Tests
         // The game-mode screen's season card opens SeasonScene, which loads the season.
         static SeasonScene OpenSeason()
         {
+            // A freshly loaded screen now and then misses its lobby answer after the last test's
+            // season (not found yet: the answer goes out and the screen's protocol holds the
+            // receiver); the user then opens the screen again.
+            Func<bool> ready = () => EngineLoop.FindPath(Cards + "[0]", true)?.GetComponent<GameModeItemUI>().onClickAction != null;
             SceneManager.LoadScene("GameModeScene");
-            Run(() => EngineLoop.FindPath(Cards + "[0]", true)?.GetComponent<GameModeItemUI>().onClickAction != null);
+            if (!Wait(ready))
+            {
+                PacketChecker.UnlockAll();
+                SceneManager.LoadScene("GameModeScene");
+                Run(ready);
+            }
             Send(Cards + "[0]", "OnSeason");
             Run(() => UnityEngine.Object.FindObjectOfType<SeasonScene>()?.sceneMgr.currentObject is SeasonCreateScene or SeasonMainScene);
             return UnityEngine.Object.FindObjectOfType<SeasonScene>();
@@ -278,6 +287,9 @@ namespace Game.Tests
                     net.ConnectToServerEx(r => connected = r.bResult, SERVER_TYPE.GSERVER);
                     Run(() => connected != null);
                     net.CallBackRecv(GlobalProtocol.OnRecvMessage);
+                    // as a freshly started program: no request of the last test's connection still
+                    // waits for its answer (a waiting one locks its next send)
+                    PacketChecker.UnlockAll();
                     // as LoginScene does: this login's load packets, not the last test's, log in
                     Net.GServer.OnLogin(false);
                     Net.GServer.OnLoadDataCount(0);
@@ -321,6 +333,11 @@ namespace Game.Tests
         // Frames with the network pumped, as AppNetwork's object pumps it, until done.
         static void Run(Func<bool> done, int timeout = 5000)
         {
+            Assert.True(Wait(done, timeout), "timed out");
+        }
+
+        static bool Wait(Func<bool> done, int timeout = 5000)
+        {
             NetworkManager net = Singleton<NetworkManager>.Inst;
             Stopwatch watch = Stopwatch.StartNew();
             while (!done() && watch.ElapsedMilliseconds < timeout)
@@ -329,7 +346,7 @@ namespace Game.Tests
                 EngineLoop.RunFrame();
                 System.Threading.Thread.Sleep(10);
             }
-            Assert.True(done(), "timed out");
+            return done();
         }
     }
 }
