@@ -129,6 +129,7 @@ namespace Game.Tests
                 }
             }
         }
+
         // The login-less connection to a stand-in game server a match reports to, as the game
         // holds it by the time GamePlayScene loads.
         static void Connect(NetworkManager net, StandInServer stand)

@@ -119,10 +119,10 @@ namespace Game.Tests
         /// <summary>
         /// Under KBO the home-run card opens the mode; a batter picked and started, the game takes a
         /// ticket's start and GamePlayScene plays the home-run round with the batter, who swings
-        /// (the swing button) timed to meet each pitch within a metre of the plate (a press in the wind-up counts for
-        /// nothing, and the pitch still comes): the hits' points go to the server as
-        /// they come; the round's time run out, its record goes to the server with the batter's
-        /// card and the result shows the record the server keeps and the reward.
+        /// (the swing button) timed to meet each pitch within a metre of the plate (a press in the
+        /// wind-up counts for nothing, and the pitch still comes): the hits' points go to the
+        /// server as they come; the round's time run out, its record goes to the server with the
+        /// batter's card and the result shows the record the server keeps and the reward.
         /// </summary>
         [Fact]
         public void HomerunRoundEndsInItsResult()
