@@ -427,6 +427,9 @@ namespace UnityEngine
                     DestroyNow(o);
                 }
             }
+            // the frame's destroyed behaviours leave the live list in one pass (a removal each
+            // took seconds when a screen of many thousand placeholders went)
+            s_behaviours.RemoveAll(mb => mb.m_destroyed);
         }
 
         internal static void DestroyNow(Object obj)
@@ -494,7 +497,6 @@ namespace UnityEngine
             }
             StopCoroutines(mb, co => true);
             s_invokes.RemoveAll(e => e.owner == (object)mb);
-            s_behaviours.Remove(mb);
             mb.m_destroyed = true;
         }
 

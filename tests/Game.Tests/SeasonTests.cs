@@ -73,17 +73,8 @@ namespace Game.Tests
         // The game-mode screen's season card opens SeasonScene, which loads the season.
         static SeasonScene OpenSeason()
         {
-            // A freshly loaded screen now and then misses its lobby answer after the last test's
-            // season (not found yet: the answer goes out and the screen's protocol holds the
-            // receiver); the user then opens the screen again.
-            Func<bool> ready = () => EngineLoop.FindPath(Cards + "[0]", true)?.GetComponent<GameModeItemUI>().onClickAction != null;
             SceneManager.LoadScene("GameModeScene");
-            if (!Wait(ready))
-            {
-                PacketChecker.UnlockAll();
-                SceneManager.LoadScene("GameModeScene");
-                Run(ready);
-            }
+            Run(() => EngineLoop.FindPath(Cards + "[0]", true)?.GetComponent<GameModeItemUI>().onClickAction != null);
             Send(Cards + "[0]", "OnSeason");
             Run(() => UnityEngine.Object.FindObjectOfType<SeasonScene>()?.sceneMgr.currentObject is SeasonCreateScene or SeasonMainScene);
             return UnityEngine.Object.FindObjectOfType<SeasonScene>();
@@ -333,11 +324,6 @@ namespace Game.Tests
         // Frames with the network pumped, as AppNetwork's object pumps it, until done.
         static void Run(Func<bool> done, int timeout = 5000)
         {
-            Assert.True(Wait(done, timeout), "timed out");
-        }
-
-        static bool Wait(Func<bool> done, int timeout = 5000)
-        {
             NetworkManager net = Singleton<NetworkManager>.Inst;
             Stopwatch watch = Stopwatch.StartNew();
             while (!done() && watch.ElapsedMilliseconds < timeout)
@@ -346,7 +332,7 @@ namespace Game.Tests
                 EngineLoop.RunFrame();
                 System.Threading.Thread.Sleep(10);
             }
-            return done();
+            Assert.True(done(), "timed out");
         }
     }
 }
