@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine, written from what src/ calls: not Unity's code.
-// Rendering, animation, audio, physics, cameras and immediate GUI: they keep what is set and
-// draw, play or hit nothing.
+// Rendering, animation, audio, cameras and immediate GUI: they keep what is set and draw or play
+// nothing (physics is in Physics.cs).
 using System;
 using System.Collections.Generic;
 
@@ -240,44 +240,6 @@ namespace UnityEngine
         public void Play() { m_started = true; }
         public void PlayDelayed(float delay) { m_started = true; }
         public void Stop() { m_started = false; }
-    }
-
-    public class Collider : Component
-    {
-        public bool enabled { get; set; } = true;
-    }
-
-    public class BoxCollider : Collider
-    {
-        public Vector3 size { get; set; } = Vector3.one;
-    }
-
-    public struct RaycastHit
-    {
-        public Vector3 point { get; set; }
-        public Vector3 normal { get; set; }
-        public Collider collider { get; set; }
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
-    }
-
-    // No physics world: a ray hits nothing.
-    public static class Physics
-    {
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-        {
-            hitInfo = default(RaycastHit);
-            return false;
-        }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
-        {
-            hitInfo = default(RaycastHit);
-            return false;
-        }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
-        {
-            hitInfo = default(RaycastHit);
-            return false;
-        }
     }
 
     // ---- animation ----

@@ -10,9 +10,15 @@
 //     Sprite_ArrowUp          (or of what is made under it), get 12 placeholders, each holding these
 //   go_Prefab.toggle = 0      the field toggle of the scripts on the objects named go_Prefab stays
 //   toggle = 0                empty (the prefab holds none there); without "go_Prefab." on all of them
+//   Wall: UnityEngine.BoxCollider | layer=13 localPosition=0,1.2,0 size=40,2.4,1
+//                             after "|", values set on the child: a member of that name of the
+//                             object (layer), its transform or one of its components, first found;
+//                             a vector is "x,y,z", an enum value its name
 //
 // Arrays that no view sizes get 40 placeholders.
 using System.Collections.Generic;
+using System.Globalization;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -23,6 +29,7 @@ namespace UnityEngine
             public string name;
             public string[] components = new string[0];
             public int size = -1;   // an array line's size
+            public string[] values = new string[0];
             public readonly List<Node> children = new List<Node>();
         }
 
@@ -48,6 +55,12 @@ namespace UnityEngine
                     open.RemoveAt(open.Count - 1);
                 }
                 Node node = new Node();
+                string[] valued = line.Split('|');
+                if (valued.Length > 1)
+                {
+                    line = valued[0].Trim();
+                    node.values = valued[1].Split(new[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
+                }
                 string[] sized = line.Split('=');
                 if (sized.Length == 2 && int.TryParse(sized[1].Trim(), out int size))
                 {
@@ -107,8 +120,48 @@ namespace UnityEngine
                         child.AddComponent(type);
                     }
                 }
+                foreach (string v in node.values)
+                {
+                    Set(child, v.Split('='));
+                }
                 Build(child, node.children);
             }
+        }
+
+        static void Set(GameObject go, string[] pair)
+        {
+            List<object> targets = new List<object> { go };
+            targets.AddRange(go.m_components);
+            foreach (object target in targets)
+            {
+                FieldInfo f = target.GetType().GetField(pair[0]);
+                PropertyInfo p = f == null ? target.GetType().GetProperty(pair[0]) : null;
+                System.Type type = f != null ? f.FieldType : p != null && p.CanWrite ? p.PropertyType : null;
+                if (type == null)
+                {
+                    continue;
+                }
+                object value;
+                if (type == typeof(Vector3))
+                {
+                    float[] n = System.Array.ConvertAll(pair[1].Split(','), x => float.Parse(x, CultureInfo.InvariantCulture));
+                    value = new Vector3(n[0], n[1], n[2]);
+                }
+                else
+                {
+                    value = type.IsEnum ? System.Enum.Parse(type, pair[1]) : System.Convert.ChangeType(pair[1], type, CultureInfo.InvariantCulture);
+                }
+                if (f != null)
+                {
+                    f.SetValue(target, value);
+                }
+                else
+                {
+                    p.SetValue(target, value);
+                }
+                return;
+            }
+            Debug.LogError(string.Format("View of {0}: no member {1}", go.name, pair[0]));
         }
     }
 }

@@ -10,7 +10,7 @@ namespace Game.Tests
     {
         // A hit at 150 km/h, 30 degrees up, from 1 m over home plate toward right field (LR 20), on
         // the ball physics the fielding AI keeps (DefenseAIManager.Initialize), set up as
-        // BallManager.MakeHitBall sets it. The stadium's meshes are art: the field here is open.
+        // BallManager.MakeHitBall sets it. No stadium is loaded: the field here is open.
         [Fact]
         public void AHitBallFliesItsArcThenHopsOnAlongItsLineEachHopShorterAndRollsToRest()
         {
@@ -60,6 +60,48 @@ namespace Game.Tests
             finally
             {
                 MatchSetup.Stop();
+            }
+        }
+
+        // Stadium 1 as the match loads it (StadiumManager: its view file's fences, floor and
+        // home-run checker): a ball hit hard to center (170 km/h, 30 degrees up) clears the 122 m
+        // fence and is a home run; one hit flatter (165 km/h, 20 degrees) meets the fence below its
+        // top and comes back onto the floor, a ball in play.
+        [Fact]
+        public void AHardHitBallClearsTheFenceForAHomeRunAndALowerOneComesOffIt()
+        {
+            GameManager game = MatchSetup.Start();
+            List<GameObject> scene = MatchFieldingTests.PlaceBall();
+            scene.Add(new GameObject("Directional Light"));
+            try
+            {
+                Singleton<SeasonManager>.Inst.Initialize();
+                Match.Instance.dataMgr.setInfo.stadiumID = 1;
+                game.stadiumMgr.Initialize();
+                Assert.True(Match.Instance.Loading());
+                scene.Add(game.stadiumMgr.stadium);
+                game.ballMgr.Initialize();
+                BallPhysics ball = game.ballMgr.ballPhysics;
+                HitResult Hit(float lh, float force)
+                {
+                    game.ballMgr.MakeHitBall(new Vector3(0f, 1f, 0.5f), lh, 0f, force);
+                    game.gameInfo.isHit = true;
+                    game.gameInfo.isFoul = game.playerMgr.CheckFoulBall();
+                    game.playerMgr.SetHitReport();
+                    return game.gameInfo.hitResult;
+                }
+
+                Assert.Equal(HitResult.Homerun, Hit(30f, 170f));
+                Assert.True(ball.GetImpactPosition(0).z > 122f);
+                Assert.Equal(HitResult.GroundBall, Hit(20f, 165f));
+                Assert.True(ball.GetBallBounceItem(0).GetFenceCollision());
+                Assert.True(Utility.IsFloor(ball.GetImpactPosition(1)));
+            }
+            finally
+            {
+                MatchSetup.Stop();
+                foreach (GameObject go in scene)
+                    UnityEngine.Object.DestroyImmediate(go);
             }
         }
 
