@@ -130,6 +130,56 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// The batting-only style (the match box's batting tab) as SeasonScene starts it: the
+        /// user's home side fields the top of the ninth under the simulation, and its third out
+        /// hands the bottom to the user, who bats through the batter screen's swing button until
+        /// the third out ends the match.
+        /// </summary>
+        [Fact]
+        public void TheBattingOnlyStyleSimulatesTheFieldingHalfAndHandsTheUserTheBattingHalf()
+        {
+            AppNetwork app = Singleton<AppNetwork>.Inst;
+            NetworkManager net = Singleton<NetworkManager>.Inst;
+            using (StandInServer stand = new StandInServer(app.packetKey, null))
+            {
+                try
+                {
+                    Connect(net, stand);
+
+                    SeasonManager season = Singleton<SeasonManager>.Inst;
+                    GameManager game = Load(net, PlayModuleType.SingleAI, FieldType.Home, FieldType.Away, StateType.PitchAndSteal, PlayStyle.Attack);
+                    GameInfo info = game.gameInfo;
+                    GamePlaySceneUI ui = EngineLoop.FindPath("MainUI/GamePlaySceneUI(Clone)", true).GetComponent<GamePlaySceneUI>();
+
+                    int swings = 0;
+                    Run(net, 240000, () =>
+                    {
+                        StateType state = game.GetGameState();
+                        if (state == StateType.PlayerStatusView && Time.frameCount % 30 == 0)
+                            Input.Tap();
+                        if (state == StateType.Throw && game.attackTeam.isMyTeam && !info.isSwing && game.ballMgr.pitchRatio > 0.75f
+                            && ui.uiBatterCtrl != null && ui.uiBatterCtrl.button_Swing.gameObject.activeInHierarchy)
+                        {
+                            ui.uiBatterCtrl.button_Swing.OnActionPress();
+                            swings++;
+                        }
+                        return season.status == SeasonStatus.MatchFinish;
+                    }, () => $"{game.curModuleType} {game.GetGameState()} {info.inning} {info.inningType} outs {info.outCount} {info.awayScore}:{info.homeScore} frame {Time.frameCount}");
+
+                    Assert.Equal(InningType.Bottom, info.inningType);
+                    Assert.Equal(3, info.outCount);
+                    Assert.True(swings >= 1);
+                }
+                finally
+                {
+                    net.Disconnect(SERVER_TYPE.GSERVER);
+                    Match.Instance.Destroy();
+                    AppData.Destroy();
+                }
+            }
+        }
+
         // The login-less connection to a stand-in game server a match reports to, as the game
         // holds it by the time GamePlayScene loads.
         static void Connect(NetworkManager net, StandInServer stand)
@@ -145,7 +195,7 @@ namespace Game.Tests
 
         // The two season teams of the lineup table (team 1 the user's side) at the top of the
         // ninth with two out, one side nine runs up, as GamePlayScene loads the match and starts it.
-        static GameManager Load(NetworkManager net, PlayModuleType module, FieldType mine, FieldType ahead, StateType started)
+        static GameManager Load(NetworkManager net, PlayModuleType module, FieldType mine, FieldType ahead, StateType started, PlayStyle style = PlayStyle.All)
         {
             SeasonManager season = Singleton<SeasonManager>.Inst;
             season.Initialize();
@@ -156,6 +206,7 @@ namespace Game.Tests
             TeamFactory.BuildSeasonAITeam(data, mine, 1, 0, 1, 1, true);
             TeamFactory.BuildSeasonAITeam(data, other, 2, 0, 1, 1, false);
             data.setInfo.stadiumID = 1;
+            data.SetPlayStyle(style);
             data.SetModuleType(module);
             var loader = new GameLoader { playInning = 9, outCount = 2 };
             (ahead == FieldType.Away ? loader.awayTeamInfo : loader.homeTeamInfo).inningScore.Add(new xInningScore(1, 9));
