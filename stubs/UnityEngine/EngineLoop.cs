@@ -849,7 +849,7 @@ namespace UnityEngine
         // classes get as many as the prefab's view gives (PrefabView), each under a child named
         // "field[i]"; an array the script made itself has its empty entries filled. Other arrays,
         // lists and strings stay empty; a [Serializable] class is made and its own fields filled
-        // the same way.
+        // the same way (under the child of its field's name where the view lists one).
         static void FillPlaceholder(Component c, GameObject go)
         {
             if (go.m_placeholderDepth >= PlaceholderDepthMax)
@@ -872,7 +872,7 @@ namespace UnityEngine
                 }
                 if (value != null && IsSerializableClass(value.GetType()) && depth < PlaceholderDepthMax)
                 {
-                    FillFields(value, go, depth + 1);
+                    FillFields(value, Under(go, f.Name), depth + 1);
                     continue;
                 }
                 if (value is Object existing ? existing : value != null)
@@ -898,7 +898,7 @@ namespace UnityEngine
                     if (depth < PlaceholderDepthMax)
                     {
                         object instance = New(ft);
-                        FillFields(instance, go, depth + 1);
+                        FillFields(instance, Under(go, f.Name), depth + 1);
                         f.SetValue(target, instance);
                     }
                     continue;
@@ -945,6 +945,20 @@ namespace UnityEngine
                     items.SetValue(instance, i);
                 }
             }
+        }
+
+        // A [Serializable] class field's objects: under the child of the field's name where the
+        // view lists one (two such fields of one class then get objects of their own), else beside it.
+        static GameObject Under(GameObject go, string field)
+        {
+            foreach (Transform c in go.transform.m_children)
+            {
+                if (c.gameObject.name == field)
+                {
+                    return c.gameObject;
+                }
+            }
+            return go;
         }
 
         // The child of that name (one the view made), else a placeholder child holding what the
