@@ -133,8 +133,8 @@ namespace Game.Tests
         /// <summary>
         /// The batting-only style (the match box's batting tab) as SeasonScene starts it: the
         /// user's home side fields the top of the ninth under the simulation, and its third out
-        /// hands the bottom to the user, who bats through the batter screen's swing button until
-        /// the third out ends the match.
+        /// hands the bottom to the user, who bats through the batter screen's swing button (early,
+        /// so the half is short) until the third out ends the match.
         /// </summary>
         [Fact]
         public void TheBattingOnlyStyleSimulatesTheFieldingHalfAndHandsTheUserTheBattingHalf()
@@ -158,7 +158,7 @@ namespace Game.Tests
                         StateType state = game.GetGameState();
                         if (state == StateType.PlayerStatusView && Time.frameCount % 30 == 0)
                             Input.Tap();
-                        if (state == StateType.Throw && game.attackTeam.isMyTeam && !info.isSwing && game.ballMgr.pitchRatio > 0.75f
+                        if (state == StateType.Throw && game.attackTeam.isMyTeam && !info.isSwing && game.ballMgr.pitchRatio > 0.3f
                             && ui.uiBatterCtrl != null && ui.uiBatterCtrl.button_Swing.gameObject.activeInHierarchy)
                         {
                             ui.uiBatterCtrl.button_Swing.OnActionPress();
@@ -170,6 +170,8 @@ namespace Game.Tests
                     Assert.Equal(InningType.Bottom, info.inningType);
                     Assert.Equal(3, info.outCount);
                     Assert.True(swings >= 1);
+                    // the user's score board keeps the away side's entry apart from the home side's
+                    Assert.Equal(info.awayScore.ToString(), EngineLoop.FindPath("MainUI/GamePlaySceneUI(Clone)/ActionPlayUI(Clone)/ScoreBoardUI(Clone)/item_AwayTeam/label_Score", true).GetComponent<UILabel>().text);
                 }
                 finally
                 {
