@@ -71,6 +71,10 @@ public partial class DefenseAIManager
         }
 
         E_PLAYER_POSITION flyCatcher = CalcBestFlyCatcher(FlyCatchDictionary, Ball);
+        // A foul a fielder catches on the fly is a foul fly out (GameManager plays a foul's catch
+        // only then).
+        if (gameInfo.isFoul && gameInfo.hitResult == HitResult.Foul && flyCatcher != E_PLAYER_POSITION.ePP_NONE)
+            gameInfo.hitResult = HitResult.FlyOut;
         if (flyCatcher != E_PLAYER_POSITION.ePP_NONE)
         {
             CatchPlayerPosition = flyCatcher;

@@ -59,8 +59,8 @@ public class PlayerBatterStateSwing : PlayerStateMachineBase
 		// below.
 		this.m_Player.aiAttack.HeadLookComponent.enabled = false;
 
-		// Only a ball put in play turns the batter into a runner; foul swings match no branch and
-		// keep the batter flags as they are.
+		// Only a ball put in play turns the batter into a runner; a foul swing, like a miss, leaves
+		// him at the plate with the batting flags cleared.
 		if ( m_nMotionHitSwing == stateInfo.fullPathHash || m_nMotionHitPowerSwing == stateInfo.fullPathHash )
 		{
 			// The foot step is repositioned and the player turned toward first base before running
@@ -94,7 +94,7 @@ public class PlayerBatterStateSwing : PlayerStateMachineBase
 			this.m_Player.parts.ActiveParts(PartsType.Atk, PlayerEquipParts.batL, false);
 			this.m_Player.parts.ActiveParts(PartsType.Atk, PlayerEquipParts.batR, false);
 		}
-		else if ( -1 != System.Array.IndexOf(this.mHutSwing, stateInfo.fullPathHash) || -1 != System.Array.IndexOf(m_nMotionHRDerbySwing, stateInfo.fullPathHash) )
+		else if ( m_nMotionHitFoulSwing == stateInfo.fullPathHash || -1 != System.Array.IndexOf(this.mHutSwing, stateInfo.fullPathHash) || -1 != System.Array.IndexOf(m_nMotionHRDerbySwing, stateInfo.fullPathHash) )
 		{
 			this.m_Player.parameter.SetParameterBOOL(E_PARAMETER_ATTACKER.bReady.ToString(), false);
 			this.m_Player.parameter.SetParameterBOOL(E_PARAMETER_ATTACKER.bSwing.ToString(), false);

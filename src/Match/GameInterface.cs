@@ -202,6 +202,7 @@ namespace Match
 				if (!gameInfo.isSwing)
 					return;
 			}
+			gameInfo.swingType = gameMgr.GetHitSwingMotion();
 			gameMgr.playerMgr.Pre_Calculate_Defense();
 			gameMgr.OnSwing();
 			matchProtocol.OnSend_N_MATCH_SWING();
@@ -223,6 +224,7 @@ namespace Match
 				if (!gameInfo.isSwing)
 					return;
 			}
+			gameInfo.swingType = gameMgr.GetHitSwingMotion(true);
 			gameMgr.playerMgr.Pre_Calculate_Defense(true);
 			gameMgr.OnBunt();
 			matchProtocol.OnSend_N_MATCH_SWING();

@@ -182,6 +182,113 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// A foul the user hits (the hit forced wide of the third-base line, low, through the game's
+        /// own hit forcing) is a strike that leaves the batter at the plate: he swings the foul
+        /// swing, does not run, and the next pitch comes to him.
+        /// </summary>
+        [Fact]
+        public void AFoulIsAStrikeAndTheBatterStaysAtThePlateForTheNextPitch()
+        {
+            AppNetwork app = Singleton<AppNetwork>.Inst;
+            NetworkManager net = Singleton<NetworkManager>.Inst;
+            using (StandInServer stand = new StandInServer(app.packetKey, null))
+            {
+                try
+                {
+                    Connect(net, stand);
+
+                    GameManager game = Load(net, PlayModuleType.Single, FieldType.Away, FieldType.Home, StateType.PlayerStatusView);
+                    GameInfo info = game.gameInfo;
+                    GamePlaySceneUI ui = EngineLoop.FindPath("MainUI/GamePlaySceneUI(Clone)", true).GetComponent<GamePlaySceneUI>();
+                    game.gameForce.Start();
+                    game.gameForce.hitForce.isForceHit = true;
+                    game.gameForce.hitForce.LHValue = -5f;
+                    game.gameForce.hitForce.LRValue = -70f;
+                    game.gameForce.hitForce.hitForce = 30f;
+                    Player batter = null;
+                    Run(net, 60000, () =>
+                    {
+                        StateType state = game.GetGameState();
+                        if (state == StateType.PlayerStatusView && Time.frameCount % 30 == 0)
+                            Input.Tap();
+                        if (state == StateType.Throw && !info.isSwing && game.ballMgr.pitchRatio > 0.75f)
+                        {
+                            batter = game.attackTeam.curBatter;
+                            ui.uiBatterCtrl.button_Swing.OnActionPress();
+                        }
+                        return batter != null && state == StateType.PitchAndSteal;
+                    }, () => $"{game.GetGameState()} {info.hitResult} strikes {info.strikeCount} frame {Time.frameCount}");
+
+                    Assert.Equal(1, info.strikeCount);
+                    Assert.Equal(2, info.outCount);
+                    Assert.Same(batter, game.attackTeam.curBatter);
+                    Assert.Equal(E_RUN_STATE.OnBatterBox, batter.runState);
+                    Assert.Equal(0, game.playerMgr.runnerMgr.runnerCount);
+                    Assert.False(batter.parameter.GetParameterBOOL(E_PARAMETER_ATTACKER.bSwing.ToString()));
+                }
+                finally
+                {
+                    net.Disconnect(SERVER_TYPE.GSERVER);
+                    Match.Instance.Destroy();
+                    AppData.Destroy();
+                }
+            }
+        }
+
+        /// <summary>
+        /// A foul pop-up a fielder catches (the hit forced high and wide of the third-base line) is
+        /// a fly out: with two out it is the third, and the home side ahead ends the match.
+        /// </summary>
+        [Fact]
+        public void AFoulPopUpCaughtOnTheFlyIsAnOut()
+        {
+            AppNetwork app = Singleton<AppNetwork>.Inst;
+            NetworkManager net = Singleton<NetworkManager>.Inst;
+            using (StandInServer stand = new StandInServer(app.packetKey, null))
+            {
+                try
+                {
+                    Connect(net, stand);
+
+                    SeasonManager season = Singleton<SeasonManager>.Inst;
+                    GameManager game = Load(net, PlayModuleType.Single, FieldType.Away, FieldType.Home, StateType.PlayerStatusView);
+                    GameInfo info = game.gameInfo;
+                    GamePlaySceneUI ui = EngineLoop.FindPath("MainUI/GamePlaySceneUI(Clone)", true).GetComponent<GamePlaySceneUI>();
+                    game.gameForce.Start();
+                    game.gameForce.hitForce.isForceHit = true;
+                    game.gameForce.hitForce.LHValue = 70f;
+                    game.gameForce.hitForce.LRValue = -55f;
+                    game.gameForce.hitForce.hitForce = 25f;
+                    bool ended = false;
+                    Run(net, 60000, () =>
+                    {
+                        StateType state = game.GetGameState();
+                        if (state == StateType.PlayerStatusView && Time.frameCount % 30 == 0)
+                            Input.Tap();
+                        if (state == StateType.Throw && !info.isSwing && game.ballMgr.pitchRatio > 0.75f)
+                            ui.uiBatterCtrl.button_Swing.OnActionPress();
+                        if (state == StateType.TurnEnd && !ended)
+                        {
+                            ended = true;
+                            Assert.True(info.isFoul);
+                            Assert.Equal(HitResult.FlyOut, info.hitResult);
+                            Assert.Equal(3, info.outCount);
+                        }
+                        return season.status == SeasonStatus.MatchFinish;
+                    }, () => $"{game.GetGameState()} {info.hitResult} foul {info.isFoul} outs {info.outCount} strikes {info.strikeCount} frame {Time.frameCount}");
+
+                    Assert.True(ended);
+                }
+                finally
+                {
+                    net.Disconnect(SERVER_TYPE.GSERVER);
+                    Match.Instance.Destroy();
+                    AppData.Destroy();
+                }
+            }
+        }
+
         // The login-less connection to a stand-in game server a match reports to, as the game
         // holds it by the time GamePlayScene loads.
         static void Connect(NetworkManager net, StandInServer stand)
