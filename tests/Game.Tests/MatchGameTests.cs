@@ -289,6 +289,56 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// The user's pitcher walks the batter on purpose (the pitcher screen's balls button): the
+        /// batter takes first base, the walk goes on his record, and the next batter comes up with
+        /// the count cleared and the outs as they were.
+        /// </summary>
+        [Fact]
+        public void AnIntentionalWalkPutsTheBatterOnFirstAndBringsUpTheNext()
+        {
+            AppNetwork app = Singleton<AppNetwork>.Inst;
+            NetworkManager net = Singleton<NetworkManager>.Inst;
+            using (StandInServer stand = new StandInServer(app.packetKey, null))
+            {
+                try
+                {
+                    Connect(net, stand);
+
+                    GameManager game = Load(net, PlayModuleType.Single, FieldType.Home, FieldType.Home, StateType.PlayerStatusView);
+                    GameInfo info = game.gameInfo;
+                    GamePlaySceneUI ui = EngineLoop.FindPath("MainUI/GamePlaySceneUI(Clone)", true).GetComponent<GamePlaySceneUI>();
+                    Player batter = game.attackTeam.curBatter;
+                    int pitches = 0;
+                    Run(net, 90000, () =>
+                    {
+                        StateType state = game.GetGameState();
+                        if (state == StateType.PlayerStatusView && Time.frameCount % 30 == 0)
+                            Input.Tap();
+                        if (state == StateType.PitchAndSteal && !info.isPitchStart && game.attackTeam.curBatter == batter)
+                        {
+                            ui.uiPitcherCtrl.button_Balls.OnActionClick();
+                            pitches++;
+                        }
+                        return game.attackTeam.curBatter != batter && state == StateType.PitchAndSteal;
+                    }, () => $"{game.GetGameState()} {info.hitResult} balls {info.ballCount} frame {Time.frameCount}");
+
+                    Assert.Equal(4, pitches);
+                    Assert.Same(batter, game.playerMgr.runnerMgr.GetRunner(E_PLAYER_POSITION.ePP_RUNNER_1B).m_Player);
+                    Assert.Equal(E_RUN_STATE.OnBase1B, batter.runState);
+                    Assert.Equal(1, batter.recorder.GetRecord(BatterRecord.Type.Balls));
+                    Assert.Equal(0, info.ballCount);
+                    Assert.Equal(2, info.outCount);
+                }
+                finally
+                {
+                    net.Disconnect(SERVER_TYPE.GSERVER);
+                    Match.Instance.Destroy();
+                    AppData.Destroy();
+                }
+            }
+        }
+
         // The login-less connection to a stand-in game server a match reports to, as the game
         // holds it by the time GamePlayScene loads.
         static void Connect(NetworkManager net, StandInServer stand)
