@@ -24,44 +24,31 @@ namespace Game.Tests
         [Fact]
         public void ASimulatedSeasonMatchPlaysThroughTheNinthToItsEnd()
         {
-            AppNetwork app = Singleton<AppNetwork>.Inst;
-            NetworkManager net = Singleton<NetworkManager>.Inst;
             var log = new ServerLog();
-            using (StandInServer stand = new StandInServer(app.packetKey, null) { log = log })
+            InMatch(net =>
             {
-                try
+                SeasonManager season = Singleton<SeasonManager>.Inst;
+                GameManager game = Load(net, PlayModuleType.SingleAI, FieldType.Away, FieldType.Away, StateType.PitchAndSteal);
+                GameInfo info = game.gameInfo;
+                Player pitcher = game.homeTeam.pitcher;
+                Assert.Equal(InningType.Top, info.inningType);
+                // swings land (a batted ball flies) and are fielded (a fielder holds it in play)
+                bool batted = false, fielded = false;
+                Run(net, 240000, () =>
                 {
-                    Connect(net, stand);
+                    batted |= game.ballMgr.ballType == BallType.HitBall;
+                    fielded |= batted && game.ballMgr.ballType == BallType.CatchBall && game.GetGameState() == StateType.Control;
+                    return season.status == SeasonStatus.MatchFinish;
+                }, () => $"{game.GetGameState()} {info.inning} {info.inningType} outs {info.outCount} {info.awayScore}:{info.homeScore} frame {Time.frameCount}");
 
-                    SeasonManager season = Singleton<SeasonManager>.Inst;
-                    GameManager game = Load(net, PlayModuleType.SingleAI, FieldType.Away, FieldType.Away, StateType.PitchAndSteal);
-                    GameInfo info = game.gameInfo;
-                    Player pitcher = game.homeTeam.pitcher;
-                    Assert.Equal(InningType.Top, info.inningType);
-                    // swings land (a batted ball flies) and are fielded (a fielder holds it in play)
-                    bool batted = false, fielded = false;
-                    Run(net, 240000, () =>
-                    {
-                        batted |= game.ballMgr.ballType == BallType.HitBall;
-                        fielded |= batted && game.ballMgr.ballType == BallType.CatchBall && game.GetGameState() == StateType.Control;
-                        return season.status == SeasonStatus.MatchFinish;
-                    }, () => $"{game.GetGameState()} {info.inning} {info.inningType} outs {info.outCount} {info.awayScore}:{info.homeScore} frame {Time.frameCount}");
-
-                    Assert.Equal(StateType.GameExit, game.GetGameState());
-                    Assert.Equal(9, info.inning);
-                    Assert.Equal(InningType.Bottom, info.inningType);
-                    Assert.Equal(3, info.outCount);
-                    Assert.True(info.awayScore >= 9 && info.homeScore < info.awayScore);
-                    Assert.True(pitcher.playerBase.pitchCount >= 1);
-                    Assert.True(batted && fielded);
-                }
-                finally
-                {
-                    net.Disconnect(SERVER_TYPE.GSERVER);
-                    Match.Instance.Destroy();
-                    AppData.Destroy();
-                }
-            }
+                Assert.Equal(StateType.GameExit, game.GetGameState());
+                Assert.Equal(9, info.inning);
+                Assert.Equal(InningType.Bottom, info.inningType);
+                Assert.Equal(3, info.outCount);
+                Assert.True(info.awayScore >= 9 && info.homeScore < info.awayScore);
+                Assert.True(pitcher.playerBase.pitchCount >= 1);
+                Assert.True(batted && fielded);
+            }, log);
             Assert.Contains("R_SEASON_INGAME_INNING_CHANGE", log.ToString());
         }
 
@@ -77,57 +64,44 @@ namespace Game.Tests
         [InlineData(FieldType.Away)]
         public void AMatchTheUserPlaysPitchesAndBatsThroughTheGameScreensButtons(FieldType mine)
         {
-            AppNetwork app = Singleton<AppNetwork>.Inst;
-            NetworkManager net = Singleton<NetworkManager>.Inst;
-            using (StandInServer stand = new StandInServer(app.packetKey, null))
+            InMatch(net =>
             {
-                try
+                SeasonManager season = Singleton<SeasonManager>.Inst;
+                GameManager game = Load(net, PlayModuleType.Single, mine, FieldType.Home, StateType.PlayerStatusView);
+                GameInfo info = game.gameInfo;
+                GamePlaySceneUI ui = EngineLoop.FindPath("MainUI/GamePlaySceneUI(Clone)", true).GetComponent<GamePlaySceneUI>();
+
+                int pressed = -1, pitches = 0, swings = 0;
+                Run(net, 150000, () =>
                 {
-                    Connect(net, stand);
-
-                    SeasonManager season = Singleton<SeasonManager>.Inst;
-                    GameManager game = Load(net, PlayModuleType.Single, mine, FieldType.Home, StateType.PlayerStatusView);
-                    GameInfo info = game.gameInfo;
-                    GamePlaySceneUI ui = EngineLoop.FindPath("MainUI/GamePlaySceneUI(Clone)", true).GetComponent<GamePlaySceneUI>();
-
-                    int pressed = -1, pitches = 0, swings = 0;
-                    Run(net, 150000, () =>
+                    StateType state = game.GetGameState();
+                    if (state == StateType.PlayerStatusView && Time.frameCount % 30 == 0)
+                        Input.Tap();
+                    MatchPitcherUI pitching = ui.uiPitcherCtrl;
+                    if (state == StateType.PitchAndSteal && game.defenseTeam.isMyTeam && !info.isPitchStart && pressed < 0)
                     {
-                        StateType state = game.GetGameState();
-                        if (state == StateType.PlayerStatusView && Time.frameCount % 30 == 0)
-                            Input.Tap();
-                        MatchPitcherUI pitching = ui.uiPitcherCtrl;
-                        if (state == StateType.PitchAndSteal && game.defenseTeam.isMyTeam && !info.isPitchStart && pressed < 0)
-                        {
-                            pitching.button_Pitch.OnActionPress();
-                            pressed = Time.frameCount;
-                        }
-                        if (pressed > 0 && Time.frameCount - pressed == 20)
-                        {
-                            pitching.button_Pitch.OnActionRelease();
-                            pressed = -1;
-                            pitches++;
-                        }
-                        if (state == StateType.Throw && game.attackTeam.isMyTeam && !info.isSwing && game.ballMgr.pitchRatio > 0.75f)
-                        {
-                            ui.uiBatterCtrl.button_Swing.OnActionPress();
-                            swings++;
-                        }
-                        return season.status == SeasonStatus.MatchFinish;
-                    }, () => $"{game.GetGameState()} {info.inning} {info.inningType} outs {info.outCount} {info.awayScore}:{info.homeScore} {info.hitResult} frame {Time.frameCount}");
+                        pitching.button_Pitch.OnActionPress();
+                        pressed = Time.frameCount;
+                    }
+                    if (pressed > 0 && Time.frameCount - pressed == 20)
+                    {
+                        pitching.button_Pitch.OnActionRelease();
+                        pressed = -1;
+                        pitches++;
+                    }
+                    if (state == StateType.Throw && game.attackTeam.isMyTeam && !info.isSwing && game.ballMgr.pitchRatio > 0.75f)
+                    {
+                        ui.uiBatterCtrl.button_Swing.OnActionPress();
+                        swings++;
+                    }
+                    return season.status == SeasonStatus.MatchFinish;
+                }, () => $"{game.GetGameState()} {info.inning} {info.inningType} outs {info.outCount} {info.awayScore}:{info.homeScore} {info.hitResult} frame {Time.frameCount}");
 
-                    Assert.Equal(StateType.GameExit, game.GetGameState());
-                    Assert.Equal(InningType.Top, info.inningType);
-                    Assert.Equal(3, info.outCount);
-                    Assert.True(mine == FieldType.Home ? pitches >= 1 : swings >= 1);
-                }
-                finally
-                {
-                    net.Disconnect(SERVER_TYPE.GSERVER);
-                    Match.Instance.Destroy();
-                    AppData.Destroy();
-                }
-            }
+                Assert.Equal(StateType.GameExit, game.GetGameState());
+                Assert.Equal(InningType.Top, info.inningType);
+                Assert.Equal(3, info.outCount);
+                Assert.True(mine == FieldType.Home ? pitches >= 1 : swings >= 1);
+            });
         }
 
         /// <summary>
@@ -139,47 +113,34 @@ namespace Game.Tests
         [Fact]
         public void TheBattingOnlyStyleSimulatesTheFieldingHalfAndHandsTheUserTheBattingHalf()
         {
-            AppNetwork app = Singleton<AppNetwork>.Inst;
-            NetworkManager net = Singleton<NetworkManager>.Inst;
-            using (StandInServer stand = new StandInServer(app.packetKey, null))
+            InMatch(net =>
             {
-                try
+                SeasonManager season = Singleton<SeasonManager>.Inst;
+                GameManager game = Load(net, PlayModuleType.SingleAI, FieldType.Home, FieldType.Away, StateType.PitchAndSteal, PlayStyle.Attack);
+                GameInfo info = game.gameInfo;
+                GamePlaySceneUI ui = EngineLoop.FindPath("MainUI/GamePlaySceneUI(Clone)", true).GetComponent<GamePlaySceneUI>();
+
+                int swings = 0;
+                Run(net, 240000, () =>
                 {
-                    Connect(net, stand);
-
-                    SeasonManager season = Singleton<SeasonManager>.Inst;
-                    GameManager game = Load(net, PlayModuleType.SingleAI, FieldType.Home, FieldType.Away, StateType.PitchAndSteal, PlayStyle.Attack);
-                    GameInfo info = game.gameInfo;
-                    GamePlaySceneUI ui = EngineLoop.FindPath("MainUI/GamePlaySceneUI(Clone)", true).GetComponent<GamePlaySceneUI>();
-
-                    int swings = 0;
-                    Run(net, 240000, () =>
+                    StateType state = game.GetGameState();
+                    if (state == StateType.PlayerStatusView && Time.frameCount % 30 == 0)
+                        Input.Tap();
+                    if (state == StateType.Throw && game.attackTeam.isMyTeam && !info.isSwing && game.ballMgr.pitchRatio > 0.3f
+                        && ui.uiBatterCtrl != null && ui.uiBatterCtrl.button_Swing.gameObject.activeInHierarchy)
                     {
-                        StateType state = game.GetGameState();
-                        if (state == StateType.PlayerStatusView && Time.frameCount % 30 == 0)
-                            Input.Tap();
-                        if (state == StateType.Throw && game.attackTeam.isMyTeam && !info.isSwing && game.ballMgr.pitchRatio > 0.3f
-                            && ui.uiBatterCtrl != null && ui.uiBatterCtrl.button_Swing.gameObject.activeInHierarchy)
-                        {
-                            ui.uiBatterCtrl.button_Swing.OnActionPress();
-                            swings++;
-                        }
-                        return season.status == SeasonStatus.MatchFinish;
-                    }, () => $"{game.curModuleType} {game.GetGameState()} {info.inning} {info.inningType} outs {info.outCount} {info.awayScore}:{info.homeScore} frame {Time.frameCount}");
+                        ui.uiBatterCtrl.button_Swing.OnActionPress();
+                        swings++;
+                    }
+                    return season.status == SeasonStatus.MatchFinish;
+                }, () => $"{game.curModuleType} {game.GetGameState()} {info.inning} {info.inningType} outs {info.outCount} {info.awayScore}:{info.homeScore} frame {Time.frameCount}");
 
-                    Assert.Equal(InningType.Bottom, info.inningType);
-                    Assert.Equal(3, info.outCount);
-                    Assert.True(swings >= 1);
-                    // the user's score board keeps the away side's entry apart from the home side's
-                    Assert.Equal(info.awayScore.ToString(), EngineLoop.FindPath("MainUI/GamePlaySceneUI(Clone)/ActionPlayUI(Clone)/ScoreBoardUI(Clone)/item_AwayTeam/label_Score", true).GetComponent<UILabel>().text);
-                }
-                finally
-                {
-                    net.Disconnect(SERVER_TYPE.GSERVER);
-                    Match.Instance.Destroy();
-                    AppData.Destroy();
-                }
-            }
+                Assert.Equal(InningType.Bottom, info.inningType);
+                Assert.Equal(3, info.outCount);
+                Assert.True(swings >= 1);
+                // the user's score board keeps the away side's entry apart from the home side's
+                Assert.Equal(info.awayScore.ToString(), EngineLoop.FindPath("MainUI/GamePlaySceneUI(Clone)/ActionPlayUI(Clone)/ScoreBoardUI(Clone)/item_AwayTeam/label_Score", true).GetComponent<UILabel>().text);
+            });
         }
 
         /// <summary>
@@ -190,50 +151,33 @@ namespace Game.Tests
         [Fact]
         public void AFoulIsAStrikeAndTheBatterStaysAtThePlateForTheNextPitch()
         {
-            AppNetwork app = Singleton<AppNetwork>.Inst;
-            NetworkManager net = Singleton<NetworkManager>.Inst;
-            using (StandInServer stand = new StandInServer(app.packetKey, null))
+            InMatch(net =>
             {
-                try
+                GameManager game = Load(net, PlayModuleType.Single, FieldType.Away, FieldType.Home, StateType.PlayerStatusView);
+                GameInfo info = game.gameInfo;
+                GamePlaySceneUI ui = EngineLoop.FindPath("MainUI/GamePlaySceneUI(Clone)", true).GetComponent<GamePlaySceneUI>();
+                ForceHit(game, -5f, -70f, 30f);
+                Player batter = null;
+                Run(net, 60000, () =>
                 {
-                    Connect(net, stand);
-
-                    GameManager game = Load(net, PlayModuleType.Single, FieldType.Away, FieldType.Home, StateType.PlayerStatusView);
-                    GameInfo info = game.gameInfo;
-                    GamePlaySceneUI ui = EngineLoop.FindPath("MainUI/GamePlaySceneUI(Clone)", true).GetComponent<GamePlaySceneUI>();
-                    game.gameForce.Start();
-                    game.gameForce.hitForce.isForceHit = true;
-                    game.gameForce.hitForce.LHValue = -5f;
-                    game.gameForce.hitForce.LRValue = -70f;
-                    game.gameForce.hitForce.hitForce = 30f;
-                    Player batter = null;
-                    Run(net, 60000, () =>
+                    StateType state = game.GetGameState();
+                    if (state == StateType.PlayerStatusView && Time.frameCount % 30 == 0)
+                        Input.Tap();
+                    if (state == StateType.Throw && !info.isSwing && game.ballMgr.pitchRatio > 0.75f)
                     {
-                        StateType state = game.GetGameState();
-                        if (state == StateType.PlayerStatusView && Time.frameCount % 30 == 0)
-                            Input.Tap();
-                        if (state == StateType.Throw && !info.isSwing && game.ballMgr.pitchRatio > 0.75f)
-                        {
-                            batter = game.attackTeam.curBatter;
-                            ui.uiBatterCtrl.button_Swing.OnActionPress();
-                        }
-                        return batter != null && state == StateType.PitchAndSteal;
-                    }, () => $"{game.GetGameState()} {info.hitResult} strikes {info.strikeCount} frame {Time.frameCount}");
+                        batter = game.attackTeam.curBatter;
+                        ui.uiBatterCtrl.button_Swing.OnActionPress();
+                    }
+                    return batter != null && state == StateType.PitchAndSteal;
+                }, () => $"{game.GetGameState()} {info.hitResult} strikes {info.strikeCount} frame {Time.frameCount}");
 
-                    Assert.Equal(1, info.strikeCount);
-                    Assert.Equal(2, info.outCount);
-                    Assert.Same(batter, game.attackTeam.curBatter);
-                    Assert.Equal(E_RUN_STATE.OnBatterBox, batter.runState);
-                    Assert.Equal(0, game.playerMgr.runnerMgr.runnerCount);
-                    Assert.False(batter.parameter.GetParameterBOOL(E_PARAMETER_ATTACKER.bSwing.ToString()));
-                }
-                finally
-                {
-                    net.Disconnect(SERVER_TYPE.GSERVER);
-                    Match.Instance.Destroy();
-                    AppData.Destroy();
-                }
-            }
+                Assert.Equal(1, info.strikeCount);
+                Assert.Equal(2, info.outCount);
+                Assert.Same(batter, game.attackTeam.curBatter);
+                Assert.Equal(E_RUN_STATE.OnBatterBox, batter.runState);
+                Assert.Equal(0, game.playerMgr.runnerMgr.runnerCount);
+                Assert.False(batter.parameter.GetParameterBOOL(E_PARAMETER_ATTACKER.bSwing.ToString()));
+            });
         }
 
         /// <summary>
@@ -243,50 +187,33 @@ namespace Game.Tests
         [Fact]
         public void AFoulPopUpCaughtOnTheFlyIsAnOut()
         {
-            AppNetwork app = Singleton<AppNetwork>.Inst;
-            NetworkManager net = Singleton<NetworkManager>.Inst;
-            using (StandInServer stand = new StandInServer(app.packetKey, null))
+            InMatch(net =>
             {
-                try
+                SeasonManager season = Singleton<SeasonManager>.Inst;
+                GameManager game = Load(net, PlayModuleType.Single, FieldType.Away, FieldType.Home, StateType.PlayerStatusView);
+                GameInfo info = game.gameInfo;
+                GamePlaySceneUI ui = EngineLoop.FindPath("MainUI/GamePlaySceneUI(Clone)", true).GetComponent<GamePlaySceneUI>();
+                ForceHit(game, 70f, -55f, 25f);
+                bool ended = false;
+                Run(net, 60000, () =>
                 {
-                    Connect(net, stand);
-
-                    SeasonManager season = Singleton<SeasonManager>.Inst;
-                    GameManager game = Load(net, PlayModuleType.Single, FieldType.Away, FieldType.Home, StateType.PlayerStatusView);
-                    GameInfo info = game.gameInfo;
-                    GamePlaySceneUI ui = EngineLoop.FindPath("MainUI/GamePlaySceneUI(Clone)", true).GetComponent<GamePlaySceneUI>();
-                    game.gameForce.Start();
-                    game.gameForce.hitForce.isForceHit = true;
-                    game.gameForce.hitForce.LHValue = 70f;
-                    game.gameForce.hitForce.LRValue = -55f;
-                    game.gameForce.hitForce.hitForce = 25f;
-                    bool ended = false;
-                    Run(net, 60000, () =>
+                    StateType state = game.GetGameState();
+                    if (state == StateType.PlayerStatusView && Time.frameCount % 30 == 0)
+                        Input.Tap();
+                    if (state == StateType.Throw && !info.isSwing && game.ballMgr.pitchRatio > 0.75f)
+                        ui.uiBatterCtrl.button_Swing.OnActionPress();
+                    if (state == StateType.TurnEnd && !ended)
                     {
-                        StateType state = game.GetGameState();
-                        if (state == StateType.PlayerStatusView && Time.frameCount % 30 == 0)
-                            Input.Tap();
-                        if (state == StateType.Throw && !info.isSwing && game.ballMgr.pitchRatio > 0.75f)
-                            ui.uiBatterCtrl.button_Swing.OnActionPress();
-                        if (state == StateType.TurnEnd && !ended)
-                        {
-                            ended = true;
-                            Assert.True(info.isFoul);
-                            Assert.Equal(HitResult.FlyOut, info.hitResult);
-                            Assert.Equal(3, info.outCount);
-                        }
-                        return season.status == SeasonStatus.MatchFinish;
-                    }, () => $"{game.GetGameState()} {info.hitResult} foul {info.isFoul} outs {info.outCount} strikes {info.strikeCount} frame {Time.frameCount}");
+                        ended = true;
+                        Assert.True(info.isFoul);
+                        Assert.Equal(HitResult.FlyOut, info.hitResult);
+                        Assert.Equal(3, info.outCount);
+                    }
+                    return season.status == SeasonStatus.MatchFinish;
+                }, () => $"{game.GetGameState()} {info.hitResult} foul {info.isFoul} outs {info.outCount} strikes {info.strikeCount} frame {Time.frameCount}");
 
-                    Assert.True(ended);
-                }
-                finally
-                {
-                    net.Disconnect(SERVER_TYPE.GSERVER);
-                    Match.Instance.Destroy();
-                    AppData.Destroy();
-                }
-            }
+                Assert.True(ended);
+            });
         }
 
         /// <summary>
@@ -297,38 +224,46 @@ namespace Game.Tests
         [Fact]
         public void AnIntentionalWalkPutsTheBatterOnFirstAndBringsUpTheNext()
         {
+            InMatch(net =>
+            {
+                GameManager game = Load(net, PlayModuleType.Single, FieldType.Home, FieldType.Home, StateType.PlayerStatusView);
+                GameInfo info = game.gameInfo;
+                GamePlaySceneUI ui = EngineLoop.FindPath("MainUI/GamePlaySceneUI(Clone)", true).GetComponent<GamePlaySceneUI>();
+                Player batter = game.attackTeam.curBatter;
+                int pitches = 0;
+                Run(net, 90000, () =>
+                {
+                    StateType state = game.GetGameState();
+                    if (state == StateType.PlayerStatusView && Time.frameCount % 30 == 0)
+                        Input.Tap();
+                    if (state == StateType.PitchAndSteal && !info.isPitchStart && game.attackTeam.curBatter == batter)
+                    {
+                        ui.uiPitcherCtrl.button_Balls.OnActionClick();
+                        pitches++;
+                    }
+                    return game.attackTeam.curBatter != batter && state == StateType.PitchAndSteal;
+                }, () => $"{game.GetGameState()} {info.hitResult} balls {info.ballCount} frame {Time.frameCount}");
+
+                Assert.Equal(4, pitches);
+                Assert.Same(batter, game.playerMgr.runnerMgr.GetRunner(E_PLAYER_POSITION.ePP_RUNNER_1B).m_Player);
+                Assert.Equal(E_RUN_STATE.OnBase1B, batter.runState);
+                Assert.Equal(1, batter.recorder.GetRecord(BatterRecord.Type.Balls));
+                Assert.Equal(0, info.ballCount);
+                Assert.Equal(2, info.outCount);
+            });
+        }
+
+        // A match against the stand-in game server the game is connected to, torn down after play.
+        static void InMatch(Action<NetworkManager> play, TextWriter log = null)
+        {
             AppNetwork app = Singleton<AppNetwork>.Inst;
             NetworkManager net = Singleton<NetworkManager>.Inst;
-            using (StandInServer stand = new StandInServer(app.packetKey, null))
+            using (StandInServer stand = new StandInServer(app.packetKey, null) { log = log ?? Console.Out })
             {
                 try
                 {
                     Connect(net, stand);
-
-                    GameManager game = Load(net, PlayModuleType.Single, FieldType.Home, FieldType.Home, StateType.PlayerStatusView);
-                    GameInfo info = game.gameInfo;
-                    GamePlaySceneUI ui = EngineLoop.FindPath("MainUI/GamePlaySceneUI(Clone)", true).GetComponent<GamePlaySceneUI>();
-                    Player batter = game.attackTeam.curBatter;
-                    int pitches = 0;
-                    Run(net, 90000, () =>
-                    {
-                        StateType state = game.GetGameState();
-                        if (state == StateType.PlayerStatusView && Time.frameCount % 30 == 0)
-                            Input.Tap();
-                        if (state == StateType.PitchAndSteal && !info.isPitchStart && game.attackTeam.curBatter == batter)
-                        {
-                            ui.uiPitcherCtrl.button_Balls.OnActionClick();
-                            pitches++;
-                        }
-                        return game.attackTeam.curBatter != batter && state == StateType.PitchAndSteal;
-                    }, () => $"{game.GetGameState()} {info.hitResult} balls {info.ballCount} frame {Time.frameCount}");
-
-                    Assert.Equal(4, pitches);
-                    Assert.Same(batter, game.playerMgr.runnerMgr.GetRunner(E_PLAYER_POSITION.ePP_RUNNER_1B).m_Player);
-                    Assert.Equal(E_RUN_STATE.OnBase1B, batter.runState);
-                    Assert.Equal(1, batter.recorder.GetRecord(BatterRecord.Type.Balls));
-                    Assert.Equal(0, info.ballCount);
-                    Assert.Equal(2, info.outCount);
+                    play(net);
                 }
                 finally
                 {
@@ -337,6 +272,17 @@ namespace Game.Tests
                     AppData.Destroy();
                 }
             }
+        }
+
+        // The game's own hit forcing: the next contact leaves the bat at these up-down and
+        // left-right angles and this force.
+        static void ForceHit(GameManager game, float upDown, float leftRight, float force)
+        {
+            game.gameForce.Start();
+            game.gameForce.hitForce.isForceHit = true;
+            game.gameForce.hitForce.LHValue = upDown;
+            game.gameForce.hitForce.LRValue = leftRight;
+            game.gameForce.hitForce.hitForce = force;
         }
 
         // The login-less connection to a stand-in game server a match reports to, as the game
