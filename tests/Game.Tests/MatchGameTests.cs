@@ -7,6 +7,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 using Match;
+using Card;
 using StandInServer = server::GameServer.StandInServer;
 using ServerKind = server::GameServer.ServerKind;
 
@@ -250,6 +251,25 @@ namespace Game.Tests
                 Assert.Equal(1, batter.recorder.GetRecord(BatterRecord.Type.Balls));
                 Assert.Equal(0, info.ballCount);
                 Assert.Equal(2, info.outCount);
+            });
+        }
+
+        /// <summary>
+        /// A player's small card shown again (the inning change's next batters are applied at each
+        /// change) keeps the one card-kind effect under its background, where each showing used
+        /// to add another and the match slowed as they piled up.
+        /// </summary>
+        [Fact]
+        public void ASmallCardShownAgainKeepsOneBackgroundEffect()
+        {
+            InMatch(net =>
+            {
+                GameManager game = Load(net, PlayModuleType.SingleAI, FieldType.Home, FieldType.Home, StateType.PitchAndSteal);
+                SmallCardItem card = UIUtil.GetPrefab<SmallCardItem>(new GameObject("cards"), AppResc.smallCardPrefab);
+                card.Apply(game.attackTeam.curBatter);
+                card.Apply(game.attackTeam.curBatter);
+
+                Assert.Single(card.GetComponentsInChildren<Unit.EffectPlayerCardBGUI>(true));
             });
         }
 
