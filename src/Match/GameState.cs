@@ -4,8 +4,8 @@ namespace Match
     /// The match's state machine. SetState asks for a state; the change is made on the next Update
     /// (at once with force): the play module and its UI leave the old state and enter the new one,
     /// and every Update runs the current state's update on both. A module change asked for meanwhile
-    /// (GameManager.ChangeModule without force) takes effect between the exit and the enter, the module's UI
-    /// following it (its Change enters the new state).
+    /// (GameManager.ChangeModule without force) takes effect between the exit and the enter, the
+    /// module's UI following it (its Change enters the new state).
     /// </summary>
     public class GameState
     {

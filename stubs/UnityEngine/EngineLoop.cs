@@ -967,12 +967,10 @@ namespace UnityEngine
         // array line lists.
         static GameObject Child(GameObject go, string name, PrefabView.Node sized)
         {
-            foreach (Transform c in go.transform.m_children)
+            GameObject made = Under(go, name);
+            if (made != go)
             {
-                if (c.gameObject.name == name)
-                {
-                    return c.gameObject;
-                }
+                return made;
             }
             GameObject child = (GameObject)PlaceholderChild(go, name, typeof(GameObject));
             if (sized != null)
