@@ -53,6 +53,5 @@ public static class Service
     {
         public const int APP_MARKET_GOOGLE = 1;
         public const int APP_MARKET_ONESTORE = 2;
-        public const int APP_MARKET_APPSTORE = 3;
     }
 }

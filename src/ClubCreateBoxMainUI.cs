@@ -286,7 +286,6 @@ public class ClubCreateBoxMainUI : UIBase, ClubCreateBoxUI.IState
 
 	private void RefreshJoinMenuList(int joinType)
 	{
-		// RequestOn is shown as ApproveOn, so both values highlight the same menu entry.
 		joinType = (joinType == (int)JoinType.Signup) ? (int)JoinType.Signup : joinType;
 		for (int i = 0; i < unit_JoinMenu.count; ++i)
 		{
@@ -327,7 +326,6 @@ public class ClubCreateBoxMainUI : UIBase, ClubCreateBoxUI.IState
 
 	private void RefreshAccessMenuList(int accessType)
 	{
-		// OnlyInvitation is shown as TeamNameOn, so both highlight the same entry.
 		accessType = (accessType == (int)AccessType.Private) ? (int)AccessType.Private : accessType;
 		for (int i = 0; i < unit_AccessMenu.count; ++i)
 		{

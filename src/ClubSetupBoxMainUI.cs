@@ -313,8 +313,7 @@ public class ClubSetupBoxMainUI : UIBase, ClubCreateBoxUI.IState
 
 	void RefreshJoinMenuList(int joinType)
 	{
-		// Reject is shown as Registration in this menu, so that entry is highlighted instead.
-		joinType = (joinType == (int)JoinType.Reject) ? (int)JoinType.Auto : joinType;
+		joinType = (joinType == (int)JoinType.Reject) ? (int)JoinType.Reject : joinType;
 		for ( int i=0; i<unit_JoinMenu.count; ++i )
 		{
 			ClubMenuListItemUI li = unit_JoinMenu.Get<ClubMenuListItemUI>(i);
@@ -363,7 +362,6 @@ public class ClubSetupBoxMainUI : UIBase, ClubCreateBoxUI.IState
 
 	void RefreshAccessMenuList(int accessType)
 	{
-		// Pass is shown as Public.
 		accessType = (accessType == (int)AccessType.Public) ? (int)AccessType.Public : accessType;
 		for (int i = 0; i < unit_AccessMenu.count; ++i )
 		{

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// A page control: the current page of minPage..maxPage shown as "page / max", with previous and
-/// next buttons (wired to OnClick_Prev / OnClick_Next) that move one page and report it.
+/// next buttons; OnClick_Next moves one page and reports it.
 /// </summary>
 public class CommonPageUI : UIBase
 {
@@ -48,6 +48,5 @@ public class CommonPageUI : UIBase
             onPage(page);
     }
 
-    public void OnClick_Prev() { Move(-1); }
     public void OnClick_Next() { Move(1); }
 }

@@ -148,7 +148,7 @@ public class ItemToolTipUI : UIBase
 	{
 		// itemEffectValue is read as an equipment id; if it has no entry, the default tooltip is
 		// used.
-		PlayerEquipData equip = EquipListTBL.GetData(data.itemEffectValue);
+		PlayerEquipData equip = EquipListTBL.GetData((EQUIP_ITEM_ID)data.itemEffectValue);
 		if (null == equip)
 		{
 			return GetDefaultItemToolTip(data, item);

@@ -65,7 +65,6 @@ public class LoginScene : MonoBehaviour, IScene
         // login and data.
         Net.GServer.OnLogin(false);
         Net.GServer.OnLoadDataCount(0);
-        Singleton<ClubManager>.Inst.Initialize();
         // The login steps start after a one-second delay, invoked by method name. Renaming
         // InitLoginStateMgr breaks the call silently.
         Invoke("InitLoginStateMgr", 1.0f);

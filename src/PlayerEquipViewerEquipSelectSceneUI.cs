@@ -81,13 +81,8 @@ public class PlayerEquipViewerEquipSelectSceneUI : UIBase
 
 	#region - Button events
 	public void OnClickPitcher()	{ if( null != onClickPos ) onClickPos( E_PLAYER_POSITION.ePP_P ); }
-	public void OnClickCatcher()	{ if( null != onClickPos ) onClickPos( E_PLAYER_POSITION.ePP_C ); }
-	public void OnClickFielder()	{ if( null != onClickPos ) onClickPos( E_PLAYER_POSITION.ePP_1B ); }
 	public void OnClickBatter()		{ if( null != onClickPos ) onClickPos( E_PLAYER_POSITION.ePP_BATTER ); }
 	public void OnClickReset()		{ if( null != onModelReset ) onModelReset(); }
-	public void OnClickHome()		{ if( null != onFieldType ) onFieldType( FieldType.Home ); }
-	public void OnClickAway()		{ if( null != onFieldType ) onFieldType( FieldType.Away ); }
-	public void OnPressRotation()	{ if( null != onClickRotation ) onClickRotation(); }
 	public void OnReleaseRotation()	{ if( null != onReleaseRotation ) onReleaseRotation(); }
 
 	private void OnClickPartsType( PlayerEquipParts type )	{ if( null != onPartsType ) onPartsType( type ); }

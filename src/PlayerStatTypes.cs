@@ -14,22 +14,6 @@ public enum BatterStatType
 }
 
 /// <summary>
-/// The pitch slots of a PlayerTBL row: eight, as PitchType.
-/// </summary>
-public enum PitcherPitchType
-{
-    Pitch1 = 0,
-    Pitch2,
-    Pitch3,
-    Pitch4,
-    Pitch5,
-    Pitch6,
-    Pitch7,
-    Pitch8,
-    Max,
-}
-
-/// <summary>
 /// The stats of one pitch, in column order after the pitch id.
 /// </summary>
 public enum PitcherStatType

@@ -11,13 +11,4 @@ public class SeasonAllStarTeamSelectUI : UIBase
     {
         SetActive(true);
     }
-
-    public void OnClickChangeTeam()
-    {
-        AppSound.PlayUISound(UIEffectSound.Ok);
-        if (null != onChangeTeam)
-        {
-            onChangeTeam();
-        }
-    }
 }

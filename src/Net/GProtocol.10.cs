@@ -1605,5 +1605,5 @@ namespace Net
             return new Result(btErrorCode);
         }
         #endregion
-}
+    }
 }

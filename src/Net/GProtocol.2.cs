@@ -1612,5 +1612,5 @@ namespace Net
             return OnRead_TEAMCARD_TRADE(reader, out suggestList, out tradeInfo);
         }
         #endregion
-}
+    }
 }

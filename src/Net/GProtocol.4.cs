@@ -1461,5 +1461,5 @@ namespace Net
 
             return new Result(result);
         }
-}
+    }
 }

@@ -1111,5 +1111,5 @@ namespace Net
             return new Result(result);
         }
         #endregion
-}
+    }
 }

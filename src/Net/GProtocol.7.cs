@@ -1130,5 +1130,5 @@ namespace Net
             }
             return new Result(result);
         }
-}
+    }
 }

@@ -814,5 +814,5 @@ namespace Net
 
 			return OnRecv_A_SEASON_REWARD( reader );
 		}
-}
+	}
 }

@@ -1229,5 +1229,5 @@ namespace Net
 
             return new Result((int)error);
         }
-}
+    }
 }

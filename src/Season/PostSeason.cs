@@ -93,7 +93,6 @@ public class PostSeasonSchedule
     public TEAM firstTeam { get; private set; }
     public TEAM secondTeam { get; private set; }
     public int firstTeamID { get { return firstTeam.teamID; } }
-    public int secondTeamID { get { return secondTeam.teamID; } }
     public MatchSchedule matchSchedule { get; private set; }
 
     public int winTeamID { get; private set; }
