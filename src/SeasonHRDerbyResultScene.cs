@@ -33,6 +33,9 @@ public class SeasonHRDerbyResultScene : SeasonSubScene
         sceneUI.InactiveHRDerbyResultUI();
         // The derby data is cleared only on exit, after the result page has finished reading it.
         seasonMgr.ClearHomerunDerby();
+
+        // Refreshed on leaving because the derby's end may have changed the user's money.
+        MainTopUI.RefreshMyMoney();
     }
 
     /// <summary>

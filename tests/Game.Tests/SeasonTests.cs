@@ -14,6 +14,8 @@ namespace Game.Tests
     public class SeasonTests
     {
         const string Root = "MainUI/SeasonSceneUI(Clone)/";
+        // the season's main screen, whose match button the user presses
+        const string Main = Root + "SeasonMainSceneUI(Clone)/SeasonMainInfoUI(Clone)";
         const string Cards = "MainUI/GameModeSceneUI(Clone)/goRoot_GameMode/GameModeSelectUI(Clone)/uiGameModeItemList";
 
         /// <summary>
@@ -54,7 +56,7 @@ namespace Game.Tests
             RunSeason("season", log =>
             {
                 SeasonScene scene = OpenSeason();
-                Send(Root + "SeasonCreateSceneUI(Clone)", "OnSelectLevel", 1);
+                Send(Root + "SeasonCreateSceneUI(Clone)/SeasonLevelSelectUI(Clone)/uiGrid/SeasonLevelSelectListItem_1", "OnSelectLevel");
                 Send(Root + "SeasonCreateSceneUI(Clone)", "OnCreate");
                 Send("MainUI/SeasonCreateConfirmBoxUI(Clone)", "OnClick1stBtn");
                 Run(() => scene.sceneMgr.currentObject is SeasonMainScene);
@@ -85,7 +87,7 @@ namespace Game.Tests
         // user's match result.
         static Match.GameResult PlayQuickMatch(SeasonScene scene, Action opened = null)
         {
-            Send(Root + "SeasonMainSceneUI(Clone)", "OnMatchStart");
+            Send(Main, "OnMatchStart");
             opened?.Invoke();
             Send("MainUI/SeasonMatchPlaySelectBoxUI(Clone)", "OnClickTeamAutoQuickTab");
             Send("MainUI/SeasonMatchPlaySelectBoxUI(Clone)", "OnClick1stBtn");
@@ -101,8 +103,10 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// A season under way (tests/data/season-end): its record tab lists the records under
-        /// their sort tags, and the progress box's ranking lists the league's two teams.
+        /// A season under way (tests/data/season-end): its main screen holds the round's match
+        /// (round 2, the user's Comets away at the Rockets, with their ranks), its record tab lists
+        /// the records under their sort tags, and the progress box's ranking lists the league's
+        /// two teams.
         /// </summary>
         [Fact]
         public void SeasonShowsItsRecordsAndStandings()
@@ -110,6 +114,13 @@ namespace Game.Tests
             RunSeason("season-end", log =>
             {
                 SeasonScene scene = OpenSeason();
+                Transform match = EngineLoop.FindPath(Main + "/SeasonStateInfoGroup/SeasonMatchWaitingStateGroup", false);
+                Assert.Equal(Manage.Utility.GetStringFormat(911021, 2), match.Find("label_RoundNumber").GetComponent<UILabel>().text);
+                // TeamGroupTBL's full names: 979303 Seoul Comets, 979314 Busan Rockets
+                Assert.Equal(Manage.Utility.GetString(979303), match.Find("AwayTeamInfo/TeamGroup/label_TeamName").GetComponent<UILabel>().text);
+                Assert.Equal(Manage.Utility.GetString(979314), match.Find("HomeTeamInfo/TeamGroup/label_TeamName").GetComponent<UILabel>().text);
+                Assert.Equal("1", match.Find("HomeTeamInfo/Label_Rank").GetComponent<UILabel>().text);
+
                 Send(Root + "SeasonMainSceneUI(Clone)/SeasonMainTabUI(Clone)", "OnClickSeasonRecordTab");
                 Transform pitchers = EngineLoop.FindPath(Root + "SeasonMainSceneUI(Clone)/SeasonMainRecordUI(Clone)/uiPitcherRecord", true);
                 Assert.Equal(Manage.Utility.GetString(900143), pitchers.Find("uiSortTag[0]").GetComponent<UILabel>().text);
@@ -142,11 +153,16 @@ namespace Game.Tests
                 PlayQuickMatch(scene);
                 Assert.Equal(SeasonSeries.PennantResult, seasonMgr.seriesType);
 
-                Send(Root + "SeasonMainSceneUI(Clone)", "OnMatchStart");
+                Send(Main, "OnMatchStart");
                 Run(() => scene.sceneMgr.currentObject is SeasonResultScene);
                 Transform rows = EngineLoop.FindPath(Root + "SeasonResultSceneUI(Clone)/SeasonResultPlayerAwardPageUI(Clone)/uiRankInfo/uiGrid", true);
                 Assert.NotEqual(0, rows.childCount);
                 Assert.Equal("1", rows.GetChild(0).Find("Label_Rank").GetComponent<UILabel>().text);
+                // the user's team played with the user's own cards, so its awards name them
+                seasonMgr.playerAwardMgr.GatherAwardPlayers(out var awards);
+                var ours = awards.FindAll(a => a.isValid && seasonMgr.IsUserTeam(a.teamID));
+                Assert.NotEmpty(ours);
+                Assert.All(ours, a => Assert.Equal(a.playerID, Manage.Utility.FindPlayerCard(a.uniqueID)?.playerID));
 
                 for (int page = 0; page < 12 && scene.sceneMgr.currentObject is SeasonResultScene result; ++page)
                 {
@@ -166,7 +182,8 @@ namespace Game.Tests
         /// The season at the home-run derby's round (tests/data/season-derby): the derby's rankers
         /// come from both teams' records, the quick derby simulates the other pairings and sends
         /// the user's round, and the server's counts (the user out in round 1 with 3 home runs)
-        /// end it with its rewards on the result page; its action leads back to the main screen.
+        /// end it with its rewards on the result page; its action leads back to the main screen,
+        /// whose top bar shows the points the derby's end gave.
         /// </summary>
         [Fact]
         public void QuickDerbyRunsToItsResultAndReward()
@@ -174,7 +191,7 @@ namespace Game.Tests
             RunSeason("season-derby", log =>
             {
                 SeasonScene scene = OpenSeason();
-                Send(Root + "SeasonMainSceneUI(Clone)", "OnMatchStart");
+                Send(Main, "OnMatchStart");
                 Run(() => EngineLoop.FindPath("MainUI/SeasonHRDerbyStartBoxUI(Clone)", false) != null);
                 Send("MainUI/SeasonHRDerbyStartBoxUI(Clone)/toggle_AutoMode", "OnClick");
                 Send("MainUI/SeasonHRDerbyStartBoxUI(Clone)", "OnAutoMode");
@@ -186,6 +203,11 @@ namespace Game.Tests
                 Assert.Equal(5100, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_POINT));
                 Send(Root + "SeasonHRDerbyResultSceneUI(Clone)", "OnAction");
                 Assert.IsType<SeasonMainScene>(scene.sceneMgr.currentObject);
+                // the top bar counts to the derby's points; the main screen holds round 3's match,
+                // the Rockets away with the home runs of their records (A_SEASON_RECORD_AI)
+                UILabel gold = EngineLoop.FindPath("MainUI/MainTopUI(Clone)/label_Gold", true).GetComponent<UILabel>();
+                Run(() => gold.text == 5100.ToString("#,0"));
+                Assert.Equal("28", EngineLoop.FindPath(Main + "/SeasonStateInfoGroup/SeasonMatchWaitingStateGroup/AwayTeamInfo/Label_HR", false).GetComponent<UILabel>().text);
             });
         }
 
@@ -235,7 +257,7 @@ namespace Game.Tests
             {
                 SeasonScene scene = OpenSeason();
                 SeasonManager seasonMgr = Singleton<SeasonManager>.Inst;
-                Send(Root + "SeasonMainSceneUI(Clone)", "OnMatchStart");
+                Send(Main, "OnMatchStart");
                 Send("MainUI/MessageBox(Clone)", "OnOk");
                 Run(() => EngineLoop.FindPath("MainUI/SeasonMatchOtherRecordBoxUI(Clone)", false) != null, 10000);
                 Assert.Equal(1, EngineLoop.FindPath("MainUI/SeasonMatchOtherRecordBoxUI(Clone)/grid", false).childCount);
