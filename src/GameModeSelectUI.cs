@@ -26,9 +26,10 @@ public class GameModeSelectUI : UIBase
 		// every BTN below MAX.
 		for (int i=0; i<(int)BTN.MAX; ++i)
 		{
-			// Under MLB the Homerun card is never initialized or filled.
+			// Under MLB the Homerun card is not offered: it is hidden, never initialized or filled.
 			if( Config.isMLB && BTN.Homerun == (BTN)i )
 			{
+				UIUtil.SetActive(uiGameModeItemList[i], false);
 				continue;
 			}
 

@@ -922,7 +922,8 @@ namespace Net
         }
 
         /// <summary>
-        /// The versus, homerun and turn versus summaries, in that order.
+        /// The versus, homerun and turn versus summaries, in that order, then the season's, which
+        /// the server sends only to a client that asked without one (isExistSeasonData 0).
         /// </summary>
         public static Result OnRecv_A_GAMEMODE_LOBBY_INFO(PacketRead reader, ref GameModeLobbyInfo info)
         {
@@ -948,6 +949,11 @@ namespace Net
                 info.turnVersusInfo.btTurnCount = reader.ReadByte();
                 info.turnVersusInfo.nActivePoint = reader.ReadInt32();
                 info.turnVersusInfo.isEvent = reader.ReadByte();
+
+                if (seasonMgr.lobbyInfo.isInitialzed == false)
+                {
+                    seasonMgr.lobbyInfo.SetLobbyInfo(reader.ReadByte(), reader.ReadByte(), reader.ReadByte(), reader.ReadByte(), reader.ReadByte(), reader.ReadByte(), reader.ReadByte());
+                }
             }
             return new Result(result);
         }

@@ -17,8 +17,9 @@ namespace Game.Tests
 
         /// <summary>
         /// The option screen's environment tab opens through its tab handler and keeps a picked
-        /// graphics quality in PlayerPrefs; the night push toggle of the common tab is kept and
-        /// sent to the server.
+        /// graphics quality and frame rate in PlayerPrefs: each row's toggles are one group, so
+        /// the one picked turns the row's others off (Medium picked while Low is on saves Medium);
+        /// the night push toggle of the common tab is kept and sent to the server.
         /// </summary>
         [Fact]
         public void EnvironmentTabAndPushOptionAreKept()
@@ -26,6 +27,7 @@ namespace Game.Tests
             AppNetwork app = Singleton<AppNetwork>.Inst;
             NetworkManager net = Singleton<NetworkManager>.Inst;
             GameSetting.GrapicQuality quality = GameSetting.gQuality;
+            int framerate = GameSetting.framerate;
             bool night = GameSetting.IsPushNight;
             var log = new ServerLog();
             using (StandInServer stand = new StandInServer(app.packetKey, null) { log = log })
@@ -50,17 +52,28 @@ namespace Game.Tests
                     EngineLoop.RunFrame();
                     Transform env = EngineLoop.FindPath(Root + "Environment(Clone)", true);
                     Assert.True(env.gameObject.activeSelf);
-                    env.Find("Toggle_Graphic[2]").GetComponent<UIToggle>().value = true;
-                    env.SendMessage("OnGraphicQuality");
+                    foreach (string picked in new[] { "Toggle_Graphic[2]", "Toggle_Graphic[1]" })
+                    {
+                        env.Find(picked).SendMessage("OnClick");
+                        env.SendMessage("OnGraphicQuality");
+                    }
+                    foreach (string picked in new[] { "Toggle_Frame[2]", "Toggle_Frame[0]" })
+                    {
+                        env.Find(picked).SendMessage("OnClick");
+                        env.SendMessage("OnFrame");
+                    }
 
-                    Assert.Equal(GameSetting.GrapicQuality.Low, GameSetting.gQuality);
-                    Assert.Equal((int)GameSetting.GrapicQuality.Low, PlayerPrefs.GetInt("GrapicQuility"));
+                    Assert.False(env.Find("Toggle_Graphic[2]").GetComponent<UIToggle>().value);
+                    Assert.Equal(GameSetting.GrapicQuality.Middle, GameSetting.gQuality);
+                    Assert.Equal((int)GameSetting.GrapicQuality.Middle, PlayerPrefs.GetInt("GrapicQuility"));
+                    Assert.Equal(60, PlayerPrefs.GetInt("FrameRate"));
                     Assert.Equal(!night ? 1 : 0, PlayerPrefs.GetInt("PushNight"));
                     Assert.Equal(!night, GameSetting.IsPushNight);
                 }
                 finally
                 {
                     GameSetting.UpdateSetting(SettingType.GrapicQuility, (int)quality);
+                    GameSetting.UpdateSetting(SettingType.FrameRate, framerate);
                     GameSetting.UpdateSetting(SettingType.PushNight, night);
                     net.Disconnect(SERVER_TYPE.GSERVER);
                     AppData.Destroy();

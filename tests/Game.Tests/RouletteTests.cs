@@ -14,8 +14,9 @@ namespace Game.Tests
         const string Gamble = "MainUI/BackgroundUI(Clone)/RouletteSceneUI(Clone)/uiGamble";
 
         /// <summary>
-        /// The gold wheel's free spin: the spin is asked of the server, the wheel turns to the slot
-        /// the reply names and the result list shows that slot's item; the free spin is used up.
+        /// The gold wheel's free spin, from the main menu's roulette button (shown: GameCommonTBL's
+        /// ROULETTE_ON_OFF is 1): the spin is asked of the server, the wheel turns to the slot the
+        /// reply names and the result list shows that slot's item; the free spin is used up.
         /// </summary>
         [Fact]
         public void FreeSpinShowsTheSlotWon()
@@ -23,6 +24,10 @@ namespace Game.Tests
             AppNetwork app = Singleton<AppNetwork>.Inst;
             NetworkManager net = Singleton<NetworkManager>.Inst;
             var log = new ServerLog();
+            // what the login's CDN step leaves: the app config
+            var config = typeof(LoginStateCDNCheck).GetProperty("appConfig");
+            object loaded = config.GetValue(null);
+            config.SetValue(null, new Garlania.Service.Patch.AppConfigJson());
             using (StandInServer stand = new StandInServer(app.packetKey, FriendTests.DataDir("roulette")) { log = log })
             {
                 try
@@ -35,7 +40,10 @@ namespace Game.Tests
                     net.ConnectToServerEx(r => connected = r.bResult, SERVER_TYPE.GSERVER);
                     FriendTests.Run(net, () => connected != null);
 
-                    SceneManager.LoadScene("RouletteScene");
+                    SceneManager.LoadScene("MainMenuScene");
+                    FriendTests.Run(net, () => EngineLoop.FindPath("MainUI/MainMenuSceneUI(Clone)", false) != null);
+                    Assert.True(EngineLoop.FindPath("MainUI/MainMenuSceneUI(Clone)/button_Roulette", true).gameObject.activeInHierarchy);
+                    EngineLoop.FindPath("MainUI/MainMenuSceneUI(Clone)", true).SendMessage("OnRoulette");
                     FriendTests.Run(net, () => EngineLoop.FindPath("MainUI/BackgroundUI(Clone)/RouletteSceneUI(Clone)/uiSelect/uiGrid/prefabItem", false) != null);
                     EngineLoop.FindPath("MainUI/BackgroundUI(Clone)/RouletteSceneUI(Clone)/uiSelect/uiGrid/prefabItem", true).SendMessage("OnClickRouletteItem");
                     EngineLoop.RunFrame();
@@ -55,6 +63,7 @@ namespace Game.Tests
                     PacketChecker.UnlockAll();
                     Singleton<RouletteManager>.Inst.Cleanup();
                     AppData.Destroy();
+                    config.SetValue(null, loaded);
                 }
             }
         }

@@ -18,7 +18,9 @@ namespace Game.Tests
 
         /// <summary>
         /// The game-mode screen names its cards and shows the lobby reply's values in its rows
-        /// (the turn match's three turns left).
+        /// (the turn match's three turns left); the season card those of the season under way,
+        /// from the reply's season part, which a game asking without season data gets. Under MLB
+        /// (the default project) the list holds its five cards and the home-run card is not offered.
         /// </summary>
         [Fact]
         public void GameModeCardsShowTheirNamesAndTheLobbyValues()
@@ -27,12 +29,16 @@ namespace Game.Tests
             GameSetting.Language = GameSetting.LANGUAGE.ENG;
             try
             {
-                RunSeason("season", log =>
+                RunSeason("season-end", log =>
                 {
                     SceneManager.LoadScene("GameModeScene");
                     Run(() => EngineLoop.FindPath(Cards + "[0]", true)?.GetComponent<GameModeItemUI>().onClickAction != null);
                     Assert.Equal("Season", EngineLoop.FindPath(Cards + "[0]/label_Title", true).GetComponent<UILabel>().text);
                     Assert.Equal("Turns : 3", EngineLoop.FindPath(Cards + "[1]/label_DescTitle[0]", true).GetComponent<UILabel>().text);
+                    Assert.Equal("Level : Amateur", EngineLoop.FindPath(Cards + "[0]/label_DescTitle[0]", true).GetComponent<UILabel>().text);
+                    Assert.Equal("Record : 1W 0L", EngineLoop.FindPath(Cards + "[0]/label_DescTitle[1]", true).GetComponent<UILabel>().text);
+                    Assert.False(EngineLoop.FindPath(Cards + "[4]", true).gameObject.activeSelf);
+                    Assert.Null(EngineLoop.FindPath(Cards + "[5]", true));
                 });
             }
             finally

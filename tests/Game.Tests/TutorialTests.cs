@@ -72,12 +72,13 @@ namespace Game.Tests
         [Fact]
         public void RosterTutorialRunsFromTheOptionTabToItsEnd()
         {
-            // a user with a full roster (the match's data), whose tutorial 2 is completed
+            // a new team's user (tests/data/tutorial: the roster the stand-in gives after team
+            // creation, tutorial 2's completion), here logged in with the match's game info
             string dataDir = Path.Combine(Path.GetTempPath(), "tutorial-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dataDir);
-            foreach (string file in Directory.GetFiles(FriendTests.DataDir("match"), "E_LOAD_*"))
+            foreach (string file in Directory.GetFiles(FriendTests.DataDir("tutorial")))
                 File.Copy(file, Path.Combine(dataDir, Path.GetFileName(file)));
-            File.WriteAllLines(Path.Combine(dataDir, "A_TUTORIAL_COMPLETE"), new[] { "byte 0", "byte 2" });
+            File.Copy(Path.Combine(FriendTests.DataDir("match"), "E_LOAD_GAMEINFO"), Path.Combine(dataDir, "E_LOAD_GAMEINFO"));
             AppNetwork app = Singleton<AppNetwork>.Inst;
             NetworkManager net = Singleton<NetworkManager>.Inst;
             TutorialManager tutorial = Singleton<TutorialManager>.Inst;
