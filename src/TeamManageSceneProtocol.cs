@@ -1306,7 +1306,7 @@ public class TeamManageSceneProtocol : IProtocol
                         if (roster == null)
                             continue;
                         
-                        // pBases[2] is the consumed card; it is looked up in the pitcher or batter
+                        // pBases[2] is the enchanted card; it is looked up in the pitcher or batter
                         // lineup of each roster, and rosters that do not hold it in their lineup
                         // are skipped.
                         PlayerBase playerBase = (pBases[2].isPitcher) ? roster.GetLineupPitcher(pBases[2].uniqueID) : roster.GetLineupBatter(pBases[2].uniqueID);

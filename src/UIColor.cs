@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// A colour of the UI, given as 0-255 components (or 0-1 floats), usable wherever an engine Color
-/// is, and written as NGUI's colour code ("[rrggbb]") for coloured text.
+/// is, and written in hex ("rrggbb") for the colour codes ("[rrggbb]") of coloured text.
 /// </summary>
 public class UIColor
 {
@@ -37,16 +37,16 @@ public class UIColor
         return Mathf.Clamp(Mathf.RoundToInt(v * 255f), 0, 255);
     }
 
-    /// "[rrggbb]"
+    /// "rrggbb", which callers put in NGUI's brackets
     public override string ToString()
     {
-        return string.Format("[{0:x2}{1:x2}{2:x2}]", Byte(color.r), Byte(color.g), Byte(color.b));
+        return string.Format("{0:x2}{1:x2}{2:x2}", Byte(color.r), Byte(color.g), Byte(color.b));
     }
 
     /// text in this colour: "[rrggbb]text[-]"
     public string ToString(string text)
     {
-        return string.Format("{0}{1}[-]", ToString(), text);
+        return string.Format("[{0}]{1}[-]", ToString(), text);
     }
 
     public string ToString(int value)

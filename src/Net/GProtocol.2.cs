@@ -1378,9 +1378,9 @@ namespace Net
                     pBases[0] = pCard.Clone();
                     pCard.playerEnchant = enchant;
                     pCard.playerEnchantPoint = enchantPoint;
-                    pBases[1] = pCard;
+                    pBases[2] = pCard;
                 }
-                pBases[2] = cardMgr.RemoveCard(srcUID);
+                pBases[1] = cardMgr.RemoveCard(srcUID);
 
                 userBase.InitPrevExchange();
                 userBase.Point_Change(gold);

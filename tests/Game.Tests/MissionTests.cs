@@ -127,6 +127,34 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// An achievement pressed opens its detail with a row a level (five); the detail's reward
+        /// claims that achievement's next level alone, and the reward box shows with the cash
+        /// the reply gives.
+        /// </summary>
+        [Fact]
+        public void AchievementDetailClaimsItsNextLevel()
+        {
+            using (var run = new SceneRun("achievement"))
+            {
+                const string ui = "MainUI/MissionSceneUI(Clone)/AchievementUI(Clone)";
+                run.Load(SceneType.MissionScene, (int)MissionSubScene.Type.Achievement);
+                run.Wait(ui);
+                run.Until(() => run.log.ToString().Contains("-> A_ACHIEVEMENT_INFO") && Singleton<AchievementManager>.Inst.RewardableCount == 1);
+
+                run.Send(ui + "/Grid[2]/prefab", "OnClick");
+                Transform detail = run.Wait(ui + "/detailInfo");
+                Assert.Equal("Lv.5", run.Label(detail.Find("detailItem[4]"), "label_level"));
+                Assert.Equal("/5", run.Label(detail, "label_detailCountMax"));
+
+                run.Send(ui + "/detailInfo", "OnReward");
+                run.Until(() => Singleton<AchievementManager>.Inst.GetAchievementData(3001).nClearLevel == 2);
+                Assert.Contains("R_ACHIEVEMENT_REWARD (1004), 6 bytes: 01B90B000001", run.log.ToString());
+                Assert.EndsWith(" x 2", run.Label(run.Wait("MainUI/MessageItemBoxEx(Clone)"), "label_ItemName"));
+                Assert.Equal(50, Singleton<UserBase>.Inst.GetMoney(E_GAME_MONEY.eGM_CASH));
+            }
+        }
+
+        /// <summary>
         /// A collection whose two cards the user holds waits for its reward; its detail box's
         /// reward sends R_COLLECTION_REWARD and the set stands complete.
         /// </summary>

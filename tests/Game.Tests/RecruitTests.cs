@@ -53,7 +53,8 @@ namespace Game.Tests
         /// <summary>
         /// The market lists its players; buying the one on sale sends R_AUCTION_BUY with the card
         /// and price and refreshes its price list, which is emptied and filled again; the user's
-        /// own card, put up for sale at the average price, leaves the cards held.
+        /// own card, put up for sale at the average price shown in its colours, leaves the cards
+        /// held.
         /// </summary>
         [Fact]
         public void AuctionBuyAndSale()
@@ -73,6 +74,8 @@ namespace Game.Tests
                 Frames(net, () => 5 == Singleton<AuctionManager>.Inst.registCountMax);
                 Send(Scene + "PlayerRecruitAuctionSceneUI(Clone)/uiRegist/uiPlayerInfo", "OnClickRegist");
                 Frames(net, () => Shown("MainUI/AuctionRegistBoxUI(Clone)"));
+                // The price in two colours, the unit's digit apart (NGUI colour codes).
+                Assert.Equal("[8c5933]1,00[ff8c1a]0", Find("MainUI/AuctionRegistBoxUI(Clone)/uiUserPrice/label_Price").GetComponent<UILabel>().text);
                 Send("MainUI/AuctionRegistBoxUI(Clone)", "OnClickRegist");
                 Send("MainUI/PlayerRecruitCommonPopupUI(Clone)", "OnClick1stBtn");
                 Frames(net, () => cardMgr.FindCard(1) == null);

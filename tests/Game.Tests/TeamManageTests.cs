@@ -17,6 +17,9 @@ namespace Game.Tests
     public class TeamManageTests
     {
         const string Root = "MainUI/TeamManageSceneUI(Clone)/";
+        // The lobby's tiles, one a sub-scene: [0] roster A, [1] roster B, [2] upgrade, [3] trade,
+        // [4] inventory, [5] equipment.
+        const string Tiles = "TeamManageLobbySceneUI(Clone)/goRoot_TeamManageLobby/TeamManageLobbySelectUI(Clone)/uiTeamManageLobbyItemList";
         static string DataDir { get { return Path.Combine(AppContext.BaseDirectory, "../../../../data/manage"); } }
         static CardManager cardMgr { get { return Singleton<CardManager>.Inst; } }
 
@@ -31,7 +34,7 @@ namespace Game.Tests
             var log = new ServerLog();
             Run(log, net =>
             {
-                Send("TeamManageLobbySceneUI(Clone)/goRoot_TeamManageLobby/TeamManageLobbySelectUI(Clone)/uiTeamManageLobbyItemList[0]", "OnPlayerTrade");
+                Send(Tiles + "[3]", "OnPlayerTrade");
                 Send("PlayerTradeSceneUI(Clone)/targetLst", "AutoSelect_Three");
                 Assert.Equal("1", Label("PlayerTradeSceneUI(Clone)/info/label_SuggestCnt"));
                 Assert.Equal("50 - 69", Label("PlayerTradeSceneUI(Clone)/info/label_OverallCnt"));
@@ -61,12 +64,36 @@ namespace Game.Tests
         {
             Run(new ServerLog(), net =>
             {
-                Send("TeamManageLobbySceneUI(Clone)/goRoot_TeamManageLobby/TeamManageLobbySelectUI(Clone)/uiTeamManageLobbyItemList[0]", "OnEquipManage");
+                Send(Tiles + "[5]", "OnEquipManage");
                 PlayerEquipmentSceneUI equipUI = EngineLoop.FindPath(Root + "PlayerEquipmentSceneUI(Clone)", false).GetComponent<PlayerEquipmentSceneUI>();
                 Assert.True(equipUI.uiPlayerSelect.gameObject.activeInHierarchy);
                 Assert.Equal(4, equipUI.uiPlayerSelect.uiPlayerList.playerInfoItems.Count);
                 Assert.NotNull(equipUI.uiPlayerSelect.uiPlayerList.GetComponent<GameObjectPool>());
             });
+        }
+
+        /// <summary>
+        /// Two batters of roster A picked on the roster screen trade positions: the request names
+        /// the lineup with the DH, and the reply puts each in the other's slot and position there.
+        /// </summary>
+        [Fact]
+        public void PositionSwapTradesTheBattersPlaces()
+        {
+            var log = new ServerLog();
+            Run(log, net =>
+            {
+                Send(Tiles + "[0]", "OnRosterA");
+                Send("TeamManageRosterSceneUI(Clone)", "OnClickBatter");
+                Send("TeamManageRosterSceneUI(Clone)/uiLineupGroup", "OnClickCard", 1);
+                Send("TeamManageRosterSceneUI(Clone)/uiLineupGroup", "OnClickCard", 2);
+                Send("TeamManageRosterSceneUI(Clone)/uiLineupGroup", "OnClickPositionChange");
+                Wait(net, () => log.ToString().Contains("-> A_TEAMCARD_SWAPLINEUP_POSITION"));
+            });
+            Assert.Contains("R_TEAMCARD_SWAPLINEUP_POSITION (1412), 18 bytes: 010100000081969800020000008296980001", log.ToString());
+            Assert.Equal(PlayerPosition.FB, cardMgr.FindCard(1).batterPosition);
+            Assert.Equal(1, cardMgr.FindCard(1).batterIndex);
+            Assert.Equal(PlayerPosition.C, cardMgr.FindCard(2).batterPosition);
+            Assert.Equal(0, cardMgr.FindCard(2).batterIndex);
         }
 
         /// <summary>
@@ -91,7 +118,9 @@ namespace Game.Tests
 
         /// <summary>
         /// The enchant reply raises the target to its new enchant (its stats then read that
-        /// enchant's stat-up row), takes the material card away and sets the gold left.
+        /// enchant's stat-up row), takes the material card away and sets the gold left; it hands
+        /// the result screen the card before, the material and the card after, in the order
+        /// EffectPlayerEnchant.Open takes them.
         /// </summary>
         [Fact]
         public void EnchantReplyRaisesTheTargetAndUsesUpTheMaterial()
@@ -115,7 +144,8 @@ namespace Game.Tests
             Assert.True(result.isOK);
             Assert.True(success);
             Assert.Equal(1, cards[0].playerEnchant);
-            Assert.Same(target, cards[1]);
+            Assert.Equal(27, cards[1].uniqueID);
+            Assert.Same(target, cards[2]);
             Assert.Equal(2, target.playerEnchant);
             Assert.Equal(contact + 1, target.GetStat(PlayerAddStat.B_LContact, target.playerStatus.overallFlag));
             Assert.Null(cardMgr.FindCard(27));
@@ -205,9 +235,13 @@ namespace Game.Tests
             }
         }
 
-        static void Send(string path, string method)
+        static void Send(string path, string method, object arg = null)
         {
-            EngineLoop.FindPath(Root + path, false).gameObject.SendMessage(method);
+            GameObject go = EngineLoop.FindPath(Root + path, false).gameObject;
+            if (arg == null)
+                go.SendMessage(method);
+            else
+                go.SendMessage(method, arg);
             EngineLoop.RunFrame();
         }
 
