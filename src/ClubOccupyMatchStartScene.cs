@@ -6,11 +6,13 @@ using UnityEngine;
 
 /// <summary>
 /// Match-start sub-scene; it only shows the start UI, and back handling is left to the default.
+/// Like the simulation and result, it stays off the back stack: entered again, it plays the match
+/// again.
 /// </summary>
 public class ClubOccupyMatchStartScene : ClubSubScene
 {
 	public ClubOccupyMatchStartScene(ClubScene root)
-		: base(root, Type.OccupyMatchStart)
+		: base(root, Type.OccupyMatchStart, false, false)
 	{
 	}
 

@@ -230,6 +230,8 @@ public class ClubSceneProtocol : IProtocol
         Result result = GProtocol.OnRecv_A_CLUB_CREATE(reader);
         if (result.isOK)
         {
+            // The founding's cost: the reply gives the gold left.
+            MainTopUI.RefreshMyMoney();
             MainTopUI.RefreshClubInfo();
             ClubCreateBoxUI.Change(ClubCreateBoxUI.State.Result);
         }
@@ -256,7 +258,9 @@ public class ClubSceneProtocol : IProtocol
 
     public void OnSend_N_CLUB_JOIN_SEND(int clubKey, string userDesc, byte overall)
     {
-        GProtocol.OnSend_N_CLUB_JOIN_SEND(clubKey, userDesc, overall);
+        // A notice has no reply: the enter box closes once it is sent.
+        if (GProtocol.OnSend_N_CLUB_JOIN_SEND(clubKey, userDesc, overall).isOK)
+            ClubEnterBoxUI.Close();
     }
 
     public void OnSend_R_CLUB_JOIN_SEND_CANCEL(int clubKey) { GProtocol.OnSend_R_CLUB_JOIN_SEND_CANCEL(clubKey); }
@@ -550,8 +554,10 @@ public class ClubSceneProtocol : IProtocol
             OnError(result);
             return;
         }
-        // The open shop popup lists the goods again (it registered its Apply for this refresh).
+        // The open shop popup lists the goods again (it registered its Apply for this refresh),
+        // and so does the buff box's shop tab.
         RefreshUI.Action(RefreshType.Club_ShopRefresh);
+        RefreshBuffBox();
     }
 
     // Buffs ////////////////////////////////////////////////////
@@ -562,7 +568,14 @@ public class ClubSceneProtocol : IProtocol
         GProtocol.OnSend_R_CLUB_BUFF_CHANGE_CONFIRM(memAuth, slotIdx, buffID, useCount);
     }
 
-    public void OnSend_R_CLUB_BUFF_SHOP_INFO() { GProtocol.OnSend_R_CLUB_BUFF_SHOP_INFO(); }
+    /// <summary>
+    /// The buff box's shop tab lists the club shop's goods, asked for with the buffs on sale.
+    /// </summary>
+    public void OnSend_R_CLUB_BUFF_SHOP_INFO()
+    {
+        OnSend_R_SHOP_CLUB_LIST(GoodsCategory.Club);
+        GProtocol.OnSend_R_CLUB_BUFF_SHOP_INFO();
+    }
 
     public void OnSend_R_CLUB_BUFF_SHOP_BUY(GoodsData goods, ClubMemberLevel memberAuthLevel)
     {
@@ -576,8 +589,17 @@ public class ClubSceneProtocol : IProtocol
             OnError(result);
             return;
         }
-        ClubBuffBoxUI.Refresh();
+        RefreshBuffBox();
         ClubInterface.RefreshMainScene();
+    }
+
+    /// <summary>
+    /// A reply refreshes the buff box only where the user has it open; it never opens it.
+    /// </summary>
+    static void RefreshBuffBox()
+    {
+        if (MainUI.IsActiveUI(UI.ClubBuffBoxUI))
+            ClubBuffBoxUI.Refresh();
     }
 
     // Occupation ///////////////////////////////////////////////

@@ -41,9 +41,9 @@ namespace Game.Tests
 
         /// <summary>
         /// Joining as a user does, from a club of the search list through the enter box: the join
-        /// notice carries the club and the greeting, and only the server's E_CLUB_JOIN_FINISH
-        /// (pushed after it, tests/data/club/N_CLUB_JOIN_SEND.push) makes the user a member, who
-        /// then joins the club server.
+        /// notice carries the club and the greeting, the box closes once it is sent, and only the
+        /// server's E_CLUB_JOIN_FINISH (pushed after it, tests/data/club/N_CLUB_JOIN_SEND.push)
+        /// makes the user a member, who then joins the club server.
         /// </summary>
         [Fact]
         public void JoinFromTheSearchListMakesAMemberOnTheServersWord()
@@ -59,6 +59,7 @@ namespace Game.Tests
                 Assert.False(Singleton<ClubManager>.Inst.isJoin);
 
                 box.OnOK();
+                Assert.False(box.gameObject.activeSelf);
                 Frames(net, () => log.ToString().Contains("Club: <- R_CLUB_USERJOIN"));
                 // Club 77, then "Hi" (UInt16 4, then UTF-16), then the lineup's overall.
                 Assert.Matches("<- N_CLUB_JOIN_SEND .*: 4D000000040048006900", log.ToString());
@@ -70,8 +71,8 @@ namespace Game.Tests
         /// <summary>
         /// A club founded as a user founds it (tests/data/club-create): the create box refuses an
         /// empty name; with a name, a description, an emblem and a background picked, the confirm
-        /// box's OK sends R_CLUB_CREATE with them and the user's nation, and closing the result
-        /// opens the new club's main view.
+        /// box's OK sends R_CLUB_CREATE with them and the user's nation, the top bar shows the gold
+        /// the reply leaves, and closing the result opens the new club's main view.
         /// </summary>
         [Fact]
         public void FoundedClubOpensItsMainView()
@@ -81,6 +82,8 @@ namespace Game.Tests
                 LoginAs(net);
                 SceneManager.LoadScene("ClubScene");
                 Frames(net, () => log.ToString().Contains("-> A_CLUB_SEARCH"));
+                UILabel gold = EngineLoop.FindPath("MainUI/MainTopUI(Clone)/label_Gold", true).GetComponent<UILabel>();
+                Frames(net, () => gold.text == "5,000");
                 EngineLoop.FindPath("MainUI/ClubSceneUI(Clone)/ClubSearchSceneUI(Clone)/CreateUI(Clone)", false).GetComponent<ClubMenuButtonUI>().OnAction();
                 const string box = "MainUI/ClubCreateBoxUI(Clone)";
                 ClubCreateBoxUI create = EngineLoop.FindPath(box, false).GetComponent<ClubCreateBoxUI>();
@@ -100,6 +103,7 @@ namespace Game.Tests
                 EngineLoop.RunFrame();
                 MessageBoxUI.main.OnOk();
                 Frames(net, () => log.ToString().Contains("-> A_CLUB_CREATE"));
+                Frames(net, () => gold.text == "4,000");
                 // "Owls", "Hello", the emblem (icon 1, colour 1, background 1), join and access
                 // types, the lineup's overall, then the user's nation (3).
                 Assert.Matches("<- R_CLUB_CREATE .*: 08004F0077006C0073000A00480065006C006C006F00010001010000.{8}03", log.ToString());
@@ -113,8 +117,8 @@ namespace Game.Tests
         /// <summary>
         /// A member (tests/data/club-member: the login's load packets put the user in club 77)
         /// opens ClubScene on its main view: the game joins the club server, the four replies
-        /// (club, members, community, buffs) show the view with the club and its online member,
-        /// and loading again refreshes the shown lists in place.
+        /// (club, members, community, buffs) show the view with the club and its online member, the
+        /// buff box left closed, and loading again refreshes the shown lists in place.
         /// </summary>
         [Fact]
         public void MemberOpensTheMainViewWithItsMembers()
@@ -128,6 +132,7 @@ namespace Game.Tests
                 Assert.Equal("Bears", EngineLoop.FindPath(main + "/MyInfoUI(Clone)/uiInfoList/menu_ClubCard/clubCardUI/unit_ClubBase/label_ClubName", false).GetComponent<UILabel>().text);
                 string online = main + "/MyInfoUI(Clone)/uiInfoList/menu_Online/unit_ScrollView/uiGrid";
                 Assert.Equal(1, EngineLoop.FindPath(online, false).childCount);
+                Assert.False(MainUI.IsActiveUI(UI.ClubBuffBoxUI));
 
                 ClubInterface.OnConnectComplete();
                 Frames(net, () => System.Text.RegularExpressions.Regex.Matches(log.ToString(), "-> A_CLUB_MEMBER_LIST").Count == 2);
@@ -159,8 +164,10 @@ namespace Game.Tests
         /// The war as a member fights it (tests/data/club-member): the field lists the other club's
         /// user, whose pick and the enter button send R_CLUB_OCCUPY_MATCH_START with him and his
         /// club; the reply's teams pass the match start to the simulated match, which reports its
-        /// turns and asks for the match's end; the result shows the simulated score and the user's
-        /// outcome by it (the user is home), and the gold the end gives.
+        /// turns and asks for the match's end; the result shows the simulated score, the user's
+        /// outcome by it (the user is home) with the points won, and the gold the end gives; its
+        /// next goes back to the field, whose back leads to the occupation screen, the match not
+        /// played again.
         /// </summary>
         [Fact]
         public void FieldMatchIsSimulatedToItsResult()
@@ -184,17 +191,24 @@ namespace Game.Tests
                 Match.GameResult result = Singleton<ClubManager>.Inst.occupyMgr.matchDataMgr.gameResult;
                 string view = club + "ClubOccupyMatchResultSceneUI(Clone)/uiView/root_object/prefab_object(Clone)";
                 Assert.Equal(result.homeScore.ToString(), EngineLoop.FindPath(view + "/label_homeScore", true).GetComponent<UILabel>().text);
-                string outcome = result.homeScore > result.awayScore ? "970689" : result.homeScore < result.awayScore ? "970688" : "970690";
-                Assert.StartsWith(outcome, EngineLoop.FindPath(view + "#8/label_GetPoint", true).GetComponent<UILabel>().text);
+                int outcome = result.homeScore > result.awayScore ? 970689 : result.homeScore < result.awayScore ? 970688 : 970690;
+                string point = EngineLoop.FindPath(view + "#8/label_GetPoint", true).GetComponent<UILabel>().text;
+                Assert.StartsWith(Manage.Utility.GetString(outcome) + " 100", point);
                 Frames(net, () => EngineLoop.FindPath("MainUI/MainTopUI(Clone)/label_Gold", true).GetComponent<UILabel>().text == "1,100");
+
+                EngineLoop.FindPath(club + "ClubOccupyMatchResultSceneUI(Clone)/uiView", true).SendMessage("OnClickNext");
+                Frames(net, () => EngineLoop.FindPath(club + "ClubOccupyFieldSceneUI(Clone)", false) != null);
+                EngineLoop.FindPath("MainUI/MainBottomUI(Clone)", true).SendMessage("OnLeftClick");
+                Frames(net, () => EngineLoop.FindPath(club + "ClubOccupyMainSceneUI(Clone)", false) != null);
+                Assert.Single(System.Text.RegularExpressions.Regex.Matches(log.ToString(), "<- N_CLUB_OCCUPY_MATCH_TURNEND"));
             });
         }
 
         /// <summary>
-        /// A buff bought as a member does it: the club shop's goods loaded, the buff box's shop tab,
-        /// a goods row's buy and the shop box's first sale slot send R_CLUB_BUFF_SHOP_BUY with the
-        /// goods (5001) and the member's rank; the reply's buff joins the list the box shows and
-        /// its club points stand.
+        /// A buff bought as a member does it: the buff box's shop tab lists the club shop's goods
+        /// (R_SHOP_CLUB_LIST), a goods row's buy and the shop box's first sale slot send
+        /// R_CLUB_BUFF_SHOP_BUY with the goods (5001) and the member's rank; the reply's buff joins
+        /// the list the box shows and its club points stand.
         /// </summary>
         [Fact]
         public void BuffBoughtInTheBuffShopJoinsTheClubsBuffs()
@@ -204,11 +218,10 @@ namespace Game.Tests
                 const string box = "MainUI/ClubBuffBoxUI(Clone)";
                 EnterAsMember(net);
                 Singleton<GoodsManager>.Inst.Initialize();
-                ClubInterface.OnShopList(GoodsCategory.Club);
-                Frames(net, () => log.ToString().Contains("-> A_SHOP_CLUB_LIST"));
                 EngineLoop.FindPath("MainUI/ClubSceneUI(Clone)/ClubMainSceneUI(Clone)/MyInfoUI(Clone)/uiBuffInfo", true).SendMessage("OnOpenBuffBox");
                 EngineLoop.FindPath(box + "/tapList[1]", true).SendMessage("OnClick");
-                Frames(net, () => log.ToString().Contains("-> A_CLUB_BUFF_SHOP_INFO"));
+                // The goods' rows, which alone show their buy button.
+                Frames(net, () => log.ToString().Contains("-> A_CLUB_BUFF_SHOP_INFO") && EngineLoop.FindPath(box + "/grid/prefab/button_Buy", false) != null);
                 EngineLoop.FindPath(box + "/grid/prefab", true).SendMessage("OnClickBuy");
                 EngineLoop.FindPath("MainUI/ClubBuffShopBoxUI(Clone)/uiSlotItem[0]", true).SendMessage("OnClickItem");
                 EngineLoop.FindPath("MainUI/ClubBuffShopBoxUI(Clone)", true).SendMessage("OnClickBuy");
@@ -326,6 +339,8 @@ namespace Game.Tests
                     EngineLoop.RunFrame();
                     Singleton<ClubManager>.Inst.Initialize();
                     PacketChecker.UnlockAll();
+                    // The requests left unanswered keep the waiting overlay, which takes a back.
+                    WaitingUI.Break();
                     AppData.Destroy();
                 }
             }
