@@ -29,7 +29,6 @@ public static class AppMaster
         Singleton<SeasonManager>.Inst.Initialize();
         Singleton<AuctionManager>.Inst.Initialize();
         Singleton<ScoutManager>.Inst.Initialize();
-        Singleton<VersusManager>.Inst.Initialize();
         Singleton<TurnVersusManager>.Inst.Initialize();
         Singleton<HomerunManager>.Inst.Initialize();
         Singleton<GoodsManager>.Inst.Initialize();

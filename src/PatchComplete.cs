@@ -25,6 +25,9 @@ public class PatchComplete : LoginState
         }
         // The club's buff slots are sized from ClubLevelUpTBL, loaded just now.
         Singleton<ClubManager>.Inst.Initialize();
+        // Versus.Utility reads VersusDefineTBL (the ticket count the lobby shows) once, as the versus
+        // manager is set up: after the tables are loaded.
+        Singleton<VersusManager>.Inst.Initialize();
 
         if (!Config.isPatchMode)
         {

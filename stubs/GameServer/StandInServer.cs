@@ -5,7 +5,8 @@
 // file named after the reply (or after the reply and the request's leading bytes). A file named
 // after a request with ".push" lists the messages to send on that connection after the request's
 // reply, as the real servers send them on their own (after a request whose body starts with given
-// bytes only, or some time later, as the file says).
+// bytes only, some time later, or after a later request, as the file says); a message's values can
+// copy bytes of what the client sent on the connection.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -97,14 +98,16 @@ namespace GameServer
                     ushort protocol;
                     int ticket;
                     byte[] body;
+                    Session session = new Session();
                     while (PacketFrame.Read(stream, packetKey, out protocol, out ticket, out body))
                     {
                         string name = Enum.GetName(codes, (int)protocol);
                         Log("{0}: <- {1} ({2}), {3} bytes: {4}", kind, name ?? "unknown", protocol, body.Length, Convert.ToHexString(body));
                         if (name != null)
                         {
+                            session.sent[name] = body;
                             Answer(kind, codes, name, body, stream);
-                            Push(kind, codes, name, body, stream);
+                            Push(kind, codes, name, body, stream, session);
                         }
                     }
                 }
@@ -184,18 +187,37 @@ namespace GameServer
         /// as the log shows them: "N_MATCH_STATUS.1C.push"). A line "NAME.SUFFIX" sends NAME with the
         /// values of the file "NAME.SUFFIX", so one message can go out with different values; a line
         /// "wait MS" waits that many milliseconds first, as a message that comes later (from another
-        /// player) does.
+        /// player) does. A line "on REQUEST" or "on REQUEST.HEX" keeps the lines after it for the
+        /// connection's next such request, which they answer in place of its own push file, as a
+        /// server answers a player's next message from what came before; the latest kept answer goes
+        /// first.
         /// </summary>
-        void Push(ServerKind kind, Type codes, string request, byte[] body, NetworkStream stream)
+        void Push(ServerKind kind, Type codes, string request, byte[] body, NetworkStream stream, Session session)
         {
-            string path = PushPath(request, body);
-            if (path == null)
-                return;
-            foreach (string raw in File.ReadAllLines(path))
+            string hex = Convert.ToHexString(body);
+            int kept = session.kept.FindLastIndex(k => Keyed(k.Key, request, hex));
+            if (kept >= 0)
             {
-                string line = raw.Trim();
-                if (line.Length == 0 || line.StartsWith("#"))
-                    continue;
+                List<string> lines = session.kept[kept].Value;
+                session.kept.RemoveAt(kept);
+                Push(kind, codes, lines, stream, session);
+                return;
+            }
+            string path = PushPath(request, body);
+            if (path != null)
+                Push(kind, codes, File.ReadAllLines(path).Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")).ToList(), stream, session);
+        }
+
+        void Push(ServerKind kind, Type codes, List<string> lines, NetworkStream stream, Session session)
+        {
+            for (int i = 0; i < lines.Count; i++)
+            {
+                string line = lines[i];
+                if (line.StartsWith("on "))
+                {
+                    session.kept.Add(new KeyValuePair<string, List<string>>(line.Substring(3).Trim(), lines.GetRange(i + 1, lines.Count - i - 1)));
+                    return;
+                }
                 if (line.StartsWith("wait "))
                 {
                     Thread.Sleep(int.Parse(line.Substring(5), CultureInfo.InvariantCulture));
@@ -204,11 +226,19 @@ namespace GameServer
                 string message = line.Split('.')[0];
                 if (!Enum.IsDefined(codes, message))
                 {
-                    Log("{0}: {1}: no message {2} on this server", kind, path, message);
+                    Log("{0}: no message {1} on this server", kind, message);
                     continue;
                 }
-                Send(kind, codes, message, FromFile(line) ?? Zeros(1), stream);
+                Send(kind, codes, message, FromFile(line, session) ?? Zeros(1), stream);
             }
+        }
+
+        /// <summary>"REQUEST" or "REQUEST.HEX" names the request, and the leading bytes of its body.</summary>
+        static bool Keyed(string key, string request, string hex)
+        {
+            int dot = key.IndexOf('.');
+            string name = dot < 0 ? key : key.Substring(0, dot);
+            return name == request && (dot < 0 || hex.StartsWith(key.Substring(dot + 1), StringComparison.OrdinalIgnoreCase));
         }
 
         string PushPath(string request, byte[] body)
@@ -323,8 +353,11 @@ namespace GameServer
         /// <summary>
         /// The reply's values from the data folder, one a line as "type value" (byte 0, int 12,
         /// string Tigers ...; '#' starts a comment line), followed by zeros. Null without a file.
+        /// "bytes REQUEST OFFSET COUNT" copies COUNT bytes from OFFSET of the body that the
+        /// connection's last REQUEST carried (zeros where it carried none), as a server builds a
+        /// message from what the players sent.
         /// </summary>
-        byte[] FromFile(string name)
+        byte[] FromFile(string name, Session session = null)
         {
             string path = FilePath(name);
             if (path == null)
@@ -357,11 +390,23 @@ namespace GameServer
                     case "string": WriteText(bw, value, Encoding.Unicode); break;
                     case "stringA": WriteText(bw, value, Encoding.UTF8); break;
                     case "port": bw.Write((ushort)(value == "versus" ? versusPort : value == "club" ? clubPort : gamePort)); break;
+                    case "bytes": bw.Write(Copied(session, value.Split(' '))); break;
                     default: throw new InvalidDataException(string.Format("{0}:{1}: unknown type '{2}'", path, lineNo, type));
                 }
             }
             bw.Write(new byte[ZeroPadding]);
             return ms.ToArray();
+        }
+
+        static byte[] Copied(Session session, string[] from)
+        {
+            byte[] body = null;
+            session?.sent.TryGetValue(from[0], out body);
+            int offset = int.Parse(from[1], CultureInfo.InvariantCulture);
+            byte[] bytes = new byte[int.Parse(from[2], CultureInfo.InvariantCulture)];
+            if (body != null && offset < body.Length)
+                Array.Copy(body, offset, bytes, 0, Math.Min(bytes.Length, body.Length - offset));
+            return bytes;
         }
 
         /// <summary>Strings as the client writes them: UInt16 byte count, then the bytes.</summary>
@@ -376,6 +421,14 @@ namespace GameServer
         {
             int size = br.ReadUInt16();
             return Encoding.Unicode.GetString(br.ReadBytes(size));
+        }
+
+        /// <summary>What the stand-in keeps of one connection: each request's last body, and the
+        /// answers kept for later requests ("on").</summary>
+        class Session
+        {
+            public readonly Dictionary<string, byte[]> sent = new Dictionary<string, byte[]>();
+            public readonly List<KeyValuePair<string, List<string>>> kept = new List<KeyValuePair<string, List<string>>>();
         }
 
         void Log(string format, params object[] args)

@@ -202,8 +202,8 @@ namespace UnityEngine
         LeftControl = 306,
     }
 
-    // No keyboard or touch here; the mouse's left button is pressed only by Tap (the player's
-    // `tap`), for the one frame after it.
+    // No keyboard here; Tap (the player's `tap`) touches the screen for the one frame after it: one
+    // touch, and the mouse's left button as a touch presses it.
     public static class Input
     {
         static int s_tapFrame = -1;
@@ -211,7 +211,7 @@ namespace UnityEngine
         public static void Tap() { s_tapFrame = Time.frameCount + 1; }
 
         public static Vector3 mousePosition { get { return Vector3.zero; } }
-        public static int touchCount { get { return 0; } }
+        public static int touchCount { get { return Time.frameCount == s_tapFrame ? 1 : 0; } }
         public static bool GetKeyDown(KeyCode key) { return false; }
         public static bool GetKeyUp(KeyCode key) { return false; }
         public static bool GetMouseButton(int button) { return button == 0 && Time.frameCount == s_tapFrame; }

@@ -3,6 +3,7 @@ extern alias server;
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -62,13 +63,18 @@ namespace Game.Tests
 
         /// <summary>
         /// A friend invited to a friendship match accepts and, on the match screen, readies; the
-        /// host's start joins the match on the stand-in's versus server, whose messages take it
-        /// from its intro to its end, and the friendship result shows the result it is sent.
+        /// host's start joins the match on the stand-in's versus server. The friend watches, so the
+        /// user's game leads the match and plays his side too: the user's pitcher faces the friend's
+        /// first batter, the half inning changes on the server's word, and the user bats through the
+        /// batter screen's swing button. He touches the screen as he plays, so his game keeps his
+        /// side (it hands it to the AI only after GameCommonTBL's PVPForcedConversion seconds
+        /// untouched); the server ends the match and the friendship result shows what it is sent.
         /// </summary>
         [Fact]
         public void FriendshipMatchPlaysToItsResult()
         {
             const string View = "MainUI/uiPrefab/FriendShipMatchResultSceneUI(Clone)/FriendShipMatchResultViewUI(Clone)";
+            const string Swing = "MainUI/GamePlaySceneUI(Clone)/BatterUI(Clone)/ControlButtonUI(Clone)/button_Objects[0]";
             VersusTests.RunVersus(null, log =>
             {
                 SceneManager.LoadScene("FriendScene");
@@ -76,13 +82,32 @@ namespace Game.Tests
                 VersusTests.Send("MainUI/FriendSceneUI(Clone)/FriendListSceneUI(Clone)/Grid/prefab", "OnMatch");
                 VersusTests.Run(() => Singleton<VersusManager>.Inst.vsFriendly.setInfo.IsReady == 1);
                 VersusTests.Send("MainUI/uiPrefab/FriendShipMatchMainUI(Clone)/VersusMatchFriendBottom", "OnMatchStart");
-                VersusTests.Run(() => EngineLoop.FindPath(View, false) != null, 60000);
+                int swings = 0;
+                VersusTests.Run(() =>
+                {
+                    if (Time.frameCount % 60 == 0)
+                        Input.Tap();
+                    Match.GameManager game = Match.Instance.gameMgr;
+                    if (game?.gameInfo != null && game.GetGameState() == Match.StateType.Throw && game.attackTeam.isControl
+                        && !game.gameInfo.isSwing && game.ballMgr.pitchRatio > 0.75f && EngineLoop.FindPath(Swing, false) != null)
+                    {
+                        Assert.Equal(Match.PlayModuleType.Network, game.curModuleType);
+                        VersusTests.Send(Swing, "OnActionPress");
+                        swings++;
+                    }
+                    return EngineLoop.FindPath(View, false) != null;
+                }, 180000);
 
-                Assert.Contains("Game: <- N_EXERCISE_START", log.ToString());
-                Assert.Contains("Versus: <- R_USER_JOIN", log.ToString());
+                string server = log.ToString();
+                Assert.Contains("Game: <- N_EXERCISE_START", server);
+                Assert.Contains("Versus: <- R_USER_JOIN", server);
+                Assert.Equal(2, Regex.Matches(server, "-> E_MATCH_BATTER_ADMISSION").Count);
+                Assert.True(swings > 0);
+                Assert.Contains("<- N_MATCH_SWING", server.Substring(server.IndexOf("-> E_MATCH_INNING_CHANGE")));
+                Assert.DoesNotContain("N_PLAYER_STATUS (10003), 1 bytes: 06", server);
                 Transform board = EngineLoop.FindPath(View + "/root_object/prefab_object(Clone)", true);
-                Assert.Equal("1", board.Find("label_awayScore").GetComponent<UILabel>().text);
-                Assert.Equal("3", board.Find("label_homeScore").GetComponent<UILabel>().text);
+                Assert.Equal("0", board.Find("label_awayScore").GetComponent<UILabel>().text);
+                Assert.Equal("0", board.Find("label_homeScore").GetComponent<UILabel>().text);
             }, folder: "friend");
         }
 

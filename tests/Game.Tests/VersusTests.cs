@@ -3,6 +3,7 @@ extern alias server;
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -18,11 +19,15 @@ namespace Game.Tests
         const string TurnMain = "MainUI/TurnVersusSceneUI(Clone)/TurnVersusMain(Clone)";
 
         /// <summary>
-        /// The versus lobby's start joins (tests/data/versus: five tickets): the game server finds
-        /// a match on the stand-in's versus server, the game joins it there with both teams, sends
-        /// its buff items after the countdown and, the match ready, loads GamePlayScene. The match
-        /// server's messages take the watched match from its intro to its end; back in VersusScene
-        /// the game leaves the match and the result it is sent shows, with its record box.
+        /// The versus lobby shows the tickets held (tests/data/versus: five) against the most it
+        /// refills, and its start joins: the game server finds a match on the stand-in's versus
+        /// server, the game joins it there with both teams, sends its buff items after the
+        /// countdown and, the match ready, loads GamePlayScene. The user's
+        /// game leads the match (the other team has no game on it): between the intro and the end
+        /// the match server admits each batter, the game's engine plays his at-bat (its pitch goes
+        /// to the server and comes back as the pitch to throw) and reports each phase done; the run
+        /// counts from the server's score, and the half inning changes on its word. Back in
+        /// VersusScene the game leaves the match and the result it is sent shows, with its record box.
         /// </summary>
         [Fact]
         public void VersusJoinPlaysTheMatchToItsResult()
@@ -31,6 +36,8 @@ namespace Game.Tests
             {
                 OpenMode(log, 2, "OnVersusSimul", "A_VERSUS_INFO");
                 Assert.Equal(5, Singleton<VersusManager>.Inst.vsDescInfo.ticketCount);
+                // the tickets held against the most VersusDefineTBL refills
+                Assert.Equal("[d7ff00]5[-]/5", UnityEngine.Object.FindObjectOfType<VersusTopbarBoxUI>().transform.Find("label_TicketCount").GetComponent<UILabel>().text);
                 Send(Lobby, "OnClickInGameStart");
                 Run(() => UnityEngine.Object.FindObjectOfType<GamePlayScene>() != null, 30000);
                 Assert.Contains("Versus: <- R_USER_JOIN", log.ToString());
@@ -39,12 +46,23 @@ namespace Game.Tests
                 Assert.Equal(Match.GameMode.Versus, GameData.matchMode);
                 Assert.Equal("Tigers", Singleton<VersusManager>.Inst.matchDataMgr.teamMgr.homeTeam.teamName);
 
+                Run(() => log.ToString().Contains("-> E_MATCH_INNING_CHANGE"), 300000);
+                Match.GameInfo game = Match.Instance.gameMgr.gameInfo;
+                Assert.True(game.mainClient);
+                Assert.Equal(1, game.gameScore.awayScore);
+                Assert.Equal(1, game.gameScore.awayInningScore.GetScore(1));
                 const string View = "MainUI/uiPrefab/VersusMatchResultSceneUI(Clone)/VersusMatchResultViewUI(Clone)";
-                Run(() => EngineLoop.FindPath(View, false) != null, 60000);
-                Assert.Contains("Versus: <- N_MATCH_STATUS (10005), 1 bytes: 1C", log.ToString());
+                Run(() => EngineLoop.FindPath(View, false) != null, 120000);
+                string server = log.ToString();
+                // five batters, each at-bat ended by the game's own report of its last pitch
+                Assert.Equal(5, Regex.Matches(server, "-> E_MATCH_BATTER_ADMISSION").Count);
+                Assert.Equal(5, Regex.Matches(server, "<- N_MATCH_THROWEND \\(10027\\), 1 bytes: 0[345]|<- N_MATCH_HIT ").Count);
+                Assert.Equal(Regex.Matches(server, "<- N_MATCH_PREPARE2THROW_BATTER_COMPLETE").Count, Regex.Matches(server, "-> E_MATCH_THROW").Count);
+                Assert.Contains("<- N_MATCH_STATUS (10005), 1 bytes: 19", server);
+                Assert.Contains("Versus: <- N_MATCH_STATUS (10005), 1 bytes: 1C", server);
                 Transform board = EngineLoop.FindPath(View + "/root_object/prefab_object(Clone)", true);
-                Assert.Equal("3", board.Find("label_awayScore").GetComponent<UILabel>().text);
-                Assert.Equal("1", board.Find("label_homeScore").GetComponent<UILabel>().text);
+                Assert.Equal("1", board.Find("label_awayScore").GetComponent<UILabel>().text);
+                Assert.Equal("0", board.Find("label_homeScore").GetComponent<UILabel>().text);
                 Send(View, "OnClickGameRecord");
                 UILabel[] records = UnityEngine.Object.FindObjectOfType<VersusMatchRecordBoxUI>().GetComponentsInChildren<UILabel>(true);
                 Assert.Contains(records, l => l.text == "H. Lim");
@@ -90,8 +108,9 @@ namespace Game.Tests
         /// <summary>
         /// The listed match no. 3 is at its last turn (the ninth inning's top, the Tigers ahead
         /// 1-0): the user plays it on from the list and bats, a tap to each batter; the half inning
-        /// over, the match ends, the inning end goes out with its end flag and the match result
-        /// shows the score and the reply's grade points.
+        /// over, the match ends, the inning end goes out with its end flag, the reply's grade points,
+        /// their sum and the reward show over the field, and the match result shows the score and
+        /// the grade points.
         /// </summary>
         [Fact]
         public void TurnVersusLastTurnEndsInTheMatchResult()
@@ -102,14 +121,24 @@ namespace Game.Tests
                 Send(TurnMain, "OnToggle_Match");
                 Send(TurnMain + "/uiScrollView_List/uiGrid/0_247_TurnVersusMatchItemUI_0", "OnClick_Play");
                 int frame = 0;
+                string added = null, sum = null;
                 Run(() =>
                 {
                     if (++frame % 60 == 0)
                         UnityEngine.Input.Tap();
+                    GameTurnVersusResultUI reward = UnityEngine.Object.FindObjectOfType<GameTurnVersusResultUI>();
+                    if (reward != null && reward.gameObject.activeInHierarchy)
+                    {
+                        added = reward.transform.Find("item_AddPoint/label_Value").GetComponent<UILabel>().text;
+                        sum = reward.transform.Find("item_SumPoint/label_Value").GetComponent<UILabel>().text;
+                    }
                     return UnityEngine.Object.FindObjectOfType<TurnVersusResultUI>() != null;
                 }, 300000);
                 Assert.Contains("R_TURNVERSUS_MATCH_PLAY (1453), 6 bytes: 000103000000", log.ToString());
                 Assert.Contains("R_TURNVERSUS_MATCH_INNING_END (1451), 17 bytes: 0300000001", log.ToString());
+                // the reply's reward over the field, each slot with its own value
+                Assert.Equal("+30", added);
+                Assert.Equal("150", sum);
                 UILabel[] labels = UnityEngine.Object.FindObjectOfType<TurnVersusMatchResultViewUI>().GetComponentsInChildren<UILabel>(true);
                 Assert.Contains(labels, l => l.name == "label_homeScore" && l.text == "1");
                 Assert.Contains(labels, l => l.name == "label_addPoint" && l.text == "+30");
