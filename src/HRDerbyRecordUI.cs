@@ -78,7 +78,7 @@ public class HRDerbyRecordUI : UIBase, IGameStateUI
 
 		#region Card
 		/// <summary>
-		/// Makes a new card instance on every call; the previous card is not removed here.
+		/// Makes the card under root at the first call and applies the same card after.
 		/// </summary>
 		CardUI SetCard(GameObject root, Player player)
 		{

@@ -67,8 +67,7 @@ public class LineupViewCardItemUI : UIBase
 	}
 
 	/// <summary>
-	/// A card instance is fetched under goCardRoot on every Apply, and uiCard always points at the
-	/// latest one.
+	/// The card under goCardRoot (made at the first Apply) is fetched on every Apply.
 	/// </summary>
 	private void SetCard (PlayerBase player, bool bSeason, bool bClickable)
 	{

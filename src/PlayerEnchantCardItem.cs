@@ -47,8 +47,8 @@ public class PlayerEnchantCardItem : UIBase
     {
         if (player != null)
         {
-            // A new card instance is created on every Apply with a player; a null player leaves
-            // the slot unchanged.
+            // The card is made under goCardRoot at the first Apply with a player and reused after;
+            // a null player leaves the slot unchanged.
             uiSmallCard = UIUtil.GetPrefab<CardUI>(goCardRoot, prefab_SmallCard);
 
             uiSmallCard.Apply(player);

@@ -51,7 +51,7 @@ public class SeasonMatchResultMVPBoxUI : UIBase
 	{
 		if (null != pBase)
 		{
-			// The card is instantiated again on every Apply, into root_Card.
+			// The card is made in root_Card at the first Apply and reused after.
 			frontCard = UIUtil.GetPrefab<FrontCardItem>(root_Card, Resources.Load<GameObject>("PlayerCard/FrontCard"), false);
 			frontCard.Apply(pBase);
 

@@ -226,17 +226,17 @@ public static class UIUtil
 
     //------------------------------------------------------------------ prefab instances
     /// <summary>
-    /// The T under root: the one already there unless forceInstantiate, else a new instance of
-    /// prefab put under root.
+    /// The T under root: the one made there before (also while it or root is inactive), else a
+    /// new instance of prefab put under root; forceInstantiate makes a new one all the same.
     /// </summary>
-    public static T GetPrefab<T>(GameObject root, GameObject prefab, bool forceInstantiate = true) where T : Component
+    public static T GetPrefab<T>(GameObject root, GameObject prefab, bool forceInstantiate = false) where T : Component
     {
         if (null == root)
             return null;
 
         if (!forceInstantiate)
         {
-            T found = root.GetComponentInChildren<T>();
+            T found = root.GetComponentInChildren<T>(true);
             if (null != found)
                 return found;
         }
@@ -254,12 +254,12 @@ public static class UIUtil
         return ret;
     }
 
-    public static T GetPrefab<T>(this GameObject root, Component prefab, bool forceInstantiate = true) where T : Component
+    public static T GetPrefab<T>(this GameObject root, Component prefab, bool forceInstantiate = false) where T : Component
     {
         return GetPrefab<T>(root, null == prefab ? null : prefab.gameObject, forceInstantiate);
     }
 
-    public static T GetPrefab<T>(this GameObject root, UIResc resc, bool forceInstantiate = true) where T : Component
+    public static T GetPrefab<T>(this GameObject root, UIResc resc, bool forceInstantiate = false) where T : Component
     {
         return GetPrefab<T>(root, resc.GetObject(), forceInstantiate);
     }

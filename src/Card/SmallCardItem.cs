@@ -236,7 +236,7 @@ namespace Card
         {
             if(null != root && player != null)
             {
-                Unit.EffectPlayerCardBGUI ui = UIUtil.GetPrefab<Unit.EffectPlayerCardBGUI>(root, Card.Utility.GetEffectCardBG(true), false);
+                Unit.EffectPlayerCardBGUI ui = UIUtil.GetPrefab<Unit.EffectPlayerCardBGUI>(root, Card.Utility.GetEffectCardBG(true));
                 if(null != ui)
                 {
                     ui.Apply(player.cardKind);

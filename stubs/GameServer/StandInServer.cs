@@ -145,7 +145,7 @@ namespace GameServer
                 return;
             }
 
-            byte[] answer = FromFile(KeyedReply(reply, body)) ?? (reply == "A_CLUB_CONNECT" ? AddressReply(clubPort) : Zeros(1));
+            byte[] answer = FromFile(KeyedReply(reply, body), body) ?? (reply == "A_CLUB_CONNECT" ? AddressReply(clubPort) : Zeros(1));
             Send(kind, codes, reply, answer, stream);
             if (reply == "A_TEAM_CREATE" && answer[0] == 0)
             {
@@ -322,9 +322,10 @@ namespace GameServer
 
         /// <summary>
         /// The reply's values from the data folder, one a line as "type value" (byte 0, int 12,
-        /// string Tigers ...; '#' starts a comment line), followed by zeros. Null without a file.
+        /// string Tigers ...; '#' starts a comment line; "request" is the request's body, as a
+        /// server gives back what the client sent), followed by zeros. Null without a file.
         /// </summary>
-        byte[] FromFile(string name)
+        byte[] FromFile(string name, byte[] request = null)
         {
             string path = FilePath(name);
             if (path == null)
@@ -357,6 +358,7 @@ namespace GameServer
                     case "string": WriteText(bw, value, Encoding.Unicode); break;
                     case "stringA": WriteText(bw, value, Encoding.UTF8); break;
                     case "port": bw.Write((ushort)(value == "versus" ? versusPort : value == "club" ? clubPort : gamePort)); break;
+                    case "request": bw.Write(request ?? new byte[0]); break;
                     default: throw new InvalidDataException(string.Format("{0}:{1}: unknown type '{2}'", path, lineNo, type));
                 }
             }

@@ -210,8 +210,11 @@ namespace UnityEngine
                 return all[0];
             }
             // as the search, a blank placeholder gives what is asked only where it looks (an
-            // inactive object is skipped unless includeInactive)
-            return m_placeholder && (includeInactive || m_asset || activeInHierarchy) ? GetComponent<T>() : default(T);
+            // inactive object is skipped unless includeInactive), and only an engine or toolkit
+            // part (a button's label): none of the game's own scripts, which come with the prefab
+            // the game makes under it (a card under its card root)
+            bool part = typeof(T).Assembly.GetName().Name != "Game";
+            return m_placeholder && part && (includeInactive || m_asset || activeInHierarchy) ? GetComponent<T>() : default(T);
         }
 
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }

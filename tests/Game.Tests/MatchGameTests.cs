@@ -255,21 +255,28 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// A player's small card shown again (the inning change's next batters are applied at each
-        /// change) keeps the one card-kind effect under its background, where each showing used
-        /// to add another and the match slowed as they piled up.
+        /// A player's card shown again and again (the inning change's next batters, the lineups'
+        /// and name cards at each batter), also while it is hidden, keeps its one card-kind effect
+        /// and its one enchant mark and border, where a showing used to add more and the match
+        /// slowed as they piled up.
         /// </summary>
         [Fact]
-        public void ASmallCardShownAgainKeepsOneBackgroundEffect()
+        public void ACardShownAHundredTimesKeepsOneOfEachEffect()
         {
             InMatch(net =>
             {
                 GameManager game = Load(net, PlayModuleType.SingleAI, FieldType.Home, FieldType.Home, StateType.PitchAndSteal);
-                SmallCardItem card = UIUtil.GetPrefab<SmallCardItem>(new GameObject("cards"), AppResc.smallCardPrefab);
-                card.Apply(game.attackTeam.curBatter);
-                card.Apply(game.attackTeam.curBatter);
+                GameObject root = new GameObject("cards");
+                SmallCardItem card = UIUtil.GetPrefab<SmallCardItem>(root, AppResc.smallCardPrefab);
+                for (int i = 0; i < 100; i++)
+                {
+                    root.SetActive(i % 2 == 0);
+                    card.Apply(game.attackTeam.curBatter);
+                }
 
                 Assert.Single(card.GetComponentsInChildren<Unit.EffectPlayerCardBGUI>(true));
+                Assert.Single(card.GetComponentsInChildren<Unit.EffectPlayerEnchantMarkUI>(true));
+                Assert.Single(card.GetComponentsInChildren<Unit.EffectPlayerEnchantBorderUI>(true));
             });
         }
 

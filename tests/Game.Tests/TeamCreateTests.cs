@@ -17,8 +17,8 @@ namespace Game.Tests
 
         /// <summary>
         /// A new team made as a user makes it, through TeamCreateScene's own screens and their
-        /// handlers (team, name, pitcher and batter, nation, confirm): the stand-in server makes
-        /// the team and the game goes on to the main menu.
+        /// handlers (team, name, the pitcher's and the batter's cards tapped, nation, confirm): the
+        /// stand-in server makes the team and the game goes on to the main menu.
         /// </summary>
         [Fact]
         public void TeamMadeThroughItsScreensGoesOnToTheMainMenu()
@@ -55,9 +55,10 @@ namespace Game.Tests
                     Send("TeamNameSelectSceneUI(Clone)", "OnNext");
                     Run(net, () => EngineLoop.FindPath(Root + "PlayerSelectSceneUI(Clone)", true) != null);
                     Assert.NotEqual("900029", EngineLoop.FindPath(Root + "PlayerSelectSceneUI(Clone)/pitcherCardList[0]/label_PosName", true).GetComponent<UILabel>().text);
-                    Send("PlayerSelectSceneUI(Clone)", "OnClickPlayerCard", 10000010);
+                    // the cards a user taps: the first pitcher, then a batter of the default lineup
+                    Send("PlayerSelectSceneUI(Clone)/pitcherCardList[0]/goCardRoot/prefab_SmallCard(Clone)", "OnCardClick");
                     Send("PlayerSelectSceneUI(Clone)", "OnNext");
-                    Send("PlayerSelectSceneUI(Clone)", "OnClickPlayerCard", 10000001);
+                    Send("PlayerSelectSceneUI(Clone)/batterCardList[8]/goCardRoot/prefab_SmallCard(Clone)", "OnCardClick");
                     Send("PlayerSelectSceneUI(Clone)", "OnNext");
 
                     Send("TeamNationSelectSceneUI(Clone)", "OnToggle_NA");
