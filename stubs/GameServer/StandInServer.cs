@@ -106,7 +106,7 @@ namespace GameServer
                         if (name != null)
                         {
                             session.sent[name] = body;
-                            Answer(kind, codes, name, body, stream);
+                            Answer(kind, codes, name, body, stream, session);
                             Push(kind, codes, name, body, stream, session);
                         }
                     }
@@ -123,7 +123,7 @@ namespace GameServer
         /// R_X gets A_X; a numbered request (R_TEAM_CREATE2) gets the reply of its first form when
         /// it has none of its own. Notices (N_) get nothing.
         /// </summary>
-        void Answer(ServerKind kind, Type codes, string request, byte[] body, NetworkStream stream)
+        void Answer(ServerKind kind, Type codes, string request, byte[] body, NetworkStream stream, Session session)
         {
             if (!request.StartsWith("R_"))
                 return;
@@ -148,7 +148,7 @@ namespace GameServer
                 return;
             }
 
-            byte[] answer = FromFile(KeyedReply(reply, body)) ?? (reply == "A_CLUB_CONNECT" ? AddressReply(clubPort) : Zeros(1));
+            byte[] answer = FromFile(KeyedReply(reply, body), session) ?? (reply == "A_CLUB_CONNECT" ? AddressReply(clubPort) : Zeros(1));
             Send(kind, codes, reply, answer, stream);
             if (reply == "A_TEAM_CREATE" && answer[0] == 0)
             {
