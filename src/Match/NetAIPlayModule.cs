@@ -53,6 +53,9 @@ namespace Match
 			gameInterface.OnReset();
 			gameInterface.RefreshPlayerStatus();
 			gameInterface.RefreshPlayerRecord();
+			// The fielders take their formation for this batter, as the base admission does.
+			defenseTeam.defenseForm.Reset();
+			gameMgr.AdjustDefenseFormation();
 		}
 
 		protected override void OnUpdateBatterAdmission()

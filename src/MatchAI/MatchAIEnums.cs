@@ -86,7 +86,8 @@ public enum BaseRunnerState
 /// </summary>
 public enum AttackStatus
 {
-	wait = 0,
+	// From 1: a new runner's AI holds none, so PlayerAIAttack.Init's wait sets his bases from his role.
+	wait = 1,
 	leadreturn,
 	steal,
 	halfway,

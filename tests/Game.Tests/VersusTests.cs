@@ -46,6 +46,15 @@ namespace Game.Tests
                 Assert.Equal(Match.GameMode.Versus, GameData.matchMode);
                 Assert.Equal("Tigers", Singleton<VersusManager>.Inst.matchDataMgr.teamMgr.homeTeam.teamName);
 
+                // the batter's admission puts the fielders in their formation: the pitch goes from
+                // the mound, not from the dugout
+                Run(() => log.ToString().Contains("-> E_MATCH_THROW"), 60000);
+                Vector3 pitcher = Match.Instance.gameMgr.defenseTeam.pitcher.GetPosition();
+                Assert.True(Mathf.Abs(pitcher.x) < 1f && Mathf.Abs(pitcher.z - 18.44f) < 1f, pitcher.ToString());
+                // the runner the server puts on first (the second batter's admission) runs from first
+                Run(() => Regex.Matches(log.ToString(), "-> E_MATCH_THROW").Count == 2, 60000);
+                Assert.Equal(1, Match.Instance.gameMgr.playerMgr.runnerMgr.GetRunner(E_PLAYER_POSITION.ePP_RUNNER_1B).startBase);
+
                 Run(() => log.ToString().Contains("-> E_MATCH_INNING_CHANGE"), 300000);
                 Match.GameInfo game = Match.Instance.gameMgr.gameInfo;
                 Assert.True(game.mainClient);
