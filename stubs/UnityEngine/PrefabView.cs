@@ -12,7 +12,8 @@
 //   toggle = 0                empty (the prefab holds none there); without "go_Prefab." on all of them
 //   Wall: UnityEngine.BoxCollider | layer=13 localPosition=0,1.2,0 size=40,2.4,1
 //                             after "|", values set on the child: a member of that name of the
-//                             object (layer), its transform or one of its components, first found;
+//                             object (layer), its transform or one of its components (a serialized
+//                             private field too), first found;
 //                             a vector is "x,y,z", an enum value its name
 //
 // Arrays that no view sizes get 40 placeholders.
@@ -134,7 +135,7 @@ namespace UnityEngine
             targets.AddRange(go.m_components);
             foreach (object target in targets)
             {
-                FieldInfo f = target.GetType().GetField(pair[0]);
+                FieldInfo f = target.GetType().GetField(pair[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 PropertyInfo p = f == null ? target.GetType().GetProperty(pair[0]) : null;
                 System.Type type = f != null ? f.FieldType : p != null && p.CanWrite ? p.PropertyType : null;
                 if (type == null)

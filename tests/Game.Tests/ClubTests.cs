@@ -156,7 +156,7 @@ namespace Game.Tests
                 ClubInterface.OnMoveSubScene(ClubSceneState.OccupyMain);
                 Frames(net, () => EngineLoop.FindPath(occupy, false) != null);
                 Assert.Equal(Club.OccupyState.Ing, Singleton<ClubManager>.Inst.occupyMgr.state);
-                Assert.Equal("970602", EngineLoop.FindPath(occupy + "/ButtonUI(Clone)/label_Name", false).GetComponent<UILabel>().text);
+                Assert.Equal(Manage.Utility.GetString(970602), EngineLoop.FindPath(occupy + "/ButtonUI(Clone)/label_Name", false).GetComponent<UILabel>().text);
             });
         }
 

@@ -75,6 +75,12 @@ namespace Game.Tests
                 Send(View, "OnClickGameRecord");
                 UILabel[] records = UnityEngine.Object.FindObjectOfType<VersusMatchRecordBoxUI>().GetComponentsInChildren<UILabel>(true);
                 Assert.Contains(records, l => l.text == "H. Lim");
+                // the batter tab lists the batters under batter headers
+                const string Box = "MainUI/VersusMatchRecordBoxUI(Clone)";
+                Send(Box + "/uiTap", "OnClickBatterRecord");
+                Transform batters = EngineLoop.FindPath(Box + "/goRoot_BatterRec/prefab_BatterRec(Clone)", false);
+                Assert.Equal(Manage.Utility.GetString(900115), batters.Find("label_Records[0]").GetComponent<UILabel>().text);
+                Assert.Contains(batters.GetComponentsInChildren<MatchPlayerRecordListItemUI>(), row => row.name.StartsWith("B["));
             });
         }
 
