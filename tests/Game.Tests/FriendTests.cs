@@ -48,6 +48,8 @@ namespace Game.Tests
                     Assert.Equal("Sharks", sent[0].friendName);
                     Assert.Contains("R_FRIEND_SEARCH", log.ToString());
                     Assert.Contains("R_FRIEND_REQUEST", log.ToString());
+                    // the friends counted against GameCommonTBL's most
+                    Assert.EndsWith("/50", EngineLoop.FindPath("MainUI/FriendSceneUI(Clone)/label_friend", false).GetComponent<UILabel>().text);
                 }
                 finally
                 {
