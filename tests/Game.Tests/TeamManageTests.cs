@@ -87,7 +87,8 @@ namespace Game.Tests
                 Send("TeamManageRosterSceneUI(Clone)/uiLineupGroup", "OnClickCard", 1);
                 Send("TeamManageRosterSceneUI(Clone)/uiLineupGroup", "OnClickCard", 2);
                 Send("TeamManageRosterSceneUI(Clone)/uiLineupGroup", "OnClickPositionChange");
-                Wait(net, () => log.ToString().Contains("-> A_TEAMCARD_SWAPLINEUP_POSITION"));
+                // the reply applied, not only sent
+                Wait(net, () => log.ToString().Contains("-> A_TEAMCARD_SWAPLINEUP_POSITION") && cardMgr.FindCard(2).batterIndex == 0);
             });
             Assert.Contains("R_TEAMCARD_SWAPLINEUP_POSITION (1412), 18 bytes: 010100000081969800020000008296980001", log.ToString());
             Assert.Equal(PlayerPosition.FB, cardMgr.FindCard(1).batterPosition);
