@@ -3,6 +3,7 @@ extern alias server;
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using Net;
 using UnityEngine;
 using Xunit;
@@ -178,7 +179,8 @@ namespace Game.Tests
 
         /// <summary>
         /// The Hall of Fame lists a weekly and a total tile for each type of its table; the list
-        /// reply fills the leader and the user's own rank.
+        /// reply fills the leader and the user's own rank. A tile asks once for its ranking, and
+        /// the box lists the reply's rankers.
         /// </summary>
         [Fact]
         public void HallOfFameListsEachTypeWithItsRanks()
@@ -190,6 +192,11 @@ namespace Game.Tests
                 run.Until(() => run.Label(grid, "Label_TopRankName") == "Bears");
                 Assert.Equal(4, grid.childCount);
                 Assert.Equal("6", run.Label(grid.GetChild(0), "Label_myRankCount"));
+
+                run.Send("MainUI/MissionSceneUI(Clone)/HallofFameUI(Clone)/Grid/prefab", "OnClick");
+                Transform ranks = run.Wait("MainUI/HallofFameWeeklyRankingBoxUI(Clone)/Grid_rank");
+                Assert.Equal(new[] { "Bears", "Lions", "Tigers" }, ranks.Cast<Transform>().Where(r => r.gameObject.activeSelf).Select(r => run.Label(r, "label_name")));
+                Assert.Equal(1, run.log.ToString().Split("R_HOF_RANK").Length - 1);
             }
         }
 
