@@ -53,8 +53,8 @@ namespace Game.Tests
         /// A season made and its first match quick-finished as a user does it (SeasonScene's
         /// create, match-start and play-select screens, one quick ticket of tests/data/season):
         /// the simulation plays nine innings to a score made by the two teams' players, the
-        /// stand-in gets the result, and after the result pages the season stands at the round
-        /// the reply named.
+        /// stand-in gets the result, whose reward pick the user makes (one ticket), and after the
+        /// result pages the season stands at the round the reply named.
         /// </summary>
         [Fact]
         public void QuickMatchEndsInAScoreAndTheSeasonGoesOnToTheNextRound()
@@ -69,7 +69,7 @@ namespace Game.Tests
 
                 SeasonManager seasonMgr = Singleton<SeasonManager>.Inst;
                 Assert.Equal(1, seasonMgr.roundNumber);
-                Match.GameResult result = PlayQuickMatch(scene);
+                Match.GameResult result = PlayQuickMatch(scene, pickReward: true);
                 Assert.InRange(result.gameScore.inning, 9, 12);
                 Assert.InRange(result.homeScore + result.awayScore, 1, 30);
                 Assert.Contains("R_SEASON_MATCHEND", log.ToString());
@@ -90,16 +90,37 @@ namespace Game.Tests
 
         // The round's match quick-finished from the main screen's match box (reached through
         // opened, when the start opens another screen first), and its result pages passed; the
-        // user's match result.
-        static Match.GameResult PlayQuickMatch(SeasonScene scene, Action opened = null)
+        // user's match result. With pickReward one ticket is played (no auto run, which picks
+        // at once) and the user picks the second card of the reward pick: it holds the reply's
+        // item (ItemTBL 20001), which the reward page then shows.
+        static Match.GameResult PlayQuickMatch(SeasonScene scene, Action opened = null, bool pickReward = false)
         {
+            const string Box = "MainUI/SeasonMatchPlaySelectBoxUI(Clone)";
             Send(Main, "OnMatchStart");
             opened?.Invoke();
-            Send("MainUI/SeasonMatchPlaySelectBoxUI(Clone)", "OnClickTeamAutoQuickTab");
-            Send("MainUI/SeasonMatchPlaySelectBoxUI(Clone)", "OnClick1stBtn");
+            Send(Box, "OnClickTeamAutoQuickTab");
+            if (pickReward)
+            {
+                Send(Box + "/slider_ticket", "OnClickMinButton");
+                Send(Box + "/slider_ticket", "OnCurrValue");
+            }
+            Send(Box, "OnClick1stBtn");
             Run(() => scene.sceneMgr.currentObject is SeasonMatchResultScene, 10000);
             Match.GameResult result = Singleton<SeasonManager>.Inst.GetUserMatchPlay().matchResult;
             var resultScene = (SeasonMatchResultScene)scene.sceneMgr.currentObject;
+            if (pickReward)
+            {
+                const string Page = Root + "SeasonMatchResultSceneUI(Clone)/";
+                Send(Page + "SeasonMatchResultViewUI(Clone)", "OnClickNext");
+                const string Pick = Page + "SeasonMatchRewardPickUI(Clone)/root_rewardPick/prefab_rewardPick(Clone)";
+                MatchRewardPickUI picker = EngineLoop.FindPath(Pick, false).GetComponent<MatchRewardPickUI>();
+                Run(() => picker.isPicking);
+                Send(Pick + "/slotRoots[1]/MatchRewardPickSlot", "OnPicked");
+                string item = Manage.Utility.GetItemName(20001, 1);
+                Assert.Equal(item, EngineLoop.FindPath(Pick + "/slotRoots[1]/MatchRewardPickSlot/goItemRoot/ItemUnit128P(Clone)/label_ItemName", false).GetComponent<UILabel>().text);
+                Send(Page + "SeasonMatchRewardPickUI(Clone)", "OnClickNext");
+                Assert.Equal(item, EngineLoop.FindPath(Page + "SeasonMatchRewardViewUI(Clone)/uiRewardPick/label_Value", false).GetComponent<UILabel>().text);
+            }
             for (int page = 0; page < 5 && scene.sceneMgr.currentObject == resultScene; ++page)
             {
                 resultScene.OnNextPage();

@@ -81,6 +81,18 @@ namespace Game.Tests
                 Transform batters = EngineLoop.FindPath(Box + "/goRoot_BatterRec/prefab_BatterRec(Clone)", false);
                 Assert.Equal(Manage.Utility.GetString(900115), batters.Find("label_Records[0]").GetComponent<UILabel>().text);
                 Assert.Contains(batters.GetComponentsInChildren<MatchPlayerRecordListItemUI>(), row => row.name.StartsWith("B["));
+
+                // the reward pick: its cards turn over, the one picked holds the result's item
+                // (ItemTBL 20001), which the reward page then shows
+                Send(View, "OnClickNext");
+                const string Pick = "MainUI/uiPrefab/VersusMatchResultSceneUI(Clone)/VersusMatchRewardPickUI(Clone)";
+                MatchRewardPickUI picker = EngineLoop.FindPath(Pick + "/goRoot_rewardPick/MatchRewardPickUI(Clone)", false).GetComponent<MatchRewardPickUI>();
+                Run(() => picker.isPicking);
+                Send(Pick + "/goRoot_rewardPick/MatchRewardPickUI(Clone)/slotRoots[2]/MatchRewardPickSlot", "OnPicked");
+                string item = Manage.Utility.GetItemName(20001, 1);
+                Assert.Equal(item, picker.transform.Find("slotRoots[2]/MatchRewardPickSlot/goItemRoot/ItemUnit128P(Clone)/label_ItemName").GetComponent<UILabel>().text);
+                Send(Pick, "OnClickNext");
+                Assert.Equal(item, EngineLoop.FindPath("MainUI/uiPrefab/VersusMatchResultSceneUI(Clone)/VersusMatchRewardViewUI(Clone)/uiRewardPick/label_Value", false).GetComponent<UILabel>().text);
             });
         }
 
