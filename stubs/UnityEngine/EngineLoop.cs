@@ -730,6 +730,7 @@ namespace UnityEngine
             copy.m_placeholder = source.m_placeholder;
             copy.m_placeholderDepth = source.m_placeholderDepth;
             copy.m_view = source.m_view;
+            copy.m_fromView = source.m_fromView;
             Transform t = copy.transform;
             t.localPosition = source.transform.localPosition;
             t.localRotation = source.transform.localRotation;
@@ -861,7 +862,9 @@ namespace UnityEngine
             FillFields(c, go, 0);
         }
 
-        static void FillFields(object target, GameObject go, int depth)
+        // part: go is the child the view lists for a [Serializable] class field (its objects may
+        // then sit deeper under it, as texts under the part's root).
+        static void FillFields(object target, GameObject go, int depth, bool part = false)
         {
             foreach (FieldInfo f in SerializedFields(target.GetType()))
             {
@@ -869,12 +872,13 @@ namespace UnityEngine
                 Type ft = f.FieldType;
                 if (value is Array made && made.Length > 0)
                 {
-                    FillArray(made, go, f.Name, depth);
+                    FillArray(made, go, f.Name, depth, part);
                     continue;
                 }
                 if (value != null && IsSerializableClass(value.GetType()) && depth < PlaceholderDepthMax)
                 {
-                    FillFields(value, Under(go, f.Name), depth + 1);
+                    GameObject node = Under(go, f.Name);
+                    FillFields(value, node, depth + 1, node != go);
                     continue;
                 }
                 if (value is Object existing ? existing : value != null)
@@ -885,7 +889,7 @@ namespace UnityEngine
                 {
                     PrefabView.Node sized = PrefabView.Array(go, f.Name);
                     Array items = Array.CreateInstance(ft.GetElementType(), sized != null ? sized.size : PrefabView.DefaultArrayLength);
-                    FillArray(items, go, f.Name, depth);
+                    FillArray(items, go, f.Name, depth, part);
                     f.SetValue(target, items);
                     continue;
                 }
@@ -900,14 +904,15 @@ namespace UnityEngine
                     if (depth < PlaceholderDepthMax)
                     {
                         object instance = New(ft);
-                        FillFields(instance, Under(go, f.Name), depth + 1);
+                        GameObject node = Under(go, f.Name);
+                        FillFields(instance, node, depth + 1, node != go);
                         f.SetValue(target, instance);
                     }
                     continue;
                 }
                 if (IsPlaceable(ft) && !PrefabView.Empty(go, f.Name))
                 {
-                    GameObject child = Child(go, f.Name, null);
+                    GameObject child = Child(go, f.Name, null, part);
                     object placed = ft == typeof(GameObject) ? child : (object)child.GetComponent(ft);
                     // a blank prefab's camera is its UI's (camera_UI): NGUI draws orthographically
                     if (placed is Camera camera)
@@ -919,7 +924,7 @@ namespace UnityEngine
             }
         }
 
-        static void FillArray(Array items, GameObject go, string field, int depth)
+        static void FillArray(Array items, GameObject go, string field, int depth, bool part = false)
         {
             Type et = items.GetType().GetElementType();
             bool placeable = IsPlaceable(et);
@@ -935,7 +940,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                GameObject child = Child(go, field + "[" + i + "]", sized);
+                GameObject child = Child(go, field + "[" + i + "]", sized, part);
                 if (placeable)
                 {
                     items.SetValue(et == typeof(GameObject) ? child : (object)child.GetComponent(et), i);
@@ -963,11 +968,16 @@ namespace UnityEngine
             return go;
         }
 
-        // The child of that name (one the view made), else a placeholder child holding what the
-        // array line lists.
-        static GameObject Child(GameObject go, string name, PrefabView.Node sized)
+        // The child of that name (one the view made; in a [Serializable] part's own node, part, a
+        // deeper one the view made there when no child has the name), else a placeholder child
+        // holding what the array line lists.
+        static GameObject Child(GameObject go, string name, PrefabView.Node sized, bool part = false)
         {
             GameObject made = Under(go, name);
+            if (made == go && part)
+            {
+                made = Below(go, name) ?? go;
+            }
             if (made != go)
             {
                 return made;
@@ -978,6 +988,31 @@ namespace UnityEngine
                 PrefabView.Build(child, sized.children);
             }
             return child;
+        }
+
+        // The first object of that name the view made under go, below its children.
+        static GameObject Below(GameObject go, string name)
+        {
+            foreach (Transform c in go.transform.m_children)
+            {
+                if (!c.gameObject.m_fromView)
+                {
+                    continue;
+                }
+                foreach (Transform d in c.m_children)
+                {
+                    if (d.gameObject.m_fromView && d.gameObject.name == name)
+                    {
+                        return d.gameObject;
+                    }
+                }
+                GameObject deeper = Below(c.gameObject, name);
+                if (deeper != null)
+                {
+                    return deeper;
+                }
+            }
+            return null;
         }
 
         static bool IsPlaceable(Type ft)

@@ -104,6 +104,7 @@ namespace UnityEngine
         internal bool m_placeholder;  // made by Resources as a blank placeholder: see EngineLoop.FillPlaceholder
         internal int m_placeholderDepth;
         internal PrefabView m_view;   // the view file of the prefab this is (or is a copy of)
+        internal bool m_fromView;     // a child the prefab's view lists
         internal bool m_keep;         // DontDestroyOnLoad
 
         public string tag = "Untagged";

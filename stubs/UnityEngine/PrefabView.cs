@@ -113,6 +113,7 @@ namespace UnityEngine
             foreach (Node node in nodes)
             {
                 GameObject child = (GameObject)EngineLoop.PlaceholderChild(go, node.name, typeof(GameObject));
+                child.m_fromView = true;
                 foreach (string c in node.components)
                 {
                     System.Type type = EngineLoop.FindType(c.Trim());
