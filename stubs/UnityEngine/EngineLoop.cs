@@ -990,7 +990,7 @@ namespace UnityEngine
             return child;
         }
 
-        // The first object of that name the view made under go, below its children.
+        // The first object of that name the view made under go, depth first.
         static GameObject Below(GameObject go, string name)
         {
             foreach (Transform c in go.transform.m_children)
@@ -999,17 +999,10 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                foreach (Transform d in c.m_children)
+                GameObject found = c.gameObject.name == name ? c.gameObject : Below(c.gameObject, name);
+                if (found != null)
                 {
-                    if (d.gameObject.m_fromView && d.gameObject.name == name)
-                    {
-                        return d.gameObject;
-                    }
-                }
-                GameObject deeper = Below(c.gameObject, name);
-                if (deeper != null)
-                {
-                    return deeper;
+                    return found;
                 }
             }
             return null;
