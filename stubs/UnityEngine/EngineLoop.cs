@@ -731,6 +731,7 @@ namespace UnityEngine
             copy.m_placeholderDepth = source.m_placeholderDepth;
             copy.m_view = source.m_view;
             copy.m_fromView = source.m_fromView;
+            copy.m_entryValues = source.m_entryValues;
             Transform t = copy.transform;
             t.localPosition = source.transform.localPosition;
             t.localRotation = source.transform.localRotation;
@@ -949,6 +950,7 @@ namespace UnityEngine
                 {
                     object instance = New(et);
                     FillFields(instance, child, depth + 1);
+                    PrefabView.SetEntry(instance, child);
                     items.SetValue(instance, i);
                 }
             }

@@ -105,6 +105,7 @@ namespace UnityEngine
         internal int m_placeholderDepth;
         internal PrefabView m_view;   // the view file of the prefab this is (or is a copy of)
         internal bool m_fromView;     // a child the prefab's view lists
+        internal string[] m_entryValues = new string[0];  // the view's values for the [Serializable] array entry made on it
         internal bool m_keep;         // DontDestroyOnLoad
 
         public string tag = "Untagged";

@@ -15,6 +15,8 @@
 //                             object (layer), its transform or one of its components (a serialized
 //                             private field too), first found;
 //                             a vector is "x,y,z", an enum value its name
+//   countRecords[0] | countType=Win   on an array entry's child ("field[i]"), a value that no member
+//                             of the child takes is set on the [Serializable] entry made there
 //
 // Arrays that no view sizes get 40 placeholders.
 using System.Collections.Generic;
@@ -122,18 +124,43 @@ namespace UnityEngine
                         child.AddComponent(type);
                     }
                 }
+                List<object> targets = new List<object> { child };
+                targets.AddRange(child.m_components);
+                List<string> entry = new List<string>();
                 foreach (string v in node.values)
                 {
-                    Set(child, v.Split('='));
+                    if (!Set(targets, v.Split('=')))
+                    {
+                        if (node.name.EndsWith("]"))
+                        {
+                            entry.Add(v);
+                        }
+                        else
+                        {
+                            Debug.LogError(string.Format("View of {0}: no member {1}", node.name, v));
+                        }
+                    }
                 }
+                child.m_entryValues = entry.ToArray();
                 Build(child, node.children);
             }
         }
 
-        static void Set(GameObject go, string[] pair)
+        // The values of an array entry's child that it kept for the [Serializable] entry made there.
+        internal static void SetEntry(object entry, GameObject child)
         {
-            List<object> targets = new List<object> { go };
-            targets.AddRange(go.m_components);
+            foreach (string v in child.m_entryValues)
+            {
+                if (!Set(new List<object> { entry }, v.Split('=')))
+                {
+                    Debug.LogError(string.Format("View of {0}: no member {1}", child.name, v));
+                }
+            }
+        }
+
+        // Sets the member of that name of the first target that has one.
+        static bool Set(List<object> targets, string[] pair)
+        {
             foreach (object target in targets)
             {
                 FieldInfo f = target.GetType().GetField(pair[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
@@ -161,9 +188,9 @@ namespace UnityEngine
                 {
                     p.SetValue(target, value);
                 }
-                return;
+                return true;
             }
-            Debug.LogError(string.Format("View of {0}: no member {1}", go.name, pair[0]));
+            return false;
         }
     }
 }

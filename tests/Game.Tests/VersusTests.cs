@@ -38,6 +38,14 @@ namespace Game.Tests
                 Assert.Equal(5, Singleton<VersusManager>.Inst.vsDescInfo.ticketCount);
                 // the tickets held against the most VersusDefineTBL refills
                 Assert.Equal("[d7ff00]5[-]/5", UnityEngine.Object.FindObjectOfType<VersusTopbarBoxUI>().transform.Find("label_TicketCount").GetComponent<UILabel>().text);
+                // the count rows, each of its own kind: wins, draws, losses and their total
+                string[] counts = new string[4];
+                for (int i = 0; i < 4; ++i)
+                {
+                    Transform row = EngineLoop.FindPath(Lobby + "/uiModeDetailInfo/countRecords[" + i + "]", false).transform;
+                    counts[i] = row.Find("label_Desc").GetComponent<UILabel>().text + " " + row.Find("label_Count").GetComponent<UILabel>().text;
+                }
+                Assert.Equal(new[] { Manage.Utility.GetString(913038) + " 4", Manage.Utility.GetString(913039) + " 1", Manage.Utility.GetString(913040) + " 2", Manage.Utility.GetString(913041) + " 7" }, counts);
                 Send(Lobby, "OnClickInGameStart");
                 Run(() => UnityEngine.Object.FindObjectOfType<GamePlayScene>() != null, 30000);
                 Assert.Contains("Versus: <- R_USER_JOIN", log.ToString());
