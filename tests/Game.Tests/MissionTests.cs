@@ -179,8 +179,8 @@ namespace Game.Tests
 
         /// <summary>
         /// The Hall of Fame lists a weekly and a total tile for each type of its table; the list
-        /// reply fills the leader and the user's own rank. A tile asks once for its ranking, and
-        /// the box lists the reply's rankers.
+        /// reply fills the leader and the user's own rank. A tile, weekly or all-time, asks once for
+        /// its ranking, and its box lists the reply's rankers.
         /// </summary>
         [Fact]
         public void HallOfFameListsEachTypeWithItsRanks()
@@ -197,6 +197,12 @@ namespace Game.Tests
                 Transform ranks = run.Wait("MainUI/HallofFameWeeklyRankingBoxUI(Clone)/Grid_rank");
                 Assert.Equal(new[] { "Bears", "Lions", "Tigers" }, ranks.Cast<Transform>().Where(r => r.gameObject.activeSelf).Select(r => run.Label(r, "label_name")));
                 Assert.Equal(1, run.log.ToString().Split("R_HOF_RANK").Length - 1);
+
+                run.Send("MainUI/HallofFameWeeklyRankingBoxUI(Clone)", "OnClick_Close");
+                run.Send("MainUI/MissionSceneUI(Clone)/HallofFameUI(Clone)/Grid/prefab#2", "OnClick");
+                ranks = run.Wait("MainUI/HallofFameTotalRankingBoxUI(Clone)/Grid_rank");
+                Assert.Equal(new[] { "Lions", "Bears", "Tigers" }, ranks.Cast<Transform>().Where(r => r.gameObject.activeSelf).Select(r => run.Label(r, "label_name")));
+                Assert.Equal(2, run.log.ToString().Split("R_HOF_RANK").Length - 1);
             }
         }
 
