@@ -157,7 +157,9 @@ namespace Game.Tests
 
         /// <summary>
         /// A collection whose two cards the user holds waits for its reward; its detail box's
-        /// reward sends R_COLLECTION_REWARD and the set stands complete.
+        /// reward sends R_COLLECTION_REWARD and the set stands complete. A detail card's back lists
+        /// a row a position, each with its own name and grade: a batter's DH and fielders, a
+        /// pitcher's starter, reliever and closer.
         /// </summary>
         [Fact]
         public void CollectionOfHeldCardsIsRewarded()
@@ -171,9 +173,25 @@ namespace Game.Tests
                 Assert.Equal(CollectionSeriesData.State.NeedReward, Singleton<CollectionManager>.Inst.GetMyCollectionInfo(4001).State);
 
                 run.Send("MainUI/MissionSceneUI(Clone)/CollectionUI(Clone)/Grid[1]/prefab", "OnClickItem");
+                string card = "MainUI/CollectionDetailBoxUI(Clone)/unit_ScrollView/uiGrid/listItemPrefab{0}/object_CardRoot/DualCardItem(Clone)";
+                run.Send(string.Format(card, ""), "OnCardClick");
+                Func<Transform, string, string[]> rows = (frame, label) => frame.Cast<Transform>().Where(r => r.name.StartsWith("positionRanks")).Select(r => run.Label(r, label)).ToArray();
+                Transform batter = run.Wait(string.Format(card, "") + "/BackCard(Clone)/goRootBatterPosRank/BatterPosRankFrameUI(Clone)");
+                PlayerPosition[] fielders = { PlayerPosition.DH, PlayerPosition.C, PlayerPosition.FB, PlayerPosition.SB, PlayerPosition.TB, PlayerPosition.SS, PlayerPosition.LF, PlayerPosition.CF, PlayerPosition.RF };
+                Assert.Equal(fielders.Select(Manage.Utility.GetPositionNameENG), rows(batter, "label_Position"));
+                Assert.All(rows(batter, "label_Rank"), grade => Assert.Equal("A", grade));
                 run.Send("MainUI/CollectionDetailBoxUI(Clone)", "OnReward");
                 run.Until(() => Singleton<CollectionManager>.Inst.GetMyCollectionInfo(4001).State == CollectionSeriesData.State.Complete);
                 Assert.Contains("R_COLLECTION_REWARD", run.log.ToString());
+
+                // the rewarded set moves last: the first is now 4002, a batter and a pitcher
+                run.Send("MainUI/MissionSceneUI(Clone)/CollectionUI(Clone)/Grid[1]/prefab", "OnClickItem");
+                string pitcherRows = string.Format(card, "#2") + "/BackCard(Clone)/uiPitcherPositionRank";
+                run.Until(() => rows(run.Wait(pitcherRows), "label_Position")[0] != "");
+                run.Send(string.Format(card, "#2"), "OnCardClick");
+                Transform pitcher = run.Wait(pitcherRows);
+                Assert.Equal(new[] { PlayerPosition.SP, PlayerPosition.RP, PlayerPosition.CP }.Select(Manage.Utility.GetPositionNameENG), rows(pitcher, "label_Position"));
+                Assert.Equal(new[] { "A", "B", "B" }, rows(pitcher, "label_Rank"));
             }
         }
 
