@@ -171,6 +171,16 @@ namespace Game.Tests
                 Assert.Equal(CollectionSeriesData.State.NeedReward, Singleton<CollectionManager>.Inst.GetMyCollectionInfo(4001).State);
 
                 run.Send("MainUI/MissionSceneUI(Clone)/CollectionUI(Clone)/Grid[1]/prefab", "OnClickItem");
+                // the pitcher's card (10000063) turned over: a pitch row a PitchType, his fastball and
+                // slider, then six slots he lacks (no name, the grade of average 0)
+                string pitcher = "MainUI/CollectionDetailBoxUI(Clone)/unit_ScrollView/uiGrid/listItemPrefab#2/object_CardRoot/DualCardItem(Clone)";
+                run.Send(pitcher, "OnCardClick");
+                Transform pitches = run.Wait(pitcher + "/BackCard(Clone)/goRootPitchRank/PitchRankFrameUI(Clone)");
+                string[] pitchRows = new string[8];
+                for (int i = 0; i < 8; ++i)
+                    pitchRows[i] = run.Label(pitches.Find("pitchRanks[" + i + "]"), "label_Name") + " " + run.Label(pitches.Find("pitchRanks[" + i + "]"), "label_Rank");
+                Assert.Equal(new[] { Manage.Utility.GetString(979401) + " C", Manage.Utility.GetString(979402) + " D", " D", " D", " D", " D", " D", " D" }, pitchRows);
+                Assert.Equal(8, pitches.GetComponent<Unit.PlayerPitchRankUI>().pitchRanks.Length);
                 run.Send("MainUI/CollectionDetailBoxUI(Clone)", "OnReward");
                 run.Until(() => Singleton<CollectionManager>.Inst.GetMyCollectionInfo(4001).State == CollectionSeriesData.State.Complete);
                 Assert.Contains("R_COLLECTION_REWARD", run.log.ToString());
