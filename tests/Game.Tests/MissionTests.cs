@@ -159,7 +159,7 @@ namespace Game.Tests
         /// A collection whose two cards the user holds waits for its reward; its detail box's
         /// reward sends R_COLLECTION_REWARD and the set stands complete. A detail card's back lists
         /// a row a position, each with its own name and grade: a batter's DH and fielders, a
-        /// pitcher's starter, reliever and closer.
+        /// pitcher's starter, reliever and closer, and his pitches, a row a pitch slot.
         /// </summary>
         [Fact]
         public void CollectionOfHeldCardsIsRewarded()
@@ -180,18 +180,22 @@ namespace Game.Tests
                 PlayerPosition[] fielders = { PlayerPosition.DH, PlayerPosition.C, PlayerPosition.FB, PlayerPosition.SB, PlayerPosition.TB, PlayerPosition.SS, PlayerPosition.LF, PlayerPosition.CF, PlayerPosition.RF };
                 Assert.Equal(fielders.Select(Manage.Utility.GetPositionNameENG), rows(batter, "label_Position"));
                 Assert.All(rows(batter, "label_Rank"), grade => Assert.Equal("A", grade));
+
+                // the pitcher's card (10000063) turned over: his roles, then a pitch row a PitchType,
+                // his fastball and slider, then six slots he lacks (no name, the grade of average 0)
+                run.Send(string.Format(card, "#2"), "OnCardClick");
+                Transform pitcher = run.Wait(string.Format(card, "#2") + "/BackCard(Clone)/uiPitcherPositionRank");
+                Assert.Equal(new[] { PlayerPosition.SP, PlayerPosition.RP, PlayerPosition.CP }.Select(Manage.Utility.GetPositionNameENG), rows(pitcher, "label_Position"));
+                Assert.Equal(new[] { "A", "B", "B" }, rows(pitcher, "label_Rank"));
+                Transform pitches = run.Wait(string.Format(card, "#2") + "/BackCard(Clone)/goRootPitchRank/PitchRankFrameUI(Clone)");
+                string[] pitchRows = new string[8];
+                for (int i = 0; i < 8; ++i)
+                    pitchRows[i] = run.Label(pitches.Find("pitchRanks[" + i + "]"), "label_Name") + " " + run.Label(pitches.Find("pitchRanks[" + i + "]"), "label_Rank");
+                Assert.Equal(new[] { Manage.Utility.GetString(979401) + " C", Manage.Utility.GetString(979402) + " D", " D", " D", " D", " D", " D", " D" }, pitchRows);
+                Assert.Equal(8, pitches.GetComponent<Unit.PlayerPitchRankUI>().pitchRanks.Length);
                 run.Send("MainUI/CollectionDetailBoxUI(Clone)", "OnReward");
                 run.Until(() => Singleton<CollectionManager>.Inst.GetMyCollectionInfo(4001).State == CollectionSeriesData.State.Complete);
                 Assert.Contains("R_COLLECTION_REWARD", run.log.ToString());
-
-                // the rewarded set moves last: the first is now 4002, a batter and a pitcher
-                run.Send("MainUI/MissionSceneUI(Clone)/CollectionUI(Clone)/Grid[1]/prefab", "OnClickItem");
-                string pitcherRows = string.Format(card, "#2") + "/BackCard(Clone)/uiPitcherPositionRank";
-                run.Until(() => rows(run.Wait(pitcherRows), "label_Position")[0] != "");
-                run.Send(string.Format(card, "#2"), "OnCardClick");
-                Transform pitcher = run.Wait(pitcherRows);
-                Assert.Equal(new[] { PlayerPosition.SP, PlayerPosition.RP, PlayerPosition.CP }.Select(Manage.Utility.GetPositionNameENG), rows(pitcher, "label_Position"));
-                Assert.Equal(new[] { "A", "B", "B" }, rows(pitcher, "label_Rank"));
             }
         }
 
