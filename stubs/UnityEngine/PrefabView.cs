@@ -137,7 +137,7 @@ namespace UnityEngine
                         }
                         else
                         {
-                            Debug.LogError(string.Format("View of {0}: no member {1}", node.name, v));
+                            Debug.LogError(string.Format("View of {0}: no member {1}", node.name, v.Split('=')[0]));
                         }
                     }
                 }
@@ -153,7 +153,7 @@ namespace UnityEngine
             {
                 if (!Set(new List<object> { entry }, v.Split('=')))
                 {
-                    Debug.LogError(string.Format("View of {0}: no member {1}", child.name, v));
+                    Debug.LogError(string.Format("View of {0}: no member {1}", child.name, v.Split('=')[0]));
                 }
             }
         }

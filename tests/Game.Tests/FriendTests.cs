@@ -111,17 +111,10 @@ namespace Game.Tests
                 Assert.Equal("0", board.Find("label_awayScore").GetComponent<UILabel>().text);
                 Assert.Equal("0", board.Find("label_homeScore").GetComponent<UILabel>().text);
 
-                // the reward pick: its cards turn over, the one picked holds the result's item
-                // (ItemTBL 20001), which the reward page then shows
+                // the reward pick
                 VersusTests.Send(View, "OnClickNext");
-                const string Pick = "MainUI/uiPrefab/FriendShipMatchResultSceneUI(Clone)/FriendShipMatchRewardPickUI(Clone)";
-                MatchRewardPickUI picker = EngineLoop.FindPath(Pick + "/goRoot_RewardPick/MatchRewardPickUI(Clone)", false).GetComponent<MatchRewardPickUI>();
-                VersusTests.Run(() => picker.isPicking);
-                VersusTests.Send(Pick + "/goRoot_RewardPick/MatchRewardPickUI(Clone)/slotRoots[2]/MatchRewardPickSlot", "OnPicked");
-                string item = Manage.Utility.GetItemName(20001, 1);
-                Assert.Equal(item, picker.transform.Find("slotRoots[2]/MatchRewardPickSlot/goItemRoot/ItemUnit128P(Clone)/label_ItemName").GetComponent<UILabel>().text);
-                VersusTests.Send(Pick, "OnClickNext");
-                Assert.Equal(item, EngineLoop.FindPath("MainUI/uiPrefab/FriendShipMatchResultSceneUI(Clone)/FriendShipMatchRewardViewUI(Clone)/uiRewardPick/label_Value", false).GetComponent<UILabel>().text);
+                const string Pages = "MainUI/uiPrefab/FriendShipMatchResultSceneUI(Clone)/";
+                VersusTests.PickReward(Pages + "FriendShipMatchRewardPickUI(Clone)", "goRoot_RewardPick/MatchRewardPickUI(Clone)", "slotRoots[2]", Pages + "FriendShipMatchRewardViewUI(Clone)");
             }, folder: "friend");
         }
 

@@ -112,14 +112,7 @@ namespace Game.Tests
             {
                 const string Page = Root + "SeasonMatchResultSceneUI(Clone)/";
                 Send(Page + "SeasonMatchResultViewUI(Clone)", "OnClickNext");
-                const string Pick = Page + "SeasonMatchRewardPickUI(Clone)/root_rewardPick/prefab_rewardPick(Clone)";
-                MatchRewardPickUI picker = EngineLoop.FindPath(Pick, false).GetComponent<MatchRewardPickUI>();
-                Run(() => picker.isPicking);
-                Send(Pick + "/slotRoots[1]/MatchRewardPickSlot", "OnPicked");
-                string item = Manage.Utility.GetItemName(20001, 1);
-                Assert.Equal(item, EngineLoop.FindPath(Pick + "/slotRoots[1]/MatchRewardPickSlot/goItemRoot/ItemUnit128P(Clone)/label_ItemName", false).GetComponent<UILabel>().text);
-                Send(Page + "SeasonMatchRewardPickUI(Clone)", "OnClickNext");
-                Assert.Equal(item, EngineLoop.FindPath(Page + "SeasonMatchRewardViewUI(Clone)/uiRewardPick/label_Value", false).GetComponent<UILabel>().text);
+                VersusTests.PickReward(Page + "SeasonMatchRewardPickUI(Clone)", "root_rewardPick/prefab_rewardPick(Clone)", "slotRoots[1]", Page + "SeasonMatchRewardViewUI(Clone)");
             }
             for (int page = 0; page < 5 && scene.sceneMgr.currentObject == resultScene; ++page)
             {

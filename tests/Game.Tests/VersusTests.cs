@@ -90,17 +90,10 @@ namespace Game.Tests
                 Assert.Equal(Manage.Utility.GetString(900115), batters.Find("label_Records[0]").GetComponent<UILabel>().text);
                 Assert.Contains(batters.GetComponentsInChildren<MatchPlayerRecordListItemUI>(), row => row.name.StartsWith("B["));
 
-                // the reward pick: its cards turn over, the one picked holds the result's item
-                // (ItemTBL 20001), which the reward page then shows
+                // the reward pick
                 Send(View, "OnClickNext");
-                const string Pick = "MainUI/uiPrefab/VersusMatchResultSceneUI(Clone)/VersusMatchRewardPickUI(Clone)";
-                MatchRewardPickUI picker = EngineLoop.FindPath(Pick + "/goRoot_rewardPick/MatchRewardPickUI(Clone)", false).GetComponent<MatchRewardPickUI>();
-                Run(() => picker.isPicking);
-                Send(Pick + "/goRoot_rewardPick/MatchRewardPickUI(Clone)/slotRoots[2]/MatchRewardPickSlot", "OnPicked");
-                string item = Manage.Utility.GetItemName(20001, 1);
-                Assert.Equal(item, picker.transform.Find("slotRoots[2]/MatchRewardPickSlot/goItemRoot/ItemUnit128P(Clone)/label_ItemName").GetComponent<UILabel>().text);
-                Send(Pick, "OnClickNext");
-                Assert.Equal(item, EngineLoop.FindPath("MainUI/uiPrefab/VersusMatchResultSceneUI(Clone)/VersusMatchRewardViewUI(Clone)/uiRewardPick/label_Value", false).GetComponent<UILabel>().text);
+                const string Pages = "MainUI/uiPrefab/VersusMatchResultSceneUI(Clone)/";
+                PickReward(Pages + "VersusMatchRewardPickUI(Clone)", "goRoot_rewardPick/MatchRewardPickUI(Clone)", "slotRoots[2]", Pages + "VersusMatchRewardViewUI(Clone)");
             });
         }
 
@@ -301,6 +294,20 @@ namespace Game.Tests
             else
                 go.SendMessage(method, arg);
             EngineLoop.RunFrame();
+        }
+
+        // A result's reward pick (page, its picker under it): once the cards have turned over, the
+        // one picked (slot) holds the reply's item (ItemTBL 20001), which the reward page shows
+        // after the pick page's Next.
+        internal static void PickReward(string page, string picker, string slot, string reward)
+        {
+            MatchRewardPickUI pick = EngineLoop.FindPath(page + "/" + picker, false).GetComponent<MatchRewardPickUI>();
+            Run(() => pick.isPicking);
+            Send(page + "/" + picker + "/" + slot + "/MatchRewardPickSlot", "OnPicked");
+            string item = Manage.Utility.GetItemName(20001, 1);
+            Assert.Equal(item, pick.transform.Find(slot + "/MatchRewardPickSlot/goItemRoot/ItemUnit128P(Clone)/label_ItemName").GetComponent<UILabel>().text);
+            Send(page, "OnClickNext");
+            Assert.Equal(item, EngineLoop.FindPath(reward + "/uiRewardPick/label_Value", false).GetComponent<UILabel>().text);
         }
 
         static void Pump(int frames)
