@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class AIBuntConditionData
 {
@@ -49,7 +50,7 @@ public class AIBuntConditionTBL : Singleton<AIBuntConditionTBL>, ITable
 
         string[] items;
         // Each row needs eight columns in this order: six floats, then two ints. float.Parse uses
-        // the current culture's decimal separator.
+        // the invariant culture's decimal separator.
         while (reader.ReadLine(out items))
         {
             AIBuntConditionData data = new AIBuntConditionData();
@@ -57,12 +58,12 @@ public class AIBuntConditionTBL : Singleton<AIBuntConditionTBL>, ITable
             int index = 0;
             // The min and max columns are stored as read; nothing here checks that min is at most
             // max.
-            data.contectMax = float.Parse(items[index++]);
-            data.contectMin = float.Parse(items[index++]);
-            data.power = float.Parse(items[index++]);
-            data.speed = float.Parse(items[index++]);
-            data.tryMin = float.Parse(items[index++]);
-            data.tryMax = float.Parse(items[index++]);
+            data.contectMax = float.Parse(items[index++], CultureInfo.InvariantCulture);
+            data.contectMin = float.Parse(items[index++], CultureInfo.InvariantCulture);
+            data.power = float.Parse(items[index++], CultureInfo.InvariantCulture);
+            data.speed = float.Parse(items[index++], CultureInfo.InvariantCulture);
+            data.tryMin = float.Parse(items[index++], CultureInfo.InvariantCulture);
+            data.tryMax = float.Parse(items[index++], CultureInfo.InvariantCulture);
             data.inning = int.Parse(items[index++]);
             data.situationID = int.Parse(items[index++]);
 
