@@ -44,7 +44,7 @@ public class AIDefenseConstTBL : Singleton<AIDefenseConstTBL>, ITable
             for (int i = 0; i < items.Length; i++)
             {
                 // Extra columns beyond 128 are logged and skipped, and loading still succeeds.
-                if (!AddData(i, float.Parse(items[i])))
+                if (!AddData(i, float.Parse(items[i], System.Globalization.CultureInfo.InvariantCulture)))
                 {
                     Debug.LogErrorFormat("[TBL] {0} : data({1}) add failed!", ToString(), (AIDefenseConstantsType)i);
                 }
