@@ -81,9 +81,9 @@ public class AIPlayerChangeConstTBL : Singleton<AIPlayerChangeConstTBL>, ITable
             data.hits = int.Parse(items[index++]);
             data.homerun = int.Parse(items[index++]);
             data.BSD = int.Parse(items[index++]);
-            // stamina is the only float among the fixed columns and is parsed with the current
+            // stamina is the only float among the fixed columns and is parsed with the invariant
             // culture.
-            data.stamina = float.Parse(items[index++]);
+            data.stamina = float.Parse(items[index++], System.Globalization.CultureInfo.InvariantCulture);
             data.inningRuns = int.Parse(items[index++]);
             data.runs = int.Parse(items[index++]);
             data.outs = int.Parse(items[index++]);
