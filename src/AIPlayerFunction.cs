@@ -882,8 +882,8 @@ public class AIPlayerFunction {
 		
 		//! 6. 득점 볼카운트 체크
 		int nCaseType = 0;	//! 볼카운트
-		// For a home-team runner this is away minus home; otherwise home minus away.
-		int nScoreDist = (runner.m_Player.isHomeTeam) ? gameMgr.gameInfo.awayScore - gameMgr.gameInfo.homeScore : gameMgr.gameInfo.homeScore - gameMgr.gameInfo.awayScore;
+		// For a home-team runner this is home minus away; otherwise away minus home.
+		int nScoreDist = (runner.m_Player.isHomeTeam) ? gameMgr.gameInfo.homeScore - gameMgr.gameInfo.awayScore : gameMgr.gameInfo.awayScore - gameMgr.gameInfo.homeScore;
 		if (nScoreDist != 0) nCaseType = (0 >= nScoreDist) ? 2 : 1;	//! 리드 or 지고있음
 
 		// On a two-out full count, -1 values tell the situation table to ignore score and timing.
