@@ -61,6 +61,7 @@ public class AIRotator {
 		// A NaN or zero angle skips the midpoint and turns straight from start to end.
 		if(float.IsNaN(fAngle) == true || fAngle == 0) {
 
+			bExistMid = false;
 			SetRotate(start, qtmp, fTime);
 
 		} else if(LeftHand) {
@@ -116,6 +117,7 @@ public class AIRotator {
 	}
 
 	public void SetRotate(Vector3 start, Vector3 end, float fTime) {
+		bExistMid = false;
 		SetRotate(Quaternion.LookRotation(start), Quaternion.LookRotation(end), fTime);
 	}
 
