@@ -13,7 +13,8 @@ public class ActionTimer : MonoBehaviour
 
     void Start()
     {
-        customTimer = new CustomTimer();
+        if (customTimer == null)
+            customTimer = new CustomTimer();
     }
 
     public void TimerStart()
