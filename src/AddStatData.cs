@@ -40,6 +40,7 @@ public class AddStatData
 		// 같은 타입만 가산 합니다.
 		if (addStat.statType == statType) {
 			statValue += addStat.statValue;
+			return true;
 		}
 
 		Debug.LogErrorFormat("[AddStat] {0},{1} is error", statType.ToString(), statValue);
