@@ -217,8 +217,7 @@ public class AuctionDetailSearchBoxUI : UIBase
 			auctionDetailSearchBoxUI.Apply();
 			auctionDetailSearchBoxUI.onClickSearch = onSearch;
 		}
-		// Always returns null, even when the popup opened.
-		return null;
+		return auctionDetailSearchBoxUI;
 	}
 
 	public static void Close()
