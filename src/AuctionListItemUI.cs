@@ -63,6 +63,7 @@ public class AuctionListItemUI : UIBase {
 		SetSelectRegist( pBase.uniqueID, pBase.playerID, pBase.playerEnchant );
 		SetPlayerInfo( pBase );
 		SetPlayerPrice( pBase.price );
+		this.price = pBase.price;
 
 		return true;
 	}
