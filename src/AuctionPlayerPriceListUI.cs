@@ -34,6 +34,7 @@ public class AuctionPlayerPriceListUI : UIBase {
 
 		uiPlayerEnchantList.RemoveAll();
 		// A null item from the pool ends the fill early, leaving only the rows built so far.
+		int removedCount = 0;
 		for( int i = 0; i < recruitInfo.lstDefInfo.Count; ++i ) {
 			AuctionListItemUI item = uiPlayerEnchantList.AddItem<AuctionListItemUI>();
 			if( null == item ) {
@@ -44,9 +45,10 @@ public class AuctionPlayerPriceListUI : UIBase {
 			item.onClickRecruitDetail = new dgOnUIEventArg2( OnClickRecruitDetail );
 			bool isValid = item.ApplyRecruitPriceListItem( recruitInfo.lstDefInfo[ i ], i );
 			if( false == isValid ) {
-				// Removal uses the source index, so once an earlier row has been dropped the index
-				// no longer matches the list position.
-				uiPlayerEnchantList.RemoveItem( i );
+				// Removal offsets the source index by the rows already dropped so that it
+				// matches the list position.
+				uiPlayerEnchantList.RemoveItem( i - removedCount );
+				++removedCount;
 			}
 			uiPlayerEnchantList.Reposition();
 		}
@@ -66,6 +68,7 @@ public class AuctionPlayerPriceListUI : UIBase {
 		}
 
 		uiPlayerEnchantList.RemoveAll();
+		int removedCount = 0;
 		for( int i = 0; i < lstInfo.Count; ++i ) {
 			AuctionListItemUI item = uiPlayerEnchantList.AddItem<AuctionListItemUI>();
 			if( null == item ) {
@@ -83,7 +86,8 @@ public class AuctionPlayerPriceListUI : UIBase {
 
 			bool isValid = item.ApplyRecruitPriceListItem( info, i );
 			if( false == isValid ) {
-				uiPlayerEnchantList.RemoveItem( i );
+				uiPlayerEnchantList.RemoveItem( i - removedCount );
+				++removedCount;
 			}
 			uiPlayerEnchantList.Reposition();
 		}
