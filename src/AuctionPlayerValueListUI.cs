@@ -28,6 +28,7 @@ public class AuctionPlayerValueListUI : UIBase {
 
 		uiPlayerValueList.RemoveAll();
 
+		int row = 0;
 		for( int i = 0; i < info.lstPlayerID.Count; ++i ) {
 			AuctionListItemUI item = uiPlayerValueList.AddItem<AuctionListItemUI>();
 			if( null == item ) {
@@ -37,7 +38,9 @@ public class AuctionPlayerValueListUI : UIBase {
 			item.onClickValueItem = new dgOnUIEventArg1( OnClickListItem );
 			// A player whose card cannot be built is dropped from the list.
 			if( !item.ApplyRecruitValueListItem( info.lstPlayerID[ i ], i ) ) {
-				uiPlayerValueList.RemoveItem( i );
+				uiPlayerValueList.RemoveItem( row );
+			} else {
+				++row;
 			}
 
 			uiPlayerValueList.Reposition();
@@ -54,6 +57,7 @@ public class AuctionPlayerValueListUI : UIBase {
 
 		uiPlayerValueList.RemoveAll();
 
+		int row = 0;
 		for( int i = 0; i < info.lstSortByPrice.Count; ++i ) {
 			AuctionListItemUI item = uiPlayerValueList.AddItem<AuctionListItemUI>();
 			if( null == item ) {
@@ -62,7 +66,9 @@ public class AuctionPlayerValueListUI : UIBase {
 
 			item.onClickValueItem = new dgOnUIEventArg1( OnClickListItem );
 			if( !item.ApplyRecruitValueListItem( info.lstSortByPrice[ i ].playerID, i ) ) {
-				uiPlayerValueList.RemoveItem( i );
+				uiPlayerValueList.RemoveItem( row );
+			} else {
+				++row;
 			}
 
 			uiPlayerValueList.Reposition();
