@@ -23,24 +23,27 @@ public class AuctionRegistRecordData
 
     /// <summary>
     /// Claimable wins sort after everything else, then claimable sales, then SELL_E; the rest order
-    /// by state ascending. When both sides match the same rule the left side still returns 1, so
-    /// this is not a symmetric ordering.
+    /// by state ascending. When both sides match the same rule they compare as equal.
     /// </summary>
     public static int Compare(AuctionRegistRecordData left, AuctionRegistRecordData right)
     {
-        if (left.btState == (int) AUCTION_STATE.WIN && left.btIsSend == (int)AUCTION_SEND.CAN_SEND)
+        if (left.btState == (int) AUCTION_STATE.WIN && left.btIsSend == (int)AUCTION_SEND.CAN_SEND
+            && !(right.btState == (int)AUCTION_STATE.WIN && right.btIsSend == (int)AUCTION_SEND.CAN_SEND))
             return 1;
-        if ((right.btState == (int)AUCTION_STATE.WIN && right.btIsSend == (int)AUCTION_SEND.CAN_SEND))
+        if ((right.btState == (int)AUCTION_STATE.WIN && right.btIsSend == (int)AUCTION_SEND.CAN_SEND)
+            && !(left.btState == (int) AUCTION_STATE.WIN && left.btIsSend == (int)AUCTION_SEND.CAN_SEND))
             return -1;
 
-        if (left.btState == (int) AUCTION_STATE.SELL && left.btIsSend == (int) AUCTION_SEND.CAN_SEND)
+        if (left.btState == (int) AUCTION_STATE.SELL && left.btIsSend == (int) AUCTION_SEND.CAN_SEND
+            && !(right.btState == (int)AUCTION_STATE.SELL && right.btIsSend == (int)AUCTION_SEND.CAN_SEND))
             return 1;
-        if ((right.btState == (int)AUCTION_STATE.SELL && right.btIsSend == (int)AUCTION_SEND.CAN_SEND))
+        if ((right.btState == (int)AUCTION_STATE.SELL && right.btIsSend == (int)AUCTION_SEND.CAN_SEND)
+            && !(left.btState == (int) AUCTION_STATE.SELL && left.btIsSend == (int) AUCTION_SEND.CAN_SEND))
             return -1;
 
-        if (left.btState == (int) AUCTION_STATE.SELL_E)
+        if (left.btState == (int) AUCTION_STATE.SELL_E && right.btState != (int)AUCTION_STATE.SELL_E)
             return 1;
-        if (right.btState == (int)AUCTION_STATE.SELL_E)
+        if (right.btState == (int)AUCTION_STATE.SELL_E && left.btState != (int) AUCTION_STATE.SELL_E)
             return -1;
 
         if (left.btState < right.btState)
