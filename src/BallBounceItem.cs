@@ -716,7 +716,7 @@ public class BallBounceItem
 		Vector3 v3Result = Vector3.zero;
 		float fTime = 0.0f;
 		CalcMaxY (out v3Result, out fTime);
-		return (v3Result.y + m_v3StartPos.y);
+		return (v3Result.y);
 	}
 
 	public bool CheckMyTimeRange(float fTime)	{
