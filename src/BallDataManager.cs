@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 
 public class BallDataManager
@@ -105,39 +106,39 @@ public class BallDataManager
             for (int j = 0; j < newBallData.count; j++)
             {
                 line = reader.ReadLine();
-                // float.Parse follows the current culture, as ToString in SaveData does; a table
-                // saved under a comma-decimal culture will not parse under a dot-decimal one.
-                tempVec.x = float.Parse(line);
+                // float.Parse uses the invariant culture, as ToString in SaveData does, so the
+                // table reads the same on every device.
+                tempVec.x = float.Parse(line, CultureInfo.InvariantCulture);
                 line = reader.ReadLine();
-                tempVec.y = float.Parse(line);
+                tempVec.y = float.Parse(line, CultureInfo.InvariantCulture);
                 line = reader.ReadLine();
-                tempVec.z = float.Parse(line);
+                tempVec.z = float.Parse(line, CultureInfo.InvariantCulture);
                 newBallData.SPMax[j] = tempVec;
             }
             newBallData.SPMin = new Vector3[newBallData.count];
             for (int j = 0; j < newBallData.count; j++)
             {
                 line = reader.ReadLine();
-                tempVec.x = float.Parse(line);
+                tempVec.x = float.Parse(line, CultureInfo.InvariantCulture);
                 line = reader.ReadLine();
-                tempVec.y = float.Parse(line);
+                tempVec.y = float.Parse(line, CultureInfo.InvariantCulture);
                 line = reader.ReadLine();
-                tempVec.z = float.Parse(line);
+                tempVec.z = float.Parse(line, CultureInfo.InvariantCulture);
                 newBallData.SPMin[j] = tempVec;
             }
 
             line = reader.ReadLine();
-            newBallData.inTime = float.Parse(line);
+            newBallData.inTime = float.Parse(line, CultureInfo.InvariantCulture);
             line = reader.ReadLine();
-            newBallData.outTime = float.Parse(line);
+            newBallData.outTime = float.Parse(line, CultureInfo.InvariantCulture);
             line = reader.ReadLine();
-            newBallData.minSpeed = float.Parse(line);
+            newBallData.minSpeed = float.Parse(line, CultureInfo.InvariantCulture);
             line = reader.ReadLine();
-            newBallData.maxSpeed = float.Parse(line);
+            newBallData.maxSpeed = float.Parse(line, CultureInfo.InvariantCulture);
             line = reader.ReadLine();
-            newBallData.throwViewThrowRatio = float.Parse(line);
+            newBallData.throwViewThrowRatio = float.Parse(line, CultureInfo.InvariantCulture);
             line = reader.ReadLine();
-            newBallData.hitViewThrowRatio = float.Parse(line);
+            newBallData.hitViewThrowRatio = float.Parse(line, CultureInfo.InvariantCulture);
 
             ballList.Add(newBallData);
         }
@@ -165,23 +166,23 @@ public class BallDataManager
             writer.WriteLine(d.count.ToString());
             for (int i = 0; i < d.count; i++)
             {
-                writer.WriteLine(d.SPMax[i].x.ToString());
-                writer.WriteLine(d.SPMax[i].y.ToString());
-                writer.WriteLine(d.SPMax[i].z.ToString());
+                writer.WriteLine(d.SPMax[i].x.ToString(CultureInfo.InvariantCulture));
+                writer.WriteLine(d.SPMax[i].y.ToString(CultureInfo.InvariantCulture));
+                writer.WriteLine(d.SPMax[i].z.ToString(CultureInfo.InvariantCulture));
             }
             for (int i = 0; i < d.count; i++)
             {
-                writer.WriteLine(d.SPMin[i].x.ToString());
-                writer.WriteLine(d.SPMin[i].y.ToString());
-                writer.WriteLine(d.SPMin[i].z.ToString());
+                writer.WriteLine(d.SPMin[i].x.ToString(CultureInfo.InvariantCulture));
+                writer.WriteLine(d.SPMin[i].y.ToString(CultureInfo.InvariantCulture));
+                writer.WriteLine(d.SPMin[i].z.ToString(CultureInfo.InvariantCulture));
             }
 
-            writer.WriteLine(d.inTime.ToString());
-            writer.WriteLine(d.outTime.ToString());
-            writer.WriteLine(d.minSpeed.ToString());
-            writer.WriteLine(d.maxSpeed.ToString());
-            writer.WriteLine(d.throwViewThrowRatio.ToString());
-            writer.WriteLine(d.hitViewThrowRatio.ToString());
+            writer.WriteLine(d.inTime.ToString(CultureInfo.InvariantCulture));
+            writer.WriteLine(d.outTime.ToString(CultureInfo.InvariantCulture));
+            writer.WriteLine(d.minSpeed.ToString(CultureInfo.InvariantCulture));
+            writer.WriteLine(d.maxSpeed.ToString(CultureInfo.InvariantCulture));
+            writer.WriteLine(d.throwViewThrowRatio.ToString(CultureInfo.InvariantCulture));
+            writer.WriteLine(d.hitViewThrowRatio.ToString(CultureInfo.InvariantCulture));
         }
 
         writer.Close();
