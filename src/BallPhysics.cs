@@ -166,17 +166,17 @@ public class BallPhysics : MonoBehaviour
 
         if( 0.0f <= fDeg && fDeg < 15.0f )
         {
-            float matAttenValue2 = Mathf.Lerp( PhysicsUtil.cfBoundAtten1, PhysicsUtil.cfBoundAtten2, fLHDegree/15.0f );
+            float matAttenValue2 = Mathf.Lerp( PhysicsUtil.cfBoundAtten1, PhysicsUtil.cfBoundAtten2, fDeg/15.0f );
             return matAttenValue2 * matAttenValue;
         }
         else if( 15.0f <= fDeg && fDeg < 30.0f )
         {
-            float matAttenValue2 = Mathf.Lerp( PhysicsUtil.cfBoundAtten2, PhysicsUtil.cfBoundAtten3, (fLHDegree-15.0f)/15.0f );
+            float matAttenValue2 = Mathf.Lerp( PhysicsUtil.cfBoundAtten2, PhysicsUtil.cfBoundAtten3, (fDeg-15.0f)/15.0f );
             return matAttenValue2 * matAttenValue;
         }
         else if( fDeg < 90.0f )
         {
-            float matAttenValue2 = Mathf.Lerp( PhysicsUtil.cfBoundAtten3, PhysicsUtil.cfBoundAtten4, (fLHDegree-30.0f)/60.0f );
+            float matAttenValue2 = Mathf.Lerp( PhysicsUtil.cfBoundAtten3, PhysicsUtil.cfBoundAtten4, (fDeg-30.0f)/60.0f );
             return matAttenValue2 * matAttenValue;
         }
         return matAttenValue;
