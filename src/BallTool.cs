@@ -354,7 +354,7 @@ public class BallTool : MonoBehaviour
     {
         BallDataED editData = ballDataED.GetComponent<BallDataED>();
         // The data manager chooses which entry is returned; the curves are then rebuilt from it.
-        curBallData = ballDataMgr.InsertData(editData.name);
+        curBallData = ballDataMgr.InsertData(editData.dataName);
 
         RefreshSplineData(splineMax, curBallData.SPMax, Color.yellow);
         RefreshSplineData(splineMin, curBallData.SPMin, Color.blue);
