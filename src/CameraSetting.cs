@@ -69,6 +69,7 @@ public class CameraSetting : MonoBehaviour
             camComponent.farClipPlane = camData.far;
         }
 
+        animClipObject = null;
         if (false == string.IsNullOrEmpty(cameraValue.animationClip))
         {
             // Loaded from Resources/Camera/<clip>; a missing asset leaves animClipObject null.
