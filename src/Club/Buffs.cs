@@ -314,8 +314,7 @@ namespace Club
         }
 
         /// <summary>
-        /// Each pass through the inner loop overwrites the type, so only the last slot's comparison
-        /// decides the result.
+        /// A buff held by any slot is marked in use; otherwise it is marked waiting.
         /// </summary>
         public   void SetBuffType()
         {
@@ -331,7 +330,10 @@ namespace Club
                     for (int j = 0; j < buffSlot.Count; j++)
                     {
                         if (buffSlot[j].buffID == lstBuff[i].data.uID)
+                        {
                             lstBuff[i].SetType(BuffType.Use);
+                            break;
+                        }
                         else
                             lstBuff[i].SetType(BuffType.Wait);
                     }
