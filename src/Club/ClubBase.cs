@@ -126,6 +126,7 @@ namespace Club
             newClubBase.createTime = createTime;
             newClubBase.nationNO = nationNO;
             newClubBase.ranking = ranking;
+            newClubBase.division = division;
             // The copy gets the current value only; the source's previous value is not carried
             // over.
             newClubBase.clubPoint = clubPoint;
