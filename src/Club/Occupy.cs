@@ -205,14 +205,13 @@ public class OccupyParty
     {
         if (_userKey < 1) { return; }
 
-        // The slot gets a blank user, so its field and slot indices are lost and it can no longer
-        // be found by position.
-        OccupyUser newUser = new OccupyUser();
-
+        // The slot gets a blank user that keeps its field and slot indices, so it can still be
+        // found by position.
         for (int i = 0; i < users.Count; i++)
         {
             if (users[i].IsFindUser(_userKey))
             {
+                OccupyUser newUser = new OccupyUser(users[i].fieldIdx, users[i].slotIdx);
                 users[i] = newUser;
                 break;
             }
@@ -724,14 +723,15 @@ public class OccupyManager
     {
         if (myClub != null)
         {
-            // Looks up parties by field index 1 through the party count and returns after the
-            // first party that exists, even when the user is not in it.
+            // Looks up parties by field index 1 through the party count and returns the user
+            // from the first party that contains them.
             for (int i = 0; i < myClub.parties.Count; ++i)
             {
                 OccupyParty party = myClub.At_Party(i + 1);
                 if (party != null)
                 {
-                    return party.At(UserBase.Inst.nUserKey);
+                    OccupyUser user = party.At(UserBase.Inst.nUserKey);
+                    if (user != null) { return user; }
                 }
             }
         }
