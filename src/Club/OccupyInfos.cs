@@ -365,7 +365,7 @@ namespace Club {
             {
                 for (int i = 0; i < this.party.users.Count; ++i)
                 {
-                    bRet = this.party.users[i].isMaxGame;
+                    bRet = bRet || this.party.users[i].isMaxGame;
                 }
             }
 
@@ -550,7 +550,7 @@ namespace Club {
 
         public bool IsContainParty()
         {
-            return !(this.fieldIdx >= 0 && slotIdx >= 0);
+            return (this.fieldIdx >= 0 && slotIdx >= 0);
         }
 
         public bool IsPlayer()
