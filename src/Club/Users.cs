@@ -163,6 +163,10 @@ namespace Club {
                 // remove user information of cache
                 if (bFind == false)
                 {
+                    if (this.dicCount != null && this.dicCount.ContainsKey(this.lstUsers[i].authLevel))
+                    {
+                        this.dicCount[this.lstUsers[i].authLevel]--;
+                    }
                     this.lstUsers.Remove(this.lstUsers[i]);
                 }
             }
