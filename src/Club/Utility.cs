@@ -685,14 +685,13 @@ namespace Club
         #region mission
         /// <summary>
         /// Completed missions sort last, and other states by ascending enum value. If both sides
-        /// are Complete, the left one is still reported as greater, so the comparer isn't
-        /// consistent for that pair.
+        /// are Complete, they are ordered by ascending uID.
         /// </summary>
         public static int CompareClubMission(IMission left, IMission right)
         {
-            if (left.state == MissionState.Complete)
+            if (left.state == MissionState.Complete && right.state != MissionState.Complete)
                 return 1;
-            else if (right.state == MissionState.Complete)
+            else if (right.state == MissionState.Complete && left.state != MissionState.Complete)
                 return -1;
 
             else if (left.state < right.state)
