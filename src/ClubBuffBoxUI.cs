@@ -757,8 +757,8 @@ public class ClubBuffBoxUI : UIBase
         {
             string ReTime = string.Empty;
             // The order of branches matters. For example, 2 days 0 hours 5 minutes fails the first
-            // two checks; ts.Hours is 0 and ts.Minutes is 5, so the minute branch runs before the
-            // day branch and shows minutes alone.
+            // two checks; ts.Days is 2, so the minute branch is skipped and the day branch shows
+            // the days.
             if (ts.Days >= 1 && ts.Hours >= 1) // Day, Hour
             {
                 ReTime = string.Format("{0}{1}",
@@ -775,7 +775,7 @@ public class ClubBuffBoxUI : UIBase
             {
                 ReTime = Manage.Utility.GetStringFormat(970084, ts.Hours);
             }
-            else if (ts.Hours < 1 && ts.Minutes >= 1) // Minute
+            else if (ts.Days < 1 && ts.Hours < 1 && ts.Minutes >= 1) // Minute
             {
                 ReTime = Manage.Utility.GetStringFormat(901021, ts.Minutes);
             }
