@@ -55,6 +55,7 @@ public class ClubBuffItemUI : UIBase
         if ( buffSlot == null ) return;
 
         this.buffSlot = buffSlot;
+        isExpire = false;
 
         SetActiveUIs(buffSlot.isLock, buffSlot.isEqiup);
         SetToggle();
@@ -167,7 +168,7 @@ public class ClubBuffItemUI : UIBase
         {
             UIUtil.SetLabel( label_Time, Utility.GetStringFormat( 970084, buffSlot.expireTimer.hours ) );
         }
-        else if( buffSlot.expireTimer.hours < 1 && 1 <= buffSlot.expireTimer.minutes )
+        else if( buffSlot.expireTimer.days < 1 && buffSlot.expireTimer.hours < 1 && 1 <= buffSlot.expireTimer.minutes )
         {
             UIUtil.SetLabel( label_Time, Utility.GetStringFormat( 901021, buffSlot.expireTimer.minutes ) );
         }
