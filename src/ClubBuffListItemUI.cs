@@ -197,7 +197,7 @@ public class ClubBuffListItemUI : UIBase
         {
             ReTime = Manage.Utility.GetStringFormat(970084, ts.Hours);
         }
-        else if (ts.Hours < 1 && ts.Minutes >= 1) // Minute
+        else if (ts.Days < 1 && ts.Hours < 1 && ts.Minutes >= 1) // Minute
         {
             ReTime = Manage.Utility.GetStringFormat(901021, ts.Minutes);
         }
