@@ -50,8 +50,9 @@ public class ClubCreateNationUI : UIBase, ClubCreateBoxUI.IState
 
         // Selecting the continent rebuilds the list and selects its first nation, so the saved
         // nation is re-selected afterwards.
+        int savedNationNO = this.nationNO;
         OnSelectContinent(data.eContinent);
-        OnSelectNation(nationNO);
+        OnSelectNation(savedNationNO);
     }
 
     public void OnExit(ref ClubCreateBoxUI.SetInfo setInfo)
