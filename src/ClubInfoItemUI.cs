@@ -65,9 +65,8 @@ public class ClubInfoItemUI : UIBase
             ++curIdx;
         }
 
-        // bufLength ignores the reward slot; with a reward and as many buffs as icons, curIdx runs
-        // one past the end of uiIcons.
-        int bufLength = Mathf.Min(lstBuffDatas.Count, uiIcons.Length);
+        // bufLength counts only the icon slots left after the reward, so curIdx stays within uiIcons.
+        int bufLength = Mathf.Min(lstBuffDatas.Count, uiIcons.Length - curIdx);
         for (int i = 0; i < bufLength; ++i)
         {
             if (null != uiIcons[curIdx] && null != lstBuffDatas[i])
