@@ -204,6 +204,8 @@ public class ClubMainWarInfoUI : UIBase
                 return;
             }
 
+            SetActive(true);
+
             if (label_Name != null)
             {
                 ClubOccupyInfoData occupyInfoData = ClubOccupyInfoTBL.GetData(occupy.stadiumID);
