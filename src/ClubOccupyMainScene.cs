@@ -57,7 +57,7 @@ public class ClubOccupyMainScene : ClubSubScene
 
 	public override void Exit()
 	{
-		// Cleared first so Refresh and Refresh_Stadium, which check sceneUI and not subSceneUI,
+		// Cleared first so Refresh and Refresh_Stadium, which check subSceneUI,
 		// are not run against a released UI after Exit.
 		subSceneUI = null;
 		if (null != sceneUI)
@@ -84,7 +84,7 @@ public class ClubOccupyMainScene : ClubSubScene
 
 	public void Refresh()
 	{
-		if (null != sceneUI)
+		if (null != subSceneUI)
 		{
 			UIUtil.SetActive(subSceneUI, true);
 			subSceneUI.Refresh();
@@ -92,7 +92,7 @@ public class ClubOccupyMainScene : ClubSubScene
 	}
 	public void Refresh_Stadium(Occupy occupy)
 	{
-		if (null != sceneUI)
+		if (null != subSceneUI)
 			subSceneUI.Refresh_Stadium(occupy);
 	}
 	#endregion
