@@ -231,16 +231,13 @@ public class ClubOccupyMainSceneUI : UIManager
 	{
 		if (selectOccupy != null && !isCheckStart)
 		{
-			if (selectOccupy.startTimer.isExpire)
+			// If the start timer expired but the state is already running, the running timer
+			// decides when the detail is requested.
+			if (selectOccupy.startTimer.isExpire && !selectOccupy.IsIng())
 			{
 				isCheckStart = true;
 
-				// If the start timer expired but the state is already running, only the flag is
-				// set and nothing is requested.
-				if (!selectOccupy.IsIng())
-				{
-					OnClickStadium(selectID);
-				}
+				OnClickStadium(selectID);
 			}
 			else if (selectOccupy.ingTimer.isExpire)
 			{
