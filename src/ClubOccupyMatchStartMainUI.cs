@@ -148,9 +148,9 @@ public class ClubOccupyMatchStartMainUI : UIBase
         }
         if (label_WinnerPoint != null)
         {
-            // The reward shown is that of the home team's user, looked up by user code in the away
-            // club's party; no match shows 0 points.
-            var user = occupyMgr.matchInfo.awayClub.party.At(matchMgr.teamMgr.homeTeam.userCode);
+            // The reward shown is the one a win brings: that of the other team's user, looked up by
+            // user code in the away club's party (the other club's); no match shows 0 points.
+            var user = occupyMgr.matchInfo.awayClub.party.At(matchMgr.teamMgr.GetAITeam().userCode);
             UIUtil.SetLabel(label_WinnerPoint, Utility.GetStringFormat(0, (user == null ? 0 : user.rewardPoint.win)));
         }
     }
