@@ -102,6 +102,8 @@ public class ClubOccupySituationUserListItemUI : UIBase
             }
             UIUtil.SetActive(sprite_Change, isActive);
             UIUtil.SetActive(label_Join, isActive);
+            UIUtil.SetActive(label_Point, isActive);
+            UIUtil.SetActive(label_Rate, isActive);
         }
 
         void SetActiveRate(bool isActive)
