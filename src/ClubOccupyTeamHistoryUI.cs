@@ -120,9 +120,8 @@ public class ClubOccupyTeamHistoryUI : UIBase, IState
             stateMgr.Initialize();
             stateMgr.Add(TabType.History, uiHistoryTeamInfo);
             stateMgr.Add(TabType.Pitcher, uiHistoryRecordPitcherrInfo);
-            // The Batter state is mapped to the pitcher view, so the batter view is never entered
-            // through this manager.
-            stateMgr.Add(TabType.Batter, uiHistoryRecordPitcherrInfo);
+            // The Batter state is mapped to the batter view.
+            stateMgr.Add(TabType.Batter, uiHistoryRecordBatterInfo);
         }
 
         // Tab UI Init
