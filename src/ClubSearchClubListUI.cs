@@ -237,7 +237,11 @@ public class ClubSearchClubListUI : UIBase
         // here, so the order is the order the results arrived in.
         filterList = Manage.Utility.Filter<Club.ClubSearch>(searchInfo.lstResult, Filtering);
         if (filterList == null || filterList.Count <= 0)
+        {
+            unit_ScrollView.RemoveAll();
+            searchInfo.isRefresh = true;
             return;
+        }
 
         // On the last page with at least 4 rows, a null entry is added as one extra wrap slot. Row
         // code must handle a null ClubSearch.
