@@ -96,6 +96,7 @@ public class ClubTopRankBoxUI : UIBase
 
         this.setInfo = setInfo;
 
+        ApplyBox();
         ApplyStrings();
         ClubInterface.OnTopClubRank(setInfo.pageNO);
     }
