@@ -273,9 +273,9 @@ public class CommentaryManager
                             tempSound.Add(tempData[i].FileName);
                         else if (tempData[i].Param == 2 && runner1B == null && runner2B != null && runner3B == null)
                             tempSound.Add(tempData[i].FileName);
-                        else if (tempData[i].Param == 3 && runner1B == null && runner2B == null && runner3B != null)
+                        else if (tempData[i].Param == 3 && runner1B != null && runner2B != null && runner3B == null)
                             tempSound.Add(tempData[i].FileName);
-                        else if (tempData[i].Param == 4 && runner1B != null && runner2B != null && runner3B == null)
+                        else if (tempData[i].Param == 4 && runner1B == null && runner2B == null && runner3B != null)
                             tempSound.Add(tempData[i].FileName);
                         else if (tempData[i].Param == 5 && runner1B != null && runner2B == null && runner3B != null)
                             tempSound.Add(tempData[i].FileName);
