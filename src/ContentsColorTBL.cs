@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class ContentsColorData
 {
@@ -54,11 +55,11 @@ public class ContentsColorTBL : Singleton<ContentsColorTBL>, ITable
             int col = 0;
             data.uID = int.Parse(row[col++]);
             data.name = row[col++];
-            // float.Parse follows the current culture, so where the comma is the decimal sign a
-            // value such as "0.5" fails or reads differently.
-            float r = float.Parse(row[col++]);
-            float g = float.Parse(row[col++]);
-            float b = float.Parse(row[col++]);
+            // The table stores values with a dot as the decimal sign, so they are read with the
+            // invariant culture whatever the device culture is.
+            float r = float.Parse(row[col++], CultureInfo.InvariantCulture);
+            float g = float.Parse(row[col++], CultureInfo.InvariantCulture);
+            float b = float.Parse(row[col++], CultureInfo.InvariantCulture);
             data.color = new Color(r, g, b);
 
             dicData.Add(data.uID, data);
