@@ -27,7 +27,7 @@ public partial class DefenseAI : PlayerAI
 				// limits the target to the distance the fielder can cover in that time.
 				ReachTime += DefenseConst_No_TBL.Infielder_Catch_Backup_Time;
 				m_TargetPos = Utility.ExtendVector(Vector3.zero, m_Manager.BallCatchTargetPosition, 3.0f);
-				float infielder_catch_backup_ReachTime = Calc_ReachDist_WithAccelerate(ReachTime, -1.0f);
+				float infielder_catch_backup_ReachTime = Calc_ReachDist_WithAccelerate(ReachTime - StartTime, -1.0f);
 				m_TargetPos = Utility.SetVectorDist(m_vOrigPos, m_TargetPos, infielder_catch_backup_ReachTime);
 				StartRunAndStop(ReachTime, -1, false);
 				PushNextAction(DEFENSE_ACTION.eDR_JUST_LOOK_THE_BALL, Vector3.zero, -1.0f, false);
@@ -669,10 +669,10 @@ public partial class DefenseAI : PlayerAI
 						// acceleration allows in that time.
 						m_TargetPos = Utility.SetVectorDist(Vector3.zero, cutman_ball_target,
 							Vector3.Distance(Vector3.zero, cutman_ball_target) / 3.0f);
-						float move_ReachTime_fromm_m_Pos = Calc_ReachTime_WithAccelerate(Vector3.Distance(m_vOrigPos, m_TargetPos), -1.0f);
+						float move_ReachTime_fromm_m_Pos = Calc_ReachTime_WithAccelerate(Vector3.Distance(m_vOrigPos, m_TargetPos), -1.0f) - StartTime;
 						if (move_ReachTime_fromm_m_Pos > ReachTime)
 						{
-							float cutman_dist_with_reach = Calc_ReachDist_WithAccelerate(ReachTime - StartTime);
+							float cutman_dist_with_reach = Calc_ReachDist_WithAccelerate(ReachTime);
 							m_TargetPos = m_vOrigPos + Vector3.Normalize(m_TargetPos - m_vOrigPos) * cutman_dist_with_reach;
 						}
 						ReachTime = Calc_ReachTime_WithAccelerate(Vector3.Distance(m_vOrigPos, m_TargetPos));
