@@ -35,6 +35,7 @@ public partial class DefenseAI : PlayerAI
     void SetUpFlyCatch()
     {
         bStart = true;
+        m_vOrigPos = m_Player.GetFootStepPos_YZero();
         // The SlowDown flag starts off here and is set only through BallCatchMoveType on the slow
         // branch.
         AddValueDelegate(DefenseValueType.SlowDown, false);
