@@ -301,7 +301,7 @@ public partial class DefenseAIManager
                     Setup_Defender_RunTo_Base(CatchPlayerPosition, CatchPlayer.Position, direct_targetBase, BaseReachTargetTime, ElapsedTime, direct_ThrowTargetPlayer, !canChange);
 					if(gameMgr.isNetworkGame)
 					{						
-						GameManager.Instance.matchProtocol.OnSend_N_MATCH_DEFENDER_RUN_TO_BASE(CatchPlayerPosition, CatchPlayer.Position, direct_targetBase, BaseReachTargetTime, ElapsedTime, direct_ThrowTargetPlayer, false);
+						GameManager.Instance.matchProtocol.OnSend_N_MATCH_DEFENDER_RUN_TO_BASE(CatchPlayerPosition, CatchPlayer.Position, direct_targetBase, BaseReachTargetTime, ElapsedTime, direct_ThrowTargetPlayer, !canChange);
 					}
                 }
                 else
@@ -530,10 +530,9 @@ public partial class DefenseAIManager
                                 Setup_Defender_Throw(CatchPlayerPosition, ThrowTargetPlayer, direct_targetBase, outPosition, channel_Throw_Start_Time - CurTime, outcomeAngle, outflyTime, outvelocity, _MoveCatchType, bStealError);
                                 if(gameMgr.isNetworkGame)
 								{
-									// The network message carries the angle and radian from
-									// CalculateThrow, while the local setup uses the move-throw
-									// results.
-									GameManager.Instance.matchProtocol.OnSend_N_MATCH_DEFENDER_THROW(CatchPlayerPosition, ThrowTargetPlayer, direct_targetBase, outPosition, channel_Throw_Start_Time - CurTime, angle, radian, (byte)_MoveCatchType, 0, outcomeAngle, bStealError);								
+									// The network message carries the same move-throw results
+									// as the local setup.
+									GameManager.Instance.matchProtocol.OnSend_N_MATCH_DEFENDER_THROW(CatchPlayerPosition, ThrowTargetPlayer, direct_targetBase, outPosition, channel_Throw_Start_Time - CurTime, outflyTime, outvelocity, (byte)_MoveCatchType, 0, outcomeAngle, bStealError);								
 								}
                                 return;
                             }
