@@ -498,8 +498,8 @@ public partial class DefenseAIManager
                         }
                     }
 
-                    // A valid stored catch type overrides every type worked out above.
-                    if (HitBallCatchType > HITBALL_CATCH_TYPE.None && HitBallCatchType <= HITBALL_CATCH_TYPE.Max)
+                    // A type outside the valid range falls back to the stored catch type.
+                    if (!(type > HITBALL_CATCH_TYPE.None && type <= HITBALL_CATCH_TYPE.Max))
                     {
                         type = HitBallCatchType;
                     }
