@@ -82,10 +82,9 @@ public partial class DefenseAIManager {
                 (fTargetBallBounceItemTextureVersion_TargetCatchableEndTime));
             listBallBounceItem.Add(targetBallBounceItem);
         }
-        // Index 0 is skipped, so the first catchable sample is never tried; samples are stored in
-        // pairs per bounce (full range, then the texture range), so the first bounce's full range
-        // is always passed over.
-        for (int forIndex = 1; forIndex < listBallBounceItem.Count; forIndex++) {
+        // Samples are stored in pairs per bounce (full range, then the texture range) and are
+        // tried in order from index 0.
+        for (int forIndex = 0; forIndex < listBallBounceItem.Count; forIndex++) {
             if (listBallBounceItem[forIndex] == null) {
                 continue;
             }
