@@ -145,7 +145,7 @@ public class DefenseAIUtility {
 						// Normal_Throw_Delay_Diff is used instead.
 						if (CatchTargetTime > CurTime)
 						{
-							fCatchToRelayTime = CatchTargetTime + Match.Utility.GetExpectedThrowTimeNew(catchPlayerAI.m_Player.GetFootStepPos_YZero(), Match.Utility.GetBasePos(nBase),
+							fCatchToRelayTime = CatchTargetTime + Match.Utility.GetExpectedThrowTimeNew(catchPlayerAI.m_Player.GetFootStepPos_YZero(), cutPlayerAI.m_Player.GetFootStepPos_YZero(),
 								catchPlayerAI.fThrowSpeed, -1.0f, false) - CurTime;
 						}
 						else
