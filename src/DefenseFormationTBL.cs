@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class FormationData
@@ -107,8 +108,8 @@ public class DefenseFormationTBL : Singleton<DefenseFormationTBL>, ITable
 			// fixed at 0.
 			for(int i = 0; i < 9; i++)
 			{
-				x = float.Parse(col[num++]);
-				z = float.Parse(col[num++]);
+				x = float.Parse(col[num++], CultureInfo.InvariantCulture);
+				z = float.Parse(col[num++], CultureInfo.InvariantCulture);
 				data.position[i] = new Vector3(x, 0f , z);
 			}
 
@@ -122,8 +123,8 @@ public class DefenseFormationTBL : Singleton<DefenseFormationTBL>, ITable
 
 
 			//テーブルデータ走者一塁時キャッチャー位置読み込み
-			x = float.Parse(col[num++]);
-			z = float.Parse(col[num++]);
+			x = float.Parse(col[num++], CultureInfo.InvariantCulture);
+			z = float.Parse(col[num++], CultureInfo.InvariantCulture);
 			data.positionFB = new Vector3(x, 0f, z);
 
 
@@ -132,8 +133,8 @@ public class DefenseFormationTBL : Singleton<DefenseFormationTBL>, ITable
 
 
 			//テーブルデータ走者三塁時位置読み込み
-			x = float.Parse(col[num++]);
-			z = float.Parse(col[num++]);
+			x = float.Parse(col[num++], CultureInfo.InvariantCulture);
+			z = float.Parse(col[num++], CultureInfo.InvariantCulture);
 			data.positionTB = new Vector3(x, 0f, z);
 
 			lstData.Add(data);
