@@ -12,9 +12,9 @@ public class DefenseMotionController : MonoBehaviour
 
     public void Reset()
     {
-        // The coroutine name given to StopCoroutine here differs from the MotionTriggerFunc
-        // started below, so reserved triggers are not stopped by this call.
-        StopCoroutine("MotionTriggerFuncs");
+        // Every coroutine on this component is a MotionTriggerFunc started below,
+        // so this call stops all reserved triggers.
+        StopAllCoroutines();
     }
 
     /// <summary>
