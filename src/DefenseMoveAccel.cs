@@ -22,10 +22,9 @@ public class DefenseMoveAccel : DefenseMove
         m_EndPos = endPos;
         m_StartPos.y = 0f;
         m_EndPos.y = 0f;
-        // m_AccelEndTime is absolute time, but it is compared with 0 here rather than with
-        // StartTime.
+        // m_AccelEndTime is absolute time, so it is compared with StartTime here.
         m_AccelEndTime = StartTime + AccelTime;
-        if (m_AccelEndTime <= 0f)
+        if (m_AccelEndTime <= StartTime)
         {
             m_AccelEndPos = m_StartPos;
         }
