@@ -24,9 +24,9 @@ public class DefenseMoveController : MonoBehaviour
     public void Reset()
     {
         CurMove = null;
-        // The coroutine name given to StopCoroutine here differs from the MoveFunction started
-        // above, so pending moves are not stopped by this call; bHardReset is what drops them.
-        StopCoroutine("MoveFunction");
+        // Pending MoveFunction coroutines started by SetMove are stopped here; bHardReset also
+        // drops any move that would wake up afterwards.
+        StopAllCoroutines();
         enabled = false;
         bHardReset = true;
     }
