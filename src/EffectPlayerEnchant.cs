@@ -122,10 +122,10 @@ public class EffectPlayerEnchant : UIBase
 			UIUtil.SetActive(group_NonChange, false);
 			UIUtil.SetActive(group_SuccessInfo, false);
 			UIUtil.SetLabel(label_EnchantResult, 925541u, CustomColor.Color_11);
-			UIUtil.SetLabel(label_Fail_Enchant_Old, Card.Utility.GetEnchantText(pb_new.playerEnchant), null);
-			Card.Utility.SetCardIcon(sprite_Fail_EnchantBG_Old, Card.Utility.GetEnchantBG(pb_new.playerEnchant, UnitEnum.Size.Large), true);
-			UIUtil.SetLabel(label_Fail_Enchant, Card.Utility.GetEnchantText(pb.playerEnchant), null);
-			Card.Utility.SetCardIcon(sprite_Fail_EnchantBG, Card.Utility.GetEnchantBG(pb.playerEnchant, UnitEnum.Size.Large), true);
+			UIUtil.SetLabel(label_Fail_Enchant_Old, Card.Utility.GetEnchantText(pb.playerEnchant), null);
+			Card.Utility.SetCardIcon(sprite_Fail_EnchantBG_Old, Card.Utility.GetEnchantBG(pb.playerEnchant, UnitEnum.Size.Large), true);
+			UIUtil.SetLabel(label_Fail_Enchant, Card.Utility.GetEnchantText(pb_new.playerEnchant), null);
+			Card.Utility.SetCardIcon(sprite_Fail_EnchantBG, Card.Utility.GetEnchantBG(pb_new.playerEnchant, UnitEnum.Size.Large), true);
 		}
 		else
 		{
