@@ -284,11 +284,13 @@ namespace Equip
 
         /// <summary>
         /// True only if every material item is owned in at least the needed stack count. A missing
-        /// item is false. With no table row the list is null, and foreach on it throws.
+        /// item is false. With no table row the list is null, and the result is false.
         /// </summary>
         public static bool IsPossibleTranscend(int equipGrade, int equipType)
         {
             var itemIDs = GetUpgradeMaterialItems(equipGrade, equipType);
+            if (itemIDs == null)
+                return false;
             foreach (var item in itemIDs)
             {
                 var itemData = Singleton<ItemManager>.Inst.GetItemByItemID(item.itemID);
