@@ -111,11 +111,15 @@ public class EquipTranscendInfoUI : UIBase
 
 	private void SetMaterialItemListInfo()
 	{
-		// Replaces the list built in Init; it may become null, which OnClickTranscend does not
-		// check.
+		// Replaces the list built in Init; an empty list stands in when none is defined.
 		materialItems = Equip.Utility.GetUpgradeMaterialItems(targetItemData.grade, targetItemData.equipType);
+		for (int i = 0; i < this.materialItemList.Length; i++)
+		{
+			this.materialItemList[i].SetActive(false);
+		}
 		if (materialItems == null)
 		{
+			materialItems = new List<EquipPartsTranscendData>();
 			return;
 		}
 
