@@ -60,6 +60,7 @@ public class EquipUnit
 		equipUnit.uniqueID	= uniqueID;
 		equipUnit.equipID	= equipID;
 		equipUnit.equipData	= equipData;
+		equipUnit.setData	= setData;
 
 		if (null != itemUnit) {
 			equipUnit.itemUnit = itemUnit.Clone();
