@@ -277,6 +277,7 @@ public class EquipmentEquipSelectEquipListUI : UIBase
 		RefreshSort( setInfo );
 		//선택 갱신
 		SetSelected( setInfo );
+		SetNullGroup( this.customDatas );
 	}
 
 	void GetSortList( PlayerEquipManage.SetInfo setInfo )
