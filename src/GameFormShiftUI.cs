@@ -297,7 +297,7 @@ public class GameFormShiftUI : UIBase, Match.IGameStateUI
                 Apply();
                 // Selection is possible only on entering PitchAndSteal; other visible states close
                 // the list and lock the button.
-                SetEnable(true);
+                SetEnable(defenceTeam.isMyTeam);
                 break;
             default:
                 OnCloseList();
