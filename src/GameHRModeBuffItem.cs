@@ -33,7 +33,7 @@ public class GameHRModeBuffItem : UIBase
         if (effectAniCheck != null)
         {
             effectAniCheck.onEvent.Clear();
-            effectAniCheck.AddEvent(this, "EnfEffect");
+            effectAniCheck.AddEvent(this, "EndEffect");
         }
     }
 
