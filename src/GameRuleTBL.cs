@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -50,9 +51,9 @@ public class GameRuleTBL : Singleton<GameRuleTBL>, ITable
         while (true == reader.ReadLine(out split))
         {
             int sIndex = 0;
-            float veValue = float.Parse(split[sIndex++]);
-            float eValue = float.Parse(split[sIndex++]);
-            float nValue = float.Parse(split[sIndex++]);
+            float veValue = float.Parse(split[sIndex++], CultureInfo.InvariantCulture);
+            float eValue = float.Parse(split[sIndex++], CultureInfo.InvariantCulture);
+            float nValue = float.Parse(split[sIndex++], CultureInfo.InvariantCulture);
 
             if (false == AddData(index, veValue, eValue, nValue))
             {
