@@ -58,13 +58,13 @@ public class GameSimulLineupUI : UIBase, Match.IGameStateUI
 
         public void SetSelect(bool bSelect)
         {
-            // Re-enables the tween that Apply disabled. The two checks below play it only when the
-            // selection actually changes, so repeating the same value never restarts the
-            // animation.
+            // Re-enables the tween that Apply disabled. Deselecting plays it back only when the
+            // selection actually changes; selecting always plays it forward, so a selected row
+            // returns to its selected position after Apply.
             if (tween_Pos != null) tween_Pos.enabled = true;
             if (tween_Pos != null && !bSelect && item_lineup.isSelected)
                 tween_Pos.PlayReverse();
-            if (tween_Pos != null && bSelect && !item_lineup.isSelected)
+            if (tween_Pos != null && bSelect)
                 tween_Pos.PlayForward();
             // Set after the tween checks, because they compare against the previous isSelected
             // state.
