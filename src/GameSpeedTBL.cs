@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -39,7 +40,7 @@ public class GameSpeedTBL : Singleton<GameSpeedTBL>, ITable
         {
             for (int i = 0; i < split.Length; i++)
             {
-                float value = float.Parse(split[i]);
+                float value = float.Parse(split[i], CultureInfo.InvariantCulture);
 
                 if (false == AddData(i, value))
                 {
