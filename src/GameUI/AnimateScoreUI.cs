@@ -40,12 +40,12 @@ namespace GameUI
 			this.currScore = score;
 
 			// Index 0 is the ones digit. Digit 0 is always shown, and higher digits are shown only
-			// when positive.
+			// when the score reaches them.
 			int[] values = SeperateScore(score);
 			for( int i=0; i<this.item_Score.Length; ++i )
 			{
 				this.item_Score[i].Start(values[i]);
-				this.item_Score[i].SetActive(( 0 == i || 0 < values[i] ));
+				this.item_Score[i].SetActive(( 0 == i || 0 <= values[i] ));
 			}
 
 			Reposition();
@@ -61,9 +61,9 @@ namespace GameUI
 			int[] values = SeperateScore(score);
 			for( int i=0; i<this.item_Score.Length; ++i )
 			{
-				this.item_Score[i].SetActive(( 0 == i || 0 < values[i] ));
-				// A zero in a middle digit is hidden by the SetActive above. For example, 105
-				// shows 1, blank, 5.
+				this.item_Score[i].SetActive(( 0 == i || 0 <= values[i] ));
+				// A zero in a middle digit stays shown by the SetActive above. For example, 105
+				// shows 1, 0, 5.
 				this.item_Score[i].Apply(values[i]);
 
 				// score가 바뀐 경우 각 자리의 animation을 실행
