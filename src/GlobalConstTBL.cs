@@ -47,7 +47,7 @@ public class GlobalConstTBL : Singleton<GlobalConstTBL>, ITable
             // columns are ignored.
             for (int i = 0; i < (int)GlobalConstLevel.Max; i++)
             {
-                float value = float.Parse(split[i]);
+                float value = float.Parse(split[i], System.Globalization.CultureInfo.InvariantCulture);
 
                 // Rows beyond GlobalConstType.Max are logged once per level column and discarded.
                 if (false == AddData(index, i, value))
