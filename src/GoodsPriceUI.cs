@@ -173,14 +173,22 @@ public class GoodsPriceUI : MonoBehaviour {
             return;
         }
 
-        // Unlike SetPrice, a nonzero realPrice does not turn label_BeforePrice on here, so it
-        // keeps its previous state.
-        if (slotData.realPrice == 0)
+        // As in SetPrice, a nonzero realPrice shows the original price beside the sale price. For
+        // a direct purchase realPrice is the charge ID of the original-price product, as in
+        // SpacialProductUI.
+        NewChargeData chargeOrg = (slotData.realPrice == 0) ? null : ChargeTBL.GetData(slotData.realPrice, AppConfig.goodsMarket);
+        Garlania.IAP.Product productOrg = (null == chargeOrg) ? null : Singleton<GoodsManager>.Inst.ProductInfo(chargeOrg.itemID);
+        if (null == productOrg)
         {
             UIUtil.SetActive(label_BeforePrice, false);
+            UIUtil.SetLabel(label_AfterPrice, product.GetUseMoney(Config.isKBO), CustomColor.Color_05);
         }
-
-        UIUtil.SetLabel(label_AfterPrice, product.GetUseMoney(Config.isKBO));
+        else
+        {
+            UIUtil.SetActive(label_BeforePrice, true);
+            UIUtil.SetLabel(label_BeforePrice, productOrg.GetUseMoney(Config.isKBO));
+            UIUtil.SetLabel(label_AfterPrice, product.GetUseMoney(Config.isKBO), CustomColor.Color_12);
+        }
     }
 
     #endregion Public Method
