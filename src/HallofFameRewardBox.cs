@@ -50,12 +50,13 @@ public class HallofFameRewardBox : UIBase {
     }
     
     /// <summary>
-    /// Rows past the end of the list are hidden, never removed; a row once hidden here is not
-    /// re-activated by this method.
+    /// Rows past the end of the list are hidden, never removed; a hidden row is re-activated
+    /// when a later list reaches it.
     /// </summary>
     void Refresh(int totalvalue, List<HallofFameRankingData> list) {
         for (int i = 0; i < Grid.transform.childCount; i++) {
             if (list.Count > i) {
+                Grid.GetChild(i).gameObject.SetActive(true);
                 HallofFameData data = Singleton<HallofFameManager>.Inst.GetData(list[i].type);
                 // Each entry's type picks the category name; the entry's count is passed through
                 // as the record shown on the row.
