@@ -201,9 +201,10 @@ public class HomerunSceneProtocol : IProtocol
             case 0:
                 MainTopUI.RefreshMyMoney();
                 AppSound.PlayUISound(UIEffectSound.Max, true, 0.0f, 0.0f);
-                // This path assumes the result sub-scene is current, because resultScene is null
-                // on every other screen.
-                resultScene.Refresh();
+                // resultScene is null on every other screen, so the refresh only runs while the
+                // result sub-scene is current.
+                if (resultScene != null)
+                    resultScene.Refresh();
                 break;
             // Every failure code sends the player back to the main screen once OK is pressed.
             case 1:
