@@ -125,10 +125,15 @@ public class HomerunWeeklyRewardBoxUI : UIBase
     }
 
     /// <summary>
-    /// More than four rewards would index past uiItemSlot. Slots from earlier calls stay active.
+    /// More than four rewards would index past uiItemSlot. Slots from earlier calls are turned off first.
     /// </summary>
     private void SetRewardItemInfo()
     {
+        for (int i = 0; i < uiItemSlot.Length; ++i)
+        {
+            uiItemSlot[i].SetActive(false);
+        }
+
         for(int i = 0; i < rewardInfo.rewardItemInfo.GetRewardItemCount(); ++i)
         {
             int itemID = rewardInfo.rewardItemInfo.lstRewardItem[i].itemID;
