@@ -44,7 +44,7 @@ public class ItemMixTBL : Singleton<ItemMixTBL>, ITable
 			
 			//C,B,A,S,SS
 			for(int i =0 ; i< 5; ++i)
-				item_data.grade[i] = int.Parse(item[num++])  > 1? true : false;
+				item_data.grade[i] = int.Parse(item[num++])  >= 1? true : false;
 
 			item_data.costGold	= int.Parse(item[num++]);
 			item_data.costCash	= int.Parse(item[num++]);
