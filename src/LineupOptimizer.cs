@@ -248,7 +248,7 @@ public class LineupOptimizer {
 			{
 				posIndex = PlayerPosition.SP;
 			}
-			else if(var < 9)
+			else if(var < 10)
 			{
 				posIndex = PlayerPosition.RP;
 			}
