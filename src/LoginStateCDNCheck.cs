@@ -72,10 +72,14 @@ public class LoginStateCDNCheck : LoginState
         yield return AsyncLoadJson(E_CONFIG_JSON.ServerConfigJson, URL.serverConfigURL);
         yield return AsyncLoadJson(E_CONFIG_JSON.AppConfigJson, URL.appConfigURL);
 
-        // A false result (missing config or required update) ends the sequence here with no state
-        // change, so the update box is the only way out.
+        // A missing config sends the sequence to Error; a required update ends it here with no
+        // state change, so the update box is the only way out.
         if (ConfigrationSetting() == false)
         {
+            if (marketConfig == null || serverConfig == null)
+            {
+                ChangeState(LoginSceneSeq.Error, true);
+            }
             yield break;
         }
 
@@ -216,12 +220,9 @@ public class LoginStateCDNCheck : LoginState
 
         if (!string.IsNullOrEmpty(marketConfig.mustUpdate))
         {
-            // Dots are removed and the result is compared as an integer, e.g. "1.2.3" becomes 123.
-            // Versions with parts of different widths can compare the wrong way.
-            int appVersion = Int32.Parse(BuildConfig.VersionName.Replace(".", string.Empty));
-            int version = Int32.Parse(marketConfig.mustUpdate.Replace(".", string.Empty));
+            // The versions are compared part by part as integers, e.g. "1.10.0" is newer than "1.9.0".
             // 패치가 필요
-            if (appVersion <= version)
+            if (CompareVersion(BuildConfig.VersionName, marketConfig.mustUpdate) <= 0)
             {
                 sceneUI.UpdateStateMsg(marketConfig.mustUpdateMessage);
                 MessageBoxUI.Open(MsgType.Ok, AppMaster.OnUpdateVersion, NotiType.Alert, null, marketConfig.mustUpdateMessage, null, null);
@@ -233,5 +234,21 @@ public class LoginStateCDNCheck : LoginState
         // Throws if serverPort is not a number from 0 to 65535.
         Singleton<NetworkManager>.Inst.UpdateAddress(SERVER_TYPE.GSERVER, serverConfig.serverAddress, ushort.Parse(serverConfig.serverPort));
         return true;
+    }
+
+    private static int CompareVersion(string a, string b)
+    {
+        string[] pa = a.Split('.');
+        string[] pb = b.Split('.');
+        for (int i = 0; i < Math.Max(pa.Length, pb.Length); i++)
+        {
+            int x = i < pa.Length ? Int32.Parse(pa[i]) : 0;
+            int y = i < pb.Length ? Int32.Parse(pb[i]) : 0;
+            if (x != y)
+            {
+                return x.CompareTo(y);
+            }
+        }
+        return 0;
     }
 }
