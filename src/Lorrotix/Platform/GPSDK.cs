@@ -493,9 +493,9 @@ namespace Lorrotix.Platform
 				user.googlePlayEmail = googlePlayEmail;
 			}
 			
-			// Any non-empty value, including "false" or "0", sets isLinked to true; only a missing
-			// or empty value gives false.
-			if(isLinked.Length > 0)
+			// Any non-empty value other than "false" (any case), including "0", sets isLinked to
+			// true; a missing, empty or false value gives false.
+			if(isLinked.Length > 0 && isLinked.ToLower() != "false")
 			{
 				user.isLinked = true;
 			}
