@@ -1932,8 +1932,8 @@ namespace Manage
         /// <summary>
         /// Toggles between rosters 1 and 2 and returns the other one when it is valid. Otherwise it
         /// keeps curRoster. For example, from 1 with roster 2 invalid, it tries 2, then 1, and
-        /// stops with 1. A roster other than 1 or 2 exits at once, because next starts at curRoster
-        /// + 1 and the switch leaves it unchanged.
+        /// stops with 1. A roster other than 1 or 2 stops and keeps curRoster once the roster after
+        /// it would be checked a second time.
         /// </summary>
         public static int GetChangeRoster(int curRoster)
         {
@@ -1950,6 +1950,10 @@ namespace Manage
                     case 2:
                         next = 1;
                         break;
+                }
+                if ((curRoster != num) && (next == num + 1))
+                {
+                    break;
                 }
                 if (IsValidRoster(next))
                 {
@@ -2354,9 +2358,8 @@ namespace Manage
         {
             List<RulePlayerOptionListData.OptionFilterInfo> lst = null;
             GetShopPackageOptionListByFilter(optionType, filterType, out lst);
-            // Filter type 4 formats two option values and skips the index range check that the
-            // other path applies.
-            if (filterType == 4)
+            // Filter type 4 formats two option values.
+            if ((filterType == 4) && (0 < index) && (index <= lst.Count))
             {
                 int stringID = 936453;
                 return GetStringFormat(stringID, new object[] { lst[index - 1].optionValue1, lst[index - 1].optionValue2 });
