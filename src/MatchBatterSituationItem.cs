@@ -65,7 +65,7 @@ public class MatchBatterSituationItem : UIBase
                             continue;
                         
                         SynergyData data = PlayerSynergyTBL.GetData(_IDs[i]);
-                        if(info.skillData.uniqueID == data.skillUID)
+                        if(data != null && info.skillData.uniqueID == data.skillUID)
                         {
                             findSynergyEffect = true;
                             if (info.isActive == true)
