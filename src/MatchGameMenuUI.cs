@@ -206,20 +206,22 @@ public class MatchGameMenuUI : UIBase, Match.IGameStateUI
   }
 
   /// <summary>
-  /// Maps the current module to a button state. Modules not named here, ClubOccupyAI included, fall
-  /// to Manual, which is not registered for some modules in Init.
+  /// Maps the current module to a button state. Modules not named here fall to Manual, which is not
+  /// registered for some modules in Init.
   /// </summary>
   private ButtonState GetState()
   {
     switch (currModuleType)
     {
     case Match.PlayModuleType.SingleAI:
+    case Match.PlayModuleType.ClubOccupyAI:
       {
         return ButtonState.Simulation;
       }
 
     case Match.PlayModuleType.SingleView:
     case Match.PlayModuleType.NetworkView:
+    case Match.PlayModuleType.ClubOccupyView:
       {
         return ButtonState.View;
       }
