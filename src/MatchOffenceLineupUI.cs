@@ -19,8 +19,7 @@ public class MatchOffenceLineupUI : UIBase, Match.IGameStateUI
     // CACHE DATA
     private FrontCardItem frontCard { get; set; }
     /// <summary>
-    /// This is never reset to 0 in the code shown, so a second Apply picks up from where the last
-    /// cycle stopped.
+    /// This is reset to 0 at each Apply, so every cycle starts from the first batter.
     /// </summary>
     private int selectedIDx { get; set; }
 
@@ -75,6 +74,10 @@ public class MatchOffenceLineupUI : UIBase, Match.IGameStateUI
         {
             item_Pitcher.Apply(team.teamInfo.teamID, team.pitcher, team.pitcher.sPitcherRec, false);
         }
+
+        if (item_lineupPlayers != null && 0 < selectedIDx && selectedIDx <= item_lineupPlayers.Length && item_lineupPlayers[selectedIDx - 1] != null)
+            item_lineupPlayers[selectedIDx - 1].SetSelected(false);
+        selectedIDx = 0;
 
         NextSelect();
     }
