@@ -104,13 +104,19 @@ public class MatchPitchGaugeUI : UIBase, IGameStateUI {
         /// <summary>
         /// Gives the position within the band, from 0 at the start of the band to 1 at its end.
         /// With fill 0.6 and width 0.3, a value of 0.55 gives (0.55+0.6-1)/0.3 = 0.5. A width of 0
-        /// divides by zero.
+        /// gives 1, the end of the band.
         /// </summary>
         public float CalcPitchValue(PitchRelease release, float value) {
 
             float fill = (sprite_Gauge[(int)release] != null) ? sprite_Gauge[(int)release].fillAmount : 1;
 
             float width = (0 < widths[(int)release]) ? widths[(int)release] : 0;
+
+            if (width <= 0) {
+
+                return 1;
+
+            }
 
             return Mathf.Max(0, (value + fill - 1) / width);
 
@@ -395,9 +401,24 @@ public class MatchPitchGaugeUI : UIBase, IGameStateUI {
 
     public void OnFinish(float currValue) {
 
+        // An update that has already reached the end (the tween reports its last value to
+        // OnUpdate first) has judged and completed the gauge there.
+        if (item_GaugeGroup != null && curValue == currValue && pitchRelease == PitchRelease.Fail) {
+
+            return;
+
+        }
+
         curValue = currValue;
 
         OnUpdate(currValue);
+
+        // OnUpdate has already judged and completed the gauge when it reached the Fail band.
+        if (item_GaugeGroup != null && pitchRelease == PitchRelease.Fail) {
+
+            return;
+
+        }
 
 
 
