@@ -237,7 +237,10 @@ namespace MatchPlayerChange
 			{
 				if(roots[i] != null)
 				{
-					// Relies on ApplyList having attached a row under every non-null slot.
+					// Slots left empty by ApplyList are skipped.
+					if(roots[i].transform.childCount <= 0)
+						continue;
+
 					Transform getChild = roots[i].transform.GetChild(0);
 					if(getChild == null)
 						continue;
