@@ -269,8 +269,7 @@ public class MatchResultGroupUI : UIBase
     }
 
     /// <summary>
-    /// Tears the panels down before the base clear. groupVersusPointGrade.Clear is not called here,
-    /// so that panel keeps its uiObject across a clear.
+    /// Tears the panels down before the base clear.
     /// </summary>
     public override void Clear()
     {
@@ -280,6 +279,7 @@ public class MatchResultGroupUI : UIBase
         groupMyTeamRec.Clear();
         groupVersusGrade.Clear();
         groupVersusEffGrade.Clear();
+        groupVersusPointGrade.Clear();
         groupClubOccupyResult.Clear();
 
         base.Clear();
