@@ -441,14 +441,14 @@ public class MatchResultVsPointGradeUI : UIBase
 
         public void Enter()
         {
-            // Enter dereferences vsPointData without a null check, so a missing table row throws
-            // here. The two conditions can both hold only if UpgradePoint <= DegradePoint.
-            if (vsPointData.UpgradePoint <= currPoint)
+            // With no table row, neither pulse plays and the step still advances.
+            // The two conditions can both hold only if UpgradePoint <= DegradePoint.
+            if (null != vsPointData && vsPointData.UpgradePoint <= currPoint)
             {
                 anim_Upgrade.enabled = true;
                 anim_Upgrade.Play();
             }
-            if (currPoint <= vsPointData.DegradePoint)
+            if (null != vsPointData && currPoint <= vsPointData.DegradePoint)
             {
                 anim_Degrade.enabled = true;
                 anim_Degrade.Play();
