@@ -180,6 +180,8 @@ public class MatchRewardViewFrameUI : UIBase
                 valueText += Manage.Utility.GetItemName(itemUIDs[i], itemCounts[i], true);
             }
         }
+
+        UIUtil.SetLabel(label_Value, valueText);
     }
 
     /// <summary>
