@@ -642,6 +642,8 @@ public class MatchSimulator
             {
                 Match.GameRecorder.OnSituation(Match.GameSituationType.CHANGE_OUT, beChangedPlayer);
                 Match.GameRecorder.OnSituation(Match.GameSituationType.CHANGE_IN, changePlayer);
+                // The new batter has not been registered yet, so ResetTurn must register it.
+                bSteal = false;
             }
         }
 
@@ -822,6 +824,11 @@ public class MatchSimulator
                     {
                         RunnerOut(E_PLAYER_POSITION.ePP_BATTER);
                         RunnerOut(E_PLAYER_POSITION.ePP_RUNNER_1B);
+                        if (gameInfo.outCount >= 3)
+                        {
+                            simResult = SimulationResult._INFIELD_B_2OUT;
+                            return;
+                        }
                         RunnerAdvance(E_PLAYER_POSITION.ePP_RUNNER_2B, 3);
                         RunnerAdvance(E_PLAYER_POSITION.ePP_RUNNER_3B, 4);
                         simResult = SimulationResult._INFIELD_B_2OUT_3BASE_2_HOME_1POINT;
