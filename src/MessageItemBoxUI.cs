@@ -114,7 +114,7 @@ public class MessageItemBoxUI : UIBase
                     }
 
                     //아이템 하나를 받아와서...
-                    itemObj = GetItemObj(ITEM_BOX_OBJECT.item);
+                    itemObj = GetItemObj(ITEM_BOX_OBJECT.player);
                     ItemSlotUI.ApplyItem(itemObj, "Item40600001", string.Format("{0} {1} (+{2})", Utility.GetPlayerSubYear(data.year), data.name, arg2), false, true);
                 }
                 break;
