@@ -31,16 +31,16 @@ public class MissionDailyData
 	}
 
 	/// <summary>
-	/// The finish mission is put first. If both sides are finish missions, this returns -1 either
-	/// way, so the result is not consistent. Otherwise missions sort by state order (Reward, Doing,
+	/// The finish mission is put first. If both sides are finish missions, they are ordered like
+	/// the rest. Otherwise missions sort by state order (Reward, Doing,
 	/// Complete), then by UID.
 	/// </summary>
 	public static int Compare(MissionDailyData left, MissionDailyData right)
 	{
-		if (left.m_data.isFinishMission)
+		if (left.m_data.isFinishMission && !right.m_data.isFinishMission)
 			return -1;
 
-		if (right.m_data.isFinishMission)
+		if (right.m_data.isFinishMission && !left.m_data.isFinishMission)
 			return 1;
 
 		if (left.eState < right.eState)
