@@ -117,6 +117,8 @@ public class MissionPackageListItemUI : UIBase
 			case MissionPackage_StepState.Complete:						
 			case MissionPackage_StepState.Error:						
 				return;
+			case MissionPackage_StepState.Lock:
+				return;
 			// Ready_Over shows an alert instead of claiming; every other non-ready state ignores
 			// the click silently.
 			case MissionPackage_StepState.Ready_Over:
