@@ -85,6 +85,7 @@ public class MonthlyPassItemUI : UIBase
         else
         {
             UIUtil.SetColor(sprite_Price, CustomColor.Color_08);
+            timer = default(ExpireTimer);
             priceUI.Apply(goodsData, goodsData.slotData[0]);
         }
     }
