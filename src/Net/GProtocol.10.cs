@@ -484,9 +484,9 @@ namespace Net
                     // 1002.
                     if (hrDerbyPlayerNo != playerUID || hrDerbyMaterial == null)
                     {
-                        // The per-row UID is looked up through the same GetPlayer used above for
-                        // slot numbers.
-                        HRDerbyPlayer hrDerbyPlayer = hrDerbyPlayers.GetPlayer(playerUID);
+                        // The per-row UID is looked up by unique ID through FindPlayer, not by
+                        // slot number.
+                        HRDerbyPlayer hrDerbyPlayer = hrDerbyPlayers.FindPlayer(playerUID);
                         if (hrDerbyPlayer != null)
                         {
                             hrDerbyPlayerNo = playerUID;
