@@ -289,10 +289,9 @@ public static partial class GProtocol
 				clubMgr.clubBase.emblem.MakeEmblemIDs( emblemKey );
 			}
 
-			// Both lines are gated on remainGold, and points are set from remainCPt while cash is
-			// set from remainGold.
-			if( remainGold != -1 )		userBase.Point_Change( remainCPt );
-			if( remainGold != -1 )		userBase.Cash_Change( remainGold );
+			// Points are set from remainGold and cash from remainCash, each only when not -1.
+			if( remainGold != -1 )		userBase.Point_Change( remainGold );
+			if( remainCash != -1 )		userBase.Cash_Change( remainCash );
 		}
 
 		return new Result( (int)result );
