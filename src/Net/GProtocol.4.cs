@@ -246,6 +246,8 @@ namespace Net
 
             if (pw.SendPacketEx() == false)
             {
+                Packet.Unlock(PROTOCOL_TYPE.R_CLUB_OCCUPY_MATCH_END);
+                WaitingUI.Active(false);
                 return Result.Failed;
             }
 
