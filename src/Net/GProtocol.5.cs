@@ -200,6 +200,7 @@ namespace Net
                 fieldIdx = reader.ReadByte();
                 slotIdx = reader.ReadByte();
                 userKey = reader.ReadInt32();
+                registSec = reader.ReadInt32();
 
                 var party = clubMgr.occupyMgr.myClub.At_Party(fieldIdx);
                 if (party != null)
@@ -318,8 +319,8 @@ namespace Net
             userKey = 0;
             if (nResult == 0)
             {
-                fieldIdx = reader.ReadInt32();
-                slotIdx = reader.ReadInt32();
+                fieldIdx = reader.ReadByte();
+                slotIdx = reader.ReadByte();
                 userKey = reader.ReadInt32();
 
                 var party = clubMgr.occupyMgr.myClub.At_Party(fieldIdx);
