@@ -67,10 +67,10 @@ namespace Net
         /// </summary>
         public static Result OnRecv_A_HOMERUNMODE_START(PacketRead reader)
         {
-            // The lock here is released under the A_ type, while the send side takes it under
-            // R_HOMERUNMODE_START; every other pair in this file locks and unlocks with the same
+            // The lock here is released under R_HOMERUNMODE_START, the same type the send side
+            // takes it under; every other pair in this file locks and unlocks with the same
             // R_ type.
-            Packet.Unlock(PROTOCOL_TYPE.A_HOMERUNMODE_START);
+            Packet.Unlock(PROTOCOL_TYPE.R_HOMERUNMODE_START);
             WaitingUI.Active(false);
 
             byte result = reader.ReadByte();
