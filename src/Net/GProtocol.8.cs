@@ -507,8 +507,11 @@ namespace Net {
                     }
                 }
                 // btScoutCount becomes a 0/1 flag showing whether any player is complete, not a
-                // count. This line dereferences scouter even when the lookup above returned null.
-                scouter.btScoutCount = scoutCount <= 0 ? (byte)0 : (byte)1;
+                // count. It is set only when the lookup above found a scouter.
+                if (scouter != null)
+                {
+                    scouter.btScoutCount = scoutCount <= 0 ? (byte)0 : (byte)1;
+                }
                 scoutMgr.SetSelectScouter(btScoutKind);
             }
             Result result = new Result((int)btError);
