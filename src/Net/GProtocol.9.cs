@@ -325,6 +325,7 @@ namespace Net
 				// The last match is cached. Consecutive stat entries for the same player skip the
 				// search, and if several players share an ID the last one in the list wins.
 				if( curData == null || curData.uniqueID != uniqueID ) {
+					curData = null;
 					foreach( xPlayerData data in list ) {
 						if( data.uniqueID == uniqueID ) {
 							curData = data;
