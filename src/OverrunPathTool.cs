@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 
 /// <summary>
 /// Editor tool for base-running paths: each of the four legs runs straight for part of its length,
@@ -523,7 +524,7 @@ public class OverrunPathTool : MonoBehaviour
     }
 
     /// <summary>
-    /// Overwrites the table file with every saved row; values use the current culture's number
+    /// Overwrites the table file with every saved row; values use the invariant culture's number
     /// format.
     /// </summary>
     public void Save()
@@ -535,13 +536,13 @@ public class OverrunPathTool : MonoBehaviour
         {
             string line = data.nStartBase.ToString() + ",";
             line += data.nTargetBase.ToString() + ",";
-            line += data.fStartDist.ToString() + ",";
-            line += data.fMidDist.ToString() + ",";
-            line += data.fMidAngle.ToString() + ",";
-            line += data.fTotalDist.ToString() + ",";
-            line += data.vMidPos.x.ToString() + ",";
-            line += data.vMidPos.y.ToString() + ",";
-            line += data.vMidPos.z.ToString();
+            line += data.fStartDist.ToString(CultureInfo.InvariantCulture) + ",";
+            line += data.fMidDist.ToString(CultureInfo.InvariantCulture) + ",";
+            line += data.fMidAngle.ToString(CultureInfo.InvariantCulture) + ",";
+            line += data.fTotalDist.ToString(CultureInfo.InvariantCulture) + ",";
+            line += data.vMidPos.x.ToString(CultureInfo.InvariantCulture) + ",";
+            line += data.vMidPos.y.ToString(CultureInfo.InvariantCulture) + ",";
+            line += data.vMidPos.z.ToString(CultureInfo.InvariantCulture);
 
             writer.WriteLine(line);
             writer.Flush();
