@@ -112,7 +112,7 @@ public class PRDealOnlyGroupUI : UIBase
 		// 구단주 할인
 		int sellConcession = GameCommonTBL.GetData(GameCommonData.MarketSellingConcession);
 		// The owner discount is the table percentage of the total, truncated to a whole value.
-		long concessionPrice = (long)(totalCost * (sellConcession / 100.0f));
+		long concessionPrice = totalCost * sellConcession / 100;
 		UIUtil.SetLabel(this.label_ConcessionValue, Manage.Utility.GetMoneyText(concessionPrice));
 
 		// 이벤트 할인
@@ -121,7 +121,7 @@ public class PRDealOnlyGroupUI : UIBase
 		{ // 이벤트 할인이 진행 중이면
 			// The event amount is a percentage of the discount and is added back into the payout.
 			// For example, total 10000 with a discount of 3000 and event 10 gives 300.
-			eventPrice = (long)(concessionPrice * (eventPer / 100.0f));
+			eventPrice = concessionPrice * eventPer / 100;
 		}
 		UIUtil.SetLabel(this.label_EventCostValue, Manage.Utility.GetMoneyText(eventPrice));
 
