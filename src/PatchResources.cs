@@ -58,7 +58,8 @@ public class PatchResources : LoginState
         mLocalData = ReadLocalData();
 
         // cdn resources.json 받기
-        mCdnData = DownloadCDNData();
+        mCdnData = null;
+        yield return DownloadCDNDataAsync();
 
         if (mCdnData == null)
         {
@@ -154,44 +155,39 @@ public class PatchResources : LoginState
 
 
     #region cdn resources data
-    Garlania.Service.Patch.ResourcesData DownloadCDNData()
+    IEnumerator DownloadCDNDataAsync()
     {
         using (var request = UnityEngine.Networking.UnityWebRequest.Get(URL.resourcesJsonURL))
         {
-            try
+            request.disposeDownloadHandlerOnDispose = true;
+            request.Send();
+
+            float fTimeCheck = Time.time;
+            ulong prevDownloadBytes = 0;
+            while (! request.isDone)
             {
-                request.disposeDownloadHandlerOnDispose = true;
-                request.Send();
-
-                while (! request.isDone)
+                if (Time.time - fTimeCheck > TIME_OUT)
                 {
-                    // wait
-                }
-
-                string resourcesJsonData = string.Empty;
-                using (MemoryStream stream = new MemoryStream(request.downloadHandler.data))
-                {
-                    using (StreamReader streamReader = new StreamReader(stream, System.Text.Encoding.UTF8))
+                    if (prevDownloadBytes == request.downloadedBytes)
                     {
-                        resourcesJsonData = streamReader.ReadToEnd();
-
-                        streamReader.Dispose();
-                        streamReader.Close();
+                        request.Abort();
+                        yield break;
                     }
-
-                    stream.Dispose();
-                    stream.Close();
+                    prevDownloadBytes = request.downloadedBytes;
+                    fTimeCheck = Time.time;
                 }
-
-                Garlania.Service.Patch.ResourcesData data = !string.IsNullOrEmpty(resourcesJsonData) ? new Garlania.Service.Patch.ResourcesData(resourcesJsonData) : null;
-
-                Debug.LogFormat("[PATCH] CDN Resource Data Count : {0}", data != null ? data.count : 0);
-                return data;
+                yield return 0;
             }
-            catch (System.Exception e)
+
+            string resourcesJsonData = string.Empty;
+            using (StreamReader streamReader = new StreamReader(new MemoryStream(request.downloadHandler.data), System.Text.Encoding.UTF8))
             {
-                throw e;
+                resourcesJsonData = streamReader.ReadToEnd();
             }
+
+            mCdnData = !string.IsNullOrEmpty(resourcesJsonData) ? new Garlania.Service.Patch.ResourcesData(resourcesJsonData) : null;
+
+            Debug.LogFormat("[PATCH] CDN Resource Data Count : {0}", mCdnData != null ? mCdnData.count : 0);
         }
     }
     #endregion
