@@ -60,6 +60,7 @@ public class PlayerDefenderStateCatch : PlayerStateMachineBase
             // MaxValue marks that the hit-catch delay has not been set yet for this catch; the
             // delay clip fills it in only once.
             m_Player.aiDefense.HitCatchDelayTime = float.MaxValue;
+            bErrorCatch = false;
             Vector3 pos = m_Player.GetPosition();
             pos.y = 0;
             E_DEF_CATCH_TYPE_NEW type = this.CatchActionEnumValue[index];
@@ -99,8 +100,8 @@ public class PlayerDefenderStateCatch : PlayerStateMachineBase
             if (m_Player.aiDefense.CurAction == DEFENSE_ACTION.eDR_JUMP_CATCH_THROW_ERROR_BALL ||
                         m_Player.aiDefense.CurAction == DEFENSE_ACTION.eDR_MOVE_CATCH_THROW_ERROR_BALL)
             {
-                // Once set, bErrorCatch stays true for the life of this handler and skips all
-                // later catch handling in the delay clip.
+                // Once set, bErrorCatch stays true until the next catch action begins and skips
+                // catch handling in the delay clip.
                 bErrorCatch = true;
             }
 
