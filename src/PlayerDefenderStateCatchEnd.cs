@@ -64,10 +64,11 @@ public class PlayerDefenderStateCatchEnd : PlayerStateMachineBase
     /// <summary>
     /// When the player ends up off the floor, it is pulled back along the line to the origin to a
     /// point 0.5 inside the floor's edge. For example, a flat point 10 units away moves to 9.5
-    /// units away. This uses m_Player with no null check.
+    /// units away. Nothing happens when m_Player is null.
     /// </summary>
     public override void OnStateMachineExit(Animator animator, int stateMachinePathHash)
     {
+        if (m_Player == null) return;
         Vector3 falsePos;
         if(Match.Utility.IsFloor_NotCheckFromSky(m_Player.GetPosition(), out falsePos) == false)
         {
