@@ -215,15 +215,14 @@ public class PlayerDetailBoxUI : UIBase
 	}
 
 	/// <summary>
-	/// Builds a card that is not in the user's collection. The exp argument is also passed on as
-	/// the button type.
+	/// Builds a card that is not in the user's collection. The default button type is used.
 	/// </summary>
 	public static PlayerDetailBoxUI OpenOtherDetail(int playerID, byte enchant = 1, int exp = 0)
 	{
 		PlayerBase playerBase = PlayerFactory.BuildNewCard(playerID, (int)enchant, exp);
 		if (playerBase != null)
 		{
-			return PlayerDetailBoxUI.OpenDetail(playerBase, PlayerDetailBoxUI.Type.DefaltOnly, exp);
+			return PlayerDetailBoxUI.OpenDetail(playerBase, PlayerDetailBoxUI.Type.DefaltOnly);
 		}
 		return null;
 	}
