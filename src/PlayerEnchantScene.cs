@@ -234,10 +234,10 @@ public class PlayerEnchantScene : TeamManageSubScene
                 CheckBtnState();
                 tempUnlockUID = uid;
                 // If the material is enchanted higher than the target, the two are exchanged so
-                // the higher card becomes the target. For example, target +3 and material +5
-                // become target +5 and material +3. The price is then requested again for the new
-                // target.
-                if(null != materialPB && 10 != materialPB.playerEnchant && targetPB.playerEnchant < materialPB.playerEnchant)
+                // the higher card becomes the target; a rental card stays the material. For
+                // example, target +3 and material +5 become target +5 and material +3. The price
+                // is then requested again for the new target.
+                if(null != materialPB && 10 != materialPB.playerEnchant && false == materialPB.isRentalCard && targetPB.playerEnchant < materialPB.playerEnchant)
                 {
                     if(false == SwapEnchantSlot())
                     {
@@ -283,12 +283,12 @@ public class PlayerEnchantScene : TeamManageSubScene
     }
 
     /// <summary>
-    /// The return sense is inverted: true means the swap was refused (material at 10 or more), and
-    /// false means the cards were exchanged.
+    /// The return sense is inverted: true means the swap was refused (material at 10 or more, or a
+    /// rental card), and false means the cards were exchanged.
     /// </summary>
     private bool SwapEnchantSlot()
     {
-        if(10 <= materialPB.playerEnchant)
+        if(10 <= materialPB.playerEnchant || true == materialPB.isRentalCard)
         {
             return true;
         }
