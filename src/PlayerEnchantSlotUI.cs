@@ -145,6 +145,10 @@ public class PlayerEnchantSlotUI : UIBase
                 prefab.Apply(targetPB);
                 prefab.transform.localPosition = Vector3.zero;
                 prefab.transform.localScale = Vector3.one;
+
+                prefab.onClickUID = onClickTargetCard;
+
+                prefab.onPressEvent = OnDetail;
             }
         }
     }
