@@ -142,9 +142,9 @@ public class PlayerParts
             if (false == player.bTool)
                 Instance.gameMgr.resourceCacheMgr.CheckEquipParts(player.playerBase, player.isPitcher, player.setEquipIDs, isEnemyTeam, out atkHash, out defHash, out setList);
 
-            // The set-part list is filled only once; later SetEquipRole calls keep the first
-            // registration.
-            if (0 == equipSetPartsList.Count && 0 < setList.Count)
+            // The set-part list is rebuilt from the current parts on each SetEquipRole call.
+            equipSetPartsList.Clear();
+            if (0 < setList.Count)
                 RegEquipSetPartsList();
         }
 
@@ -491,7 +491,10 @@ public class PlayerParts
                     case PlayerEquipParts.pants:		// 바지
                         // Slot 0 holds the plain pants and slot 1 the guard variant. ActivePants
                         // shows exactly one of the two, so both slots can be loaded at once.
-                        pantsObject[bPantsGuard ? 1 : 0] = eqData;
+                        int pantsSlot = bPantsGuard ? 1 : 0;
+                        if (null != pantsObject[pantsSlot] && null != pantsObject[pantsSlot].goParts && pantsObject[pantsSlot].goParts != objItem)
+                            Object.DestroyImmediate(pantsObject[pantsSlot].goParts);
+                        pantsObject[pantsSlot] = eqData;
                         break;
 
                     case PlayerEquipParts.batL:
