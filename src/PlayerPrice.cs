@@ -163,7 +163,7 @@ public class PlayerPriceManager : Singleton<PlayerPriceManager>
 
     /// <summary>
     /// Strips already-cached keys from lstReq and returns true when nothing remains to request. A
-    /// null lstReq throws at the final Count.
+    /// null lstReq counts as nothing to request.
     /// </summary>
     public bool Checking(ref List<PriceKey> lstReq)
     {
@@ -177,13 +177,13 @@ public class PlayerPriceManager : Singleton<PlayerPriceManager>
             // Iterates backwards so RemoveAt does not shift unvisited items.
             for(int i = lstReq.Count - 1 ; 0 <= i; i--)
             {
-                if ( dicPrices.ContainsKey(lstReq[i]) )
+                if ( dicPrices.ContainsKey(lstReq[i]) && !dicPrices[lstReq[i]].expireTimer.isExpire )
                 {
                     lstReq.RemoveAt(i);
                 }
             }
         }
 
-        return 0 >= lstReq.Count;
+        return null == lstReq || 0 >= lstReq.Count;
     }
 }
