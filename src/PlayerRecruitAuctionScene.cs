@@ -135,10 +135,10 @@ public class PlayerRecruitAuctionScene : PlayerRecruitSubScene
 
     void OnClickGoodsListItem(Auction.DefaultInfo info)
     {
-        // Clear runs on the old selection before it is replaced; the new info object itself is
-        // stored, not a copy.
-        auctionMgr.recruitInfo.selectInfo.Clear();
-        auctionMgr.recruitInfo.selectInfo = info;
+        // A fresh copy replaces the old selection, so the list entry object itself is never
+        // altered.
+        auctionMgr.recruitInfo.selectInfo = new Auction.DefaultInfo();
+        auctionMgr.recruitInfo.selectInfo.Copy(info);
 
         sceneProtocol.OnSend_R_AUCTION_WEEKLY_PRICE(info.playerID, info.enchant);
     }
