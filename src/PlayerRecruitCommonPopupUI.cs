@@ -93,9 +93,9 @@ public class PlayerRecruitCommonPopupUI : UIBase
 		var ui = MainUI.ActiveUI<PlayerRecruitCommonPopupUI>(UI.PlayerRecruitCommonPopupUI, new UIResc(path));
 		if (null != ui)
 		{
-			// Open always passes empty button texts, so the buttons show the default OK and Cancel
+			// Open passes the given button texts; empty ones fall back to the default OK and Cancel
 			// strings.
-			ui.Apply(type, string.Empty, string.Empty);
+			ui.Apply(type, btn1Text, btn2Text);
 			// The callback is set after Apply, so any earlier callback is replaced.
 			ui.onMessage = onMsg;
 		}
