@@ -63,8 +63,8 @@ public class AIRunnerConditionTBL : Singleton<AIRunnerConditionTBL>, ITable
             data.runnerSpeedMin = int.Parse(items[index++]);
             data.runnerSpeedMax = int.Parse(items[index++]);
             data.stealChance = int.Parse(items[index++]);
-            data.stealTryMin = float.Parse(items[index++]);
-            data.stealTryMax = float.Parse(items[index++]);
+            data.stealTryMin = float.Parse(items[index++], System.Globalization.CultureInfo.InvariantCulture);
+            data.stealTryMax = float.Parse(items[index++], System.Globalization.CultureInfo.InvariantCulture);
             data.situationID = int.Parse(items[index++]);
 
             listData.Add(data);
