@@ -42,7 +42,7 @@ public class AIRunnerConstTBL : Singleton<AIRunnerConstTBL>, ITable
         {
             for (int i = 0; i < items.Length; i++)
             {
-                if (!AddData(i, float.Parse(items[i])))
+                if (!AddData(i, float.Parse(items[i], System.Globalization.CultureInfo.InvariantCulture)))
                 {
                     Debug.LogErrorFormat("[TBL] {0} : data({1}) add failed!", ToString(), (AIRunnerConstType)i);
                 }
