@@ -41,7 +41,7 @@ public class AISimulationDataTBL : Singleton<AISimulationDataTBL>, ITable
         {
             for (int i = 0; i < items.Length; i++)
             {
-                if (!AddData(i, float.Parse(items[i])))
+                if (!AddData(i, float.Parse(items[i], System.Globalization.CultureInfo.InvariantCulture)))
                 {
                     Debug.LogErrorFormat("[TBL] {0} : data({1}) add failed!", ToString(), (AISimulationDataType)i);
                 }
