@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -94,13 +95,13 @@ public class BallDataTBL : Singleton<BallDataTBL>, ITable
 			for (int j = 0; j < bData.count; j++)
 			{
 				line = reader.ReadLine();
-				spFlt.x = float.Parse(line);
+				spFlt.x = float.Parse(line, CultureInfo.InvariantCulture);
 
 				line = reader.ReadLine();
-				spFlt.y = float.Parse(line);
+				spFlt.y = float.Parse(line, CultureInfo.InvariantCulture);
 
 				line = reader.ReadLine();
-				spFlt.z = float.Parse(line);
+				spFlt.z = float.Parse(line, CultureInfo.InvariantCulture);
 
 				bData.SPMax[j] = spFlt;
 			}
@@ -110,34 +111,34 @@ public class BallDataTBL : Singleton<BallDataTBL>, ITable
 			for (int j = 0; j < bData.count; j++)
 			{
 				line = reader.ReadLine();
-				spFlt.x = float.Parse(line);
+				spFlt.x = float.Parse(line, CultureInfo.InvariantCulture);
 
 				line = reader.ReadLine();
-				spFlt.y = float.Parse(line);
+				spFlt.y = float.Parse(line, CultureInfo.InvariantCulture);
 
 				line = reader.ReadLine();
-				spFlt.z = float.Parse(line);
+				spFlt.z = float.Parse(line, CultureInfo.InvariantCulture);
 
 				bData.SPMin[j] = spFlt;
 			}
 
 			line = reader.ReadLine();
-			bData.inTime = float.Parse(line);
+			bData.inTime = float.Parse(line, CultureInfo.InvariantCulture);
 
 			line = reader.ReadLine();
-			bData.outTime = float.Parse(line);
+			bData.outTime = float.Parse(line, CultureInfo.InvariantCulture);
 
 			line = reader.ReadLine();
-			bData.minSpeed = float.Parse(line);
+			bData.minSpeed = float.Parse(line, CultureInfo.InvariantCulture);
 
 			line = reader.ReadLine();
-			bData.maxSpeed = float.Parse(line);
+			bData.maxSpeed = float.Parse(line, CultureInfo.InvariantCulture);
 
 			line = reader.ReadLine();
-			bData.throwViewThrowRatio = float.Parse(line);
+			bData.throwViewThrowRatio = float.Parse(line, CultureInfo.InvariantCulture);
 
 			line = reader.ReadLine();
-			bData.hitViewThrowRatio = float.Parse(line);
+			bData.hitViewThrowRatio = float.Parse(line, CultureInfo.InvariantCulture);
 
 
 			if (!isAI)
