@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -88,9 +89,9 @@ public class BeginnerCareTBL : Singleton<BeginnerCareTBL>, ITable
 
 			int num = 0;
 			type = int.Parse(col[num++]);
-			data.degreeY = float.Parse(col[num++]);
-			data.degreeX = float.Parse(col[num++]);
-			data.hitForce = float.Parse(col[num++]);
+			data.degreeY = float.Parse(col[num++], CultureInfo.InvariantCulture);
+			data.degreeX = float.Parse(col[num++], CultureInfo.InvariantCulture);
+			data.hitForce = float.Parse(col[num++], CultureInfo.InvariantCulture);
 			// A row whose type is outside 0..1 is dropped without any log.
 			AddData(type, data);
 		}
