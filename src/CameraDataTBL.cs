@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -63,20 +64,20 @@ public class CameraDataTBL : Singleton<CameraDataTBL>, ITable
 			data.type = (CameraType)System.Enum.Parse(typeof(CameraType), col[num++]);
 			data.level = (CameraLevel)System.Enum.Parse(typeof(CameraLevel), col[num++]);
 
-			data.position.x = float.Parse(col[num++]);
-			data.position.y = float.Parse(col[num++]);
-			data.position.z = float.Parse(col[num++]);
+			data.position.x = float.Parse(col[num++], CultureInfo.InvariantCulture);
+			data.position.y = float.Parse(col[num++], CultureInfo.InvariantCulture);
+			data.position.z = float.Parse(col[num++], CultureInfo.InvariantCulture);
 
-			data.rotation.x = float.Parse(col[num++]);
-			data.rotation.y = float.Parse(col[num++]);
-			data.rotation.z = float.Parse(col[num++]);
+			data.rotation.x = float.Parse(col[num++], CultureInfo.InvariantCulture);
+			data.rotation.y = float.Parse(col[num++], CultureInfo.InvariantCulture);
+			data.rotation.z = float.Parse(col[num++], CultureInfo.InvariantCulture);
 
 			// 視野角
-			data.fov = float.Parse(col[num++]);
+			data.fov = float.Parse(col[num++], CultureInfo.InvariantCulture);
 
 			// Clipping
-			data.near = float.Parse(col[num++]);
-			data.far = float.Parse(col[num++]);
+			data.near = float.Parse(col[num++], CultureInfo.InvariantCulture);
+			data.far = float.Parse(col[num++], CultureInfo.InvariantCulture);
 
 			// アクティブ状態
 			data.activeName = bool.Parse(col[num++]);
@@ -91,11 +92,11 @@ public class CameraDataTBL : Singleton<CameraDataTBL>, ITable
 			}
 
             // オフセット
-            data.offset.x = float.Parse(col[num++]);
-            data.offset.y = float.Parse(col[num++]);
-            data.offset.z = float.Parse(col[num++]);
+            data.offset.x = float.Parse(col[num++], CultureInfo.InvariantCulture);
+            data.offset.y = float.Parse(col[num++], CultureInfo.InvariantCulture);
+            data.offset.z = float.Parse(col[num++], CultureInfo.InvariantCulture);
 
-			data.damping = float.Parse(col[num++]);
+			data.damping = float.Parse(col[num++], CultureInfo.InvariantCulture);
 			lstData.Add(data);
 		}
 
