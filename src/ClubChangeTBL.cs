@@ -50,8 +50,8 @@ public class ClubChangeTBL : Singleton<ClubChangeTBL>, ITable
 			
 			// Column order is fixed by nIdx; inserting a column shifts every field after it.
 			tblData.uID			= int.Parse(strsValue[nIdx++]);
-			tblData.GoldCount	= float.Parse(strsValue[nIdx++]);
-			tblData.DiaCount	= float.Parse(strsValue[nIdx++]);
+			tblData.GoldCount	= float.Parse(strsValue[nIdx++], System.Globalization.CultureInfo.InvariantCulture);
+			tblData.DiaCount	= float.Parse(strsValue[nIdx++], System.Globalization.CultureInfo.InvariantCulture);
 
 			this.lstData.Add(tblData);
 		}
