@@ -45,7 +45,7 @@ public class ClubDefineTBL : Singleton<ClubDefineTBL>, ITable
 			for (var type = 0; type < strsValue.Length; type ++)
 			{
 				// A column beyond slot 17 is logged and skipped instead of being stored.
-				if (!this.AddData(type, float.Parse(strsValue[type])))
+				if (!this.AddData(type, float.Parse(strsValue[type], System.Globalization.CultureInfo.InvariantCulture)))
 					Debug.LogErrorFormat("[TBL] {0} : data({1}) add failed!", ToString(), (ClubDefine)type);
 			}
 		}
