@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -62,9 +63,9 @@ public class ClubEmblemBackColorTBL : Singleton<ClubEmblemBackColorTBL>, ITable
 			// Alpha is always forced to 1, so the table supplies only r, g and b, as floats in
 			// Unity's 0 to 1 range.
 			tblData.color			= new Color();
-			tblData.color.r			= float.Parse(strsValue[nIdx++]);
-			tblData.color.g			= float.Parse(strsValue[nIdx++]);
-			tblData.color.b			= float.Parse(strsValue[nIdx++]);
+			tblData.color.r			= float.Parse(strsValue[nIdx++], CultureInfo.InvariantCulture);
+			tblData.color.g			= float.Parse(strsValue[nIdx++], CultureInfo.InvariantCulture);
+			tblData.color.b			= float.Parse(strsValue[nIdx++], CultureInfo.InvariantCulture);
 			tblData.color.a			= 1.0f;
 
 			// Dictionary.Add throws on a duplicate uID, which aborts loading.
