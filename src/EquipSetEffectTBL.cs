@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -60,19 +61,19 @@ public class EquipSetEffectTBL : Singleton<EquipSetEffectTBL>, ITable
             effectData.partsEffectRimColor = new Color();
             // The file holds 0-255 channel values and Color needs 0-1, so 255 becomes 1.0 and 128
             // becomes about 0.502.
-            effectData.partsEffectRimColor.r = float.Parse(split[sIndex++]) / 255.0f;
-            effectData.partsEffectRimColor.g = float.Parse(split[sIndex++]) / 255.0f;
-            effectData.partsEffectRimColor.b = float.Parse(split[sIndex++]) / 255.0f;
-            effectData.partsEffectRimColor.a = float.Parse(split[sIndex++]) / 255.0f;
-            effectData.partsEffectRimPower = float.Parse(split[sIndex++]);
+            effectData.partsEffectRimColor.r = float.Parse(split[sIndex++], CultureInfo.InvariantCulture) / 255.0f;
+            effectData.partsEffectRimColor.g = float.Parse(split[sIndex++], CultureInfo.InvariantCulture) / 255.0f;
+            effectData.partsEffectRimColor.b = float.Parse(split[sIndex++], CultureInfo.InvariantCulture) / 255.0f;
+            effectData.partsEffectRimColor.a = float.Parse(split[sIndex++], CultureInfo.InvariantCulture) / 255.0f;
+            effectData.partsEffectRimPower = float.Parse(split[sIndex++], CultureInfo.InvariantCulture);
 
             effectData.itemEffectTexture = split[sIndex++];
             effectData.itemEffectTintColor = new Color();
-            effectData.itemEffectTintColor.r = float.Parse(split[sIndex++]) / 255.0f;
-            effectData.itemEffectTintColor.g = float.Parse(split[sIndex++]) / 255.0f;
-            effectData.itemEffectTintColor.b = float.Parse(split[sIndex++]) / 255.0f;
-            effectData.itemEffectTintColor.a = float.Parse(split[sIndex++]) / 255.0f;
-            effectData.itemEffectSize = float.Parse(split[sIndex++]);
+            effectData.itemEffectTintColor.r = float.Parse(split[sIndex++], CultureInfo.InvariantCulture) / 255.0f;
+            effectData.itemEffectTintColor.g = float.Parse(split[sIndex++], CultureInfo.InvariantCulture) / 255.0f;
+            effectData.itemEffectTintColor.b = float.Parse(split[sIndex++], CultureInfo.InvariantCulture) / 255.0f;
+            effectData.itemEffectTintColor.a = float.Parse(split[sIndex++], CultureInfo.InvariantCulture) / 255.0f;
+            effectData.itemEffectSize = float.Parse(split[sIndex++], CultureInfo.InvariantCulture);
 
             // Dictionary.Add throws on a duplicate UID, so every UID in the file must be unique.
             this.dicData.Add(effectData.UID, effectData);
