@@ -47,8 +47,8 @@ public class HomerunDistancePointTBL : Singleton<HomerunDistancePointTBL>, ITabl
 		{
 			HomerunDistancePointData data = new HomerunDistancePointData();
 			int idx = 0;
-			data.distMin = float.Parse(split[idx++]);
-			data.distMax = float.Parse(split[idx++]);
+			data.distMin = float.Parse(split[idx++], System.Globalization.CultureInfo.InvariantCulture);
+			data.distMax = float.Parse(split[idx++], System.Globalization.CultureInfo.InvariantCulture);
 			data.point 	 = int.Parse(split[idx++]);
 
 			lstData.Add(data);
