@@ -83,7 +83,7 @@ public class IngameDirectionConditionTBL : Singleton<IngameDirectionConditionTBL
             data.camType = split[index++];
             data.camTarget = int.Parse(split[index++]);
             
-            data.directionTime = float.Parse(split[index++]);
+            data.directionTime = float.Parse(split[index++], System.Globalization.CultureInfo.InvariantCulture);
             
             data.motionPlayer = int.Parse(split[index++]);
             data.motion = split[index++];
