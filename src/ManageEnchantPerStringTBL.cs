@@ -50,8 +50,8 @@ public class ManageEnchantPerStringTBL : Singleton<ManageEnchantPerStringTBL>, I
 			
 			// Stored value is per hundred million; this turns it into a percent, e.g. 25000000
 			// gives 25.0.
-			md.min											= double.Parse(item[num++]) / 100000000.0 * 100.0;
-			md.max											= double.Parse(item[num++]) / 100000000.0 * 100.0;
+			md.min											= double.Parse(item[num++], System.Globalization.CultureInfo.InvariantCulture) / 100000000.0 * 100.0;
+			md.max											= double.Parse(item[num++], System.Globalization.CultureInfo.InvariantCulture) / 100000000.0 * 100.0;
 			md.stringID										= int.Parse(item[num++]);
 			
 			lstData.Add(md);
