@@ -54,7 +54,7 @@ public class ManageEnchantPerTBL : Singleton<ManageEnchantPerTBL>, ITable
 			md.enchantBase									= int.Parse(item[num++]);
 			md.enchantMoney									= int.Parse(item[num++]);
 			for(int i=0; i<md.enchantPerValue.Length; ++i)
-				md.enchantPerValue[i]						= double.Parse(item[num++]) / 100000000.0 * 100.0;
+				md.enchantPerValue[i]						= double.Parse(item[num++], System.Globalization.CultureInfo.InvariantCulture) / 100000000.0 * 100.0;
 			
 			lstData.Add(md);
 		}
