@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -59,13 +60,13 @@ public class OverrunPathTBL : Singleton<OverrunPathTBL>, ITable
             int index = 0;
             data.nStartBase = int.Parse(split[index++]);
             data.nTargetBase = int.Parse(split[index++]);
-            data.fStartDist = float.Parse(split[index++]);
-            data.fMidDist = float.Parse(split[index++]);
-            data.fMidAngle = float.Parse(split[index++]);
-            data.fTotalDist = float.Parse(split[index++]);
+            data.fStartDist = float.Parse(split[index++], CultureInfo.InvariantCulture);
+            data.fMidDist = float.Parse(split[index++], CultureInfo.InvariantCulture);
+            data.fMidAngle = float.Parse(split[index++], CultureInfo.InvariantCulture);
+            data.fTotalDist = float.Parse(split[index++], CultureInfo.InvariantCulture);
             // Arguments are evaluated left to right in C#, so the three columns map to x, y and z
             // in order.
-            data.vMidPos = new Vector3(float.Parse(split[index++]), float.Parse(split[index++]), float.Parse(split[index++]));
+            data.vMidPos = new Vector3(float.Parse(split[index++], CultureInfo.InvariantCulture), float.Parse(split[index++], CultureInfo.InvariantCulture), float.Parse(split[index++], CultureInfo.InvariantCulture));
 
             this.lstData.Add(data);
         }
