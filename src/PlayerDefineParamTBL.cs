@@ -65,7 +65,7 @@ public class PlayerDefineParamTBL : Singleton<PlayerDefineParamTBL>, ITable
             // HitParamType.Max values throws. Fewer leaves the rest at 0.
             for (int i = 0; i < (int)(split.Length - 1); ++i)
             {
-                data.param[i] = float.Parse(split[index++]);
+                data.param[i] = float.Parse(split[index++], System.Globalization.CultureInfo.InvariantCulture);
             }
 
             // A duplicate ID throws.
