@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -91,10 +92,10 @@ public class PlayerDefinePitchTBL : Singleton<PlayerDefinePitchTBL>, ITable
             data.pitchTurnCount101120 = byte.Parse(split[index++]);
             data.pitchTurnCount121150 = byte.Parse(split[index++]);
 
-            data.pitchStartX100 = float.Parse(split[index++]);
-            data.pitchStartX40 = float.Parse(split[index++]);
-            data.pitchStartY100 = float.Parse(split[index++]);
-            data.pitchStartY40 = float.Parse(split[index++]);
+            data.pitchStartX100 = float.Parse(split[index++], CultureInfo.InvariantCulture);
+            data.pitchStartX40 = float.Parse(split[index++], CultureInfo.InvariantCulture);
+            data.pitchStartY100 = float.Parse(split[index++], CultureInfo.InvariantCulture);
+            data.pitchStartY40 = float.Parse(split[index++], CultureInfo.InvariantCulture);
 
             // Pitch UIDs must be unique.
             this.dicData.Add(data.uID, data);
