@@ -53,7 +53,7 @@ public class PlayerDefinePositionColorTBL : Singleton<PlayerDefinePositionColorT
 			data.max = int.Parse(split[i++]);
 			data.grade = split[i++];
 			data.colorNo = int.Parse(split[i++]);
-			data.alpha = float.Parse(split[i++]);
+			data.alpha = float.Parse(split[i++], System.Globalization.CultureInfo.InvariantCulture);
 			lstData.Add(data);
 		}
 		table.Close();
