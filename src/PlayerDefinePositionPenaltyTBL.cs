@@ -50,7 +50,7 @@ public class PlayerDefinePositionPenaltyTBL : Singleton< PlayerDefinePositionPen
             {
                 // Extra columns beyond Max are logged and skipped rather than written out of
                 // range.
-                if( AddData(n, float.Parse(strData[n])) == false )
+                if( AddData(n, float.Parse(strData[n], System.Globalization.CultureInfo.InvariantCulture)) == false )
                 {
                     Debug.LogErrorFormat("[TBL] {0} : data({1}) add failed!", ToString(), (PositionPenaltyType)n);
                 }
