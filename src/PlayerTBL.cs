@@ -454,7 +454,7 @@ public class PlayerTBL : Singleton< PlayerTBL >, ITable
             data.school         = strData[n++];
             for(int i = 0; i < (int)RecordType.Max; ++i)
             {
-                data.baseRecord[i] = float.Parse(strData[n++]);
+                data.baseRecord[i] = float.Parse(strData[n++], System.Globalization.CultureInfo.InvariantCulture);
             }
 
             data.liveOverall    = int.Parse(strData[n++]);
