@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -136,8 +137,8 @@ public class ScaleDataTBL : Singleton< ScaleDataTBL >, ITable
             }
 
             data.szName[n]      = szData[0];
-            data.localPos[n]    = new Vector3(float.Parse(szData[1]), float.Parse(szData[2]), float.Parse(szData[3]));
-            data.localScale[n]  = new Vector3(float.Parse(szData[4]), float.Parse(szData[5]), float.Parse(szData[6]));
+            data.localPos[n]    = new Vector3(float.Parse(szData[1], CultureInfo.InvariantCulture), float.Parse(szData[2], CultureInfo.InvariantCulture), float.Parse(szData[3], CultureInfo.InvariantCulture));
+            data.localScale[n]  = new Vector3(float.Parse(szData[4], CultureInfo.InvariantCulture), float.Parse(szData[5], CultureInfo.InvariantCulture), float.Parse(szData[6], CultureInfo.InvariantCulture));
             // Only 1 counts as true. Any other integer is false.
             data.bSolo[n]       = ( int.Parse(szData[7]) == 1 ) ? true : false;
         }
