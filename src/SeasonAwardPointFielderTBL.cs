@@ -41,8 +41,8 @@ public class SeasonAwardPointFielderTBL : Singleton<SeasonAwardPointFielderTBL>,
             FloatRecordPoint   avg = new FloatRecordPoint();
             // Batting average is a fraction, so its bounds are parsed as floats while the other
             // stats use integers.
-            avg.minValue = float.Parse(datas[index++]);
-            avg.maxValue = float.Parse(datas[index++]);
+            avg.minValue = float.Parse(datas[index++], System.Globalization.CultureInfo.InvariantCulture);
+            avg.maxValue = float.Parse(datas[index++], System.Globalization.CultureInfo.InvariantCulture);
             avg.point = int.Parse(datas[index++]);
             lstAVGPoint.Add(avg);
 
