@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -42,8 +43,8 @@ public class SeasonAwardPointPitcherTBL
             FloatRecordPoint era = new FloatRecordPoint();
             // ERA and WHIP are ratios, so their bounds are parsed as floats; wins, outs and
             // strikeouts are integer counts.
-            era.minValue = float.Parse(datas[index++]);
-            era.maxValue = float.Parse(datas[index++]);
+            era.minValue = float.Parse(datas[index++], CultureInfo.InvariantCulture);
+            era.maxValue = float.Parse(datas[index++], CultureInfo.InvariantCulture);
             era.point = int.Parse(datas[index++]);
             lstERAPoint.Add(era);
 
@@ -66,8 +67,8 @@ public class SeasonAwardPointPitcherTBL
             lstSOPoint.Add(so);
 
             FloatRecordPoint whip = new FloatRecordPoint();
-            whip.minValue = float.Parse(datas[index++]);
-            whip.maxValue = float.Parse(datas[index++]);
+            whip.minValue = float.Parse(datas[index++], CultureInfo.InvariantCulture);
+            whip.maxValue = float.Parse(datas[index++], CultureInfo.InvariantCulture);
             whip.point = int.Parse(datas[index++]);
             lstWHIPPoint.Add(whip);
         }
