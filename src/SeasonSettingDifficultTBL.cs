@@ -74,7 +74,7 @@ public class SeasonSettingDifficultTBL : Singleton<SeasonSettingDifficultTBL>, I
 
             data.gameCount = int.Parse(textArray[index++]);
             data.gameCountStringID = int.Parse(textArray[index++]);
-            data.rewardRate = double.Parse(textArray[index++]);
+            data.rewardRate = double.Parse(textArray[index++], System.Globalization.CultureInfo.InvariantCulture);
             data.openTerms = int.Parse(textArray[index++]);
             data.openTermsStringID = int.Parse(textArray[index++]);
             data.openTermsValue = int.Parse(textArray[index++]);
