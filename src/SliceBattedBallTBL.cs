@@ -42,7 +42,7 @@ public class SliceBattedBallTBL : Singleton<SliceBattedBallTBL>, ITable
             {
                 // Columns beyond 28 are rejected and logged rather than resized; a non-numeric
                 // column throws from float.Parse and aborts loading.
-                if (!AddData(i, float.Parse(buffer[i])))
+                if (!AddData(i, float.Parse(buffer[i], System.Globalization.CultureInfo.InvariantCulture)))
                 {
                     // The failed index is logged as an AIDefenseConstantsType, not as
                     // SliceBattedBallData.
