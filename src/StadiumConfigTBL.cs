@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -199,9 +200,7 @@ public class StadiumConfigTBL : Singleton<StadiumConfigTBL> , ITable
             configData.defaultStadiumID_MLB = int.Parse(textArray[index++]);
             configData.defaultStadiumID_CPBL = int.Parse(textArray[index++]);
 
-            // float.Parse uses the current culture, so a decimal comma or point in the file is
-            // read differently depending on the device locale.
-            configData.blendSpeed = float.Parse(textArray[index++]);
+            configData.blendSpeed = float.Parse(textArray[index++], CultureInfo.InvariantCulture);
 
             configData.dayData = new StadiumLightData();
             // The day block must come before the night block. Both are read through the shared
@@ -245,12 +244,12 @@ public class StadiumConfigTBL : Singleton<StadiumConfigTBL> , ITable
         data.lightColorData.colorG = int.Parse(textArray[index++]);
         data.lightColorData.colorB = int.Parse(textArray[index++]);
 
-        data.lightIntensity = float.Parse(textArray[index++]);
-        data.shadowStrength = float.Parse(textArray[index++]);
+        data.lightIntensity = float.Parse(textArray[index++], CultureInfo.InvariantCulture);
+        data.shadowStrength = float.Parse(textArray[index++], CultureInfo.InvariantCulture);
 
-        data.lightRotationX = float.Parse(textArray[index++]);
-        data.lightRotationY = float.Parse(textArray[index++]);
-        data.lightRotationZ = float.Parse(textArray[index++]);
+        data.lightRotationX = float.Parse(textArray[index++], CultureInfo.InvariantCulture);
+        data.lightRotationY = float.Parse(textArray[index++], CultureInfo.InvariantCulture);
+        data.lightRotationZ = float.Parse(textArray[index++], CultureInfo.InvariantCulture);
     }
 
     public static StadiumConfigData GetData()
