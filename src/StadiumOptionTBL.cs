@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class StadiumMaterial
@@ -125,7 +126,7 @@ public class StadiumOptionTBL : Singleton<StadiumOptionTBL>, ITable
                     material.fValue = new float[material.valueCount];
                     for (int k = 0; k < material.valueCount; ++k)
                     {
-                        material.fValue[k] = float.Parse(buffer[idx++]);
+                        material.fValue[k] = float.Parse(buffer[idx++], CultureInfo.InvariantCulture);
                     } 
 
                     material.nTextureCnt = int.Parse(buffer[idx++]);
@@ -140,11 +141,11 @@ public class StadiumOptionTBL : Singleton<StadiumOptionTBL>, ITable
                     for (int k = 0; k < material.nTextureCnt; ++k)
                     {
                         material.Color[k] = new Color(
-                            float.Parse(buffer[idx++]), float.Parse(buffer[idx++]),
-                            float.Parse(buffer[idx++]), float.Parse(buffer[idx++]));
+                            float.Parse(buffer[idx++], CultureInfo.InvariantCulture), float.Parse(buffer[idx++], CultureInfo.InvariantCulture),
+                            float.Parse(buffer[idx++], CultureInfo.InvariantCulture), float.Parse(buffer[idx++], CultureInfo.InvariantCulture));
 
-                        material.ptTiling[k] = new Vector2(float.Parse(buffer[idx++]), float.Parse(buffer[idx++]));
-                        material.ptOffset[k] = new Vector2(float.Parse(buffer[idx++]), float.Parse(buffer[idx++]));
+                        material.ptTiling[k] = new Vector2(float.Parse(buffer[idx++], CultureInfo.InvariantCulture), float.Parse(buffer[idx++], CultureInfo.InvariantCulture));
+                        material.ptOffset[k] = new Vector2(float.Parse(buffer[idx++], CultureInfo.InvariantCulture), float.Parse(buffer[idx++], CultureInfo.InvariantCulture));
                         material.szTexture[k] = buffer[idx++];
                     }
 
