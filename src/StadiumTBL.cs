@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class StadiumData
@@ -92,10 +93,10 @@ public class StadiumTBL : Singleton<StadiumTBL>, ITable
 
             data.icon = buffer[index++];
             { 
-                data.penceL = float.Parse(buffer[index++]);
-                data.penceC = float.Parse(buffer[index++]);
-                data.penceR = float.Parse(buffer[index++]);
-                data.length = float.Parse(buffer[index++]);
+                data.penceL = float.Parse(buffer[index++], CultureInfo.InvariantCulture);
+                data.penceC = float.Parse(buffer[index++], CultureInfo.InvariantCulture);
+                data.penceR = float.Parse(buffer[index++], CultureInfo.InvariantCulture);
+                data.length = float.Parse(buffer[index++], CultureInfo.InvariantCulture);
             }
             data.home = int.Parse(buffer[index++]);
             data.szInitial = buffer[index++];
