@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class TeamColorData
@@ -54,7 +55,7 @@ public class TeamColorTBL : Singleton<TeamColorTBL>, ITable
 			data.szColorName  = strs[index++];
 			// The columns are red, green and blue as floats and are passed to Color without
 			// scaling, so the table should hold values from 0 to 1. Alpha is always 1.
-			data.color = new Color(float.Parse(strs[index ++]),float.Parse(strs[index ++]),float.Parse(strs[index ++]),1);
+			data.color = new Color(float.Parse(strs[index ++], CultureInfo.InvariantCulture),float.Parse(strs[index ++], CultureInfo.InvariantCulture),float.Parse(strs[index ++], CultureInfo.InvariantCulture),1);
 
 			// A repeated color id makes Dictionary.Add throw, and loading stops.
 			dicData.Add (data.nColorID, data);
