@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// The scripted result of one tutorial match step: the forced hit (force and launch values), where
@@ -48,14 +49,13 @@ public class TutorialGameConfigTBL : Singleton<TutorialGameConfigTBL>, ITable
             TutorialGameConfingData data = new TutorialGameConfingData();
             int index = 0;
 
-            // float.Parse follows the current culture, like the other tables.
             data.index          = int.Parse(tokens[index++]);
-            data.hitfroce       = float.Parse(tokens[index++]);
-            data.lhvalue        = float.Parse(tokens[index++]);
-            data.lrvalue        = float.Parse(tokens[index++]);
-            data.pitcharriveX   = float.Parse(tokens[index++]);
-            data.pitcharriveY   = float.Parse(tokens[index++]);
-            data.StealDelay     = float.Parse(tokens[index++]);
+            data.hitfroce       = float.Parse(tokens[index++], CultureInfo.InvariantCulture);
+            data.lhvalue        = float.Parse(tokens[index++], CultureInfo.InvariantCulture);
+            data.lrvalue        = float.Parse(tokens[index++], CultureInfo.InvariantCulture);
+            data.pitcharriveX   = float.Parse(tokens[index++], CultureInfo.InvariantCulture);
+            data.pitcharriveY   = float.Parse(tokens[index++], CultureInfo.InvariantCulture);
+            data.StealDelay     = float.Parse(tokens[index++], CultureInfo.InvariantCulture);
 
             dicData.Add(data.index, data);
         }
