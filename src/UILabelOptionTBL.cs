@@ -114,8 +114,8 @@ public class UILabelOptionTBL : Singleton<UILabelOptionTBL>, ITable
             data.effect.colorG = int.Parse(tokens[index++]);
             data.effect.colorB = int.Parse(tokens[index++]);
             data.effect.colorA = int.Parse(tokens[index++]);
-            float ex = float.Parse(tokens[index++]);
-            float ey = float.Parse(tokens[index++]);
+            float ex = float.Parse(tokens[index++], System.Globalization.CultureInfo.InvariantCulture);
+            float ey = float.Parse(tokens[index++], System.Globalization.CultureInfo.InvariantCulture);
             data.effect.spacing = new Vector2(ex, ey);
             data.gradation = new UILabelGradationData(); // gradation
             // Any value above zero enables the gradation; zero or a negative value disables it.
