@@ -133,9 +133,8 @@ public class VersusDefineTBL : Singleton<VersusDefineTBL>, ITable
             vsData.fullcountPitchingMin = int.Parse(tokens[index++]); // 풀카운트 투구할 BALL TIMING 하한선 (단위: 초)
             vsData.fullcountPitchingMax = int.Parse(tokens[index++]); // 풀카운트 투구할 BALL TIMING 상한선 (단위: 초)
 
-            // The only float column here; float.Parse uses the current culture, so the decimal
-            // separator depends on the device settings.
-            vsData.matchingSceneCount = float.Parse(tokens[index++]); // 매칭시 표시될 장면(화면) 변경 카운트
+            // The only float column here.
+            vsData.matchingSceneCount = float.Parse(tokens[index++], System.Globalization.CultureInfo.InvariantCulture); // 매칭시 표시될 장면(화면) 변경 카운트
         }
         reader.Close();
         return true;
