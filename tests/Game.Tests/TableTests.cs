@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using Xunit;
 
@@ -37,6 +38,25 @@ namespace Game.Tests
             finally
             {
                 mgr.Destroy();
+            }
+        }
+
+        [Fact]
+        public void DotDecimalTableReadsTheSameOnACommaDecimalDevice()
+        {
+            CultureInfo old = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            var mgr = new TableManager();
+            mgr.Register(Singleton<GlobalConstTBL>.Inst);
+            try
+            {
+                Assert.True(mgr.Initialize());
+                Assert.Equal(0.4f, GlobalConstTBL.GetValue(GlobalConstType.Hit_Timming_FAIL));
+            }
+            finally
+            {
+                mgr.Destroy();
+                CultureInfo.CurrentCulture = old;
             }
         }
 
