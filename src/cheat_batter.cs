@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using UnityEngine;
@@ -168,17 +169,15 @@ public class cheat_batter : cheatBase
             String[] strDataArray = new String[10];
 
             strDataArray[0] = pair.Key;
-            // Floats use the current culture, so a locale with comma decimals would break the
-            // comma split on reload.
-            strDataArray[1] = pair.Value.hitPos.x.ToString();
-            strDataArray[2] = pair.Value.hitPos.y.ToString();
-            strDataArray[3] = pair.Value.hitPos.z.ToString();
-            strDataArray[4] = pair.Value.LHValue.ToString();
-            strDataArray[5] = pair.Value.LRValue.ToString();
-            strDataArray[6] = pair.Value.hitForce.ToString();
+            strDataArray[1] = pair.Value.hitPos.x.ToString(CultureInfo.InvariantCulture);
+            strDataArray[2] = pair.Value.hitPos.y.ToString(CultureInfo.InvariantCulture);
+            strDataArray[3] = pair.Value.hitPos.z.ToString(CultureInfo.InvariantCulture);
+            strDataArray[4] = pair.Value.LHValue.ToString(CultureInfo.InvariantCulture);
+            strDataArray[5] = pair.Value.LRValue.ToString(CultureInfo.InvariantCulture);
+            strDataArray[6] = pair.Value.hitForce.ToString(CultureInfo.InvariantCulture);
             strDataArray[7] = (pair.Value.hitSlice) ? "1" : "0";
-            strDataArray[8] = pair.Value.sliceAngle.ToString();
-            strDataArray[9] = pair.Value.slicePoint.ToString();
+            strDataArray[8] = pair.Value.sliceAngle.ToString(CultureInfo.InvariantCulture);
+            strDataArray[9] = pair.Value.slicePoint.ToString(CultureInfo.InvariantCulture);
 
             sw.WriteLine(String.Join(",", strDataArray));
         }
@@ -217,15 +216,15 @@ public class cheat_batter : cheatBase
                     // of the load.
                     String[] strArray = readData.Split(',');
 
-                    data.hitPos.x = float.Parse(strArray[1]);
-                    data.hitPos.y = float.Parse(strArray[2]);
-                    data.hitPos.z = float.Parse(strArray[3]);
-                    data.LHValue = float.Parse(strArray[4]);
-                    data.LRValue = float.Parse(strArray[5]);
-                    data.hitForce = float.Parse(strArray[6]);
+                    data.hitPos.x = float.Parse(strArray[1], CultureInfo.InvariantCulture);
+                    data.hitPos.y = float.Parse(strArray[2], CultureInfo.InvariantCulture);
+                    data.hitPos.z = float.Parse(strArray[3], CultureInfo.InvariantCulture);
+                    data.LHValue = float.Parse(strArray[4], CultureInfo.InvariantCulture);
+                    data.LRValue = float.Parse(strArray[5], CultureInfo.InvariantCulture);
+                    data.hitForce = float.Parse(strArray[6], CultureInfo.InvariantCulture);
                     data.hitSlice = int.Parse(strArray[7]) == 1 ? true : false;
-                    data.sliceAngle = float.Parse(strArray[8]);
-                    data.slicePoint = float.Parse(strArray[9]);
+                    data.sliceAngle = float.Parse(strArray[8], CultureInfo.InvariantCulture);
+                    data.slicePoint = float.Parse(strArray[9], CultureInfo.InvariantCulture);
 
                     hashHitpos.Add(strArray[0], data);
                 }
