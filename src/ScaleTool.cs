@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using System.IO;
 using Match;
@@ -471,7 +472,7 @@ public class ScaleTool : MonoBehaviour
 					bSolo = data.bSolo;
 				}
 
-				string buffer = string.Format( "{0}, {1}, {2}, {3}, {4}, {5}, {6}, {7}",
+				string buffer = string.Format( CultureInfo.InvariantCulture, "{0}, {1}, {2}, {3}, {4}, {5}, {6}, {7}",
 					listBiped[i],
 					go.transform.localPosition.x, go.transform.localPosition.y, go.transform.localPosition.z,
 					go.transform.localScale.x, go.transform.localScale.y, go.transform.localScale.z,
@@ -532,8 +533,8 @@ public class ScaleTool : MonoBehaviour
 				split = buffer.Split(',');
 
 				sd.szName[j] = split[0];
-				sd.localPos[j] = new Vector3( float.Parse(split[1]), float.Parse(split[2]), float.Parse(split[3]) );
-				sd.localScale[j] = new Vector3( float.Parse(split[4]), float.Parse(split[5]), float.Parse(split[6]) );
+				sd.localPos[j] = new Vector3( float.Parse(split[1], CultureInfo.InvariantCulture), float.Parse(split[2], CultureInfo.InvariantCulture), float.Parse(split[3], CultureInfo.InvariantCulture) );
+				sd.localScale[j] = new Vector3( float.Parse(split[4], CultureInfo.InvariantCulture), float.Parse(split[5], CultureInfo.InvariantCulture), float.Parse(split[6], CultureInfo.InvariantCulture) );
 				// Only the value 1 means solo. Any other integer reads as false.
 				sd.bSolo[j] = int.Parse(split[7]) == 1 ? true : false;
 				sd.szFile = data[i].name;
