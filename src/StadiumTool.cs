@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using System.IO;
 using UnityEngine;
@@ -484,22 +485,22 @@ public class StadiumTool : MonoBehaviour {
 					//	value 
 					szValue += mtrl.valueCount.ToString() + ",";
 					for (int k = 0; k < mtrl.valueCount; k++) {
-						szValue += mtrl.fValue[k].ToString() + ",";
+						szValue += mtrl.fValue[k].ToString(CultureInfo.InvariantCulture) + ",";
 					}
 					
 					szValue += mtrl.nTextureCnt.ToString() + ",";
 					for (int k = 0; k < mtrl.nTextureCnt; k++) {
 						//	texture
-						szValue += mtrl.Color[k].r.ToString() + ",";
-						szValue += mtrl.Color[k].g.ToString() + ",";
-						szValue += mtrl.Color[k].b.ToString() + ",";
-						szValue += mtrl.Color[k].a.ToString() + ",";
+						szValue += mtrl.Color[k].r.ToString(CultureInfo.InvariantCulture) + ",";
+						szValue += mtrl.Color[k].g.ToString(CultureInfo.InvariantCulture) + ",";
+						szValue += mtrl.Color[k].b.ToString(CultureInfo.InvariantCulture) + ",";
+						szValue += mtrl.Color[k].a.ToString(CultureInfo.InvariantCulture) + ",";
 						
-						szValue += mtrl.ptTiling[k].x.ToString() + ",";
-						szValue += mtrl.ptTiling[k].y.ToString() + ",";
+						szValue += mtrl.ptTiling[k].x.ToString(CultureInfo.InvariantCulture) + ",";
+						szValue += mtrl.ptTiling[k].y.ToString(CultureInfo.InvariantCulture) + ",";
 						
-						szValue += mtrl.ptOffset[k].x.ToString() + ",";
-						szValue += mtrl.ptOffset[k].y.ToString() + ",";
+						szValue += mtrl.ptOffset[k].x.ToString(CultureInfo.InvariantCulture) + ",";
+						szValue += mtrl.ptOffset[k].y.ToString(CultureInfo.InvariantCulture) + ",";
 						
 						szValue += mtrl.szTexture[k] + ",";
 					}
@@ -544,20 +545,20 @@ public class StadiumTool : MonoBehaviour {
 					szColor +=  color.szGo + ",";
 					szColor +=  color.szMtrl + ",";
 					
-					szColor +=  color.day.r + ",";
-					szColor +=  color.day.g + ",";
-					szColor +=  color.day.b + ",";
-					szColor +=  color.day.a + ",";
+					szColor +=  color.day.r.ToString(CultureInfo.InvariantCulture) + ",";
+					szColor +=  color.day.g.ToString(CultureInfo.InvariantCulture) + ",";
+					szColor +=  color.day.b.ToString(CultureInfo.InvariantCulture) + ",";
+					szColor +=  color.day.a.ToString(CultureInfo.InvariantCulture) + ",";
 					
-					szColor +=  color.sunset.r + ",";
-					szColor +=  color.sunset.g + ",";
-					szColor +=  color.sunset.b + ",";
-					szColor +=  color.sunset.a + ",";
+					szColor +=  color.sunset.r.ToString(CultureInfo.InvariantCulture) + ",";
+					szColor +=  color.sunset.g.ToString(CultureInfo.InvariantCulture) + ",";
+					szColor +=  color.sunset.b.ToString(CultureInfo.InvariantCulture) + ",";
+					szColor +=  color.sunset.a.ToString(CultureInfo.InvariantCulture) + ",";
 					
-					szColor +=  color.night.r + ",";
-					szColor +=  color.night.g + ",";
-					szColor +=  color.night.b + ",";
-					szColor +=  color.night.a;
+					szColor +=  color.night.r.ToString(CultureInfo.InvariantCulture) + ",";
+					szColor +=  color.night.g.ToString(CultureInfo.InvariantCulture) + ",";
+					szColor +=  color.night.b.ToString(CultureInfo.InvariantCulture) + ",";
+					szColor +=  color.night.a.ToString(CultureInfo.InvariantCulture);
 					
 					writer.WriteLine(szColor);
 					writer.Flush();
@@ -791,20 +792,20 @@ public class StadiumTool : MonoBehaviour {
 			string szColor = string.Empty;
 			szColor +=  mgr.listBlendColor[i].szGo + ",";
 			szColor +=  mgr.listBlendColor[i].szMtrl + ",";
-			szColor +=  mgr.listBlendColor[i].day.r + ",";
-			szColor +=  mgr.listBlendColor[i].day.g + ",";
-			szColor +=  mgr.listBlendColor[i].day.b + ",";
-			szColor +=  mgr.listBlendColor[i].day.a + ",";
+			szColor +=  mgr.listBlendColor[i].day.r.ToString(CultureInfo.InvariantCulture) + ",";
+			szColor +=  mgr.listBlendColor[i].day.g.ToString(CultureInfo.InvariantCulture) + ",";
+			szColor +=  mgr.listBlendColor[i].day.b.ToString(CultureInfo.InvariantCulture) + ",";
+			szColor +=  mgr.listBlendColor[i].day.a.ToString(CultureInfo.InvariantCulture) + ",";
 
-			szColor +=  mgr.listBlendColor[i].sunset.r + ",";
-			szColor +=  mgr.listBlendColor[i].sunset.g + ",";
-			szColor +=  mgr.listBlendColor[i].sunset.b + ",";
-			szColor +=  mgr.listBlendColor[i].sunset.a + ",";
+			szColor +=  mgr.listBlendColor[i].sunset.r.ToString(CultureInfo.InvariantCulture) + ",";
+			szColor +=  mgr.listBlendColor[i].sunset.g.ToString(CultureInfo.InvariantCulture) + ",";
+			szColor +=  mgr.listBlendColor[i].sunset.b.ToString(CultureInfo.InvariantCulture) + ",";
+			szColor +=  mgr.listBlendColor[i].sunset.a.ToString(CultureInfo.InvariantCulture) + ",";
 			
-			szColor +=  mgr.listBlendColor[i].night.r + ",";
-			szColor +=  mgr.listBlendColor[i].night.g + ",";
-			szColor +=  mgr.listBlendColor[i].night.b + ",";
-			szColor +=  mgr.listBlendColor[i].night.a + ",";
+			szColor +=  mgr.listBlendColor[i].night.r.ToString(CultureInfo.InvariantCulture) + ",";
+			szColor +=  mgr.listBlendColor[i].night.g.ToString(CultureInfo.InvariantCulture) + ",";
+			szColor +=  mgr.listBlendColor[i].night.b.ToString(CultureInfo.InvariantCulture) + ",";
+			szColor +=  mgr.listBlendColor[i].night.a.ToString(CultureInfo.InvariantCulture) + ",";
 
 			writer.WriteLine(szColor);
 			writer.Flush();			
@@ -841,11 +842,9 @@ public class StadiumTool : MonoBehaviour {
 			BlendColor color = new BlendColor();
 			color.szGo = tokens[index++];
 			color.szMtrl = tokens[index++];
-			// float.Parse uses the current culture, so files must be read under a culture using
-			// the same decimal mark they were written in.
-			color.day = new Color(float.Parse(tokens[index++]), float.Parse(tokens[index++]), float.Parse(tokens[index++]), float.Parse(tokens[index++]));
-			color.sunset = new Color(float.Parse(tokens[index++]), float.Parse(tokens[index++]), float.Parse(tokens[index++]), float.Parse(tokens[index++]));
-			color.night = new Color(float.Parse(tokens[index++]), float.Parse(tokens[index++]), float.Parse(tokens[index++]), float.Parse(tokens[index++]));
+			color.day = new Color(float.Parse(tokens[index++], CultureInfo.InvariantCulture), float.Parse(tokens[index++], CultureInfo.InvariantCulture), float.Parse(tokens[index++], CultureInfo.InvariantCulture), float.Parse(tokens[index++], CultureInfo.InvariantCulture));
+			color.sunset = new Color(float.Parse(tokens[index++], CultureInfo.InvariantCulture), float.Parse(tokens[index++], CultureInfo.InvariantCulture), float.Parse(tokens[index++], CultureInfo.InvariantCulture), float.Parse(tokens[index++], CultureInfo.InvariantCulture));
+			color.night = new Color(float.Parse(tokens[index++], CultureInfo.InvariantCulture), float.Parse(tokens[index++], CultureInfo.InvariantCulture), float.Parse(tokens[index++], CultureInfo.InvariantCulture), float.Parse(tokens[index++], CultureInfo.InvariantCulture));
 
 			int findIndex = mgr.FindBlendColorIndex(color.szGo, color.szMtrl);
 
