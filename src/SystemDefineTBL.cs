@@ -61,7 +61,7 @@ public class SystemDefineTBL : Singleton<SystemDefineTBL>, ITable
 		{
 			for (int i = 0; i < szTexts.Length; ++i)
 			{
-				if (false == AddData(i, System.Single.Parse(szTexts[i])))
+				if (false == AddData(i, System.Single.Parse(szTexts[i], System.Globalization.CultureInfo.InvariantCulture)))
 					Debug.LogErrorFormat("[TBL] {0} : data({1}) add failed!", this, i);
 			}
 		}
