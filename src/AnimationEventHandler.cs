@@ -23,6 +23,11 @@ public class AnimationEventHandler : MonoBehaviour {
 			// eventTime is a fraction of the clip length. For example, 0.5 on a 2 second clip
 			// fires at 1 second.
 			eventHandle.time = eventTime * animation.clip.length;
+			foreach (AnimationEvent existing in animation.clip.events) {
+				if (existing.functionName == eventHandle.functionName && Mathf.Approximately(existing.time, eventHandle.time)) {
+					return;
+				}
+			}
 			animation.clip.AddEvent(eventHandle);
 		}
 	}

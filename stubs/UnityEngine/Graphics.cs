@@ -256,6 +256,7 @@ namespace UnityEngine
 
         public float length { get; set; }
         public void AddEvent(AnimationEvent evt) { m_events.Add(evt); }
+        public AnimationEvent[] events { get { return m_events.ToArray(); } }
         public void SampleAnimation(GameObject go, float time) { }
     }
 
