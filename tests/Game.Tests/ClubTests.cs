@@ -208,7 +208,7 @@ namespace Game.Tests
         /// A buff bought as a member does it: the buff box's shop tab lists the club shop's goods
         /// (R_SHOP_CLUB_LIST), a goods row's buy and the shop box's first sale slot send
         /// R_CLUB_BUFF_SHOP_BUY with the goods (5001) and the member's rank; the reply's buff joins
-        /// the list the box shows and its club points stand.
+        /// the list the box shows and its club points stand, and the buff in a slot stays in use.
         /// </summary>
         [Fact]
         public void BuffBoughtInTheBuffShopJoinsTheClubsBuffs()
@@ -229,6 +229,8 @@ namespace Game.Tests
                 Assert.Contains("<- R_CLUB_BUFF_SHOP_BUY (11048), 5 bytes: 8913000001", log.ToString());
                 EngineLoop.FindPath(box + "/tapList[0]", true).SendMessage("OnClick");
                 Assert.Equal(3, EngineLoop.FindPath(box + "/grid", true).childCount);
+                // Buff 101, held by the first of the club's three slots, is still in use.
+                Assert.Equal(Club.BuffType.Use, Singleton<ClubManager>.Inst.buffs.Get(101).type);
             });
         }
 
