@@ -92,9 +92,9 @@ public partial class DefenseAI : PlayerAI
                     ActionBase = ForcedNextActionTargetBase;
                     SetAction(ForcedNextAction, ForcedNextTargetPos, ForcedNextActionTargetTime, CurAction);
                     ForceNextAction(DEFENSE_ACTION.eDR_NONE, Vector3.zero);
-                    // Both branches of the conditional give BALL_CATCH_TYPE.Step.
+                    // A run-and-step play gives BALL_CATCH_TYPE.Step, a run-and-tag play gives BALL_CATCH_TYPE.RunBaseTag.
                     m_Manager.CatchType =
-                        CurAction == DEFENSE_ACTION.eDR_BASE_RUN_AND_STEP ? BALL_CATCH_TYPE.Step : BALL_CATCH_TYPE.Step;
+                        CurAction == DEFENSE_ACTION.eDR_BASE_RUN_AND_STEP ? BALL_CATCH_TYPE.Step : BALL_CATCH_TYPE.RunBaseTag;
                     m_Manager.ThrowTargetPlayer = E_PLAYER_POSITION.ePP_NONE;
                 }
 
