@@ -157,6 +157,28 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// A failed enchant that drops the card from +2 to +1: the result screen's fail page
+        /// shows the card before as the old enchant and the card after as the new one.
+        /// </summary>
+        [Fact]
+        public void FailedEnchantShowsTheOldEnchantBeforeTheNew()
+        {
+            Run(new ServerLog(), net =>
+            {
+                PlayerBase before = cardMgr.FindCard(26).Clone();
+                before.playerEnchant = 2;
+                PlayerBase after = cardMgr.FindCard(26);
+                after.playerEnchant = 1;
+                EffectPlayerEnchant.Open(before, cardMgr.FindCard(27), after, false);
+                EngineLoop.RunFrame();
+
+                EffectPlayerEnchant3D effect = Array.Find(UnityEngine.Object.FindObjectsOfType<EffectPlayerEnchant3D>(), e => e.name.EndsWith("(Clone)"));
+                Assert.Equal(Card.Utility.GetEnchantText(2), effect.label_Fail_Enchant_Old.text);
+                Assert.Equal(Card.Utility.GetEnchantText(1), effect.label_Fail_Enchant.text);
+            });
+        }
+
+        /// <summary>
         /// The equip reply puts the gear on the card in the slot of its kind; a kind the card
         /// does not wear reads as an empty slot, which the equip screen's confirmation tells
         /// apart from a replacement (PlayerEquipmentScene.OnEquip).
