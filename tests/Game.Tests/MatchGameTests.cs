@@ -255,6 +255,29 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// While the user's side bats, the batter screen's defensive shift shows the other side's
+        /// shift with its button locked: the user cannot change the fielding side's formation.
+        /// </summary>
+        [Fact]
+        public void TheShiftButtonIsLockedWhileTheUserBats()
+        {
+            InMatch(net =>
+            {
+                GameManager game = Load(net, PlayModuleType.Single, FieldType.Away, FieldType.Home, StateType.PlayerStatusView);
+                GamePlaySceneUI ui = EngineLoop.FindPath("MainUI/GamePlaySceneUI(Clone)", true).GetComponent<GamePlaySceneUI>();
+                Run(net, 60000, () =>
+                {
+                    if (game.GetGameState() == StateType.PlayerStatusView && Time.frameCount % 30 == 0)
+                        Input.Tap();
+                    return game.GetGameState() == StateType.PitchAndSteal && ui.uiBatterCtrl?.formShiftUI != null && ui.uiBatterCtrl.formShiftUI.isActive;
+                }, () => $"{game.GetGameState()} frame {Time.frameCount}");
+
+                object mainButton = typeof(GameFormShiftUI).GetField("mainButton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ui.uiBatterCtrl.formShiftUI);
+                Assert.False(((GameFormShiftUI.MainButton)mainButton).button_Object.isEnabled);
+            });
+        }
+
+        /// <summary>
         /// A player's card shown again and again (the inning change's next batters, the lineups'
         /// and name cards at each batter), also while it is hidden, keeps its one card-kind effect
         /// and its one enchant mark and border, where a showing used to add more and the match
