@@ -359,6 +359,7 @@ namespace Net
 
                 if (xData == null || xData.uniqueID != uniqueID)
                 {
+                    xData = null;
                     // The scan does not stop at the first hit, so if two players share a unique ID
                     // the last one in the list receives the stat.
                     foreach (var item in list)
