@@ -677,6 +677,7 @@ namespace Net
 				// the search runs, the last matching player in the list wins.
 				if( player == null || player.uniqueID != uniqueID )
 				{
+					player = null;
 					foreach( var _player in list )
 					{
 						if( _player.uniqueID == uniqueID )
