@@ -479,11 +479,10 @@ namespace Net
                     int valueType = reader.ReadByte();
                     int valueAmount = reader.ReadByte();
 
-                    // A lookup that fails keeps the previous material, so a row with an unknown
-                    // UID is applied to the last player found. Only a row before any match returns
-                    // 1002.
+                    // A row whose UID is not found returns 1002.
                     if (hrDerbyPlayerNo != playerUID || hrDerbyMaterial == null)
                     {
+                        hrDerbyMaterial = null;
                         // The per-row UID is looked up by unique ID through FindPlayer, not by
                         // slot number.
                         HRDerbyPlayer hrDerbyPlayer = hrDerbyPlayers.FindPlayer(playerUID);
