@@ -281,9 +281,9 @@ public class PRCardComboGroupUI : UIBase
 
 			// 거래 할인
 			int sellConcession = GameCommonTBL.GetData(GameCommonData.MarketSellingConcession);
-			// The owner discount is a percentage from the common table, and the cast to long drops
-			// the fraction. For example, price 10000 at 30 gives 3000.
-			long concessionPrice = (long)(info.defInfo.price * (sellConcession / 100.0f));
+			// The owner discount is a percentage from the common table, and the division drops the
+			// fraction. For example, price 10000 at 30 gives 3000.
+			long concessionPrice = info.defInfo.price * sellConcession / 100;
 
 			// 거래 이벤트
 			bool isActiveEvent = false;
@@ -292,7 +292,7 @@ public class PRCardComboGroupUI : UIBase
 				isActiveEvent = true;
 
 				// 이벤트 할인까지 최종
-				concessionPrice -= (long)(concessionPrice * (eventValue / 100.0f));
+				concessionPrice -= concessionPrice * eventValue / 100;
 			}
 
 			// UI
