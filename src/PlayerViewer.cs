@@ -671,19 +671,30 @@ public class PlayerViewer : MonoBehaviour
 		if (null == uniformData)
 			return;
 
+		if (this.uniformData != null)
+		{
+			listDefaultEquipItem.Remove(this.uniformData.nUnderShirtLongL);
+			listDefaultEquipItem.Remove(this.uniformData.nUnderShirtLongR);
+			listDefaultEquipItem.Remove(this.uniformData.nUnderShirtHalf);
+			listDefaultEquipItem.Remove(this.uniformData.nShoes);
+		}
+
 		this.uniformData = uniformData;
 		if (uniformData.nUnderShirtLongL != -1)
 		{
+			listDefaultEquipItem.Add(uniformData.nUnderShirtLongL);
 			resourceMgr.LoadParts_PartsID(uniformData.nUnderShirtLongL);
 		}
 
 		if (uniformData.nUnderShirtLongR != -1)
 		{
+			listDefaultEquipItem.Add(uniformData.nUnderShirtLongR);
 			resourceMgr.LoadParts_PartsID(uniformData.nUnderShirtLongR);
 		}
 
 		if (uniformData.nUnderShirtHalf != -1)
 		{
+			listDefaultEquipItem.Add(uniformData.nUnderShirtHalf);
 			resourceMgr.LoadParts_PartsID(uniformData.nUnderShirtHalf);
 		}
 
@@ -739,6 +750,7 @@ public class PlayerViewer : MonoBehaviour
 
 		if (uniformData.nShoes != -1)
 		{
+			listDefaultEquipItem.Add(uniformData.nShoes);
 			resourceMgr.LoadParts_PartsID(uniformData.nShoes);
 		}
 
