@@ -39,6 +39,11 @@ public class ScoutPlayerBoxUI : UIBase
 
     private void ClearListItem()
     {
+        foreach (var item in uiScoutPlayerItem)
+        {
+            if (item != null)
+                item.gameObject.SetActive(false);
+        }
         uiGrid.Reposition();
     }
 
@@ -92,6 +97,7 @@ public class ScoutPlayerBoxUI : UIBase
         var item = uiScoutPlayerItem[index];
         if (item != null)
         {
+            item.gameObject.SetActive(true);
             item.Apply(data);
             item.onClickRecruit = OnClickRecruit;
         }
