@@ -91,6 +91,7 @@ public class ScouterListItem : UIBase
         SetDefaultUI();
         SetTitle();
         SetScoutIcon();
+        SetActiveInfo(false);
 
         // With no event info every event group is hidden and the plain table price is shown.
         var scouterEventInfo = scoutMgr.GetEventInfo();
@@ -98,8 +99,8 @@ public class ScouterListItem : UIBase
         if (null == scouterEventInfo)
         {
             SetOverall(false);
-            // SetCostInfo returns early while the active group is visible, so its effect depends
-            // on the active state left by the previous fill; SetActiveInfo only runs further down.
+            // SetCostInfo returns early while the active group is visible; the active state has
+            // already been set above, before any cost is computed.
             SetCostInfo(false, 0);
             SetScouterEventInfo(false, 0);
             SetFreeEventInfo(false);
@@ -140,6 +141,7 @@ public class ScouterListItem : UIBase
         SetDefaultUI();
         SetTitle();
         SetScoutIcon();
+        SetActiveInfo(scouterInfo.nExpireSecond > 0 ? true : false);
 
         var scouterEventInfo = scoutMgr.GetEventInfo();
 
@@ -473,12 +475,9 @@ public class ScouterListItem : UIBase
             //-------------------------------------
 
             List<string> cardEmblemName = data.lstCardEmblemName;
-            if (cardEmblemName.Count == 0)
-            {
-                // With an empty list the whole group is hidden; it is never shown again here, so
-                // an item refilled with a non-empty list keeps it hidden.
-                UIUtil.SetActive(go_CardEmblemGroup, 0 < cardEmblemName.Count ? true : false);
-            }
+            // With an empty list the whole group is hidden; a later fill with entries shows it
+            // again.
+            UIUtil.SetActive(go_CardEmblemGroup, 0 < cardEmblemName.Count ? true : false);
 
             // Pooled children from both containers are released before refilling, so the two
             // layouts never mix.
