@@ -64,6 +64,7 @@ public class SeasonGameMissionComboRewardTBL : Singleton<SeasonGameMissionComboR
     public void Destroy()
     {
         dicData.Clear();
+        lst.Clear();
     }
 
     bool LoadData(string path, string file)
