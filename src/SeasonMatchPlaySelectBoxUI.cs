@@ -161,9 +161,9 @@ public class SeasonMatchPlaySelectBoxUI : UIBase
 			return;
 		}
 		this.seasonMgr.ApplyPlayType(this.selPlayType, this.selPlayStyle, this.selPlayQuick);
-		// A starting inning is kept only for the View play type; every other type starts from
+		// A starting inning is kept only for the Play play type; every other type starts from
 		// inning 1.
-		this.seasonMgr.ApplyPassInning((this.selPlayType != Match.PlayType.View) ? 1 : this.selPassInning);
+		this.seasonMgr.ApplyPassInning((this.selPlayType != Match.PlayType.Play) ? 1 : this.selPassInning);
 		// Only simulated matches take a count, either quick tickets or simulation tickets,
 		// depending on the quick flag.
 		if (this.selPlayType == Match.PlayType.Simul)
