@@ -104,12 +104,14 @@ public class SeasonPostSeasonTournamentUI : UIBase
 			if (bEnd)
 			{
 				line[index].gameObject.SetActive(bWin ? true : false);
-				lose[index].gameObject.SetActive(bWin ? false : true);
+				if (lose[index] != null)
+					lose[index].gameObject.SetActive(bWin ? false : true);
 			}
 			else
 			{
 				line[index].gameObject.SetActive(false);
-				lose[index].gameObject.SetActive(false);
+				if (lose[index] != null)
+					lose[index].gameObject.SetActive(false);
 			}
 		}
 	}
