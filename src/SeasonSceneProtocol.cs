@@ -412,12 +412,6 @@ public class SeasonSceneProtocol : IProtocol
                             uiRecharter.onRecharterCancel = null;
                         }
                     }
-
-                    // PlayerRecharterBoxUI.Open runs again here for every REROSTER reply, whatever
-                    // secondsLeft is and even after the open above, and agingPlayers is passed
-                    // whether or not it was filled. The callbacks wired above go only to the box
-                    // returned by the first open.
-                    PlayerRecharterBoxUI.Open(agingPlayers);
                 }
                 break;
 
