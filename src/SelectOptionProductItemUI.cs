@@ -217,8 +217,8 @@ public class SelectOptionProductItemUI : UIBase
     /// <summary> 이벤트 그룹 작료 입력 </summary>
     private void SetEventGroup()
     {
-        // The discount for Count is salePrice/realPrice as a percent, truncated, for example
-        // 800/1000 gives 80; other filters read the fixed table.
+        // The discount for Count is the price cut as a percent of realPrice, truncated, for example
+        // 800/1000 gives 20; other filters read the fixed table.
         byte saleValue = 0;
 
         if(optionFilter == (int)ShopOptionFilterType.Count)
@@ -228,8 +228,8 @@ public class SelectOptionProductItemUI : UIBase
 
             if(_realPrice > 0)
             {
-                // A ratio above 2.55 wraps the byte cast.
-                saleValue = (byte)((_salePrice / _realPrice) * 100);
+                // A salePrice above realPrice gives a negative value for the byte cast.
+                saleValue = (byte)(((_realPrice - _salePrice) * 100) / _realPrice);
             }
 
             UIUtil.SetActive(go_EventGroup, saleValue > 0);
@@ -265,10 +265,10 @@ public class SelectOptionProductItemUI : UIBase
             // so it is shifted by one.
             int _i = optionFilter == (int)ShopOptionFilterType.Overall ? selectedIndex + 1 : selectedIndex; // overall이면 셀렉터상표기 예외처리
 
-            // The discounted cost is multiplied by saleCount, but the pre-discount cost is not.
+            // Both the discounted and the pre-discount costs are multiplied by saleCount.
             cost = Manage.Utility.GetShopPackageOptionCost(optionType, optionFilter, _i) * saleCount;
             // Index 0 ("any") has no pre-discount cost, so the strikethrough label is hidden.
-            beforCost = _i == 0 ? 0 : Manage.Utility.GetShopPackageOptionRealCost(optionType, optionFilter, _i);
+            beforCost = _i == 0 ? 0 : Manage.Utility.GetShopPackageOptionRealCost(optionType, optionFilter, _i) * saleCount;
         }
 
         UIUtil.SetLabel(label_AfterCost, Manage.Utility.GetMoneyText(cost));
