@@ -653,11 +653,11 @@ public class ShopPopUp
         }
 
         WaitingUI.Active(false);
-        // When the popup is already active its category is switched first, but a new ShopPopUp is
-        // still built and set up over the same UI.
+        // When the popup is already active only its category is switched.
         if (MainUI.IsActiveUI(UI.ShopPopup))
         {
             Inst.ChangeCategory(mainCategory, subCategory);
+            return;
         }
 
         ShopPopUpUI ui = MainUI.ActiveUI<ShopPopUpUI>(UI.ShopPopup, new UIResc("Shop/ShopPopUpUI"), true);
