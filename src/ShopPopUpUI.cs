@@ -228,7 +228,6 @@ public class ShopPopUpUI : UIBase
 
 	public void SetToggleState(int nIndex)
 	{
-		nIndex = 6;
 		if (this.toggleTab.Length <= nIndex || null == this.toggleTab[nIndex])
 		{
 			return;
