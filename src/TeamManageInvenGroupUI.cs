@@ -267,9 +267,9 @@ public class TeamManageInvenGroupUI : UIBase
 						if( setInfo.isPitcherType)
 						{
 							// For pitchers, a card is shown when its stat for the destination
-							// pitcher position is zero or less, which is the opposite of the
+							// pitcher position is above zero, the same as the
 							// batter test below.
-							bool bActive = card.playerBase.GetPositionStat( setInfo.destPlayer.pitcherPosition) <= 0;
+							bool bActive = 0 < card.playerBase.GetPositionStat( setInfo.destPlayer.pitcherPosition);
 							card.SetActive( bActive);
 						}
 						else
