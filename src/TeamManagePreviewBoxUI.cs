@@ -341,6 +341,9 @@ public class TeamManagePreviewBoxUI : UIBase
 	{
 		// The holder is reset first, so turning the team deck off removes a bonus that was added
 		// earlier.
+		if( null == addStat_TeamDeck)
+			return;
+
 		addStat_TeamDeck.Reset();
 
 		if( isTeamDeck)
