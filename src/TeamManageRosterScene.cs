@@ -1200,7 +1200,7 @@ public class TeamManageRosterScene : TeamManageSubScene
                     // IsSatisfyByOptimizeLineup returns true when the current roster already
                     // matches every entry's index and position, so an optimized result that
                     // changes nothing is reported with the alert instead of being sent.
-                    if(!IsSatisfyByOptimizeLineup(roster, optlist))
+                    if(IsSatisfyByOptimizeLineup(roster, optlist))
                     {
                         MessageBoxUI.Open(MsgType.Ok, null, NotiType.Alert, 0, 925225);
                     }
@@ -1250,7 +1250,7 @@ public class TeamManageRosterScene : TeamManageSubScene
                     // yet both lists are built and compared below.
                     if (setInfo.isDH) // 투수를 제외한 선수 포함
                     {
-                        if (!IsSatisfyByOptimizeLineup(roster, optlistDHo))
+                        if (IsSatisfyByOptimizeLineup(roster, optlistDHo))
                         {
                             MessageBoxUI.Open(MsgType.Ok, null, NotiType.Alert, 0, 925258);
                             return;
@@ -1258,7 +1258,7 @@ public class TeamManageRosterScene : TeamManageSubScene
                     }
                     else
                     {
-                        if (!IsSatisfyByOptimizeLineup(roster, optlistDHx))
+                        if (IsSatisfyByOptimizeLineup(roster, optlistDHx))
                         {
                             MessageBoxUI.Open(MsgType.Ok, null, NotiType.Alert, 0, 925226);
                             return;
@@ -1298,8 +1298,25 @@ public class TeamManageRosterScene : TeamManageSubScene
                     else
                     {
                         // When the lists differ, confirmation sends tempOptiList and tempRosterNo,
-                        // which this branch does not set, so they keep whatever an earlier
-                        // auto-lineup left (null and 0 at first).
+                        // which this branch sets from the current optimization.
+                        var newOptiList = new List<OptimizerData>();
+                        foreach (var opti in optlistDHo)
+                        {
+                            opti.isDH = true;
+                            newOptiList.Add(opti);
+                        }
+
+                        if (Config.isWithoutDH)
+                        {
+                            foreach (var opti in optlistDHx)
+                            {
+                                opti.isDH = false;
+                                newOptiList.Add(opti);
+                            }
+                        }
+
+                        tempRosterNo = setInfo.rosterNo;
+                        tempOptiList = newOptiList;
                         MessageBoxUI.Open(MsgType.OkCancel, OnMsgAutoLineup, NotiType.Question, 0, 925228);
                     }
                 }
