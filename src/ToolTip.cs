@@ -71,6 +71,7 @@ public class ToolTip : MonoBehaviour
             }
 
             GameObjectUtil.AttachObject(gameObject, toolTip.gameObject);
+            toolTip.gameObject.name = "ToolTipRC(Clone)";
         }
 
         return toolTip;
