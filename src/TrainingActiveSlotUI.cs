@@ -118,6 +118,7 @@ public class TrainingActiveSlotUI : UIBase
 				if( itemData == null)
 					return;
 					
+				UIUtil.SetActive(label_Trainer, false);
 				SetItemInfo(true, data.trainingCostItemCount, itemData);			
 			}
 		}
