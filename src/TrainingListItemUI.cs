@@ -268,9 +268,9 @@ public class TrainingListItemUI : UIBase
 
 	bool CheckPrevSlotLockState()
 	{
-		// For slot 0 or 1, the previous-slot check is skipped and the slot counts as locked
-		// (true).
-		return 0 >= slotIndex - 1 ? true : Singleton<TrainingManager>.Inst.CheckLockState((byte)(slotIndex - 1));
+		// For slot 0 or 1, the previous-slot check is skipped and the slot counts as unlocked
+		// (false).
+		return 0 >= slotIndex - 1 ? false : Singleton<TrainingManager>.Inst.CheckLockState((byte)(slotIndex - 1));
 	}
 
 	void Apply_SelectPlayer(TrainingSlotData data)
