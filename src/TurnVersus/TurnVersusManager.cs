@@ -364,12 +364,12 @@ public class TurnVersusManager : Singleton<TurnVersusManager>
         // hold limitCount + 1 entries after the add.
         if (limitCount < matchInfoExList.Count)
         {
-            // After the descending sort, index 0 is the newest match, so the trim drops the newest
-            // entries first.
+            // After the descending sort, index 0 is the newest match, so the trim drops the oldest
+            // entries from the end.
             matchInfoExList.Sort(TurnVersus.MatchInfoEx.Compare);
             while (limitCount < matchInfoExList.Count)
             {
-                matchInfoExList.RemoveAt(0);
+                matchInfoExList.RemoveAt(matchInfoExList.Count - 1);
             }
         }
         matchInfoExList.Add(matchInfoEx);
