@@ -44,6 +44,9 @@ namespace Unit
 
         void Awake()
         {
+            if (isInit)
+                return;
+
             lst = new List<GameObject>();
 
             onClickFilter = new EventDelegate(OnClickFilter);
