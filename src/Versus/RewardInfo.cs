@@ -124,8 +124,8 @@ namespace Versus
 		#region // cumulate
 
 		/// <summary>
-		/// Linear merge by itemID. The first ItemUnit added for an ID is kept in the list and has
-		/// later counts added to it through AddCount.
+		/// Linear merge by itemID. A copy of the first ItemUnit added for an ID is kept in the list
+		/// and has later counts added to it through AddCount.
 		/// </summary>
 		private void AddRewardItem(ItemUnit reward, ref List<ItemUnit> rewards)
 		{
@@ -135,7 +135,8 @@ namespace Versus
 
 				if( item.itemID == reward.itemID )
 				{
-					rewards[i].AddCount(reward.itemCount);
+					item.AddCount(reward.itemCount);
+					rewards[i] = item;
 					return;
 				}
 			}
