@@ -39,8 +39,8 @@ public class VersusGameResultItemTBL : Singleton<VersusGameResultItemTBL>, ITabl
 			int index = 0;
 			int g_mode		= int.Parse(tokens[index++]);
 			int g_inning	= int.Parse(tokens[index++]);
-			// g_result is parsed but not used in the key; the mail type column takes the result
-			// slot instead.
+			// g_mailType is parsed but not used in the key; the result column fills the low
+			// slot.
 			int g_result	= int.Parse(tokens[index++]);
 			int g_mailType	= int.Parse(tokens[index++]);
             int g_itemUID = int.Parse(tokens[index++]);
@@ -50,7 +50,7 @@ public class VersusGameResultItemTBL : Singleton<VersusGameResultItemTBL>, ITabl
 
             // The item ID and value are stored even when the pair is invalid; only the versus
             // define table filters invalid pairs.
-            AddRewardItem(MakeKey(g_mode, g_inning, g_mailType), new ItemUnit(g_itemUID, g_itemValue), ref lstKey, ref lstItem);
+            AddRewardItem(MakeKey(g_mode, g_inning, g_result), new ItemUnit(g_itemUID, g_itemValue), ref lstKey, ref lstItem);
 		}
 		reader.Close();
 		return true;
