@@ -32,8 +32,8 @@ public class VersusRankRecordInfo
     }
 
     /// <summary>
-    /// Set together with the user rank on every write, so it always equals the current user rank
-    /// rather than an older one.
+    /// Set together with the user rank on every write, so it holds the user rank from before that
+    /// write.
     /// </summary>
     public int prevRank { get; private set; }
 
@@ -42,12 +42,12 @@ public class VersusRankRecordInfo
     {
         if (ranks != null && (int)type < ranks.Length)
         {
-            ranks[(int)type] = rank;
-
             if(type == Versus.eRankRecordType.UserRank)
             {
-                prevRank = rank;
+                prevRank = ranks[(int)type];
             }
+
+            ranks[(int)type] = rank;
 
             return true;
         }
