@@ -514,6 +514,8 @@ public class VersusLineupViewBoxUI : UIBase
     public void Apply(LineupView.ContentsType type, int _rosterNo)
     {
         setInfo.SetContentsType(type);
+        if (type == LineupView.ContentsType.VersusAction) curMode = Versus.eModeType.Action;
+        else if (type == LineupView.ContentsType.VersusSimul) curMode = Versus.eModeType.Simulation;
 
         setInfo.SetRosterNo(_rosterNo);
 
