@@ -124,11 +124,11 @@ public class VersusTodayMatchTBL : Singleton<VersusTodayMatchTBL>, ITable
 
 	/// <summary>
 	/// Wraps a season number into 1..maxSeasonNumber, e.g. with 4 loaded seasons, season 5 maps to
-	/// 2 and season 4 maps to 1; throws DivideByZeroException while no rows are loaded.
+	/// 1 and season 4 maps to 4; throws DivideByZeroException while no rows are loaded.
 	/// </summary>
 	static int GetSeasonUnitNumber(int number)
 	{
-		return (number % maxSeasonNumber) + 1;
+		return ((number - 1) % maxSeasonNumber) + 1;
 	}
 
 	/// <summary>
