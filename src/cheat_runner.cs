@@ -54,9 +54,9 @@ public class cheat_runner : cheatBase
     {
         int battingOrderIndex = gameMgr.attackTeam.curBattingOrder;
 
-        // Wrapping below zero gives 8 + nCheck, e.g. order 0 with -1 gives 7.
+        // Wrapping below zero adds the nine lineup slots, e.g. order 0 with -1 gives 8.
         if (battingOrderIndex + nCheck < 0)
-            return 8 + nCheck;
+            return 9 + battingOrderIndex + nCheck;
         else if (battingOrderIndex + nCheck > 8)
             return  nCheck - 1;
         else
