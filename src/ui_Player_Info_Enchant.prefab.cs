@@ -227,7 +227,7 @@ public class PlayerEnchantInfoUI : UIBase {
 
 		// The material's upgrade level picks the entry, offset by one: a +1 material reads index
 		// 0, +3 reads index 2. Levels past the table give 0.
-		if (material.playerEnchant - 1 < data.enchantPerValue.Length) {
+		if (material.playerEnchant >= 1 && material.playerEnchant - 1 < data.enchantPerValue.Length) {
 			return data.enchantPerValue[material.playerEnchant - 1];
 		} 
 
