@@ -54,7 +54,8 @@ namespace Game.Tests
         /// create, match-start and play-select screens, one quick ticket of tests/data/season):
         /// the simulation plays nine innings to a score made by the two teams' players, the
         /// stand-in gets the result, whose reward pick the user makes (one ticket), and after the
-        /// result pages the season stands at the round the reply named.
+        /// result pages the season stands at the round the reply named. The next match, played
+        /// from the box's play tab, starts at the inning picked on its slider.
         /// </summary>
         [Fact]
         public void QuickMatchEndsInAScoreAndTheSeasonGoesOnToTheNextRound()
@@ -75,6 +76,14 @@ namespace Game.Tests
                 Assert.Contains("R_SEASON_MATCHEND", log.ToString());
                 Assert.IsType<SeasonMainScene>(scene.sceneMgr.currentObject);
                 Assert.Equal(2, seasonMgr.roundNumber);
+
+                const string Box = "MainUI/SeasonMatchPlaySelectBoxUI(Clone)";
+                Send(Main, "OnMatchStart");
+                Send(Box, "OnClickPlayAllTab");
+                Send(Box + "/slider_inning", "OnClickMaxButton");
+                Send(Box + "/slider_inning", "OnCurrValue");
+                Send(Box, "OnClick1stBtn");
+                Assert.Equal(9, seasonMgr.passInning);
             });
         }
 
