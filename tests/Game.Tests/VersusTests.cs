@@ -80,6 +80,8 @@ namespace Game.Tests
                 Transform board = EngineLoop.FindPath(View + "/root_object/prefab_object(Clone)", true);
                 Assert.Equal("1", board.Find("label_awayScore").GetComponent<UILabel>().text);
                 Assert.Equal("0", board.Find("label_homeScore").GetComponent<UILabel>().text);
+                // the grade page counts from the rank held before the match (unranked), not the new one
+                Assert.Equal(0, Singleton<VersusManager>.Inst.vsSimulation.rateInfo.currRankRecord.prevRank);
                 Send(View, "OnClickGameRecord");
                 UILabel[] records = UnityEngine.Object.FindObjectOfType<VersusMatchRecordBoxUI>().GetComponentsInChildren<UILabel>(true);
                 Assert.Contains(records, l => l.text == "H. Lim");
