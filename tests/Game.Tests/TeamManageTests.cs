@@ -98,6 +98,24 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The pitchers' auto-lineup on roster A, whose order the optimizer changes, asks the
+        /// server for the optimized order (roster 1, the pitcher lineup, eleven pitchers).
+        /// </summary>
+        [Fact]
+        public void PitcherAutoLineupSendsTheChangedOrder()
+        {
+            var log = new ServerLog();
+            Run(log, net =>
+            {
+                Send(Tiles + "[0]", "OnRosterA");
+                Send("TeamManageRosterSceneUI(Clone)", "OnClickPitcher");
+                Send("TeamManageRosterSceneUI(Clone)", "OnClickAutoLineup");
+                Wait(net, () => log.ToString().Contains("-> A_LINEUP_OPTIMIZE"));
+            });
+            Assert.Contains("R_LINEUP_OPTIMIZE (1253), 80 bytes: 01000B140000000A0001", log.ToString());
+        }
+
+        /// <summary>
         /// A card is released for the refund of the first release row of its kind and enchant
         /// whose overall range holds it, bounds included; a card outside every row has none, and
         /// the release asks nothing of the server (DataGlobalProtocol.OnSend_R_TEAMCARD_RELEASE).
