@@ -175,6 +175,23 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// A +0 card (team creation's basic players are +0) picked as the material: the enchant
+        /// table has no chance for it, and the screen still shows the target's enchant cost.
+        /// </summary>
+        [Fact]
+        public void PlusZeroMaterialStillShowsTheEnchantCost()
+        {
+            Run(new ServerLog(), net =>
+            {
+                cardMgr.FindCard(27).playerEnchant = 0;
+                Send(Tiles + "[2]", "OnPlayerUpgrade");
+                Send("PlayerEnchantSceneUI(Clone)/playerListUI/grid/prefab", "OnClickLineupCard", 26);
+                Send("PlayerEnchantSceneUI(Clone)/playerListUI/grid/prefab", "OnClickLineupCard", 27);
+                Assert.Equal("1000", Label("PlayerEnchantSceneUI(Clone)/enchantInfoUI/label_GoldCost"));
+            });
+        }
+
+        /// <summary>
         /// A failed enchant that drops the card from +2 to +1: the result screen's fail page
         /// shows the card before as the old enchant and the card after as the new one.
         /// </summary>
