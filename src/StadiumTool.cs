@@ -842,9 +842,9 @@ public class StadiumTool : MonoBehaviour {
 			BlendColor color = new BlendColor();
 			color.szGo = tokens[index++];
 			color.szMtrl = tokens[index++];
-			color.day = new Color(float.Parse(tokens[index++], CultureInfo.InvariantCulture), float.Parse(tokens[index++], CultureInfo.InvariantCulture), float.Parse(tokens[index++], CultureInfo.InvariantCulture), float.Parse(tokens[index++], CultureInfo.InvariantCulture));
-			color.sunset = new Color(float.Parse(tokens[index++], CultureInfo.InvariantCulture), float.Parse(tokens[index++], CultureInfo.InvariantCulture), float.Parse(tokens[index++], CultureInfo.InvariantCulture), float.Parse(tokens[index++], CultureInfo.InvariantCulture));
-			color.night = new Color(float.Parse(tokens[index++], CultureInfo.InvariantCulture), float.Parse(tokens[index++], CultureInfo.InvariantCulture), float.Parse(tokens[index++], CultureInfo.InvariantCulture), float.Parse(tokens[index++], CultureInfo.InvariantCulture));
+			color.day = new Color32(byte.Parse(tokens[index++], CultureInfo.InvariantCulture), byte.Parse(tokens[index++], CultureInfo.InvariantCulture), byte.Parse(tokens[index++], CultureInfo.InvariantCulture), byte.Parse(tokens[index++], CultureInfo.InvariantCulture));
+			color.sunset = new Color32(byte.Parse(tokens[index++], CultureInfo.InvariantCulture), byte.Parse(tokens[index++], CultureInfo.InvariantCulture), byte.Parse(tokens[index++], CultureInfo.InvariantCulture), byte.Parse(tokens[index++], CultureInfo.InvariantCulture));
+			color.night = new Color32(byte.Parse(tokens[index++], CultureInfo.InvariantCulture), byte.Parse(tokens[index++], CultureInfo.InvariantCulture), byte.Parse(tokens[index++], CultureInfo.InvariantCulture), byte.Parse(tokens[index++], CultureInfo.InvariantCulture));
 
 			int findIndex = mgr.FindBlendColorIndex(color.szGo, color.szMtrl);
 
