@@ -40,6 +40,8 @@ namespace Game.Tests
                 string player = Scene + "ScoutSceneUI(Clone)/ScoutReportGroup(Clone)/uiScoutPlayerItem[0]";
                 Frames(net, () => Shown(player + "/go_FrontCardDummy/prefab_FrontCard(Clone)"));
                 Assert.Equal(10000002, Find(player + "/go_FrontCardDummy/prefab_FrontCard(Clone)").GetComponent<CardUI>().playerID);
+                // two players scouted: the report's third card slot holds none and is not shown
+                Assert.False(Shown(Scene + "ScoutSceneUI(Clone)/ScoutReportGroup(Clone)/uiScoutPlayerItem[2]"));
 
                 Send(player, "OnClickRecruit");
                 Send("MainUI/PlayerRecruitCommonPopupUI(Clone)", "OnClick1stBtn");
