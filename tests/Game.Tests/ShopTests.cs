@@ -17,7 +17,8 @@ namespace Game.Tests
         /// Goods clicked in the shop go to its product box: diamonds bought with real money go to
         /// the store, which answers unpaid, and the user is told; goods bought with gold are asked
         /// of the server and the gold left shows, and once the gold is short the buy is refused
-        /// without asking.
+        /// without asking. Opened again while it shows, the shop still gives back the bar it was
+        /// opened over.
         /// </summary>
         [Fact]
         public void GoodsClickedAreBoughtThroughTheirOwnPath()
@@ -42,10 +43,11 @@ namespace Game.Tests
                     user.SetMoney(E_GAME_MONEY.eGM_CASH, 0);
 
                     // as the main menu's diamond shop button opens it, over what the game makes at
-                    // its start (AppMaster's goods, the root UI)
+                    // its start (AppMaster's goods, the root UI) and the menu's bar
                     Singleton<GoodsManager>.Inst.Initialize();
                     if (null == UIManager.uiMainMgr)
                         MainUI.Initialize();
+                    MainBottomUI.Active(MainBottomUI.Type.Main, "Main Menu");
                     ShopPopUp.Open((int)GoodsCategory.Charge);
                     FriendTests.Run(net, () => EngineLoop.FindPath(Element, false) != null);
                     Buy(net);
@@ -65,6 +67,14 @@ namespace Game.Tests
 
                     Assert.Equal(400, user.GetMoney(E_GAME_MONEY.eGM_POINT));
                     Assert.Single(Regex.Matches(log.ToString(), "<- R_SHOP_BUY"));
+
+                    // the top bar's shop button pressed while the shop shows, then the shop's back:
+                    // the menu gets its own bar back
+                    EngineLoop.FindPath("MainUI/MainTopUI(Clone)", true).SendMessage("OnStarShop");
+                    EngineLoop.RunFrame();
+                    EngineLoop.FindPath("MainUI/MainBottomUI(Clone)", true).SendMessage("OnLeftClick");
+                    EngineLoop.RunFrame();
+                    Assert.Equal("Main Menu", EngineLoop.FindPath("MainUI/MainBottomUI(Clone)/label_Title", true).GetComponent<UILabel>().text);
                 }
                 finally
                 {
