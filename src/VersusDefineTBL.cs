@@ -64,11 +64,12 @@ public class VersusDefineTBL : Singleton<VersusDefineTBL>, ITable
     }
 
     /// <summary>
-    /// Left empty, so the settings stay in place after Destroy and a second Initialize overwrites
-    /// them.
+    /// Clears the reward list; the other settings stay in place after Destroy and a second
+    /// Initialize overwrites them.
     /// </summary>
     public void Destroy()
     {
+        vsData.weeklyGoalClearReward.Clear();
     }
 
     //-----------------------------------------------------
