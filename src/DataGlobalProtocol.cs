@@ -1750,7 +1750,7 @@ public class DataGlobalProtocol : Singleton<DataGlobalProtocol>
 		// loads fresh.
 		if (AppScene.sceneType == SceneType.VersusScene)
 			AppScene.Load(SceneType.MainMenuScene, true);
-		AppScene.Load(SceneType.VersusScene, 3, false);
+		AppScene.Load(SceneType.VersusScene, (int)VersusSubScene.Type.FriendShipMain, false);
 	}
 
 	#endregion	// PvP

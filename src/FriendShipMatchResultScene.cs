@@ -193,7 +193,7 @@ public class FriendShipMatchResultScene : VersusSubScene
 	
 	private void OnClickEquip(int uID)
 	{
-		AppScene.Load(SceneType.TeamManageScene,8);
+		AppScene.Load(SceneType.TeamManageScene,(int)TeamManageSubScene.Type.EquipManage);
 	}
 
 	private void OnClickPrice(int uID)

@@ -96,7 +96,7 @@ public class GameModeScene : MonoBehaviour, IScene
 			AppScene.Load(SceneType.VersusScene, (int)VersusSubScene.Type.VersusAction);
 			break;
 		case GameModeSelectUI.BTN.TurnVersus:
-			AppScene.Load(SceneType.TurnVersusScene, 0);
+			AppScene.Load(SceneType.TurnVersusScene, (int)TurnVersusSubScene.Type.Main);
 			break;
 		case GameModeSelectUI.BTN.Homerun:
 			AppScene.Load( SceneType.HomerunScene, 0 );

@@ -412,11 +412,11 @@ public class GamePlayScene : MonoBehaviour, IScene
                 bool isEnd = gameMgr.gameInfo.IsGameEnd();
                 if (isEnd)
                 {
-                    AppScene.Load(SceneType.TurnVersusScene, 2);
+                    AppScene.Load(SceneType.TurnVersusScene, (int)TurnVersusSubScene.Type.MatchResult);
                 }
                 else
                 {
-                    AppScene.Load(SceneType.TurnVersusScene, 0);
+                    AppScene.Load(SceneType.TurnVersusScene, (int)TurnVersusSubScene.Type.Main);
                 }
             }
             break;

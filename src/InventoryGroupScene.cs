@@ -60,11 +60,11 @@ public class InventoryGroupScene : MailBoxSubScene
                 AppScene.Load(SceneType.SeasonScene);
                 break;
             case ITEM_EFFECT_CATEGORY.ExpItem:
-                AppScene.Load(SceneType.TeamManageScene, 1);          //1-03
+                AppScene.Load(SceneType.TeamManageScene, (int)TeamManageSubScene.Type.Roster_A);          //1-03
                 break;
             case ITEM_EFFECT_CATEGORY.PlayerEquip:
             case ITEM_EFFECT_CATEGORY.EquipUpgradeItem:
-                AppScene.Load(SceneType.TeamManageScene, 8);   //1-08
+                AppScene.Load(SceneType.TeamManageScene, (int)TeamManageSubScene.Type.EquipManage);   //1-08
                 break;
             case ITEM_EFFECT_CATEGORY.VersusTicket:
                 AppScene.Load(SceneType.VersusScene);         //F-01
@@ -74,10 +74,10 @@ public class InventoryGroupScene : MailBoxSubScene
                 break;
             case ITEM_EFFECT_CATEGORY.RouletteCashItem:
                 // Cash roulette items open roulette tab 2 and gold items tab 1.
-                AppScene.Load(SceneType.RouletteScene, 2);
+                AppScene.Load(SceneType.RouletteScene, (int)Roulette.eType.CASH);
                 break;
             case ITEM_EFFECT_CATEGORY.RouletteGoldItem:
-                AppScene.Load(SceneType.RouletteScene, 1);
+                AppScene.Load(SceneType.RouletteScene, (int)Roulette.eType.GOLD);
                 break;
             case ITEM_EFFECT_CATEGORY.TeamChange:
                 // Team change is the one category that stays in the mailbox and opens a picker

@@ -141,13 +141,13 @@ public class MainMenuScene : MonoBehaviour, IScene {
 			AppScene.Load (SceneType.PlayerRecruitScene);
 			break;
 		case MainMenuSceneUI.BTN.Mission :
-			AppScene.Load (SceneType.MissionScene, 0);
+			AppScene.Load (SceneType.MissionScene, (int)MissionSubScene.Type.Lobby);
 			break;
 		case MainMenuSceneUI.BTN.TeamManagement :
-			AppScene.Load (SceneType.TeamManageScene, 0);
+			AppScene.Load (SceneType.TeamManageScene, (int)TeamManageSubScene.Type.Lobby);
 			break;
 		case MainMenuSceneUI.BTN.Inventory :
-			AppScene.Load (SceneType.MailBoxScene, 1);
+			AppScene.Load (SceneType.MailBoxScene, (int)MailBoxSubScene.Type.Inventory);
 			break;
 		case MainMenuSceneUI.BTN.Shop :
 			// Shop plays the Ok sound here and again in OnPlaySoundByClickButton, so it is heard
@@ -156,10 +156,10 @@ public class MainMenuScene : MonoBehaviour, IScene {
 			ShopPopUp.Open((int)GoodsCategory.Charge);
 			break;
 		case MainMenuSceneUI.BTN.Mail :
-			AppScene.Load (SceneType.MailBoxScene, 0);
+			AppScene.Load (SceneType.MailBoxScene, (int)MailBoxSubScene.Type.Mail);
 			break;
 		case MainMenuSceneUI.BTN.Friend :
-			AppScene.Load (SceneType.FriendScene, 0);
+			AppScene.Load (SceneType.FriendScene, (int)FriendSubScene.Type.List);
 			break;
 		case MainMenuSceneUI.BTN.Notice :
 			Singleton<ServiceModule>.Inst.ShowNotice();
@@ -176,7 +176,7 @@ public class MainMenuScene : MonoBehaviour, IScene {
 			OnClickBanner(data as CommonMainBannerData);
 			break;		
 		case MainMenuSceneUI.BTN.Roulette :
-			AppScene.Load (SceneType.RouletteScene, 0);
+			AppScene.Load (SceneType.RouletteScene, (int)Roulette.eType.NONE);
 			break;
 		case MainMenuSceneUI.BTN.StarShop :
 			ShopPopUp.Open((int)GoodsCategory.Charge);	

@@ -265,7 +265,7 @@ public class SeasonMatchResultScene : SeasonSubScene
 
 	private void OnClickEquip(int uID)
 	{
-		AppScene.Load(SceneType.TeamManageScene, 8, true);
+		AppScene.Load(SceneType.TeamManageScene, (int)TeamManageSubScene.Type.EquipManage, true);
 	}
 
 	private void OnClickPrice(int uID)

@@ -1138,7 +1138,7 @@ public class TeamManageRosterScene : TeamManageSubScene
 
     private void OnClickTeamPrice()
     {
-        AppScene.Load(SceneType.PlayerRecruitScene, 1);
+        AppScene.Load(SceneType.PlayerRecruitScene, (int)PlayerRecruitSubScene.Type.Auction);
     }
 
     private void OnClickPlayerRecharter(int uID)
@@ -1153,7 +1153,7 @@ public class TeamManageRosterScene : TeamManageSubScene
 
     private void OnClickMovePlayerAuction()
     {
-        AppScene.Load(SceneType.PlayerRecruitScene, 0);
+        AppScene.Load(SceneType.PlayerRecruitScene, (int)PlayerRecruitSubScene.Type.Lobby);
     }
 
     private void OnClickMoveShop()

@@ -103,7 +103,7 @@ public class TurnVersusScene : MonoBehaviour, IScene
     {
         // The sub-scene type is reset to 0 (Main) so the next load of this scene opens on the main
         // list.
-        Singleton<AppScene>.Inst.ChangeSubSceneType(0);
+        Singleton<AppScene>.Inst.ChangeSubSceneType((int)TurnVersusSubScene.Type.Main);
 
         GameData.OnMatchMode(Match.GameMode.TurnVersus);
         AppScene.Load(SceneType.GamePlayScene, false);

@@ -33,7 +33,7 @@ public class TutorialAction_Enchant : TutorialAction
         {
             case Type.goTeamManagement:
                 parent.Hide(index, true);
-                AppScene.Load(SceneType.TeamManageScene, 0, false);
+                AppScene.Load(SceneType.TeamManageScene, (int)TeamManageSubScene.Type.Lobby, false);
                 // Returns before Stop, so the step is not reported complete while the scene is
                 // loading.
                 return;

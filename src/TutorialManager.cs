@@ -126,7 +126,7 @@ public class TutorialManager : Singleton<TutorialManager>
         // returns to team creation. Every other tutorial just ends.
         if(contents == TutorialInfoTBL.TYPE.InGame && bCreate)
         {
-            AppScene.Load(SceneType.TeamCreateScene, 1, false);
+            AppScene.Load(SceneType.TeamCreateScene, (int)TeamCreateSubScene.Type.TeamName, false);
             dicDatas[contents].bComplete = true;
             CompleteCount++;
         }

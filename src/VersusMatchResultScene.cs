@@ -199,7 +199,7 @@ public class VersusMatchResultScene : VersusSubScene {
 
 	void OnClickEquip( int uID )
 	{
-		AppScene.Load( SceneType.TeamManageScene , 8 , true );
+		AppScene.Load( SceneType.TeamManageScene , (int)TeamManageSubScene.Type.EquipManage , true );
 	}
 
 	void OnClickPrice( int uID )

@@ -196,7 +196,7 @@ public class VersusModeScene : VersusSubScene
             case VersusMode.ModeMoveType.Simul:      sceneMgr.ChangeState(VersusSubScene.Type.VersusSimul); break;
             case VersusMode.ModeMoveType.Friendly:   AppScene.Load(SceneType.FriendScene); break;
             // The value 4 is passed through as the MissionScene load argument.
-            case VersusMode.ModeMoveType.HallofFame: AppScene.Load(SceneType.MissionScene, 4); break;
+            case VersusMode.ModeMoveType.HallofFame: AppScene.Load(SceneType.MissionScene, (int)MissionSubScene.Type.HallofFame); break;
         }
     }
 

@@ -82,7 +82,7 @@ namespace Auction.App
 
             // The recruit scene loads only if the player ID was accepted into the cleared list.
             if (Singleton<AuctionManager>.Inst.recruitInfo.AddListPlayerID(playerBase.playerID))
-                AppScene.Load(SceneType.PlayerRecruitScene, 1, false);
+                AppScene.Load(SceneType.PlayerRecruitScene, (int)PlayerRecruitSubScene.Type.Auction, false);
         }
 
         static public void OnAuctonMove(int playerID)
@@ -90,7 +90,7 @@ namespace Auction.App
             Singleton<AuctionManager>.Inst.recruitInfo.ClearListPlayerID();
 
             if (Singleton<AuctionManager>.Inst.recruitInfo.AddListPlayerID(playerID))
-                AppScene.Load(SceneType.PlayerRecruitScene, 1, false);
+                AppScene.Load(SceneType.PlayerRecruitScene, (int)PlayerRecruitSubScene.Type.Auction, false);
         }
     }
 }

@@ -245,7 +245,7 @@ namespace Manage.App
 	{
 		public static void OnExtendPlayerInven(MsgID id)
 		{
-			if (MsgID.Ok == id) AppScene.Load(SceneType.TeamManageScene, 0);
+			if (MsgID.Ok == id) AppScene.Load(SceneType.TeamManageScene, (int)TeamManageSubScene.Type.Lobby);
 		}
 		public static void OnChangeGoldShopScene(MsgID id)
 		{

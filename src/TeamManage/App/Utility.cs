@@ -27,7 +27,7 @@ namespace TeamManage.App
 			{
 				selPlayer = kCard;
 				if (bCheckRosterNo) rosterNo = GetRosterNo();
-				AppScene.Load(SceneType.TeamManageScene, 8, true);
+				AppScene.Load(SceneType.TeamManageScene, (int)TeamManageSubScene.Type.EquipManage, true);
 			}
 			else MessageUI.Active(string.Format(Manage.Utility.GetString(929226, uID), 1.5f), -1.0f, true, false, null, true);
 		}
