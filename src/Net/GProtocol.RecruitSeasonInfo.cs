@@ -226,7 +226,7 @@ namespace Net {
             lInfo.btEventSell = reader.ReadByte();
             auctionMgr.lobbyInfo.SetData(lInfo);
             // Exactly 3 option bytes follow, one per SCOUTER_OPTION_TYPE value from 0 to 2.
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < (int)SCOUTER_OPTION_TYPE.MAX; i++)
             {
                 byte btOption = reader.ReadByte();
                 scoutMgr.AddScoutOptionEventInfo((SCOUTER_OPTION_TYPE)i, btOption);
@@ -923,21 +923,21 @@ namespace Net {
                 // The server always sends 18 batter values, but only the first 15 map to
                 // BatterRecord types. The last 3 are read so the reader stays aligned, then
                 // dropped.
-                for (int i = 0; i < 18; i++)
+                for (int i = 0; i < BatterRecord.Count; i++)
                 {
                     int data = reader.ReadInt32();
-                    if (i < 15)
+                    if (i < (int)BatterRecord.Type.COUNT)
                     {
                         totalRecord.batterRecords.SetRecord((BatterRecord.Type)i, data);
                     }
                 }
 
-                // All 18 pitcher values are applied. The `i < 18` test is always true inside this
-                // loop.
-                for (int i = 0; i < 18; i++)
+                // All 18 pitcher values are applied: Type.COUNT equals Count, so the test inside this
+                // loop is always true.
+                for (int i = 0; i < PitcherRecord.Count; i++)
                 {
                     int data = reader.ReadInt32();
-                    if (i < 18)
+                    if (i < (int)PitcherRecord.Type.COUNT)
                     {
                         totalRecord.pitcherRecords.SetRecord((PitcherRecord.Type)i, data);
                     }

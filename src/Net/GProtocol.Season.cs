@@ -117,9 +117,7 @@ namespace Net
                 if(playerCard != null)
                 {
                     StreakRecord record = new StreakRecord(playerCard.uniqueID, playerCard.playerID, userTeam.teamID, playerCard.playerEnchant);
-                    // The copy loop uses a fixed 10 rather than StreakRecord.Type.COUNT, so the
-                    // two loops stay in step only while that enum count is 10.
-                    for(int t = 0; t < 10; ++t)
+                    for(int t = 0; t < (int)StreakRecord.Type.COUNT; ++t)
                     {
                         record.SetRecord((StreakRecord.Type)t, new StreakRecord.Value(temps[t]));
                     }

@@ -734,7 +734,7 @@ namespace Net
       {
         int playerID = (int)reader.ReadInt32();
         byte versusType = reader.ReadByte();
-        for (int j = 0; j < 18; ++j)
+        for (int j = 0; j < BatterRecord.Count; ++j)
         {
           recordValueBuffer[j] = (int)reader.ReadInt16();
         }
@@ -750,7 +750,7 @@ namespace Net
         if (player != null && versus != null)
         {
           var record = (versus.MakeBatterRecord(player.uniqueID, player.playerID, teamID) as BatterRecord);
-          for (int ri = 0; ri < 15; ++ri)
+          for (int ri = 0; ri < (int)BatterRecord.Type.COUNT; ++ri)
           {
             record.SetRecord((BatterRecord.Type)ri, recordValueBuffer[ri]);
           }
@@ -766,7 +766,7 @@ namespace Net
       {
         int playerID = (int)reader.ReadInt32();
         byte versusType = reader.ReadByte();
-        for (int j = 0; j < 18; ++j)
+        for (int j = 0; j < PitcherRecord.Count; ++j)
         {
           recordValueBuffer[j] = (int)reader.ReadInt16();
         }
@@ -781,7 +781,7 @@ namespace Net
         if (player != null && versus != null)
         {
           var record = (versus.MakePitcherRecord(player.uniqueID, player.playerID, teamID) as PitcherRecord);
-          for (int ri = 0; ri < 18; ++ri)
+          for (int ri = 0; ri < (int)PitcherRecord.Type.COUNT; ++ri)
           {
             record.SetRecord((PitcherRecord.Type)ri, recordValueBuffer[ri]);
           }

@@ -46,7 +46,7 @@ namespace Net {
       this.player = player;
       // Snapshots the player before any stat changes so old and new can be compared.
       this.oldPlayer = player.Clone();
-      this.addStat = new byte[14];
+      this.addStat = new byte[(int)PlayerAddStat.Max];
     }
 
     public PlayerBase player { get; private set; }
@@ -55,13 +55,13 @@ namespace Net {
 
     public void AddStat(byte statType, byte addValue) {
       // Stat types range from 0 to 13 to fit the 14-entry array; larger values are ignored.
-      if (14 <= statType) return;
+      if ((int)PlayerAddStat.Max <= statType) return;
 
       // Stores the delta in addStat and adds that same value to the player's training status.
       this.player.trainingStatus.Add((PlayerAddStat)statType, this.addStat[statType] = addValue);
     }
     public void SetStat(byte statType, byte setValue) {
-      if (14 <= statType) return;
+      if ((int)PlayerAddStat.Max <= statType) return;
 
       this.player.trainingStatus.Set((PlayerAddStat)statType, this.addStat[statType] = setValue);
     }
