@@ -3017,10 +3017,10 @@ public class AttackAIManager
 
         // Only 10 to 13 are accepted. These are the batter and the three runner roles, mapped to
         // slots 0 to 3.
-        if ((int)ePosition < 10 || 13 < (int)ePosition)
+        if (ePosition < E_PLAYER_POSITION.ePP_BATTER || E_PLAYER_POSITION.ePP_RUNNER_3B < ePosition)
             return -1;
 
-        return (int)ePosition - 10;
+        return (int)ePosition - (int)E_PLAYER_POSITION.ePP_BATTER;
     }
 
     /// <summary>

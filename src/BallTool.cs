@@ -66,7 +66,7 @@ public class BallTool : MonoBehaviour
         // 팀 구성원
         List<SeasonTeamLineupData> lineupDatas = SeasonTeamLineupTBL.GetDataList();
         SeasonTeamLineupData reInfo = null;
-        for (int i = 0; i < 2; ++i)
+        for (int i = 0; i < (int)FieldType.Max; ++i)
         {
             reInfo = lineupDatas[i];
             // Builds both sides from the first two lineup rows, so the table needs at least two

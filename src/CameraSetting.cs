@@ -28,7 +28,7 @@ public class CameraSetting : MonoBehaviour
     /// </summary>
     public bool isValid
     {
-        get { return (int)cameraValue.type != 0 ? true : false; }
+        get { return cameraValue.type != CameraType.None ? true : false; }
     }
 
     /// <summary>

@@ -873,7 +873,7 @@ public partial class DefenseAIManager
         ReceiverDA.AddValueDelegate(DefenseValueType.RunThrowCatch, false);
 
         //수비수 무브캐치
-        if ((int)CurMoveCatchType != 0)
+        if (CurMoveCatchType != MOVE_CATCH_TYPE.None)
         {
             float dist = Vector3.Distance(ReceiverDA.m_Player.GetFootStepPos_YZero(), targetPosition);
 

@@ -596,7 +596,7 @@ public partial class DefenseAIManager
         gameMgr.commentaryMgr.PlayCommentary(CommentatorSoundType.DefenderThrow, 0);
 
         // If there is no throw target, only the shared throw setup above runs.
-        if ((int)ThrowTargetPlayer != 0)
+        if (ThrowTargetPlayer != E_PLAYER_POSITION.ePP_NONE)
         {
             DefenseAI repair = GetDefensePlayer(ThrowTargetPlayer);
             if (repair == null)
@@ -755,7 +755,7 @@ public partial class DefenseAIManager
             }
             #region CutMan 선물받는 로직
             // 중계나 컷맨플레이에 한해서 잡은 수비의 액션이 변경된 경우 잡을 확률이 월등히 떨어지므로 아예 관전하도록 셋팅한다.
-            if ((int)ThrowPlayer >= 7)
+            if (ThrowPlayer >= E_PLAYER_POSITION.ePP_LF)
             {
                 E_PLAYER_POSITION tempP = FindRelayPlayer(DEFENSE_ACTION.eDR_RELAY);
 

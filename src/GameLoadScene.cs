@@ -212,7 +212,7 @@ public class GameLoadScene : IState
         // With fewer than two lineups no teams are built and the match data has no teams.
         if (2 <= lstTeams.Count)
         {
-            for (int i = 0; i < 2; i++)
+            for (int i = 0; i < (int)FieldType.Max; i++)
             {
                 // NOTE : Test env 
                 TeamFactory.BuildSeasonAITeam(gameDataMgr, (FieldType)i, lstTeams[i].teamID, 0, 1, 1, (0 == i) ? true : false);

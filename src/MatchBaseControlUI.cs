@@ -51,7 +51,7 @@ public class MatchBaseControlUI : UIBase, Match.IGameStateUI
 			{
 				// Element i maps to position 11 + i, so the array order must match the runner
 				// positions starting at 11; OnStealBase and OnHoldBase undo this offset.
-				this.item_basePlayers[i].Apply(this.playerMgr.GetPlayer((E_PLAYER_POSITION)(11 + i)));
+				this.item_basePlayers[i].Apply(this.playerMgr.GetPlayer((E_PLAYER_POSITION)((int)E_PLAYER_POSITION.ePP_RUNNER_1B + i)));
 				// The click handler is replaced, not added, on every Apply, so re-entering the
 				// state never stacks handlers; if neither team is controlled the previous handler
 				// stays.
@@ -75,7 +75,7 @@ public class MatchBaseControlUI : UIBase, Match.IGameStateUI
 		}
 		// Inverse of the 11 + i mapping in Apply; a position below 11 or past the array length
 		// would index out of range.
-		int num = (int)playerPos - 11;
+		int num = (int)playerPos - (int)E_PLAYER_POSITION.ePP_RUNNER_1B;
 		if (this.item_basePlayers[num] != null)
 		{
 			// The item's current toggle state is passed along, so a second click can withdraw the
@@ -92,7 +92,7 @@ public class MatchBaseControlUI : UIBase, Match.IGameStateUI
 		{
 			return;
 		}
-		int type = (int)playerPos - 11;
+		int type = (int)playerPos - (int)E_PLAYER_POSITION.ePP_RUNNER_1B;
 		// Relies on Match.BaseType values lining up with the same 0-based offset used for the item
 		// array.
 		this.gameInterface.OnHold((Match.BaseType)type);

@@ -82,7 +82,7 @@ public class PlayerAnimatorParameterManager
 		ResetParameterTRIGGER ("tSituationD");
 		// Resets every enum value from Wait up to 23 by name, except StartThrow, which stays
 		// pending.
-		for (E_DEF_ANIMATOR_TRIGGER i = E_DEF_ANIMATOR_TRIGGER.Wait; (int)i < 24; ++i) {
+		for (E_DEF_ANIMATOR_TRIGGER i = E_DEF_ANIMATOR_TRIGGER.Wait; i < E_DEF_ANIMATOR_TRIGGER.Max; ++i) {
 			if (i == E_DEF_ANIMATOR_TRIGGER.StartThrow) {
 				continue;
 			}

@@ -966,7 +966,7 @@ public class StadiumTool : MonoBehaviour {
 	public void InitCamera() {
 		// 104 camera types; types 93 to 103 go to the auto-play list in order instead of this
 		// array.
-		camData = new ICameraData[104];
+		camData = new ICameraData[(int)CameraType.Max];
 		
 		autoCamData = new List<ICameraData>();
 		
@@ -979,13 +979,13 @@ public class StadiumTool : MonoBehaviour {
 		}
 		
 		List<CameraData> array = new List<CameraData>();
-		for (int i = 0; i < 104; ++i) {
+		for (int i = 0; i < (int)CameraType.Max; ++i) {
 			// Types the table doesn't return are skipped, so later auto-play entries shift down
 			// and camData keeps null there.
 			if (!CameraDataTBL.GatherFromTBL((CameraType)i, camLevel, array))
 				continue;
 			
-			if (93 <= i && i <= 103) {
+			if ((int)CameraType.AutoPlayCameraStart <= i && i <= (int)CameraType.AutoPlayCamera_End) {
 				// Several rows for one type are wrapped in one CameraDataEx; a single row is used
 				// directly.
 				if (1 < array.Count) {
@@ -1040,8 +1040,8 @@ public class StadiumTool : MonoBehaviour {
 		ICameraData data = null;
 		// Auto-play types 93 to 102 map to list index type minus 93; AutoPlayCamera_End takes the
 		// last entry.
-		if (93 <= (int)camType && (int)camType < 103) {
-			data = autoCamData[(int)camType - 93];
+		if (CameraType.AutoPlayCameraStart <= camType && camType < CameraType.AutoPlayCamera_End) {
+			data = autoCamData[(int)camType - (int)CameraType.AutoPlayCameraStart];
 		} else if (camType == CameraType.AutoPlayCamera_End) {
 			data = autoCamData[autoCamData.Count - 1];
 		} else {

@@ -1199,7 +1199,7 @@ namespace Match
 					}
 				}
 				//받은 실책관련 패킷을 게임정보에 전달한다.
-				if((int)playerPosition2 != 0)
+				if(playerPosition2 != E_PLAYER_POSITION.ePP_NONE)
 				{
 					gameMgr.defenseAIMgr.CatchPlayerPosition = playerPosition1;
 					gameMgr.defenseAIMgr.CatchTargetTime = time1;
@@ -1209,7 +1209,7 @@ namespace Match
 					gameMgr.defenseAIMgr.Receive_Error_DefenseSenario(action1, action2);
 				}
 				//포지션 1번 플레이어만 있으면
-				else if((int)playerPosition1 != 0)
+				else if(playerPosition1 != E_PLAYER_POSITION.ePP_NONE)
 				{
 					gameMgr.defenseAIMgr.CatchPlayerPosition = playerPosition1;
 					gameMgr.defenseAIMgr.CatchTargetTime = time1;
@@ -1584,7 +1584,7 @@ namespace Match
 			{
 				gameMgr.OnJudgeRunnerOut(role, bOut);
 			}
-			if(0 != (int)throwErrorPlayer)
+			if(E_PLAYER_POSITION.ePP_NONE != throwErrorPlayer)
 			{
 				DefenseAI errorDefense = gameMgr.defenseAIMgr.GetDefensePlayer(throwErrorPlayer);
 				if(null != errorDefense)	errorDefense.AddCurrentTurnErrorCount();
@@ -1629,7 +1629,7 @@ namespace Match
 			{
 				gameMgr.OnJudgeRunnerOut(role, bOut);
 			}
-			if(0 != (int)throwErrorPlayer)
+			if(E_PLAYER_POSITION.ePP_NONE != throwErrorPlayer)
 			{
 				DefenseAI errorDefense = gameMgr.defenseAIMgr.GetDefensePlayer(throwErrorPlayer);
 				if(null != errorDefense)	errorDefense.AddCurrentTurnErrorCount();
@@ -1933,7 +1933,7 @@ namespace Match
 			gameInfo.homeScore = reader.ReadByte();
 			
 			// 0 is taken as the away team batting, and any other value as home.
-			if(0 == (int)attackTeam)
+			if(InningType.Top == attackTeam)
 			{
 				gameMgr.awayTeam.SetBattingOrder(batterIndex);
 			}

@@ -228,7 +228,7 @@ namespace Match
 				}
 				
 				// 타자의 포지션이 '불박이'가 아니면
-				if( -1 < (int)batter.batterPos ) {
+				if( PlayerPosition.None < batter.batterPos ) {
 					// 타석 위치에 따른 타자 스텟 데이터 읽기 준비
 					TutorialInGamePlayerStatData statData = TutorialInGamePlayerStatTBL.GetData( ( (int)fieldType ) + 1, (int)batter.batterPos );
 					
@@ -246,7 +246,7 @@ namespace Match
 					}
 					else {
 						// 기본 스텟 데이터 적용
-						statsByPosition = new int[ 13 ];
+						statsByPosition = new int[ TutorialInGamePlayerPositionTBL.StatCount ];
 						for( int k = 0 ; k < statsByPosition.Length ; ++k ) {
 							statsByPosition[ k ] = -1;
 						}
@@ -269,7 +269,7 @@ namespace Match
 				}
 				else {
 					// 기본 스텟 데이터 적용
-					int[] base_stats = new int[ 13 ];
+					int[] base_stats = new int[ TutorialInGamePlayerPositionTBL.StatCount ];
 					for( int l = 0 ; l < base_stats.Length ; ++l ) {
 						base_stats[ l ] = -1;
 					}
@@ -288,7 +288,7 @@ namespace Match
 					}
 				}
 				
-				if( -1 < (int)batter.pitcherPos ) {
+				if( PlayerPosition.None < batter.pitcherPos ) {
 					TutorialInGamePlayerStatData statData = TutorialInGamePlayerStatTBL.GetData( ( (int)fieldType ) + 1, (int)batter.pitcherPos );
 					
 					if( statData == null ) {
@@ -303,7 +303,7 @@ namespace Match
 					}
 					else {
 						// 기본 스텟 데이터 적용
-						statsByPosition = new int[ 13 ];
+						statsByPosition = new int[ TutorialInGamePlayerPositionTBL.StatCount ];
 						for( int j = 0 ; j < statsByPosition.Length ; ++j ) {
 							statsByPosition[ j ] = -1;
 						}
@@ -319,7 +319,7 @@ namespace Match
 					gameMgr.gameForce.statForce.SetPosition( batter.playerID, bLocal, statsByPosition );
 				}
 				else {
-					int[] base_stats = new int[ 13 ];
+					int[] base_stats = new int[ TutorialInGamePlayerPositionTBL.StatCount ];
 					for( int l = 0 ; l < base_stats.Length ; ++l ) {
 						base_stats[ l ] = -1;
 					}
@@ -345,7 +345,7 @@ namespace Match
 				}
 				
 				// 타자의 포지션이 '불박이'가 아니면
-				if( -1 < (int)pitcher.batterPos ) {
+				if( PlayerPosition.None < pitcher.batterPos ) {
 					// 타석 위치에 따른 타자 스텟 데이터 읽기 준비
 					TutorialInGamePlayerStatData statData = TutorialInGamePlayerStatTBL.GetData( ( (int)fieldType ) + 1, (int)pitcher.batterPos );
 					
@@ -361,7 +361,7 @@ namespace Match
 					}
 					else {
 						// 기본 스텟 데이터 적용
-						statsByPosition = new int[ 13 ];
+						statsByPosition = new int[ TutorialInGamePlayerPositionTBL.StatCount ];
 						for( int k = 0 ; k < statsByPosition.Length ; ++k ) {
 							statsByPosition[ k ] = -1;
 						}
@@ -380,7 +380,7 @@ namespace Match
 				}
 				else {
 					// 기본 스텟 데이터 적용
-					int[] base_stats = new int[ 13 ];
+					int[] base_stats = new int[ TutorialInGamePlayerPositionTBL.StatCount ];
 					for( int l = 0 ; l < base_stats.Length ; ++l ) {
 						base_stats[ l ] = -1;
 					}
@@ -399,7 +399,7 @@ namespace Match
 					}
 				}
 				
-				if( -1 < (int)pitcher.pitcherPos ) {
+				if( PlayerPosition.None < pitcher.pitcherPos ) {
 					// 투수 위치에 따른 투수 스텟 데이터 읽기 준비
 					TutorialInGamePlayerStatData statData = TutorialInGamePlayerStatTBL.GetData( ( (int)fieldType ) + 1, (int)pitcher.pitcherPos );
 					
@@ -415,7 +415,7 @@ namespace Match
 					}
 					else {
 						// 기본 스텟 데이터 적용
-						statsByPosition = new int[ 13 ];
+						statsByPosition = new int[ TutorialInGamePlayerPositionTBL.StatCount ];
 						for( int j = 0 ; j < statsByPosition.Length ; ++j ) {
 							statsByPosition[ j ] = -1;
 						}
@@ -431,7 +431,7 @@ namespace Match
 					gameMgr.gameForce.statForce.SetPosition( pitcher.playerID, bLocal, statsByPosition );
 				}
 				else {
-					int[] base_stats = new int[ 13 ];
+					int[] base_stats = new int[ TutorialInGamePlayerPositionTBL.StatCount ];
 					for( int l = 0 ; l < base_stats.Length ; ++l ) {
 						base_stats[ l ] = -1;
 					}
