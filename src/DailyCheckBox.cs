@@ -25,7 +25,7 @@ public class DailyCheckBox
             if (Singleton<UserBase>.Inst.newDailyData.userCase == 0)
             {
                 ui.SetTapState(false);
-                ui.SetToggle(0);
+                ui.SetToggle((int)DailyCheckBoxTapType.DailyCheck);
             }
             else
             {

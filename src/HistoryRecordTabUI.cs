@@ -41,7 +41,7 @@ public class HistoryRecordTabUI : UIBase
 		uiHistoryRecordBatterInfo.Apply(vsInfo.userRecords);
 		uiHistoryRecordPitcherInfo.Apply(vsInfo.userRecords);
 		// Always reopens on the history tab after new data is applied.
-		OnChangeRecordTab(0);
+		OnChangeRecordTab((int)VersusHistoryRecordTabUI.eTabType.History);
 	}
 
 	private void OnChangeRecordTab(int curTab)

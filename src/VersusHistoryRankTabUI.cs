@@ -93,27 +93,27 @@ public class VersusHistoryRankTabUI : UIBase
 
     public void OnClickUserRankTab()
     {
-        OnChangeTab(0);
+        OnChangeTab((int)Versus.eRankKind.UserRank);
     }
 
     public void OnClickGradeTab()
     {
-        OnChangeTab(1);
+        OnChangeTab((int)Versus.eRankKind.UserClass);
     }
 
     public void OnClickMaxStreakTab()
     {
-        OnChangeTab(2);
+        OnChangeTab((int)Versus.eRankKind.MaxSuccessive);
     }
 
     public void OnClickTeamHomerunTab()
     {
-        OnChangeTab(3);
+        OnChangeTab((int)Versus.eRankKind.HomeRun);
     }
 
     public void OnClickTeamStrikeOutTab()
     {
-        OnChangeTab(4);
+        OnChangeTab((int)Versus.eRankKind.StrikeOut);
     }
 
     private void OnChangeTab(int tab)

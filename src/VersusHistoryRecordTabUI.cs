@@ -83,19 +83,19 @@ public class VersusHistoryRecordTabUI : UIBase
 
 	public void OnClickTeamRecordTab()
 	{
-		OnChangeTab(0);
+		OnChangeTab((int)eTabType.History);
 	}
 
 
 	public void OnClickPitcherTab()
 	{
-		OnChangeTab(1);
+		OnChangeTab((int)eTabType.Pitcher);
 	}
 
 
 	public void OnClickBatterTab()
 	{
-		OnChangeTab(2);
+		OnChangeTab((int)eTabType.Batter);
 	}
 
 
