@@ -21,7 +21,7 @@ public class AddStatData
 	// 유효한 데이터인지
 	public bool		isValid {
 		get {
-			return (0 >= (int)statType || 0 >= statValue) ? false : true;
+			return (AddStatType.None >= statType || 0 >= statValue) ? false : true;
 		}
 	}
 

@@ -38,8 +38,8 @@ public class BeginnerCareTBL : Singleton<BeginnerCareTBL>, ITable
 	//初心者サポートテーブルデータのコンストラクタ
 	public BeginnerCareTBL()
 	{
-		lstData = new List<BeginnerCareData>[2];
-		for (int i = 0; i < 2; ++i)
+		lstData = new List<BeginnerCareData>[(int)ForcedType.Max];
+		for (int i = 0; i < (int)ForcedType.Max; ++i)
 		{
 			lstData[i] = new List<BeginnerCareData>();
 		}
@@ -49,7 +49,7 @@ public class BeginnerCareTBL : Singleton<BeginnerCareTBL>, ITable
 	public override string ToString()
 	{
 		string retStr = lstData.Length.ToString();
-		for(int i = 0; i < 2; i++)
+		for(int i = 0; i < (int)ForcedType.Max; i++)
 		{
 			retStr = string.Format("{0},{1}.{2}", retStr, (ForcedType)i, lstData[i].Count);
 		}

@@ -141,7 +141,7 @@ public class FriendManager : Singleton<FriendManager>
 
 	public FriendManager()
 	{
-		arrFriends = new FriendList[4];
+		arrFriends = new FriendList[(int)FriendType.Max];
 		for (int i = 0; i < arrFriends.Length; ++i)
 			arrFriends[i] = new FriendList((FriendType)i, 50);
 	}

@@ -59,7 +59,7 @@ public class FriendShipMatchTitleUI : UIBase
 		// playRoster 1 picks one sub title and any other value the other; modeType 0 likewise
 		// picks between two mode strings.
 		string subInfo	= Manage.Utility.GetString(((byte)(info.playRoster) == 1)?910926:910927);
-		string vsMode	= Manage.Utility.GetString(((byte)info.modeType == 0)?912013:912012);
+		string vsMode	= Manage.Utility.GetString((info.modeType == Versus.eModeType.Action)?912013:912012);
 		uiTitle.ApplySubTitle(subInfo, vsMode);		// {팀 경기} 또는 {선수 경기}
 	}
 }

@@ -281,8 +281,7 @@ public class GameModeItemUI : UIBase
 			uiRankGradeIcon.Apply(data);
 			UIUtil.SetActive(label_DescTitle[0], true);
 			UIUtil.SetLabel(label_DescTitle[0], 913042);
-			// The in-progress check compares modeType to 0 as an int instead of to a named mode.
-			bool playing = info.isPlaying == true && (int)info.modeType == 0;
+			bool playing = info.isPlaying == true && info.modeType == Versus.eModeType.Action;
 			UIUtil.SetActive(label_Desc[0], playing);
 			UIUtil.SetLabel(label_Desc[0], playing ? Manage.Utility.GetString(913044) : string.Empty);
 			if (0 < info.actionRanking)

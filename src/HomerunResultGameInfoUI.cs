@@ -88,7 +88,7 @@ public class HomerunResultGameInfoUI : UIBase
 	{
 		// type runs 0..3 and is cast to HomerunRecordType, so each enum value must equal the
 		// matching record index.
-		for (byte type = 0; type < 4; type++)
+		for (byte type = 0; type < (int)Homerun.HomerunRecordType.Max; type++)
 		{
 			Homerun.RankRecordInfo recordInfo = homerunMgr.GetMyRecordInfo(type);
 			bool bCheck = false;

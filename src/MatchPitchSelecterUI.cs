@@ -173,7 +173,7 @@ public class MatchPitchSelecterUI : UIBase, Match.IGameStateUI
             return;
 
         // Walks the eight pitch types as indices and stops early if fewer slots were assigned.
-        for (PitchType index = PitchType.Pitch1; (int)index < 8; ++index)
+        for (PitchType index = PitchType.Pitch1; index < PitchType.Max; ++index)
         {
             if (item_pitches.Length <= (int)index)
                 break;

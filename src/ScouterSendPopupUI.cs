@@ -256,7 +256,7 @@ public class ScouterSendPopupUI : UIBase
     {        
         // Option types are walked as the integers 0, 1 and 2. Inactive types get no row, so a grid
         // child position does not map to an option type.
-        for (int i=0; i<3; i++)
+        for (int i=0; i<(int)SCOUTER_OPTION_TYPE.MAX; i++)
         {
             if (!IsActiveScouterOptionByType((SCOUTER_OPTION_TYPE)i))
             {

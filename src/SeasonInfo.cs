@@ -80,7 +80,7 @@ public class SeasonInfo
     /// Start() sets seriesType to None. This is true only if None casts to a non-negative value and
     /// the level is positive.
     /// </summary>
-    public bool isExistSetInfo { get { return ((0 < seasonLevel) && (-1 < (int)seriesType)) ? true : false; } }
+    public bool isExistSetInfo { get { return ((0 < seasonLevel) && (SeasonSeries.None < seriesType)) ? true : false; } }
 
     public void Start(SeasonSetInfo sInfo)
     {

@@ -32,7 +32,7 @@ public class SeasonPlayerUpStatData
 		this.key = new Key(diff, playerID);
 
 		// Fourteen stat columns follow the level column in each row.
-		this.stats = new byte[14];
+		this.stats = new byte[(int)PlayerAddStat.Max];
 	}
 }
 
@@ -83,7 +83,7 @@ public class SeasonPlayerUpStatTBL : Singleton<SeasonPlayerUpStatTBL>, ITable
 			SeasonPlayerUpStatData data = new SeasonPlayerUpStatData(diff, playerID);
 			data.level = int.Parse(tables[index++]);
 
-			for (int i = 0; i < 14; i++)
+			for (int i = 0; i < (int)PlayerAddStat.Max; i++)
 			{
 				// byte.Parse throws on values outside 0–255.
 				data.stats[i] = byte.Parse(tables[index++]);

@@ -261,7 +261,7 @@ public class StatUnit
 		statUnit.stats = new int[(int)PlayerAddStat.Max];
 
 		// 투수 구종
-		statUnit.pitchStats = new PlayerPitchStat[8]; {
+		statUnit.pitchStats = new PlayerPitchStat[(int)PitchType.Max]; {
 			for (int n = 0; n < statUnit.pitchStats.Length; ++n) {
 				statUnit.pitchStats[n]			= new PlayerPitchStat();
 				statUnit.pitchStats[n].pitchID	= playerData.pitchStat[n].pitchID;
@@ -293,7 +293,7 @@ public class StatUnit
 		statUnit.stats = new int[(int)PlayerAddStat.Max];
 
 		// 투수 구종
-		statUnit.pitchStats = new PlayerPitchStat[8]; {
+		statUnit.pitchStats = new PlayerPitchStat[(int)PitchType.Max]; {
 			for (int n = 0; n < statUnit.pitchStats.Length; ++n) {
 				statUnit.pitchStats[n]			= new PlayerPitchStat();
 				statUnit.pitchStats[n].pitchID	= pitchIDs[n];

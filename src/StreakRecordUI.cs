@@ -20,7 +20,7 @@ public class StreakRecordUI : UIBase
 
         // Ten thresholds, one per streak type, are indexed by the order shown in the notes. They
         // are set here but not read in this class.
-        limitCount = new int[10];
+        limitCount = new int[(int)StreakRecord.Type.COUNT];
         limitCount[0] = 2;//안타
         limitCount[1] = 3;//홈런
         limitCount[2] = 3;//경기 출루

@@ -31,7 +31,7 @@ public class UISoundManager : TSoundManager<UIEffectSound> {
         {
             // Walks every enum value from GameStart up to 153. Values that are not defined in the
             // enum are skipped, so gaps in the numbering are allowed.
-            for( UIEffectSound sound = UIEffectSound.GameStart ; (int)sound < 154 ; ++sound )
+            for( UIEffectSound sound = UIEffectSound.GameStart ; sound < UIEffectSound.Max ; ++sound )
             {
                 if( Enum.IsDefined( sound.GetType() , sound ) )
                 {

@@ -64,7 +64,7 @@ public class VersusModeInfoUI : UIBase {
 
 		// Walks the first three mode values. Only Simulation and Action add an item, so any other
 		// value in this range adds nothing.
-		for ( int i = 0 ; i < 3 ; ++i )
+		for ( int i = 0 ; i < (int)Versus.eModeType.Max ; ++i )
 		{
 			Versus.eModeType modeType = (Versus.eModeType)i;
 			switch ( modeType )

@@ -54,7 +54,7 @@ public class RewardListGroupUI : UIBase
 
 		// Five rows, one for each Versus.eRankKind value from 0 to 4 (UserRank through StrikeOut),
 		// in enum order.
-		for(int i = 0; i < 5; ++i)
+		for(int i = 0; i < (int)Versus.eRankKind.Max; ++i)
 		{
 			AddItem((Versus.eRankKind)i, vsInfo);
 		}

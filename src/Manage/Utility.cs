@@ -1635,11 +1635,11 @@ namespace Manage
         {
             if (notiMarkMgr != null)
             {
-                for (NoticeType type = NoticeType.Auction; (int) type < 27; type++)
+                for (NoticeType type = NoticeType.Auction; type < NoticeType.Max; type++)
                 {
                     notiMarkMgr.SetNotiData(type, 0);
                 }
-                for (ClubNoticeType type2 = ClubNoticeType.ClubWeeklyMission; (int) type2 < 1; type2++)
+                for (ClubNoticeType type2 = ClubNoticeType.ClubWeeklyMission; type2 < ClubNoticeType.MAX; type2++)
                 {
                     notiMarkMgr.SetNotiData(type2, 0);
                 }
@@ -2930,7 +2930,7 @@ namespace Manage
                         return GetString(data.teamNameShortNo);
                 }
             }
-            else if ((int) language == 0)
+            else if (language == UnitEnum.Language.English)
             {
                 switch (length)
                 {

@@ -1034,7 +1034,7 @@ namespace Season
 			List<TopRankerInfo> topPlayers = new List<TopRankerInfo>();
 
 			// 登録された人数(投手の数)をカウントする投手タイプ分ループ
-			for (int type = 0; type < 7; ++type)
+			for (int type = 0; type < (int)SeasonPitcherAwardType.P_MAX; ++type)
 			{
 				// The loop bounds 7 and 8 assume the award enums run from 0 without gaps; a type
 				// outside either switch maps to None.
@@ -1052,7 +1052,7 @@ namespace Season
 			}
 			
 			// 登録された人数(野手の数)をカウントする野手タイプ分ループ
-			for (int type = 0; type < 8; ++type)
+			for (int type = 0; type < (int)SeasonBatterAwardType.B_MAX; ++type)
 			{
 				UnitEnum.PlayerRecord recType = TranslateBatterAwardRecordType((SeasonBatterAwardType)type);
 				topPlayers = Singleton<SeasonManager>.Inst.playerRecRanking.GetTopPlayers(recType, true, rankerCount);
@@ -1067,7 +1067,7 @@ namespace Season
 			}
 			
 			// 登録された人数(ポジション)をカウントする野手タイプ分ループ
-			for (PlayerPosition type = PlayerPosition.DH; (int)type < 10; ++type)
+			for (PlayerPosition type = PlayerPosition.DH; type < PlayerPosition.SP; ++type)
 			{
 				// Positions from DH up to value 9 are scanned, taking at most rankerCount entries
 				// per position.

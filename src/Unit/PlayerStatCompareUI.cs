@@ -207,12 +207,12 @@ namespace Unit
                         // Enum values below 8 are treated as pitching stats and pick pitcherPos.
                         // Everything else picks batterPos. This holds only while the pitching
                         // members keep the low enum values.
-                        return ((int)enum_Stat < 8) ? player_L.pitcherPos : player_L.batterPos;
+                        return (enum_Stat < UnitEnum.PlayerStat.B_RContact) ? player_L.pitcherPos : player_L.batterPos;
                     }
                 }
                 else if(player_R != null)
                 {
-                    return ((int)enum_Stat < 8) ? player_R.pitcherPos : player_R.batterPos;
+                    return (enum_Stat < UnitEnum.PlayerStat.B_RContact) ? player_R.pitcherPos : player_R.batterPos;
                 }
                 return PlayerPosition.None;
             }
@@ -317,7 +317,7 @@ namespace Unit
 
                 // Pitch types 0 to 7 are scanned. Only pitches this player can throw count toward
                 // the average.
-                for (int j = 0; j < 8; ++j)
+                for (int j = 0; j < (int)PitchType.Max; ++j)
                 {
                     if (!player.playerBase.IsValidPitch((PitchType)j))
                         continue;
@@ -646,7 +646,7 @@ namespace Unit
 
             // Walks the enum from P_Power up to value 14. Each stat that has a child object named
             // after the enum member gets a row.
-            for (UnitEnum.PlayerStat i = UnitEnum.PlayerStat.P_Power; (int)i < 15; ++i)
+            for (UnitEnum.PlayerStat i = UnitEnum.PlayerStat.P_Power; i < UnitEnum.PlayerStat.Max; ++i)
             {
                 AddUIs(i);
             }
