@@ -142,7 +142,7 @@ public class LineupViewCardItemUI : UIBase
 		{
 			// The same layout rule for batters: the nine batting-order slots (0 to 8) show a
 			// number, and later slots hide it.
-			if((player.batterIndex < 9))                                          
+			if((player.batterIndex < GameDefine.BATTING_ORDER_MAX))                                          
 			{                                                                     
 				UIUtil.SetActive (label_SlotNoBG, true);                          
 				UIUtil.SetActive (label_SlotNo, true);                            

@@ -60,10 +60,10 @@ public static class TeamFactory
         for (int i = 0; i < 14; i++)
         {
             // Slots 0-8 are the starting nine, 9-13 the bench, e.g. i = 11 reads subBatter[2].
-            int batterID = i >= 9 ? lineupData.subBatter[i - 9] : lineupData.startingBatterLineUp[i];
+            int batterID = i >= GameDefine.BATTING_ORDER_MAX ? lineupData.subBatter[i - GameDefine.BATTING_ORDER_MAX] : lineupData.startingBatterLineUp[i];
             // Bench batters always get position 13; only starters take their position from the
             // lineup table.
-            int position = i >= 9 ? 13 : lineupData.startingBatterPosition[i];
+            int position = i >= GameDefine.BATTING_ORDER_MAX ? 13 : lineupData.startingBatterPosition[i];
             PlayerData playerData = batterID <= 0 ? null : PlayerTBL.GetData(batterID);
             if (playerData != null)
             {

@@ -484,7 +484,7 @@ namespace Match
           
           // For each of the 9 lineup slots, it walks orders 1, 2, 3 and so on until there is a
           // gap. For example, a starter and one substitute in slot 4 give orders 1 and 2.
-          for (int i = 0; i < 9; ++i) // idx
+          for (int i = 0; i < GameDefine.BATTING_ORDER_MAX; ++i) // idx
           {
               int order = 1;
               xPlayerData data = GetBatter(i, order, teamData.players);

@@ -83,7 +83,7 @@ namespace Match {
         public void GameStart(Team team) {
             foreach (var batter in team.batters) {
                 // Only batting indexes 0 to 8 start the game; higher indexes are bench players.
-                if (batter != null && batter.playerBase.batterIndex < 9)
+                if (batter != null && batter.playerBase.batterIndex < GameDefine.BATTING_ORDER_MAX)
                     GameRecorder.OnStartPlayer(batter, batter.playerBase.batterIndex, 1, true);
             }
 
