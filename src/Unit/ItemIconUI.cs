@@ -79,7 +79,7 @@ namespace Unit
 			Apply_Texture( tblData.uID );
 			// The icon texture is still set when the badge array is too short. Only the badges are
 			// skipped.
-			if( option == null || option.Length < 3 ) {
+			if( option == null || option.Length < MAX ) {
 				return;
 			}
 			// Equipment shows only the grade badge, and other items show top and bottom. The other
