@@ -154,7 +154,7 @@ namespace Game.Tests
                     Frames(net, () => cardMgr.FindCard(1) != null && 5000 == user.GetMoney(E_GAME_MONEY.eGM_POINT));
 
                     // As the main menu's scout button opens it, on its lobby.
-                    AppScene.Load(SceneType.PlayerRecruitScene, 0, true);
+                    AppScene.Load(SceneType.PlayerRecruitScene, (int)PlayerRecruitSubScene.Type.Lobby, true);
                     // The lobby reply opens the card pieces with today's 3 pieces.
                     Frames(net, () => Shown(Lobby + "[2]/label_Desc[0]") && "3" == Find(Lobby + "[2]/label_Desc[0]").GetComponent<UILabel>().text);
                     job(net);

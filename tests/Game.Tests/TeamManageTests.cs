@@ -281,7 +281,7 @@ namespace Game.Tests
                     Assert.True(login.SendPacketEx(false));
                     Wait(net, () => loaded);
 
-                    AppScene.Load(SceneType.TeamManageScene, 0, true);
+                    AppScene.Load(SceneType.TeamManageScene, (int)TeamManageSubScene.Type.Lobby, true);
                     Wait(net, () => EngineLoop.FindPath(Root + "TeamManageLobbySceneUI(Clone)", false) != null);
                     steps(net);
                 }
