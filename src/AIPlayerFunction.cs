@@ -202,10 +202,10 @@ public class AIPlayerFunction {
 		
 		// Speed, power, control and move each add their own share. The sum is then scaled by the
 		// release quality and used as a percent chance.
-		float fResult = Utility.CalcStatus(GlobalConstType.MissSwing_SPD_MAX, GlobalConstType.MissSwing_SPD_MIN, (float)pitchStat.speed, GlobalConstTBL.GetValue(GlobalConstType.MissSwing_Default_Stat), Singleton<GameGlobal>.Inst.maxStatusLimit);
-		fResult += Utility.CalcStatus(GlobalConstType.MissSwing_POW_MAX, GlobalConstType.MissSwing_POW_MIN, (float)pitchStat.power, GlobalConstTBL.GetValue(GlobalConstType.MissSwing_Default_Stat), Singleton<GameGlobal>.Inst.maxStatusLimit);
-		fResult += Utility.CalcStatus(GlobalConstType.MissSwing_CON_MAX, GlobalConstType.MissSwing_CON_MIN, (float)pitchStat.control, GlobalConstTBL.GetValue(GlobalConstType.MissSwing_Default_Stat), Singleton<GameGlobal>.Inst.maxStatusLimit);
-		fResult += Utility.CalcStatus(GlobalConstType.MissSwing_MOV_MAX, GlobalConstType.MissSwing_MOV_MIN, (float)pitchStat.move, GlobalConstTBL.GetValue(GlobalConstType.MissSwing_Default_Stat), Singleton<GameGlobal>.Inst.maxStatusLimit);
+		float fResult = Utility.CalcStatus(GlobalConstType.MissSwing_SPD_MAX, GlobalConstType.MissSwing_SPD_MIN, pitchStat.speed, GlobalConstTBL.GetValue(GlobalConstType.MissSwing_Default_Stat), Singleton<GameGlobal>.Inst.maxStatusLimit);
+		fResult += Utility.CalcStatus(GlobalConstType.MissSwing_POW_MAX, GlobalConstType.MissSwing_POW_MIN, pitchStat.power, GlobalConstTBL.GetValue(GlobalConstType.MissSwing_Default_Stat), Singleton<GameGlobal>.Inst.maxStatusLimit);
+		fResult += Utility.CalcStatus(GlobalConstType.MissSwing_CON_MAX, GlobalConstType.MissSwing_CON_MIN, pitchStat.control, GlobalConstTBL.GetValue(GlobalConstType.MissSwing_Default_Stat), Singleton<GameGlobal>.Inst.maxStatusLimit);
+		fResult += Utility.CalcStatus(GlobalConstType.MissSwing_MOV_MAX, GlobalConstType.MissSwing_MOV_MIN, pitchStat.move, GlobalConstTBL.GetValue(GlobalConstType.MissSwing_Default_Stat), Singleton<GameGlobal>.Inst.maxStatusLimit);
 		
 		switch (gameInfo.pitchRelease) {
 		case PitchRelease.Fail:	fResult *= GlobalConstTBL.GetValue(GlobalConstType.AIPitchControl_FAIL);	break;
@@ -1543,7 +1543,7 @@ public class AIPlayerFunction {
 	public void CalcRunnerLeadDistance(int nBase)
 	{
 		// Assumes the runner positions for 1B, 2B and 3B are consecutive enum values.
-		PlayerAIAttack runner = gameMgr.playerMgr.runnerMgr.GetRunner((E_PLAYER_POSITION)(E_PLAYER_POSITION.ePP_RUNNER_1B + (nBase - 1)));
+		PlayerAIAttack runner = gameMgr.playerMgr.runnerMgr.GetRunner(E_PLAYER_POSITION.ePP_RUNNER_1B + (nBase - 1));
 		if (runner != null) {
 			//! 고정 상수
 			//! 홀드 예상 시간 +

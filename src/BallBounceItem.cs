@@ -324,7 +324,7 @@ public class BallBounceItem
 					Attribute pAttr;
 					Vector3 v3n;
 					if (Match.Utility.IsBallCollideToObject(Mask, v3RayStart, v3RayEnd, out v3Pos, out pAttr, out v3n, CheckSphere))	{
-						float fChangedFrame = (float)(j + 1) / (float)(loopNum);
+						float fChangedFrame = (float)(j + 1) / loopNum;
 						v3ImpactPos = v3Pos;
 						fTime = fImpactTime * (i + fChangedFrame) / 20.0f;
 						pickAttr = pAttr;

@@ -198,7 +198,7 @@ public partial class DefenseAIManager {
         // (int)(35) / 10 = 3 sub-steps. A step shorter than 0.1 gives zero, the loop does not run,
         // and fTime is returned.
         int edgeCount = (int)(Vector3.Distance(Vector3.zero, vDiff) * 100) / 10;
-        Vector3 v3OneEdgeDiff = vDiff / (float)edgeCount;
+        Vector3 v3OneEdgeDiff = vDiff / edgeCount;
         fDetailTime = fTime;
         for (int count = 0; count < edgeCount; count++) {
             // The walk starts one whole step before the hit point and moves forward toward it.
@@ -230,7 +230,7 @@ public partial class DefenseAIManager {
         }
         // Same sub-step rule as BackupDetailTime; a step shorter than 0.1 leaves fTime unchanged.
         int edgeCount = (int)(Vector3.Distance(Vector3.zero, vDiff) * 100) / 10;
-        Vector3 v3OneEdgeDiff = vDiff / (float)edgeCount;
+        Vector3 v3OneEdgeDiff = vDiff / edgeCount;
         fDetailTime = fTime;
         for (int count = 0; count < edgeCount; count++) {
             Vector3 v3EdgePos = (vPos - vDiff) + v3OneEdgeDiff * count;

@@ -588,7 +588,7 @@ public partial class DefenseAIManager
                         {
                             // Range(0,100) <= 50 gives 51 of 100 outcomes, so LeftRight is
                             // slightly favoured over High.
-                            err = (THROW_ERROR_TYPE)(UnityEngine.Random.Range(0, 100) <= 50 ? THROW_ERROR_TYPE.LeftRight : THROW_ERROR_TYPE.High);
+                            err = UnityEngine.Random.Range(0, 100) <= 50 ? THROW_ERROR_TYPE.LeftRight : THROW_ERROR_TYPE.High;
                         }
 
                         if (err != THROW_ERROR_TYPE.None)
@@ -657,7 +657,7 @@ public partial class DefenseAIManager
         if (GetDefensePlayer(throwPlayerRole).CatchType == 701 && errorType == THROW_ERROR_TYPE.Juggle)
         {
             //	2루수는 애니메이션이 없어
-            errorType = (THROW_ERROR_TYPE)(UnityEngine.Random.Range(0, 100) <= 50 ? THROW_ERROR_TYPE.LeftRight : THROW_ERROR_TYPE.High);
+            errorType = UnityEngine.Random.Range(0, 100) <= 50 ? THROW_ERROR_TYPE.LeftRight : THROW_ERROR_TYPE.High;
         }
         GetDefensePlayer(throwPlayerRole).FastThrowMotion = 0;
 

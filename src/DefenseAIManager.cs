@@ -759,7 +759,7 @@ public partial class DefenseAIManager
             {
                 E_PLAYER_POSITION tempP = FindRelayPlayer(DEFENSE_ACTION.eDR_RELAY);
 
-                if ((int)tempP != (int)E_PLAYER_POSITION.ePP_NONE)
+                if (tempP != (int)E_PLAYER_POSITION.ePP_NONE)
                 {
                     if (tempP != ThrowTargetPlayer)
                     {
@@ -769,7 +769,7 @@ public partial class DefenseAIManager
 
                 tempP = FindRelayPlayer(DEFENSE_ACTION.eDR_HOME_CUT_MAN);
 
-                if ((int)tempP != (int)E_PLAYER_POSITION.ePP_NONE)
+                if (tempP != (int)E_PLAYER_POSITION.ePP_NONE)
                 {
                     if (tempP != ThrowTargetPlayer)
                     {

@@ -78,7 +78,7 @@ public class EffectManager : MonoBehaviour {
 
 		if ( null == obj ) return null;
 
-		return GameObject.Instantiate(obj) as GameObject;
+		return GameObject.Instantiate(obj);
 	}
 
 	GameObject CreateEffect(string path) {
@@ -87,7 +87,7 @@ public class EffectManager : MonoBehaviour {
 
 		if ( null == obj ) return null;
 
-		return GameObject.Instantiate(obj) as GameObject;
+		return GameObject.Instantiate(obj);
 	}
 
 

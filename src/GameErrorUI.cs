@@ -43,13 +43,13 @@ public class GameErrorUI : UIBase, Match.IGameStateUI
         {
             // Only one instance of each mark exists, so a second show moves it to the new player
             // instead of adding another.
-            eff_Exclamation = GameObject.Instantiate(prefab_Exclamation) as GameObject;
+            eff_Exclamation = GameObject.Instantiate(prefab_Exclamation);
             UIUtil.SetActive(eff_Exclamation, false);
         }
 
         if (prefab_Question != null && eff_Question == null)
         {
-            eff_Question = GameObject.Instantiate(prefab_Question) as GameObject;
+            eff_Question = GameObject.Instantiate(prefab_Question);
             UIUtil.SetActive(eff_Question, false);
         }
 

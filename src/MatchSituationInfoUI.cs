@@ -201,7 +201,7 @@ public class MatchSituationInfoUI : UIBase
                 {
                     // A mainPosition of 10 or more shows P instead of the lineup position, so a
                     // pitcher is always labelled P whatever slot info.position holds.
-                    PlayerPosition _position = (10 > _playerData.mainPosition ? (PlayerPosition)info.position : PlayerPosition.P);
+                    PlayerPosition _position = (10 > _playerData.mainPosition ? info.position : PlayerPosition.P);
                     SetPosition(_position, lang);
                     // bPitcher is passed as false in both branches, even when the displayed
                     // position is P.

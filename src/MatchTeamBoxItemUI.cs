@@ -86,7 +86,7 @@ public class MatchTeamBoxItemUI : UIDragScrollView
         int pitcherUID = (index == (int)ROW.homeTeam) ? match.homePitcherUID : match.awayPitcherUID;
 
         var teamData = TeamListTBL.GetData(teamID);
-        var groupData = TeamGroupTBL.GetData((int)Manage.Utility.GetTeamNoFromTeamID(teamID));
+        var groupData = TeamGroupTBL.GetData(Manage.Utility.GetTeamNoFromTeamID(teamID));
 
         UIUtil.SetSprite(Manage.Utility.GetTeamSymbolAtlas_64(sprite_logo[index]), teamData.teamLogo_Temp01);
 

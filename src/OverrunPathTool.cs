@@ -166,7 +166,7 @@ public class OverrunPathTool : MonoBehaviour
                         {
                             // Example: if the target falls halfway into slice 5, this gives 5/20 +
                             // 0.5/20 = 0.275 as the Bezier parameter.
-                            fPosRatio = ((float)i / 20f) + ((fTotalRatio - fBeforeTotal) / SectionDist[i] / 20f);
+                            fPosRatio = (i / 20f) + ((fTotalRatio - fBeforeTotal) / SectionDist[i] / 20f);
                             bFind = true;
                         }
                         fBeforeTotal += SectionDist[i];

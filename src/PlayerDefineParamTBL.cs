@@ -63,7 +63,7 @@ public class PlayerDefineParamTBL : Singleton<PlayerDefineParamTBL>, ITable
 
             // Every column after the ID is read into param, so a row with more than
             // HitParamType.Max values throws. Fewer leaves the rest at 0.
-            for (int i = 0; i < (int)(split.Length - 1); ++i)
+            for (int i = 0; i < split.Length - 1; ++i)
             {
                 data.param[i] = float.Parse(split[index++], System.Globalization.CultureInfo.InvariantCulture);
             }

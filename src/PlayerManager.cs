@@ -321,15 +321,15 @@ public class PlayerManager{
 
             // Umpire slots follow the enum from ePP_JUDGE_H, so index 0 is home and 1..3 are the
             // bases.
-            switch ((E_PLAYER_POSITION)(E_PLAYER_POSITION.ePP_JUDGE_H + nIndex))
+            switch (E_PLAYER_POSITION.ePP_JUDGE_H + nIndex)
             {
                 case E_PLAYER_POSITION.ePP_JUDGE_H:
-                    playerGo = UnityEngine.GameObject.Instantiate(m_LoadGameObjectJudge_H) as UnityEngine.GameObject;
+                    playerGo = UnityEngine.GameObject.Instantiate(m_LoadGameObjectJudge_H);
                     break;
                 case E_PLAYER_POSITION.ePP_JUDGE_1B:
                 case E_PLAYER_POSITION.ePP_JUDGE_2B:
                 case E_PLAYER_POSITION.ePP_JUDGE_3B:
-                    playerGo = UnityEngine.GameObject.Instantiate(m_LoadGameObjectJudge) as UnityEngine.GameObject;
+                    playerGo = UnityEngine.GameObject.Instantiate(m_LoadGameObjectJudge);
                     break;
             }
 
@@ -340,7 +340,7 @@ public class PlayerManager{
 
             if (playerGo != null)
             {
-                UnityEngine.Transform parent = GetPlayerParents((E_PLAYER_POSITION)(E_PLAYER_POSITION.ePP_JUDGE_H + nIndex));
+                UnityEngine.Transform parent = GetPlayerParents(E_PLAYER_POSITION.ePP_JUDGE_H + nIndex);
 
                 if (parent != null)
                 {
@@ -348,9 +348,9 @@ public class PlayerManager{
                 }
             }
 
-            SetAnimator(playerGo, (E_PLAYER_POSITION)(E_PLAYER_POSITION.ePP_JUDGE_H + nIndex), true);
+            SetAnimator(playerGo, E_PLAYER_POSITION.ePP_JUDGE_H + nIndex, true);
 
-            player.Initialize((E_PLAYER_POSITION)(E_PLAYER_POSITION.ePP_JUDGE_H + nIndex), playerGo, false);
+            player.Initialize(E_PLAYER_POSITION.ePP_JUDGE_H + nIndex, playerGo, false);
 
             this.m_PlayerJudge[nIndex] = player;
         }
@@ -584,7 +584,7 @@ public class PlayerManager{
         {
             gameMgr.defenseTeam.defender.TryGetValue(PlayerPosition._1B + i, out m_PlayerDefender[i]);
 
-            if (_CreatePlayer(m_PlayerDefender[i], (E_PLAYER_POSITION)(E_PLAYER_POSITION.ePP_1B + i), Utility.IsLeftHand(true, m_PlayerDefender[i].playerBase.batterHand), false) == false)
+            if (_CreatePlayer(m_PlayerDefender[i], E_PLAYER_POSITION.ePP_1B + i, Utility.IsLeftHand(true, m_PlayerDefender[i].playerBase.batterHand), false) == false)
             {
                 continue;
             }
@@ -908,7 +908,7 @@ public class PlayerManager{
         // This relies on ePP_BATTER being followed by the three runner enums.
         for (int i = 0; i < 4; i++)
         {
-            p_Player = GetPlayer((E_PLAYER_POSITION)(E_PLAYER_POSITION.ePP_BATTER + i));
+            p_Player = GetPlayer(E_PLAYER_POSITION.ePP_BATTER + i);
 
             if (p_Player != null && p_Player.aiAttack != null && p_Player.aiAttack.isOut)
                 nCount++;
@@ -1001,7 +1001,7 @@ public class PlayerManager{
             return null;
         }
        
-        UnityEngine.GameObject playerGo = UnityEngine.GameObject.Instantiate(m_LoadGameObject_Player) as UnityEngine.GameObject;
+        UnityEngine.GameObject playerGo = UnityEngine.GameObject.Instantiate(m_LoadGameObject_Player);
 
 		if (playerGo != null) 
         {
@@ -1507,7 +1507,7 @@ public class PlayerManager{
 
                     // The chance moves from the first-game rate to the final rate as playCount
                     // approaches the care limit. Example: rates 50 and 10, game 2 of 4, gives 30.
-                    float currRate = UnityEngine.Mathf.Lerp(startRate, endRate, (float)gameMgr.playCount / (float)beenStartGameCount);
+                    float currRate = UnityEngine.Mathf.Lerp(startRate, endRate, (float)gameMgr.playCount / beenStartGameCount);
 
                     if (Utility.CheckRandomPer100(currRate))
                     {
@@ -1526,7 +1526,7 @@ public class PlayerManager{
                 int startRate = GameCommonTBL.GetData(GameCommonData.ForcedOutGameNumber1st);
                 int endRate = GameCommonTBL.GetData(GameCommonData.ForcedOutGameNumberEnd);
 
-                float currRate = UnityEngine.Mathf.Lerp(startRate, endRate, (float)gameMgr.playCount / (float)beenStartGameCount);
+                float currRate = UnityEngine.Mathf.Lerp(startRate, endRate, (float)gameMgr.playCount / beenStartGameCount);
 
                 if (Utility.CheckRandomPer100(currRate))
                 {
@@ -2431,7 +2431,7 @@ public class PlayerManager{
             nBase = 0;
         }
 
-        Judge judge = GetJudge((E_PLAYER_POSITION)(E_PLAYER_POSITION.ePP_JUDGE_H + nBase));
+        Judge judge = GetJudge(E_PLAYER_POSITION.ePP_JUDGE_H + nBase);
 
         if (judge != null)
         {

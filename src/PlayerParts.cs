@@ -56,7 +56,7 @@ public class PlayerParts
             partsMgr = Match.Instance.gameMgr.resourceCacheMgr;
 
         // A table value of 1 keeps set effects always on.
-        alwaysActive = ((int)(GameCommonTBL.GetData(GameCommonData.EQUIPEFFECT_ON_OFF)) == 1) ? true : false;
+        alwaysActive = (GameCommonTBL.GetData(GameCommonData.EQUIPEFFECT_ON_OFF) == 1) ? true : false;
 
         bEquipFootGuard = false;
 
@@ -778,7 +778,7 @@ public class PlayerParts
                         EquipPartsData outParts;
                         bool findOriginHand = GetEquipPartsData(PartsType.Catcher, PlayerEquipParts.handR, out outParts);
                         if (false == findOriginHand)
-                            EquipParts(PartsType.Catcher, (int)(30700000 + player.playerBase.playerData.human % 10));
+                            EquipParts(PartsType.Catcher, 30700000 + player.playerBase.playerData.human % 10);
 
                         ActiveParts(PartsType.Catcher, PlayerEquipParts.handR, true);
                     }

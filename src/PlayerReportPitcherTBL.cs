@@ -19,7 +19,7 @@ public class PlayerReportPitcherData
 
 	public PlayerReportPitcherData()
 	{
-        courseWeight = new int[(int)PitcherCourse.Max];
+        courseWeight = new int[PitcherCourse.Max];
         pitchWeight = new int[(int)PitchType.Max];
     }
 }
@@ -71,7 +71,7 @@ public class PlayerReportPitcherTBL : Singleton<PlayerReportPitcherTBL>, ITable
             n++;
             n++;
             // Course weights come first, then pitch-type weights, each in enum order.
-            for( int i=0 ; i<(int)PitcherCourse.Max ; ++i )
+            for( int i=0 ; i<PitcherCourse.Max ; ++i )
             {
                 data.courseWeight[i] = int.Parse( strData[n++] );
             }

@@ -70,7 +70,7 @@ public class PlayerBatterStateHR1B : PlayerStateMachineBase
 		int nRunner = Match.Instance.gameMgr.playerMgr.runnerMgr.runnerCount + 1;
 		// A turnaround means the team was tied or behind and now leads. For example, at 2 to 4
 		// with 2 runners, 2+3=5 beats 4 and sets the flag.
-		if ( nScore <= nResultScore && nScore+nRunner > (int)nResultScore )
+		if ( nScore <= nResultScore && nScore+nRunner > nResultScore )
 			hr.isTurnAround = true;
 
 		hr.SetPosition(1);

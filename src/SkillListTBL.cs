@@ -37,7 +37,7 @@ public class SkillData
     {
         // Slot count is fixed by MAX_SKILL_ADD_STATE, so the file must carry that many type/value
         // pairs.
-        addStat = new AddStatData[ (int)GameDefine.MAX_SKILL_ADD_STATE ];
+        addStat = new AddStatData[ GameDefine.MAX_SKILL_ADD_STATE ];
     }
 }
 

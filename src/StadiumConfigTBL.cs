@@ -17,17 +17,17 @@ public class StadiumConfigColorData
     {
         // For example, a channel value of 128 gives 128 / 255 ≈ 0.502. Values above 255 are not
         // clamped.
-        get { return (float)colorR / 255f; }
+        get { return colorR / 255f; }
     }
 
     public float normalizeG
     {
-        get { return (float)colorG / 255f; }
+        get { return colorG / 255f; }
     }
 
     public float normalizeB
     {
-        get { return (float)colorB / 255f; }
+        get { return colorB / 255f; }
     }
 
 

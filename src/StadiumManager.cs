@@ -609,7 +609,7 @@ public class StadiumManager
 						break;
 					}
 
-					GameObject go		= GameObject.Instantiate(prefab) as GameObject;
+					GameObject go		= GameObject.Instantiate(prefab);
 
 					if(null != go)
 					{
@@ -664,9 +664,9 @@ public class StadiumManager
 			// Low quality loads only the first sky box set with one texture per face. Other
 			// quality levels load two sets, one for day and one for night, and each set blends two
 			// of three textures.
-			listSkyBoxMtrl.Add(UnityEngine.Object.Instantiate(AssetLoader.LoadAsset<Material>(ResourcePathConfig.g_PathStadiumCommon, "SKYBOX/SkyBox0_0_l")) as Material);
-			listSkyBoxMtrl.Add(UnityEngine.Object.Instantiate(AssetLoader.LoadAsset<Material>(ResourcePathConfig.g_PathStadiumCommon, "SKYBOX/SkyBox0_1_l")) as Material);
-			listSkyBoxMtrl.Add(UnityEngine.Object.Instantiate(AssetLoader.LoadAsset<Material>(ResourcePathConfig.g_PathStadiumCommon, "SKYBOX/SkyBox0_2_l")) as Material);
+			listSkyBoxMtrl.Add(UnityEngine.Object.Instantiate(AssetLoader.LoadAsset<Material>(ResourcePathConfig.g_PathStadiumCommon, "SKYBOX/SkyBox0_0_l")));
+			listSkyBoxMtrl.Add(UnityEngine.Object.Instantiate(AssetLoader.LoadAsset<Material>(ResourcePathConfig.g_PathStadiumCommon, "SKYBOX/SkyBox0_1_l")));
+			listSkyBoxMtrl.Add(UnityEngine.Object.Instantiate(AssetLoader.LoadAsset<Material>(ResourcePathConfig.g_PathStadiumCommon, "SKYBOX/SkyBox0_2_l")));
 
 			LoadSkyBoxTexture("sunny1_1_l", szPath + string.Format("{0}_sunny1_1_l", stadiumData.szInitial));
 			LoadSkyBoxTexture("sunny1_2_l", szPath + string.Format("{0}_sunny1_2_l", stadiumData.szInitial));
@@ -674,9 +674,9 @@ public class StadiumManager
 		}
 		else
 		{
-			listSkyBoxMtrl.Add(UnityEngine.Object.Instantiate(AssetLoader.LoadAsset<Material>(ResourcePathConfig.g_PathStadiumCommon, "SKYBOX/SkyBox0_0")) as Material);
-			listSkyBoxMtrl.Add(UnityEngine.Object.Instantiate(AssetLoader.LoadAsset<Material>(ResourcePathConfig.g_PathStadiumCommon, "SKYBOX/SkyBox0_1")) as Material);
-			listSkyBoxMtrl.Add(UnityEngine.Object.Instantiate(AssetLoader.LoadAsset<Material>(ResourcePathConfig.g_PathStadiumCommon, "SKYBOX/SkyBox0_2")) as Material);
+			listSkyBoxMtrl.Add(UnityEngine.Object.Instantiate(AssetLoader.LoadAsset<Material>(ResourcePathConfig.g_PathStadiumCommon, "SKYBOX/SkyBox0_0")));
+			listSkyBoxMtrl.Add(UnityEngine.Object.Instantiate(AssetLoader.LoadAsset<Material>(ResourcePathConfig.g_PathStadiumCommon, "SKYBOX/SkyBox0_1")));
+			listSkyBoxMtrl.Add(UnityEngine.Object.Instantiate(AssetLoader.LoadAsset<Material>(ResourcePathConfig.g_PathStadiumCommon, "SKYBOX/SkyBox0_2")));
 
 			LoadSkyBoxTexture("sunny1_1",	szPath + string.Format("{0}_sunny1_1", stadiumData.szInitial));
 			LoadSkyBoxTexture("sunny1_2",	szPath + string.Format("{0}_sunny1_2", stadiumData.szInitial));
@@ -686,9 +686,9 @@ public class StadiumManager
 			LoadSkyBoxTexture("sunny2_2",	szPath + string.Format("{0}_sunny2_2", stadiumData.szInitial));
 			LoadSkyBoxTexture("sunny2_3",	szPath + string.Format("{0}_sunny2_3", stadiumData.szInitial));
 
-			listSkyBoxMtrl.Add(UnityEngine.Object.Instantiate(AssetLoader.LoadAsset<Material>(ResourcePathConfig.g_PathStadiumCommon, "SKYBOX/SkyBox1_0")) as Material);
-			listSkyBoxMtrl.Add(UnityEngine.Object.Instantiate(AssetLoader.LoadAsset<Material>(ResourcePathConfig.g_PathStadiumCommon, "SKYBOX/SkyBox1_1")) as Material);
-			listSkyBoxMtrl.Add(UnityEngine.Object.Instantiate(AssetLoader.LoadAsset<Material>(ResourcePathConfig.g_PathStadiumCommon, "SKYBOX/SkyBox1_2")) as Material);
+			listSkyBoxMtrl.Add(UnityEngine.Object.Instantiate(AssetLoader.LoadAsset<Material>(ResourcePathConfig.g_PathStadiumCommon, "SKYBOX/SkyBox1_0")));
+			listSkyBoxMtrl.Add(UnityEngine.Object.Instantiate(AssetLoader.LoadAsset<Material>(ResourcePathConfig.g_PathStadiumCommon, "SKYBOX/SkyBox1_1")));
+			listSkyBoxMtrl.Add(UnityEngine.Object.Instantiate(AssetLoader.LoadAsset<Material>(ResourcePathConfig.g_PathStadiumCommon, "SKYBOX/SkyBox1_2")));
 
 			LoadSkyBoxTexture("sunny3_1",	szPath + string.Format("{0}_sunny3_1", stadiumData.szInitial));
 			LoadSkyBoxTexture("sunny3_2",	szPath + string.Format("{0}_sunny3_2", stadiumData.szInitial));

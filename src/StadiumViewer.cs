@@ -111,7 +111,7 @@ public class StadiumViewer : MonoBehaviour
                 continue;
             }
 
-            GameObject go = Instantiate(item) as GameObject;
+            GameObject go = Instantiate(item);
             if (null != go)
             {
                 go.name = kv.Value.name;
@@ -228,7 +228,7 @@ public class StadiumViewer : MonoBehaviour
         // offered in the list.
         for (CameraType iter = CameraType.None; iter < CameraType.AutoPlayCameraStart; ++iter)
         {
-            GameObject go = Instantiate(item_IG) as GameObject;
+            GameObject go = Instantiate(item_IG);
             if (null != go)
             {
                 go.name = iter.ToString();

@@ -234,7 +234,7 @@ public class StatUnit
 			count += 1;
 		}
 
-		return (0 != sum) ? Mathf.FloorToInt((float)sum / (float)count) : 0;
+		return (0 != sum) ? Mathf.FloorToInt((float)sum / count) : 0;
 	}
 
 	private void OnRefresh()

@@ -34,7 +34,7 @@ public static class TutorialLoader
             // The count runs backwards from a full 9 innings. For example, StartInning 7 gives 9 -
             // 7 + 1 = 3 innings to play.
             setInfo.gameInning = 9 - data.StartInning + 1; // 전체는 9이닝, 튜토리얼은 역처리!
-            setInfo.stadiumID = (int)(Manage.Utility.GetStadiumIDFromTeamID(teamID));
+            setInfo.stadiumID = Manage.Utility.GetStadiumIDFromTeamID(teamID);
             setInfo.isWithDH = isWithDH;
 
             // The teams must exist before the loader's score and out state are overwritten below,

@@ -87,7 +87,7 @@ namespace Match
 				if (!CameraDataTBL.GatherFromTBL((CameraType)i, camLevel, camList))
 					continue;
 
-				camData[i] = (1 < camList.Count) ? (ICameraData)new CameraDataEx(camList) : camList[0];
+				camData[i] = (1 < camList.Count) ? new CameraDataEx(camList) : camList[0];
 
 				foreach (CameraData data in camList)
 				{

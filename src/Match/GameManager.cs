@@ -1774,7 +1774,7 @@ namespace Match
 				skillCasting.RefreshGamePlayers();
 
 				// 히트를 하지 못할 경우의 타점
-				gameInfo.hitIndicatorPos = (Vector2)Utility.strikeZoneCenter;
+				gameInfo.hitIndicatorPos = Utility.strikeZoneCenter;
 
 				playerMgr.runnerMgr.OnEnterPitchAndSteal();
 				gameInfo.pitchID = defenseTeam.pitcher.playerStatus.GetRandomPitchID();

@@ -310,7 +310,7 @@ namespace Match
 
             // The pitch aims near the strike-zone centre with up to 0.1 of random offset, and the
             // indicator shows that same spot.
-            gameInfo.pitchIndicatorPos = gameInfo.pitchPos = (Vector2)Utility.strikeZoneCenter + (Random.insideUnitCircle * 0.1f);   // 완전중앙으로 가기때문에 인디케이터까지 짜투리주지 않는다.
+            gameInfo.pitchIndicatorPos = gameInfo.pitchPos = Utility.strikeZoneCenter + (Random.insideUnitCircle * 0.1f);   // 완전중앙으로 가기때문에 인디케이터까지 짜투리주지 않는다.
             // The table value is scaled by 0.001 before use as ball speed.
             gameInfo.ballSpeed = SeasonHomerunDefineTBL.GetData(SeasonHomerunDefine.BallSpeed) * 0.001f;
         }

@@ -272,7 +272,7 @@ namespace Match
 			aiFunc.CalcPitching(defenseTeam.pitcher, false);
 			GameInfo obj = gameInfo;
 			// Every pitch lands near the strike zone center, within a 0.1 radius.
-			Vector2 vector = (Vector2)Utility.strikeZoneCenter + UnityEngine.Random.insideUnitCircle * 0.1f;
+			Vector2 vector = Utility.strikeZoneCenter + UnityEngine.Random.insideUnitCircle * 0.1f;
 			gameInfo.pitchIndicatorPos = vector;
 			obj.pitchPos = vector;
 			gameInfo.ballSpeed = num;

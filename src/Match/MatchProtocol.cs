@@ -214,7 +214,7 @@ namespace Match
 		
 			// Once the status is Max, later status broadcasts are ignored.
 			if(MatchStatus.Max == gameInfo.matchStatus) return;
-			gameInfo.matchStatus = (MatchStatus)newStatus;
+			gameInfo.matchStatus = newStatus;
 			
 			switch(gameInfo.matchStatus)
 			{
@@ -451,7 +451,7 @@ namespace Match
 			byte netMode = reader.ReadByte();
 			// Mode 1 means matchmaking. It switches to the NetworkAI module and joins as a viewer.
 			// Any other mode joins as a player.
-			if(1 == (int)netMode) // matchmaking
+			if(1 == netMode) // matchmaking
 			{
 				gameMgr.ChangeModule(PlayModuleType.NetworkAI, true);
 				OnSend_N_PLAYER_STATUS(MatchPlayerStatus.View);
@@ -692,11 +692,11 @@ namespace Match
 			// refers to the batter just set by SetBattingOrder.
 			gameMgr.playerMgr.DestoyPlayer(E_PLAYER_POSITION.ePP_BATTER);
 			gameMgr.SynchRunner(firstRunner, secondRunner, thirdRunner);
-			attackTeam.curBatter.recorder.SetRecord(BatterRecord.Type.Bat, (int)batRecord);
-			attackTeam.curBatter.recorder.SetRecord(BatterRecord.Type.Hit1, (int)hit1Record);
-			attackTeam.curBatter.recorder.SetRecord(BatterRecord.Type.Hit2, (int)hit2Record);
-			attackTeam.curBatter.recorder.SetRecord(BatterRecord.Type.Hit3, (int)hit3Record);
-			attackTeam.curBatter.recorder.SetRecord(BatterRecord.Type.Homerun, (int)homeRunRecord);
+			attackTeam.curBatter.recorder.SetRecord(BatterRecord.Type.Bat, batRecord);
+			attackTeam.curBatter.recorder.SetRecord(BatterRecord.Type.Hit1, hit1Record);
+			attackTeam.curBatter.recorder.SetRecord(BatterRecord.Type.Hit2, hit2Record);
+			attackTeam.curBatter.recorder.SetRecord(BatterRecord.Type.Hit3, hit3Record);
+			attackTeam.curBatter.recorder.SetRecord(BatterRecord.Type.Homerun, homeRunRecord);
 			
 			//commetaty 홈런 관련
 			if(0 < homeRunRecord)
@@ -754,12 +754,12 @@ namespace Match
 			defenseTeam.pitcher.playerBase.pitchCount = reader.ReadUInt16();
 			defenseTeam.pitcher.playerStatus.RefreshStatus();			
 			
-			defenseTeam.pitcher.recorder.SetRecord(PitcherRecord.Type.Outs, (int)reader.ReadByte(), false);
-			defenseTeam.pitcher.recorder.SetRecord(PitcherRecord.Type.PRuns, (int)reader.ReadByte(), false);
-			defenseTeam.pitcher.recorder.SetRecord(PitcherRecord.Type.PHit, (int)reader.ReadByte(), false);
-			defenseTeam.pitcher.recorder.SetRecord(PitcherRecord.Type.PHomerun, (int)reader.ReadByte(), false);
-			defenseTeam.pitcher.recorder.SetRecord(PitcherRecord.Type.Balls, (int)reader.ReadByte(), false);
-			defenseTeam.pitcher.recorder.SetRecord(PitcherRecord.Type.BallD, (int)reader.ReadByte(), false);
+			defenseTeam.pitcher.recorder.SetRecord(PitcherRecord.Type.Outs, reader.ReadByte(), false);
+			defenseTeam.pitcher.recorder.SetRecord(PitcherRecord.Type.PRuns, reader.ReadByte(), false);
+			defenseTeam.pitcher.recorder.SetRecord(PitcherRecord.Type.PHit, reader.ReadByte(), false);
+			defenseTeam.pitcher.recorder.SetRecord(PitcherRecord.Type.PHomerun, reader.ReadByte(), false);
+			defenseTeam.pitcher.recorder.SetRecord(PitcherRecord.Type.Balls, reader.ReadByte(), false);
+			defenseTeam.pitcher.recorder.SetRecord(PitcherRecord.Type.BallD, reader.ReadByte(), false);
 		}
 		
 		// 4023
@@ -1664,7 +1664,7 @@ namespace Match
 				{
 					// Slot i refers to the runner on base i+1, which is ePP_BATTER + 1..3. A
 					// distance of zero or less leaves that runner's lead unchanged.
-					var playerRunner = Instance.gameMgr.playerMgr.runnerMgr.GetRunner((E_PLAYER_POSITION)(E_PLAYER_POSITION.ePP_BATTER + (i + 1)));
+					var playerRunner = Instance.gameMgr.playerMgr.runnerMgr.GetRunner(E_PLAYER_POSITION.ePP_BATTER + (i + 1));
 					if(null != playerRunner)	playerRunner.SetLeadPosition(fDistToReduce[i]);
 				}
 			}
@@ -1842,7 +1842,7 @@ namespace Match
 				{
 					for(int i = 0 ; i < 3 ; ++i)
 					{
-						runner = gameMgr.playerMgr.GetPlayer((E_PLAYER_POSITION)(E_PLAYER_POSITION.ePP_RUNNER_1B + i));
+						runner = gameMgr.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_1B + i);
 						if(null != runner)	runners[i] = runner.playerID;
 					}
 				}

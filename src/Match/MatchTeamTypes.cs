@@ -23,7 +23,7 @@ namespace Match
     public enum LineupIndex
     {
         None = -1,
-        MaxCount = (int)LineupCountDefine.TotalBatterCountEx,
+        MaxCount = LineupCountDefine.TotalBatterCountEx,
     }
 
     /// <summary>

@@ -598,9 +598,9 @@ namespace Match
 		
 		public void ResetDefenderParameter()
 		{
-			parameter.SetParameterINT( E_PARAMETER_DEFENDER.nCommonType.ToString(), (int)0 );
-			parameter.SetParameterINT( E_PARAMETER_DEFENDER.nCommonDetailType.ToString(), (int)0 );
-			parameter.SetParameterINT( E_PARAMETER_DEFENDER.nPitcherThrowType.ToString(), (int)0 );
+			parameter.SetParameterINT( E_PARAMETER_DEFENDER.nCommonType.ToString(), 0 );
+			parameter.SetParameterINT( E_PARAMETER_DEFENDER.nCommonDetailType.ToString(), 0 );
+			parameter.SetParameterINT( E_PARAMETER_DEFENDER.nPitcherThrowType.ToString(), 0 );
 			
 			parameter.SetParameterBOOL( E_PARAMETER_DEFENDER.bSituation.ToString(), 0 );
 			parameter.SetParameterBOOL( E_PARAMETER_DEFENDER.bPitcherThrow.ToString(), 0 );

@@ -236,10 +236,10 @@ namespace Match
 
             // The zone is centred on x = 0, which is why half the width is subtracted. For
             // example, a width of 0.6 and index 4 give xMin = 0.2 - 0.3 = -0.1 and xMax = 0.1.
-            float xMin = ((float)(courseTypeIndex % 3) * WidthPerCell) - (strikeWidth * 0.5f);
+            float xMin = ((courseTypeIndex % 3) * WidthPerCell) - (strikeWidth * 0.5f);
             // For example, a height of 0.9, yMin of 0.5 and index 0 give row 2, so the cell spans
             // y from 1.1 to 1.4.
-            float yMin = ((float)(2 - (courseTypeIndex / 3))) * hegitPerCell + basePosY;
+            float yMin = (2 - (courseTypeIndex / 3)) * hegitPerCell + basePosY;
 
             float xMax = xMin + WidthPerCell;
             float yMax = yMin + hegitPerCell;

@@ -36,8 +36,8 @@ namespace Match
         /// <summary>
         /// Throws KeyNotFoundException if no player has been placed at that position yet.
         /// </summary>
-        public Player catcher { get { return this.defender[(PlayerPosition)(PlayerPosition.C)]; } }
-        public Player pitcher { get { return this.defender[(PlayerPosition)(PlayerPosition.P)]; } }
+        public Player catcher { get { return this.defender[PlayerPosition.C]; } }
+        public Player pitcher { get { return this.defender[PlayerPosition.P]; } }
         /// <summary>
         /// Indexes batters with curBattingOrder, so the slot must hold a player and lie inside the
         /// array.
@@ -372,7 +372,7 @@ namespace Match
                 {
                     // An outgoing pitcher always gives up the P spot, even when the swapped
                     // players bat.
-                    this.defender[(PlayerPosition)(PlayerPosition.P)] = inPlayer;
+                    this.defender[PlayerPosition.P] = inPlayer;
                     // Position checks keep a bench player's Max or None position from becoming a
                     // key in the field map.
                     if (inPlayer.batterPos != PlayerPosition.None && inPlayer.batterPos != PlayerPosition.Max)
@@ -410,7 +410,7 @@ namespace Match
                 {
                     GameRecorder.OnChangePlayer(inPlayer, outPlayer, true);
                     if (inPlayer.isPitcher || outPlayer.isLineupPitcher ||
-                        this.defender[(PlayerPosition)(PlayerPosition.P)] == inPlayer || this.defender[(PlayerPosition)(PlayerPosition.P)] == outPlayer)
+                        this.defender[PlayerPosition.P] == inPlayer || this.defender[PlayerPosition.P] == outPlayer)
                         GameRecorder.OnChangePlayer(inPlayer, outPlayer, false);
                 }
                 else

@@ -41,7 +41,7 @@ namespace Match
         /// <summary>
         /// Indexes outside 0..MaxCount-1, including the -1 default, become LineupIndex.None.
         /// </summary>
-        private int GetPlayerLineup(int idx) { return (-1 < idx && idx < (int)LineupIndex.MaxCount)? (int)idx : (int)LineupIndex.None; }
+        private int GetPlayerLineup(int idx) { return (-1 < idx && idx < (int)LineupIndex.MaxCount)? idx : (int)LineupIndex.None; }
 
         public void SetAddStat(int type, int value)
         {
@@ -67,9 +67,9 @@ namespace Match
             if (player != null)
             {
                 player.pitcherPosition = this.GetPlayerPosition(this.pitcher_pos);
-                player.pitcherIndex = (int)this.GetPlayerLineup(this.pitcher_idx);
+                player.pitcherIndex = this.GetPlayerLineup(this.pitcher_idx);
                 player.batterPosition = this.GetPlayerPosition(this.batter_pos);
-                player.batterIndex = (int)this.GetPlayerLineup(this.batter_idx);
+                player.batterIndex = this.GetPlayerLineup(this.batter_idx);
                 player.condition = (ConditionState)this.condition;
                 player.staminaRate = this.staminaRate;
                 player.isRentalCard = isRental;
