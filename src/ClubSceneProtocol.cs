@@ -777,6 +777,6 @@ public class ClubSceneProtocol : IProtocol
 
     void OnError(Result result)
     {
-        MessageUI.Active(970093, (float)result.server, true, false);
+        MessageUI.Active(970093, result.server, true, false);
     }
 }

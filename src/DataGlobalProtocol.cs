@@ -922,7 +922,7 @@ public class DataGlobalProtocol : Singleton<DataGlobalProtocol>
 			break;
 		default:
 			ClubBuffBoxUI.Close();
-			MessageUI.Active(970093, (float)result.server, true, false);
+			MessageUI.Active(970093, result.server, true, false);
 			break;
 		}
 	}

@@ -264,7 +264,7 @@ public class MailBoxSceneProtocol : IProtocol
                 // was drawn.
                 if (info != null && info.isValid == true)
                 {
-                    ItemTBLData itemTbl = ItemTBL.GetData((int)info.useItemID);
+                    ItemTBLData itemTbl = ItemTBL.GetData(info.useItemID);
                     if (itemTbl != null)
                     {
                         userBase.InitPrevExchange();
@@ -302,7 +302,7 @@ public class MailBoxSceneProtocol : IProtocol
             userBase.InitPrevExchange();
             if (info != null && info.isValid == true)
             {
-                ItemTBLData itemTbl = ItemTBL.GetData((int)info.useItemID);
+                ItemTBLData itemTbl = ItemTBL.GetData(info.useItemID);
                 ((InventoryGroupScene)scene.sceneMgr.Find(MailBoxSubScene.Type.Inventory)).RefreshInven();
 
                 // 아이템 버리기(삭제) 완료 !!

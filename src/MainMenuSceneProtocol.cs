@@ -38,7 +38,7 @@ public class MainMenuSceneProtocol : IProtocol {
 	
 	public void OnRecvMessage(PROTOCOL_TYPE pType, PacketRead reader)
 	{		
-		switch ((PROTOCOL_TYPE)pType)
+		switch (pType)
 		{		
 		// HotTime 
 		case PROTOCOL_TYPE.A_HOTTIME_INFO:

@@ -1009,7 +1009,7 @@ public class PlayerRecruitSceneProtocol : IProtocol
 			piecePlayer.UpdateExchange();
 			playerPieceScene.RefreshByPlayerPiece(piecePlayer);
 			
-			PlayerBase pBase = PlayerFactory.BuildNewCard(exchangeInfo.playerUID, (int)exchangeInfo.btEnchant, 0);
+			PlayerBase pBase = PlayerFactory.BuildNewCard(exchangeInfo.playerUID, exchangeInfo.btEnchant, 0);
 			if(null!=pBase)
 			{
 			  pBase.price = exchangeInfo.playerPrice;

@@ -322,7 +322,7 @@ public class TeamManageSceneProtocol : IProtocol
             default:
                 {
                     // The server code is passed as a float argument to the generic message.
-                    MessageUI.Active(925012, (float)result.server);
+                    MessageUI.Active(925012, result.server);
                 }
                 break;
         }

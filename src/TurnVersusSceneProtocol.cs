@@ -174,7 +174,7 @@ public class TurnVersusSceneProtocol : IProtocol
                     {
                         MessageBoxUI.Open(
                         MsgType.Ok, null, NotiType.Alert,
-                        0, (int)TextID.TurnVersus_915042,
+                        0, TextID.TurnVersus_915042,
                         0, 0);
                     }                    
 
@@ -184,7 +184,7 @@ public class TurnVersusSceneProtocol : IProtocol
                     {
                         MessageBoxUI.Open(
                         MsgType.Ok, null, NotiType.Alert,
-                        0, (int)TextID.TurnVersus_915043,
+                        0, TextID.TurnVersus_915043,
                         0, 0);
                     }
                     break;
@@ -193,7 +193,7 @@ public class TurnVersusSceneProtocol : IProtocol
                     {
                         MessageBoxUI.Open(
                         MsgType.Ok, null, NotiType.Alert,
-                        0, (int)TextID.TurnVersus_915042,
+                        0, TextID.TurnVersus_915042,
                         0, 0);
                     }
                     break;
@@ -202,7 +202,7 @@ public class TurnVersusSceneProtocol : IProtocol
                     {
                         MessageBoxUI.Open(
                         MsgType.Ok, null, NotiType.Alert,
-                        0, (int)TextID.TurnVersus_915044,
+                        0, TextID.TurnVersus_915044,
                         0, 0);
                     }
                     break;
@@ -211,7 +211,7 @@ public class TurnVersusSceneProtocol : IProtocol
                     {
                         MessageBoxUI.Open(
                         MsgType.Ok, null, NotiType.Alert,
-                        0, (int)TextID.TurnVersus_915045,
+                        0, TextID.TurnVersus_915045,
                         0, 0);
                     }
                     break;
@@ -220,7 +220,7 @@ public class TurnVersusSceneProtocol : IProtocol
                     {
                         MessageBoxUI.Open(
                         MsgType.Ok, null, NotiType.Alert,
-                        0, (int)TextID.TurnVersus_915046,
+                        0, TextID.TurnVersus_915046,
                         0, 0);
                     }
                     break;

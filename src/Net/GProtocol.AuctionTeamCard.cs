@@ -787,7 +787,7 @@ namespace Net
                 int playerID = reader.ReadInt32();
                 // The enchant level comes over the wire as one byte and is widened to int for the
                 // graph.
-                int enchant = (int)reader.ReadByte();
+                int enchant = reader.ReadByte();
                 int cnt = reader.ReadInt32();
                 long price = reader.ReadInt64();
 

@@ -48,11 +48,11 @@ namespace Net
 
             // Only results 0 and 4 carry a page body; any other result leaves pageNO at 0 and the
             // waiting list untouched.
-            if (result == (byte)0 || result == (byte)4)
+            if (result == 0 || result == 4)
             {
                 pageNO = reader.ReadByte();
 
-                int messangerCount = (int)reader.ReadByte();
+                int messangerCount = reader.ReadByte();
                 // The waiting list is replaced, not merged, so it holds only the page just read;
                 // with a count of 0 it ends up empty.
                 clubMgr.waitingUsers.Clear();
@@ -254,14 +254,14 @@ namespace Net
 
             byte result = reader.ReadByte();
 
-            if (result == (byte)0)
+            if (result == 0)
             {
                 resultInfo = new SearchResultInfo();
 
                 resultInfo.joinSendCount = reader.ReadByte();
                 resultInfo.inviteColunt = reader.ReadByte();
 
-                int count = (int)reader.ReadByte();
+                int count = reader.ReadByte();
                 // The count comes as a byte, so a reply holds at most 255 entries.
                 resultInfo.lstSearch = new List<Club.ClubSearch>(count);
                 for (int idx = 0; idx < count; ++idx)
@@ -273,7 +273,7 @@ namespace Net
                     OnRead_ClubDetail(reader, ref search.clubBase);
 
                     if (null == search || null == search.clubBase)
-                        return new Result(result, (ushort)1001);
+                        return new Result(result, 1001);
 
                     // Buffs are sized by club level before the slots are filled, so the level read
                     // above must come first.
@@ -314,7 +314,7 @@ namespace Net
 
             byte result = reader.ReadByte();
 
-            if (result == (byte)0)
+            if (result == 0)
             {
                 // The club key is taken before OnLeaveClub so the caller still gets it after the
                 // local club state is cleared.
@@ -351,7 +351,7 @@ namespace Net
 
             byte result = reader.ReadByte();
 
-            if (result == (byte)0)      // 성공
+            if (result == 0)      // 성공
             {
                 int userKey = reader.ReadInt32();      // userKey
 
@@ -374,7 +374,7 @@ namespace Net
                     clubMgr.userClub.clubBase.clubPoint = v;
             }
 
-            return new Result(result, (UInt16)0);
+            return new Result(result, 0);
         }
         public static Result OnRecv_E_CLUB_EXPELLED(PacketRead reader)
         {
@@ -474,7 +474,7 @@ namespace Net
             byte result = reader.ReadByte();
             // Results 0 and 2 both carry the attendance record; only 0 carries the point and
             // currency block read after it.
-            if (result == (byte)0 || result == (byte)2)
+            if (result == 0 || result == 2)
             {
                 byte month = reader.ReadByte();
                 byte day = reader.ReadByte();
@@ -492,7 +492,7 @@ namespace Net
                 clubMgr.dailyCheck.Apply();
             }
 
-            if (result == (byte)0)
+            if (result == 0)
             {
                 // 포인트 및 클럽 정보
                 long clubExp = reader.ReadInt64();
@@ -539,7 +539,7 @@ namespace Net
 
             byte result = reader.ReadByte();
 
-            if (result == (byte)0)
+            if (result == 0)
             {
                 clubMgr.userClub.clubBase.level = reader.ReadByte();      // 클럽 레벨
                 clubMgr.userClub.clubBase.maxMemberCnt = reader.ReadUInt32();  // 최대 인원수
@@ -570,7 +570,7 @@ namespace Net
 
             byte result = reader.ReadByte();
 
-            if (result == (byte)0)
+            if (result == 0)
             {
                 // Missions are cleared before the timers and lists are refilled, so a reply with
                 // zero missions leaves both lists empty.
@@ -659,7 +659,7 @@ namespace Net
             RewardCP = 0;
             RewardExp = 0;
 
-            if (result == (byte)0)
+            if (result == 0)
             {
                 byte count = reader.ReadByte();
                 for (int idx = 0; idx < count; ++idx)
@@ -753,7 +753,7 @@ namespace Net
             RewardCP = 0;
             RewardExp = 0;
 
-            if (result == (byte)0)
+            if (result == 0)
             {
                 byte count = reader.ReadByte();
                 for (int idx = 0; idx < count; ++idx)
@@ -852,13 +852,13 @@ namespace Net
 
             byte result = reader.ReadByte();
 
-            if (result == (byte)0)
+            if (result == 0)
             {
                 // Owned buffs are rebuilt from scratch and typed before slots are reset and
                 // equipped, so each equip can see the full owned list.
                 clubMgr.buffs.Clear();
 
-                int count = (int)reader.ReadByte();
+                int count = reader.ReadByte();
                 for (int idx = 0; idx < count; ++idx)
                 {
                     int uID = reader.ReadInt32();
@@ -873,11 +873,11 @@ namespace Net
                 clubMgr.buffs.SetBuffType();
                 clubMgr.buffs.ResetSlot();
 
-                int count2 = (int)reader.ReadByte();
+                int count2 = reader.ReadByte();
                 for (int idx = 0; idx < count2; ++idx)
                 {
                     // The slot index comes first as a byte, then the buff ID and count.
-                    int id = (int)reader.ReadByte();
+                    int id = reader.ReadByte();
                     int uID = reader.ReadInt32();
                     int count3 = reader.ReadInt32();
 
@@ -914,9 +914,9 @@ namespace Net
 
             byte result = reader.ReadByte();
 
-            if (result == (byte)0)
+            if (result == 0)
             {
-                int count = (int)reader.ReadByte();
+                int count = reader.ReadByte();
 
                 top100info = new Top100Info();
                 top100info.lstRank = new List<Club.ClubRank>(count);
@@ -927,7 +927,7 @@ namespace Net
                     OnRead_ClubDetail(reader, ref rank.clubBase);
 
                     if (null == rank || null == rank.clubBase)
-                        return new Result(result, (ushort)1001);
+                        return new Result(result, 1001);
 
                     // 직전 랭킹
                     rank.prevRank = reader.ReadInt32();
@@ -965,12 +965,12 @@ namespace Net
 
             byte result = reader.ReadByte();    // Result 
 
-            if (result == (byte)0)
+            if (result == 0)
             {
                 listInfo = new MemberListInfo();
 
                 listInfo.clubKey = reader.ReadInt32();                  // 클럽 정보
-                int count = (int)reader.ReadByte();                     // 클럽 인원수
+                int count = reader.ReadByte();                     // 클럽 인원수
                 listInfo.users = new List<Club.User>(count);
 
                 for (int idx = 0; idx < count; ++idx)
@@ -1066,7 +1066,7 @@ namespace Net
             byte result = reader.ReadByte();
 
             // On success the club server's address follows; the callers connect to it.
-            if (result == (byte)0)
+            if (result == 0)
             {
                 string IPData = reader.ReadString();
                 ushort PortData = reader.ReadUInt16();
@@ -1082,7 +1082,7 @@ namespace Net
             clubKey = reader.ReadInt32();
 
             // 0 and 10 both mean the user is now in the club.
-            if (result == (byte)0 || result == (byte)10)
+            if (result == 0 || result == 10)
             {
                 clubMgr.clubBase.clubKey = clubKey;
                 clubMgr.myMemberInfo.clubKey = clubKey;
@@ -1136,7 +1136,7 @@ namespace Net
 
             byte result = reader.ReadByte();
 
-            if (result == (byte)0)
+            if (result == 0)
             {
                 Club.ClubBase clubBase = clubMgr.clubBase;
                 OnRead_ClubDetail(reader, ref clubBase);
@@ -1182,7 +1182,7 @@ namespace Net
 
             byte result = reader.ReadByte();
 
-            if (result == (byte)0)
+            if (result == 0)
             {
                 Club.ClubBase clubBase = clubMgr.clubBase;
                 OnRead_ClubDetail(reader, ref clubBase);
@@ -1229,14 +1229,14 @@ namespace Net
 
             byte result = reader.ReadByte();
 
-            if (result == (byte)0)
+            if (result == 0)
             {
                 Club.SearchInfo searchInfo = clubMgr.searchInfo;
 
                 searchInfo.joinSendCount = reader.ReadByte();
                 searchInfo.inviteCount = reader.ReadByte();
 
-                int count = (int)reader.ReadByte();
+                int count = reader.ReadByte();
                 if (searchInfo.isRefresh || null == searchInfo.lstResult)
                     searchInfo.lstResult = new List<Club.ClubSearch>(count);
 
@@ -1316,14 +1316,14 @@ namespace Net
 
             byte result = reader.ReadByte();
 
-            if (result == (byte)0)
+            if (result == 0)
             {
                 resultInfo = new SearchResultInfo();
 
                 resultInfo.joinSendCount = reader.ReadByte();
                 resultInfo.inviteColunt = reader.ReadByte();
 
-                int count = (int)reader.ReadByte();
+                int count = reader.ReadByte();
                 resultInfo.lstSearch = new List<Club.ClubSearch>(count);
                 for (int idx = 0; idx < count; ++idx)
                 {
@@ -1372,7 +1372,7 @@ namespace Net
 
             byte result = reader.ReadByte();
 
-            if (result == (byte)0)
+            if (result == 0)
             {
                 infos = new MemberWeeklyInfos(reader.ReadInt32());
 
@@ -1386,7 +1386,7 @@ namespace Net
                 infos.user.accExp = reader.ReadInt64();
                 infos.user.joinDate = Club.Utility.GetLocalTime(reader.ReadInt32());
 
-                int count = (int)reader.ReadByte();
+                int count = reader.ReadByte();
                 for (int idx = 0; idx < count; ++idx)
                 {
                     MemberWeeklyInfo info = new MemberWeeklyInfo();

@@ -166,7 +166,7 @@ namespace Net
 
             teamType = FieldType.Max;
             byte result = reader.ReadByte();
-            if (result == (byte)0) // 성공시
+            if (result == 0) // 성공시
             {
                 // Runner IDs on first, second and third base are captured before the substitution
                 // is applied, so ChangePlayer can restore or reassign runners; an empty slot stays
@@ -180,7 +180,7 @@ namespace Net
                         // The three runner positions are assumed to be consecutive enum values
                         // starting at the first-base runner, so i = 0..2 maps to first, second and
                         // third.
-                        runner = gameMgr.playerMgr.GetPlayer((E_PLAYER_POSITION)(E_PLAYER_POSITION.ePP_RUNNER_1B + i));
+                        runner = gameMgr.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_1B + i);
                         if (runner != null)
                         {
                             bkups[i] = runner.playerID;
@@ -193,7 +193,7 @@ namespace Net
                 teamType = (FieldType)reader.ReadByte();
 
                 byte iCount = reader.ReadByte();
-                List<ChangeData> changeList = new List<ChangeData>((int)iCount);
+                List<ChangeData> changeList = new List<ChangeData>(iCount);
                 for (int k = 0; k < iCount; ++k)
                 {
                     int oPlayerID = reader.ReadInt32();
@@ -432,7 +432,7 @@ namespace Net
                 info.inning = reader.ReadByte();                 // INNING
                 info.inningType = (InningType)reader.ReadByte(); // TYPE
                 info.situation = (Match.GameSituationType)reader.ReadByte(); // SITUATION
-                info.enchant = (int)reader.ReadByte();           // ENCHANT
+                info.enchant = reader.ReadByte();           // ENCHANT
                 info.position = (PlayerPosition)reader.ReadByte();// POSITION
                 info.index = reader.ReadByte();                  // INDEX
                 info.overall = reader.ReadByte();                // OVERALL
@@ -852,8 +852,8 @@ namespace Net
             // leaves the current list untouched.
             if ((btResult == 0) || (btResult == 1))
             {
-                int pageNO = (int)reader.ReadByte();
-                int feedCount = (int)reader.ReadByte();
+                int pageNO = reader.ReadByte();
+                int feedCount = reader.ReadByte();
 
                 // The feed list holds one page at a time, so it is cleared before the new page is
                 // loaded.

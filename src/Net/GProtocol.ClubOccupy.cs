@@ -67,7 +67,7 @@ public static partial class GProtocol
 				teamNameList.Add(userID);	
 			}
 		}
-		return new Result( (int)result );
+		return new Result( result );
 	}
 
 	////////////////////////////
@@ -144,7 +144,7 @@ public static partial class GProtocol
 			users.Sort( Club.Utility.CompareByRankAcs );
 		}
 
-		return new Result( (int)result );
+		return new Result( result );
 	}
 
 
@@ -214,7 +214,7 @@ public static partial class GProtocol
 			}
 		}
 
-		return new Result( (int)result );
+		return new Result( result );
 	}
 
 
@@ -240,7 +240,7 @@ public static partial class GProtocol
 			pw.Serialize( emblemKey );						// nCmark
 			pw.Serialize( (byte)joinType );					// cJoinType			// 가입 방식
 			pw.Serialize( (byte)accessType );				// cPrivateType			// 공개비공개
-			pw.Serialize( (byte)nationID );					// cNation				// 국가 아이디
+			pw.Serialize( nationID );					// cNation				// 국가 아이디
 			if( pw.SendPacketEx() == false )  {
 				return Result.Failed;
 			}
@@ -294,7 +294,7 @@ public static partial class GProtocol
 			if( remainCash != -1 )		userBase.Cash_Change( remainCash );
 		}
 
-		return new Result( (int)result );
+		return new Result( result );
 	}
 
 
@@ -363,7 +363,7 @@ public static partial class GProtocol
 			}
 		}
 
-		return new Result( (int)result );
+		return new Result( result );
 	}
 
 	////////////////////////////////////
@@ -428,7 +428,7 @@ public static partial class GProtocol
 			occupy.occupiedClub.clubBase.emblemKey = reader.ReadInt32();
 		}
 		
-		return new Result( (int)result );
+		return new Result( result );
 	}
 
 	//////////////////////////////////////
@@ -471,7 +471,7 @@ public static partial class GProtocol
             if (info.remainClubMoney > -1) clubMgr.userClub.clubBase.clubPoint = info.remainClubMoney;
         }
 		
-		return new Result( (int)result );
+		return new Result( result );
 	}
 
 	////////////////////////////////////////
@@ -532,7 +532,7 @@ public static partial class GProtocol
             clubMgr.occupyMgr.matchInfo.Refresh_AwayUserInfo(fieldIdx, slotIdx, 0);
         }
 		
-		return new Result( (int)result );
+		return new Result( result );
 	}
 
 	//////////////////////////////////////////
@@ -686,7 +686,7 @@ public static partial class GProtocol
             }
         }
 		
-		return new Result( (int)result );
+		return new Result( result );
 	}
 
 	//////////////////////////////////////////
@@ -829,7 +829,7 @@ public static partial class GProtocol
             }
         }
 		
-		return new Result( (int)result );
+		return new Result( result );
 	}
 
 
@@ -844,7 +844,7 @@ public static partial class GProtocol
 			Debug.Break();
             // Reports an error without sending anything when there is no game keeper; the 0x3E9 is
             // passed as the second field of the Result as written.
-            return new Result((ushort)0, (ushort)0x3E9 );
+            return new Result(0, 0x3E9 );
 		}
 		else {
 

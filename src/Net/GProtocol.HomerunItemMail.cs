@@ -81,7 +81,7 @@ namespace Net
                 {
                     Debug.LogError("!!!--ERROR--!!!");
                     Debug.Break();
-                    return new Result((ushort)0, (ushort)2001);
+                    return new Result(0, 2001);
                 }
 
                 // The server sends exactly four buff state bytes, indexed 0 to 3 and cast straight
@@ -106,7 +106,7 @@ namespace Net
             }
             // The server's result byte is passed straight through; balances and buff states are
             // only read when it is 0, so on any other code the rest of the packet is left unread.
-            return new Result((int)result);
+            return new Result(result);
         }
 
         /// <summary>
@@ -154,7 +154,7 @@ namespace Net
                 {
                     Debug.LogError("!!!--ERROR--!!!");
                     Debug.Break();
-                    return new Result((ushort)0, (ushort)2001);
+                    return new Result(0, 2001);
                 }
 
                 int point   = reader.ReadInt32();
@@ -172,7 +172,7 @@ namespace Net
                 {
                     Debug.LogError("!!!--ERROR--!!!");
                     Debug.Break();
-                    return new Result((ushort)0, (ushort)2002);
+                    return new Result(0, 2002);
                 }
 
                 // Rewards from a previous round are cleared before any new entry is added, so the
@@ -225,7 +225,7 @@ namespace Net
                         rewardInfo.AddRewardItem(unitEx);
                 }
             }
-            return new Result((int)result);
+            return new Result(result);
         }
 
         /// <summary>
@@ -238,7 +238,7 @@ namespace Net
             {
                 Debug.LogError("!!!--ERROR--!!!");
                 Debug.Break();
-                return new Result((ushort)0, (ushort)2001);
+                return new Result(0, 2001);
             }
 
             info.Clear();
@@ -339,7 +339,7 @@ namespace Net
                         Debug.LogErrorFormat("Item unique id({0}) find failed!", nItemUniqueID);
                         // If the unique ID is not in the local inventory, the server result is
                         // kept as the first value and 1001 is returned as the second.
-                        return new Result((ushort)result, (ushort)1001);
+                        return new Result(result, 1001);
                     }
 
                     useInfo = new ItemUseInfo();
@@ -353,7 +353,7 @@ namespace Net
                 }
                 break;
             }
-            return new Result((int)result);
+            return new Result(result);
         }
         
         public static Result OnSend_R_ITEM_DELETE(int nItemUniqueID, int nDeleteCount)
@@ -385,7 +385,7 @@ namespace Net
                 if (!itemMgr.GetItemByUniqueID(itemUID, out data))
                 {
                     Debug.LogErrorFormat("Item unique id({0}) find failed!", itemUID);
-                    return new Result((ushort)0, (ushort)1001);
+                    return new Result(0, 1001);
                 }
 
                 useInfo = new ItemUseInfo();
@@ -394,7 +394,7 @@ namespace Net
                 useInfo.remainCount = remainCount;
                 itemMgr.ChangeItemCount(itemUID, remainCount);
             }
-            return new Result((int)result);
+            return new Result(result);
         }
         
         public static Result OnRecv_E_CARD_OPEN(PacketRead reader, out CardOpenInfo openInfo)
@@ -435,7 +435,7 @@ namespace Net
             // isValid is checked after the loop, so an open that yields no usable card returns
             // error 1001.
             if (!openInfo.isValid)
-                return new Result((ushort)0, (ushort)1001);
+                return new Result(0, 1001);
 
             return Result.OK;
         }
@@ -448,7 +448,7 @@ namespace Net
             byte packageType = reader.ReadByte();
             // The first list is only for display, while the second list, with inventory UIDs, is
             // what gets added to the item manager.
-            byte itemCount = (byte)reader.ReadByte();
+            byte itemCount = reader.ReadByte();
             for (int i = 0; i < itemCount; i++)
             {
                 int itemID = reader.ReadInt32();
@@ -459,7 +459,7 @@ namespace Net
                     openInfo.obtainItems.Add(unitEx);
             }
 
-            itemCount = (byte)reader.ReadByte();
+            itemCount = reader.ReadByte();
             for (int i = 0; i < itemCount; i++)
             {
                 int itemUID = reader.ReadInt32();
@@ -499,7 +499,7 @@ namespace Net
             openInfo.packageType = packageType;
 
             if (!openInfo.isValid)
-                return new Result((ushort)0, (ushort)1001);
+                return new Result(0, 1001);
 
             return Result.OK;
         }
@@ -521,7 +521,7 @@ namespace Net
             }
 
             if (!openInfo.isValid)
-                return new Result((ushort)0, (ushort)1001);
+                return new Result(0, 1001);
             return Result.OK;
         }
 
@@ -566,7 +566,7 @@ namespace Net
                     openInfo.obtainItems.Add(new ItemUnitEx(data.uID, gainMoneyCount));
             }
             if (!openInfo.isValid)
-                return new Result((ushort)0, (ushort)1001);
+                return new Result(0, 1001);
             return Result.OK;
         }
 
@@ -610,7 +610,7 @@ namespace Net
                 // to an item count.
                 itemMgr.ChangeItemCount(itemInvenUID, uniformEffectValue);
             }
-            return new Result((int)result);
+            return new Result(result);
         }
 
         /// <summary>
@@ -746,7 +746,7 @@ namespace Net
 
                 Singleton<ItemExchangeManager>.Inst.Refresh(exchangeinfo);
             }
-            return new Result((int)result);
+            return new Result(result);
         }
 
         
@@ -826,7 +826,7 @@ namespace Net
             {
                 mailUID = reader.ReadInt32();
             }
-            return new Result((int)result);
+            return new Result(result);
         }
 
         public static Result OnSend_R_MAIL_RECV(List<MailData> lstMail)
@@ -868,7 +868,7 @@ namespace Net
                 OnRead_A_MAIL_RECV_PLAYERs(reader, openInfo);
                 OnRead_A_MAIL_RECV_EQUIPs(reader, openInfo);
             }
-            return new Result((int)result);
+            return new Result(result);
         }
 
         static void OnRead_A_MAIL_RECV_MONEY(PacketRead reader, MailOpenInfo openInfo)
@@ -1068,7 +1068,7 @@ namespace Net
 
         static void OnRead_A_MAIL_RECV_EQUIPs(PacketRead reader, MailOpenInfo openInfo)
         {
-            var countEquips = (byte)reader.ReadByte();
+            var countEquips = reader.ReadByte();
             for (int i = 0; i < countEquips; ++i)
             {
                 int equipUID = reader.ReadInt32();

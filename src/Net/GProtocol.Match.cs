@@ -89,7 +89,7 @@ namespace Net {
 
           // modeType 0 marks the local user as the away side and 1 as home. Any other value leaves
           // both flags false.
-          dataLoader.awayTeamData.isUserTeam          = (0x00 == (byte)modeType ? true : false);
+          dataLoader.awayTeamData.isUserTeam          = (0x00 == modeType ? true : false);
           gameLoader.awayTeamInfo.userID              = dataLoader.awayTeamData.userID;
           gameLoader.awayTeamInfo.teamID              = dataLoader.awayTeamData.teamID;
 
@@ -262,7 +262,7 @@ namespace Net {
       }
     }
     static void OnRead_A_USER_JOIN_P_CHANGE(PacketRead reader, out List<Match.xChangeData> list) {
-      int changesSize = (int)reader.ReadByte();
+      int changesSize = reader.ReadByte();
       list = new List<xChangeData>(changesSize);
       for (int i = 0; i < changesSize; ++i) {
         xChangeData e = new xChangeData();
@@ -676,7 +676,7 @@ namespace Net {
       }
     }
     private static void OnRead_E_MATCH_GAME_RESULT_CHANGE_LIST(PacketRead reader, out List<xChangeData> list) {
-      int changesSize = (int)reader.ReadByte();
+      int changesSize = reader.ReadByte();
       list = new List<xChangeData>(changesSize);
       for (int i = 0; i < changesSize; ++i) {
         xChangeData e = new xChangeData();

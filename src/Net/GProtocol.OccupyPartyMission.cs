@@ -581,10 +581,10 @@ namespace Net
             // card list returns 1002, without taking the lock or showing the waiting UI.
             CollectionData data = collectionMgr.GetMyCollectionInfo(collectionUID);
             if (data == null)
-                return new Result((ushort)0, (ushort)1001);
+                return new Result(0, 1001);
             List<CollectionListItemData> list = data.GetCardInfo();
             if (list == null || list.Count == 0)
-                return new Result((ushort)0, (ushort)1002);
+                return new Result(0, 1002);
             if (Packet.Lock(PROTOCOL_TYPE.R_COLLECTION_REWARD) == false)
                 return Result.Locked;
             WaitingUI.Active();
@@ -885,7 +885,7 @@ namespace Net
 
             // The notice mark is refreshed before this check, so a zero or negative mission UID
             // still refreshes it and then returns error code 1001.
-            return 0 >= nMissionUID ? new Result((ushort)0, (ushort)1001) : Result.OK;
+            return 0 >= nMissionUID ? new Result(0, 1001) : Result.OK;
         }
 
 

@@ -102,7 +102,7 @@ namespace Net {
             Packet.Unlock(PROTOCOL_TYPE.R_PIECE_INFO);
             WaitingUI.Active(false);
             byte btError = reader.ReadByte();
-            if ((int)btError == 0)
+            if (btError == 0)
             {
                 int maxChangeCount = reader.ReadInt32();
                 string strLastExchangeTime = reader.ReadString();
@@ -114,9 +114,9 @@ namespace Net {
                 byte piecePlayerCount = reader.ReadByte();
                 // Each slot entry is 1+4+1+8+2+4+2+1 = 23 bytes. With a count of zero, the piece
                 // data is stored with no players.
-                if ((int)piecePlayerCount > 0)
+                if (piecePlayerCount > 0)
                 {
-                    for (int i = 0; i < (int)piecePlayerCount; i++)
+                    for (int i = 0; i < piecePlayerCount; i++)
                     {
                         byte slotNo = reader.ReadByte();
                         int playerUID = reader.ReadInt32();
@@ -134,7 +134,7 @@ namespace Net {
                 }
                 playerPieceMgr.SetPlayerPieceData(pieceData);
             }
-            Result result = new Result((int)btError);
+            Result result = new Result(btError);
             return result;
         }
         public static Result OnSend_R_PIECE_EXCHANGE(byte slotNo)
@@ -153,7 +153,7 @@ namespace Net {
             Packet.Unlock(PROTOCOL_TYPE.R_PIECE_EXCHANGE);
             WaitingUI.Active(false);
             byte btError = reader.ReadByte();
-            if ((int)btError == 0)
+            if (btError == 0)
             {
                 info.slotNo = reader.ReadByte();
                 info.useGold = reader.ReadInt32();
@@ -167,7 +167,7 @@ namespace Net {
                 userBase.InitPrevExchange();
                 userBase.Point_Change(info.remainGold);
             }
-            Result result = new Result((int)btError);
+            Result result = new Result(btError);
             return result;
         }
         public static Result OnSend_R_PIECE_DAILYCOUNT_EXTEND()
@@ -186,7 +186,7 @@ namespace Net {
             Packet.Unlock(PROTOCOL_TYPE.R_PIECE_DAILYCOUNT_EXTEND);
             WaitingUI.Active(false);
             byte btError = reader.ReadByte();
-            if ((int)btError == 0)
+            if (btError == 0)
             {
                 ushort todayMaxPiece = reader.ReadUInt16();
                 long llRemainCash = reader.ReadInt64();
@@ -195,7 +195,7 @@ namespace Net {
                 userBase.InitPrevExchange();
                 userBase.Cash_Change(llRemainCash);
             }
-            Result result = new Result((int)btError);
+            Result result = new Result(btError);
             return result;
         }
         #endregion
@@ -291,7 +291,7 @@ namespace Net {
             Packet.Unlock(PROTOCOL_TYPE.R_ROULETTE_INFO);
             WaitingUI.Active(false);
             byte btError = reader.ReadByte();
-            if ((int)btError == 0)
+            if (btError == 0)
             {
                 int rouletteIndex = reader.ReadInt32();
                 byte btType = reader.ReadByte();
@@ -319,7 +319,7 @@ namespace Net {
                     int itemCount = reader.ReadInt32();
                     // The roulette data is looked up again only when the type changes, so entries
                     // grouped by type cost one lookup per group.
-                    if (data == null || (int)data.type != (int)type)
+                    if (data == null || (int)data.type != type)
                     {
                         data = rouletteMgr.GetRouletteData((Roulette.eType)type);
                     }
@@ -329,7 +329,7 @@ namespace Net {
                     }
                 }
             }
-            Result result = new Result((int)btError);
+            Result result = new Result(btError);
             return result;
         }
         public static Result OnSend_R_ROULETTE_RECV(int rouletteIndex, byte btRouletteType, bool isFreeRoulette, int nItemUID)
@@ -352,7 +352,7 @@ namespace Net {
             Packet.Unlock(PROTOCOL_TYPE.R_ROULETTE_RECV);
             WaitingUI.Active(false);
             byte btError = reader.ReadByte();
-            if ((int)btError == 0)
+            if (btError == 0)
             {
                 int nUsedItemID = 0;
                 int nItemUID = reader.ReadInt32();
@@ -396,7 +396,7 @@ namespace Net {
                 userBase.Cash_Change(llRemainCash);
                 userBase.Mileage_Change(llMileage);
             }
-            Result result = new Result((int)btError);
+            Result result = new Result(btError);
             return result;
         }
         public static Result OnSend_R_SCOUT_INFO()
@@ -415,7 +415,7 @@ namespace Net {
             Packet.Unlock(PROTOCOL_TYPE.R_SCOUT_INFO);
             WaitingUI.Active(false);
             byte btError = reader.ReadByte();
-            if ((int)btError == 0)
+            if (btError == 0)
             {
                 byte btScouterCount = reader.ReadByte();
                 for (byte i = 0; i < btScouterCount; i++)
@@ -455,7 +455,7 @@ namespace Net {
                     scoutMgr.SetScoutFreeEvent(btSlot, freeEvent);
                 }
             }
-            Result result = new Result((int)btError);
+            Result result = new Result(btError);
             return result;
         }
         public static Result OnSend_R_SCOUT_DETAIL_INFO(byte btScoutKind)
@@ -514,7 +514,7 @@ namespace Net {
                 }
                 scoutMgr.SetSelectScouter(btScoutKind);
             }
-            Result result = new Result((int)btError);
+            Result result = new Result(btError);
             return result;
         }
         public static Result OnSend_R_SCOUT_DISPATCH(byte btScoutKind, int[] optionData)
@@ -556,7 +556,7 @@ namespace Net {
                 // Unlike the info handlers, this indexes m_EnterSceneTime directly. It relies on
                 // A_SCOUT_INFO having created the array and on the kind being between 1 and its
                 // length.
-                scoutMgr.m_EnterSceneTime[(int)(btScoutKind - 1)] = DateTime.Now;
+                scoutMgr.m_EnterSceneTime[btScoutKind - 1] = DateTime.Now;
 
                 userBase.InitPrevExchange();
                 userBase.Point_Change(llChangePoint);
@@ -585,7 +585,7 @@ namespace Net {
                 scoutMgr.SetSelectScouter(btScoutKind);
                 scoutMgr.ResetSelectedScouterOptionState();
             }
-            Result result = new Result((int)btError);
+            Result result = new Result(btError);
             return result;
         }
         public static Result OnSend_R_SCOUT_RECRUIT(byte btScoutKind, byte btPlayerIndex)
@@ -627,7 +627,7 @@ namespace Net {
                 scoutMgr.CompleteScoutPlayer(info.btScoutKind, info.btPlayerIndex);
                 scoutMgr.SetScoutListBreak(info.btScoutKind);
             }
-            Result result = new Result((int)btError);
+            Result result = new Result(btError);
             return result;
         }
         public static Result OnSend_R_SCOUT_RELEASE(byte btScoutKind)
@@ -650,7 +650,7 @@ namespace Net {
                 scoutMgr.SetScoutListBreak(btReleaseKind);
                 userBase.InitPrevExchange();
             }
-            Result result = new Result((int)btError);
+            Result result = new Result(btError);
             return result;
         }
         #endregion
@@ -683,7 +683,7 @@ namespace Net {
             {
                 seasonMgr.OnStatus(SeasonStatus.Create);
 
-                Result result = new Result((int)1, 1001);
+                Result result = new Result(1, 1001);
                 return result;
             }
             else if (btError == 0)
@@ -722,14 +722,14 @@ namespace Net {
                     // Both of these early returns carry error 0 with a sub code: 1001 for Create
                     // and 1002 for Ending. The caller can tell them apart from the normal path,
                     // which returns plain error 0.
-                    Result result = new Result((int)0, 1001);
+                    Result result = new Result(0, 1001);
                     return result;
                 }
                 else if (series == 7)
                 {
                     seasonMgr.OnStatus(SeasonStatus.Ending);
 
-                    Result result = new Result((int)0, 1002);
+                    Result result = new Result(0, 1002);
                     return result;
                 }
                 else
@@ -835,7 +835,7 @@ namespace Net {
                 }
             }
 
-            Result definelResult = new Result((int)btError);
+            Result definelResult = new Result(btError);
             return definelResult;
         }
 
@@ -991,7 +991,7 @@ namespace Net {
                 }
             }
 
-            Result definelResult = new Result((int)btError);
+            Result definelResult = new Result(btError);
             return definelResult;
         }
 

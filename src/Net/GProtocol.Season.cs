@@ -403,7 +403,7 @@ namespace Net
                 // its incoming item fields.
                 itemMgr.UseItem(info.uID, info.usedCount);
 
-                int playerCount = (int)reader.ReadByte();
+                int playerCount = reader.ReadByte();
                 for (int i = 0; i < playerCount; ++i)
                 {
                     int uniqueID = reader.ReadInt32();
@@ -428,7 +428,7 @@ namespace Net
                 TeamFactory.RefreshMyTeamPlayerStatus(seasonMgr.matchDataMgr.userTeamInfo);
             }
 
-            return new Result((int)error);
+            return new Result(error);
         }
 
         public static Result OnSend_R_SEASON_STAMINA(int itemID, List<int> uniqueIDs)
@@ -474,7 +474,7 @@ namespace Net
                 }
                 itemMgr.UseItem(info.uID, info.usedCount);
 
-                int playerCount = (int)reader.ReadByte();
+                int playerCount = reader.ReadByte();
                 for (int i = 0; i < playerCount; ++i)
                 {
                     int uniqueID = reader.ReadInt32();
@@ -499,7 +499,7 @@ namespace Net
                 TeamFactory.RefreshMyTeamPlayerStatus(seasonMgr.matchDataMgr.userTeamInfo);
             }
 
-            return new Result((int)error);
+            return new Result(error);
         }
 
         public static Result OnSend_R_SEASON_MATCHSTART(int homeTeam, int awayTeam,
@@ -572,11 +572,11 @@ namespace Net
                     }
                 }
 
-                int count = (int)reader.ReadByte();
+                int count = reader.ReadByte();
                 for (int i = 0; i < count; ++i)
                 {
                     int uniqueID = reader.ReadInt32();
-                    int rechance = (int)reader.ReadByte();
+                    int rechance = reader.ReadByte();
 
                     PlayerBase playerCard = Manage.Utility.FindPlayerCard(uniqueID);
                     if (playerCard != null)
@@ -670,7 +670,7 @@ namespace Net
                 Debug.LogFormat("#Network : Season PR MatchStart {0} {1}", seasonMgr.roundNumber, seasonMgr.seriesType);
             }
 
-            return new Result((int)error);
+            return new Result(error);
         }
 
         public static Result OnSend_R_SEASON_MATCHEND()
@@ -768,11 +768,11 @@ namespace Net
                 reward.AddRewardPointEx(previousClass, classUpExp);
                 reward.AddActionPoint(rewardActionPoint);
 
-                for (int i = 0; i < (int)playerCount; ++i)
+                for (int i = 0; i < playerCount; ++i)
                 {
                     int uniqueID = reader.ReadInt32();
-                    int expType = (int)reader.ReadByte();
-                    int condition = (int)reader.ReadByte();
+                    int expType = reader.ReadByte();
+                    int condition = reader.ReadByte();
                     int stamina = reader.ReadUInt16();
 
                     // Note: 경험치 + 훈련경험치
@@ -802,13 +802,13 @@ namespace Net
                 byte count = reader.ReadByte();
                 seasonMgr.missionMgr.NewMissionClear(count);
 
-                for (int i = 0; i < (int)count; ++i)
+                for (int i = 0; i < count; ++i)
                 {
                     int missionID = reader.ReadInt32();
                     int playerUniqueID = reader.ReadInt32();
                     int playerID = reader.ReadInt32();
-                    int playerEnchant = (int)reader.ReadByte();
-                    int playerType = (int)reader.ReadByte();
+                    int playerEnchant = reader.ReadByte();
+                    int playerType = reader.ReadByte();
 
                     // 카드 관련
                     PlayerBase card = Manage.Utility.FindPlayerCard(playerUniqueID);
@@ -826,9 +826,9 @@ namespace Net
 
                 // Note: 아이템
                 byte itemCount = reader.ReadByte();
-                for (int i = 0; i < (int)itemCount; ++i)
+                for (int i = 0; i < itemCount; ++i)
                 {
-                    int recycle = (int)reader.ReadByte();
+                    int recycle = reader.ReadByte();
                     int itemID = reader.ReadInt32();
                     int itemCount2 = reader.ReadInt32();
 
@@ -848,14 +848,14 @@ namespace Net
                 // Note: 리포트 - 미션
                 int missionGetGold = reader.ReadInt32();
 
-                int missionID2 = (int)reader.ReadByte();
+                int missionID2 = reader.ReadByte();
                 int missionCount = reader.ReadInt32();
                 int clearCount = reader.ReadInt32();
 
                 int fullComboCount = reader.ReadInt32();
 
                 seasonMgr.matchMission.ApplyMission(missionGetGold, missionID2, clearCount, 
-                    fullComboCount, missionCount, (int)missionRound);
+                    fullComboCount, missionCount, missionRound);
 
                 // Note: 플레이 시간
                 double resultPlayTime = reader.ReadDouble();
@@ -868,7 +868,7 @@ namespace Net
                 byte decoCount = reader.ReadByte();
                 reward.NewDecoItems(decoCount);
 
-                for (int i = 0; i < (int)decoCount; ++i)
+                for (int i = 0; i < decoCount; ++i)
                 {
                     int decoItemID = reader.ReadInt32();
                     int decoItemCount = reader.ReadInt32();
@@ -902,7 +902,7 @@ namespace Net
                 Debug.LogFormat("#Network : Season PR MatchEnd {0} {1}", nextRound, nextType);
             }
 
-            return new Result((int)error);
+            return new Result(error);
         }
 
         public static Result OnSend_N_SEASON_MATCHEND(int league = 0)
@@ -1039,7 +1039,7 @@ namespace Net
                 Debug.Log(string.Format("#Network : Season BreakTime {0} {1}", round, series));
             }
 
-            return new Result((int)error);
+            return new Result(error);
         }
 
         public static Result OnSend_R_SEASON_ONGAME_LOAD()
@@ -1087,7 +1087,7 @@ namespace Net
                 result = reader.ReadByte();
             }
 
-            return new Result((int)error);
+            return new Result(error);
         }
 
         public static Result OnSend_R_SEASON_EXIT()
@@ -1111,7 +1111,7 @@ namespace Net
 
             byte error = reader.ReadByte();
 
-            return new Result((int)error);
+            return new Result(error);
         }
 
         public static Result OnSend_R_SEASON_ALLSTAR_START(Match.PlayType playType, Match.PlayStyle playStyle, int passInning, int uItemID)
@@ -1202,13 +1202,13 @@ namespace Net
                 byte count = reader.ReadByte();
                 seasonMgr.missionMgr.NewMissionClear(count);
 
-                for (int i = 0; i < (int)count; ++i)
+                for (int i = 0; i < count; ++i)
                 {
                     int missionID = reader.ReadInt32();
                     int playerUniqueID = reader.ReadInt32();
                     int playerID = reader.ReadInt32();
-                    int playerEnchant = (int)reader.ReadByte();
-                    int playerType = (int)reader.ReadByte();
+                    int playerEnchant = reader.ReadByte();
+                    int playerType = reader.ReadByte();
 
                     PlayerBase card = Manage.Utility.FindPlayerCard(playerUniqueID);
                     if (card == null)
@@ -1225,7 +1225,7 @@ namespace Net
                 seasonMgr.missionMgr.ApplyMissionInfo();
             }
 
-            return new Result((int)error);
+            return new Result(error);
         }
     }
 }

@@ -225,7 +225,7 @@ namespace Net
 						
 						if( gLoader.ApplyMatchResult(dataMgr) ) {
 							seasonMgr.OnStatus( SeasonStatus.MatchFinish );
-							return new Result( 0, (ushort)1001 );
+							return new Result( 0, 1001 );
 						}
 					}
 					else if( !dataMgr.isQuickPlay ) {
@@ -612,7 +612,7 @@ namespace Net
 						_postSchedule.RefreshSeries( seasonMgr ); // series 승패에 대한 결정 처리
 
 						if( _postSchedule.isSeriesEnding && _postSeason.IsSeriesEnding(matchData.seriesType) ) {
-							if( !_postSeason.ApplyNextSeries(seasonMgr, (SeasonSeries)(matchData.seriesType + 1)) ) {
+							if( !_postSeason.ApplyNextSeries(seasonMgr, matchData.seriesType + 1) ) {
 								Debug.LogError( "!!!--ERROR--!!!" );
 								Debug.Break();
 							}
@@ -637,14 +637,14 @@ namespace Net
 			if( !seasonMgr.postSeason.IsSeriesEnding(seriesType) ) {
 				Debug.LogErrorFormat( "[SEASON] {0} isn't ending!", seasonMgr.seriesType );
 				Debug.Break();
-				return new Result( 0, (ushort)1001 );
+				return new Result( 0, 1001 );
 			}
 
 			List<Season.MatchInfo> _seriesMatches = new List<Season.MatchInfo>();
 			if( !seasonMgr.postSeason.GatherResultMatches(seriesType, sendStartRoundIndex, ref _seriesMatches) ) {
 				Debug.LogErrorFormat( "[SEASON] {0} match.result isn't exists!", seasonMgr.seriesType );
 				Debug.Break();
-				return new Result( 0, (ushort)1002 );
+				return new Result( 0, 1002 );
 			}
 
 			if( !Packet.Lock(PROTOCOL_TYPE.R_SEASON_POSTSEASON_SIMULATION) ) return Result.Locked;
@@ -713,7 +713,7 @@ namespace Net
 
 				// Advance again unless already at Champion, so the last series stays at Champion
 				// instead of moving past it.
-				if( _checkSeriesType < SeasonSeries.PostSeason_S ) _checkSeriesType = (SeasonSeries)(_checkSeriesType + 1);
+				if( _checkSeriesType < SeasonSeries.PostSeason_S ) _checkSeriesType = _checkSeriesType + 1;
 				seasonMgr.Next( _checkSeriesType, 0, false );
 			}
 			

@@ -836,7 +836,7 @@ namespace Net
 					Match.Player player = null;
 					for( int i = 0; i < 3; ++i )
 					{
-						player = gameMgr.playerMgr.GetPlayer( (E_PLAYER_POSITION)( E_PLAYER_POSITION.ePP_RUNNER_1B + i ) );
+						player = gameMgr.playerMgr.GetPlayer( E_PLAYER_POSITION.ePP_RUNNER_1B + i );
 						if( player != null )
 						{
 							runnerIDs[i] = player.playerID;
@@ -849,7 +849,7 @@ namespace Net
 
 				byte count = reader.ReadByte();
 
-				List<Match.ChangeData> list = new List<Match.ChangeData>( (int)count );
+				List<Match.ChangeData> list = new List<Match.ChangeData>( count );
 
 				for( int i = 0; i < count; ++i )
 				{

@@ -184,7 +184,7 @@ namespace Net
             for (int index = 0; index < btDecCount; ++index)
             {
                 int blkUniqNo = reader.ReadInt32();     // 차감대상 선수
-                int blkChargeDec = (int)reader.ReadByte();
+                int blkChargeDec = reader.ReadByte();
 
                 PlayerBase player = Manage.Utility.FindPlayerCard(blkUniqNo);
                 // Cards the client doesn't hold are skipped, but their two fields have already
@@ -494,7 +494,7 @@ namespace Net
             // every following field, starting with the uniform id.
             for (int i = 0; i < 14; ++i)
             {
-                int straining = (int)reader.ReadByte();
+                int straining = reader.ReadByte();
                 if (pitcher != null) pitcher.trainingStatus.Set((PlayerAddStat)i, straining);
             }
 
@@ -525,7 +525,7 @@ namespace Net
             PlayerBase pitcher2 = info.homeTeam.pitcher;
             for (int i = 0; i < 14; ++i)
             {
-                int straining = (int)reader.ReadByte();
+                int straining = reader.ReadByte();
                 if (pitcher2 != null) pitcher2.trainingStatus.Set((PlayerAddStat)i, straining);
             }
 
@@ -637,7 +637,7 @@ namespace Net
                 PlayerBase pitcher = info.awayTeam.pitcher;
                 for (int i = 0; i < 14; ++i)
                 {
-                    int straining = (int)reader.ReadByte();
+                    int straining = reader.ReadByte();
                     if (pitcher != null) pitcher.trainingStatus.Set((PlayerAddStat)i, straining);
                 }
 
@@ -657,7 +657,7 @@ namespace Net
                 PlayerBase pitcher2 = info.homeTeam.pitcher;
                 for (int i = 0; i < 14; ++i)
                 {
-                    int straining = (int)reader.ReadByte();
+                    int straining = reader.ReadByte();
                     if (pitcher2 != null) pitcher2.trainingStatus.Set((PlayerAddStat)i, straining);
                 }
             }
@@ -772,7 +772,7 @@ namespace Net
             for (int index = 0; index < btDecCount; ++index)
             {
                 int blkUniqNo       = reader.ReadInt32();     // 차감대상 선수
-                int blkChargeDec    = (int)reader.ReadByte();
+                int blkChargeDec    = reader.ReadByte();
 
                 PlayerBase player   = Manage.Utility.FindPlayerCard(blkUniqNo);
                 // This overwrites each listed card's remaining stamina with the server's value. It

@@ -11,7 +11,7 @@ namespace Net
     public static Result OnSend_N_TURNVERSUS_MATCH_TURN_END(Match.GameKeeper gKeeper)
     {
       // Returns INGAME_ERROR before any packet is created, so nothing is sent for a null keeper.
-      if (gKeeper == null) { Debug.LogError("!!!--ERROR--!!!"); Debug.Break(); return new Result((ushort)0, (ushort)eResult.INGAME_ERROR); }
+      if (gKeeper == null) { Debug.LogError("!!!--ERROR--!!!"); Debug.Break(); return new Result(0, (ushort)eResult.INGAME_ERROR); }
 
       // packetWriter 생성
       PacketWriter pw = netMgr.PacketEx(PROTOCOL_TYPE.N_TURNVERSUS_MATCH_TURN_END, PACKET_ENCRYPT_TYPE.pET_NONE);
@@ -323,7 +323,7 @@ namespace Net
 
       int userIndex = reader.ReadInt32();
       byte userDivision = reader.ReadByte();
-      string userTeamName = reader.ReadString() as string;
+      string userTeamName = reader.ReadString();
       int userNational = reader.ReadByte();
       byte winStreak = reader.ReadByte();
 
@@ -732,11 +732,11 @@ namespace Net
 
       for (int i = 0; i < batterCount; ++i)
       {
-        int playerID = (int)reader.ReadInt32();
+        int playerID = reader.ReadInt32();
         byte versusType = reader.ReadByte();
         for (int j = 0; j < BatterRecord.Count; ++j)
         {
-          recordValueBuffer[j] = (int)reader.ReadInt16();
+          recordValueBuffer[j] = reader.ReadInt16();
         }
 
         var modeType = Versus.Utility.GetModeType(versusType);
@@ -749,7 +749,7 @@ namespace Net
         var player = Manage.Utility.FindPlayerCard(playerID);
         if (player != null && versus != null)
         {
-          var record = (versus.MakeBatterRecord(player.uniqueID, player.playerID, teamID) as BatterRecord);
+          var record = versus.MakeBatterRecord(player.uniqueID, player.playerID, teamID);
           for (int ri = 0; ri < (int)BatterRecord.Type.COUNT; ++ri)
           {
             record.SetRecord((BatterRecord.Type)ri, recordValueBuffer[ri]);
@@ -764,11 +764,11 @@ namespace Net
 
       for (int i = 0; i < pitcherCount; ++i)
       {
-        int playerID = (int)reader.ReadInt32();
+        int playerID = reader.ReadInt32();
         byte versusType = reader.ReadByte();
         for (int j = 0; j < PitcherRecord.Count; ++j)
         {
-          recordValueBuffer[j] = (int)reader.ReadInt16();
+          recordValueBuffer[j] = reader.ReadInt16();
         }
 
         var modeType = Versus.Utility.GetModeType(versusType);
@@ -780,7 +780,7 @@ namespace Net
         var player = Manage.Utility.FindPlayerCard(playerID);
         if (player != null && versus != null)
         {
-          var record = (versus.MakePitcherRecord(player.uniqueID, player.playerID, teamID) as PitcherRecord);
+          var record = versus.MakePitcherRecord(player.uniqueID, player.playerID, teamID);
           for (int ri = 0; ri < (int)PitcherRecord.Type.COUNT; ++ri)
           {
             record.SetRecord((PitcherRecord.Type)ri, recordValueBuffer[ri]);
@@ -959,7 +959,7 @@ namespace Net
       byte requestUserCount = reader.ReadByte();
 
       // A rank type of 0 on the wire means the rank type remembered at request time is used.
-      rankInfos = new Versus.UserRankList(Versus.Utility.GetModeType(playType), rankTypePacket == 0 ? (Versus.eRankType)versusMgr.tempRankTypeIdx : Versus.Utility.ConvertToByteByRankType(rankTypePacket), page, (int)requestUserCount);
+      rankInfos = new Versus.UserRankList(Versus.Utility.GetModeType(playType), rankTypePacket == 0 ? (Versus.eRankType)versusMgr.tempRankTypeIdx : Versus.Utility.ConvertToByteByRankType(rankTypePacket), page, requestUserCount);
 
       for (int i = 0; i < requestUserCount; ++i)
       {
