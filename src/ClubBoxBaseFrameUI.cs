@@ -52,7 +52,7 @@ public class ClubBoxBaseFrameUI : MonoBehaviour
 		if(this.boxRC == null)
 		{
 			GameObject prefab = (GameObject)Resources.Load("BoxUI/ClubBoxBaseFrameRC");					// 박스 프리팹 가져옴.
-			this.boxRC = (Instantiate(prefab) as GameObject).GetComponent<ClubBoxBaseFrameRC>();	// Instantiate.
+			this.boxRC = Instantiate(prefab).GetComponent<ClubBoxBaseFrameRC>();	// Instantiate.
 			GameObjectUtil.AttachObject(this.gameObject, this.boxRC.gameObject);										// 오브젝트 붙이기.
 			
 			// boxRC.Load must run before SetTitle and ChangeMode, which read the label and
@@ -71,7 +71,7 @@ public class ClubBoxBaseFrameUI : MonoBehaviour
 		if(isUseTab && this.tabRC == null)
 		{
 			GameObject prefab = (GameObject)Resources.Load("BoxUI/ClubBoxTabFrameRC");				  // 탭 박스 프리팹 가져옴.
-			this.tabRC = (Instantiate(prefab) as GameObject).GetComponent<ClubBoxTabFrameRC>();	// Instantiate.
+			this.tabRC = Instantiate(prefab).GetComponent<ClubBoxTabFrameRC>();	// Instantiate.
 			GameObjectUtil.AttachObject(this.gameObject, this.tabRC.gameObject);										// 오브젝트 붙이기.
 			
 			// Tabs at or past tabCount are hidden, but the events and names below are still

@@ -72,7 +72,7 @@ public class ClubDailyCheckUI : UIBase
 
         // Fill is attendees over the top threshold, for example 12 of 30 gives 0.4; counts above
         // the maximum give more than 1.
-        uiSlider.value = (float)memberList.Count / (float)maxMemberCnt;
+        uiSlider.value = (float)memberList.Count / maxMemberCnt;
         UIUtil.SetLabel(label_MemberCount, string.Format(Manage.Utility.GetString(970404), memberList.Count));
         Apply_Item();
     }
@@ -88,8 +88,8 @@ public class ClubDailyCheckUI : UIBase
         {
             UIUtil.SetLabel(label_Count[i], string.Format(Manage.Utility.GetString(970404), giftList[t].personCount));
             itemUIs[i].Apply(new ItemUnit(giftList[t].rewardItem, giftList[t].rewardItemCount));
-            SetPosition((int)giftList[t].personCount, label_Count[i].gameObject);
-            SetPosition((int)giftList[t].personCount, itemUIs[i].gameObject);
+            SetPosition(giftList[t].personCount, label_Count[i].gameObject);
+            SetPosition(giftList[t].personCount, itemUIs[i].gameObject);
             t++;
         }
     }

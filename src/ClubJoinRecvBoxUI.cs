@@ -16,7 +16,7 @@ public class ClubJoinRecvBoxUI : UIBase
         /// Page count assumes ten requests per page and never drops below one, so an empty list
         /// still shows "1/1". Example: 23 waiting gives ceil(2.3) = 3 pages, 0 waiting gives 1.
         /// </summary>
-        public int       maxPageNO { get { return ( 0 >= waitingCount ) ? 1 : Mathf.CeilToInt( (float)waitingCount / 10f ); } }
+        public int       maxPageNO { get { return ( 0 >= waitingCount ) ? 1 : Mathf.CeilToInt( waitingCount / 10f ); } }
     }
 
     enum Mode

@@ -198,7 +198,7 @@ public class ClubMemeberListItemUI : UIBase
     /// <param name="user"></param>
     private void SetOverall(Club.User user)
     {
-        UIUtil.SetLabel(label_Overall, (int)user.overall);
+        UIUtil.SetLabel(label_Overall, user.overall);
     }
 
     /// <summary>

@@ -66,7 +66,7 @@ public class ClubOccupyFieldUserSelectUI : UIBase
         if(!isBlindInfo)
         {
             UIUtil.SetLabel(label_TeamName, user.userName);
-            UIUtil.SetLabel(label_Overall, (int)user.overall);
+            UIUtil.SetLabel(label_Overall, user.overall);
         }
         else
         {
@@ -113,7 +113,7 @@ public class ClubOccupyFieldUserSelectUI : UIBase
             int moneyType = ClubOccupyDefineTBL.GetData(ClubOccupyDefine.MatchPlayerInfoOpenMoneyType);
             int moneyCount = ClubOccupyDefineTBL.GetData(ClubOccupyDefine.MatchPlayerInfoOpenMoney);
             SetMoneyIcon();
-            UIUtil.SetButton(button_Info, true, Manage.Utility.GetMoneyText((long)moneyCount));
+            UIUtil.SetButton(button_Info, true, Manage.Utility.GetMoneyText(moneyCount));
             EventDelegate.Add(button_Info.onClick, OnClickBuyInfo);
         }
     }
@@ -145,7 +145,7 @@ public class ClubOccupyFieldUserSelectUI : UIBase
         }
         // The price text is set here as well as by the caller, so it is still set when
         // sprite_Money is null only through the caller.
-        UIUtil.SetButton(button_Info, true, Manage.Utility.GetMoneyText((long)moneyCount));
+        UIUtil.SetButton(button_Info, true, Manage.Utility.GetMoneyText(moneyCount));
     }
 
     ////////////////////////////////////////////////////////////////

@@ -33,7 +33,7 @@ public class ClubSlideBoxBaseFrameUI : MonoBehaviour
         if (null == boxRC)
         {
             GameObject prefab = (GameObject)Resources.Load("BoxUI/ClubSlideBoxBaseFrameRC");               // 박스 프리팹 가져옴.
-            boxRC = (Instantiate(prefab) as GameObject).GetComponent<ClubSlideBoxBaseFrameRC>();    // Instantiate.
+            boxRC = Instantiate(prefab).GetComponent<ClubSlideBoxBaseFrameRC>();    // Instantiate.
             GameObjectUtil.AttachObject(this.gameObject, boxRC.gameObject);                                        // 오브젝트 붙이기.
 
             boxRC.Load();

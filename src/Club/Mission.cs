@@ -20,7 +20,7 @@ public class MissionDailyData : IMission
 	// 테이블 데이터
 	public MissionClubData data = null;
 
-    public bool isRecv { get { return btRecv == (byte)1 ? true : false; } }
+    public bool isRecv { get { return btRecv == 1 ? true : false; } }
     public bool isVaild { get { return data == null ? false : true; } }
 
     public MissionDailyData() { }
@@ -49,11 +49,11 @@ public class MissionDailyData : IMission
         // 값 셋팅
         if (isRecv == true)
         {
-            btRecv = (byte)1;
+            btRecv = 1;
         }
         else
         {
-            btRecv = (byte)0;
+            btRecv = 0;
 		}
 
 		if(true == isVaild)
@@ -107,7 +107,7 @@ public class MissionWeeklyData : IMission
 	// 테이블 데이터
 	public MissionClubWeeklyData data = null;
 
-    public bool isRecv { get { return btRecv == (byte)1 ? true : false; } }
+    public bool isRecv { get { return btRecv == 1 ? true : false; } }
     public bool isVaild { get { return data == null ? false : true; } }
 
     public MissionWeeklyData() { }
@@ -128,11 +128,11 @@ public class MissionWeeklyData : IMission
         // 값 셋팅
         if (isRecv == true)
         {
-            btRecv = (byte)1;
+            btRecv = 1;
         }
         else
         {
-            btRecv = (byte)0;
+            btRecv = 0;
 		}
 
 		if(true == isVaild)
@@ -314,8 +314,8 @@ public class DailyCheck
 	// 초기화.
     public void Clear()
     {
-        month = (byte)0;
-        day = (byte)0;
+        month = 0;
+        day = 0;
 
         expCount = 0;
 
