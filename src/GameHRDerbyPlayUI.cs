@@ -49,7 +49,7 @@ public class GameHRDerbyPlayUI : UIManager, IGameStateUI
 		stateUIs = new GameStateUI();
 		// Slot count comes from MatchUI.Max, so a new screen needs its enum entry placed before
 		// Max or it has no slot.
-		NewBases((int)(int)MatchUI.Max);
+		NewBases((int)MatchUI.Max);
 
 		base.Init();
 

@@ -34,7 +34,7 @@ public class HRDerbyConcentrateUI : UIBase, IGameStateUI
 	{
 		RefreshPosition();
 		float maxFocusValue = SeasonHomerunDefineTBL.GetData(SeasonHomerunDefine.Focus_Max);
-		float per = (float)hrDerby.info.concentrate / maxFocusValue;
+		float per = hrDerby.info.concentrate / maxFocusValue;
 
 		SetWarningActive(per);
 

@@ -162,7 +162,7 @@ public class HRDerbyRoundUIs : UIBase
         HRDerbyRoundUIs uis = GameObjectUtil.FindChildInComponent<HRDerbyRoundUIs>(goRootObj.transform);
         if (null == uis)
         {
-            GameObject go = Instantiate(uiPrefab) as GameObject;
+            GameObject go = Instantiate(uiPrefab);
             go.transform.parent = goRootObj.transform;
             go.transform.localPosition = Vector3.zero;
             go.transform.localScale = Vector3.one;

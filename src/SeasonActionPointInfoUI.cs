@@ -72,7 +72,7 @@ public class SeasonActionPointInfoUI : MonoBehaviour
         public void SetPosition(int stepPoint, int maxPoint, int initPos, int maxWidth)
         {
             int roundIndex = Season.Utility.GetSeasonHomerunDerbyRoundIndex();
-            float addPos = maxWidth * (float)((float)stepPoint / (float)maxPoint);
+            float addPos = maxWidth * (float)((float)stepPoint / maxPoint);
             slot_root.transform.localPosition = new Vector3(initPos + addPos, slot_root.transform.localPosition.y);
         }
     }
@@ -180,7 +180,7 @@ public class SeasonActionPointInfoUI : MonoBehaviour
             }
             // The bar fill is points divided by the top threshold. It can pass 1 when the user has
             // more points than the last step needs.
-            slider_point.value = (float)userActionPiont / (float)stepInfo.GetMaxActionPoint();
+            slider_point.value = (float)userActionPiont / stepInfo.GetMaxActionPoint();
 
             UIUtil.SetActive(label[(int)LABEL.aliment], 0 < addCnt ? false : true);
         }

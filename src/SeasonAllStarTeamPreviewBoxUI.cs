@@ -46,7 +46,7 @@ public class SeasonAllStarTeamPreviewBoxUI : UIBase
     {
         LineupBoxSetInfo setInfo = new LineupBoxSetInfo(0, lineupType, isDH);
         List<PlayerBase> players = setInfo.isPitcherType ? teamInfo.GetLineupPitchers() : teamInfo.GetLineupBatters();
-        uiLineupList.Apply(setInfo, players, (TeamRecord)null, true, false);
+        uiLineupList.Apply(setInfo, players, null, true, false);
     }
 
     public void OnClickChangeLineup()

@@ -51,7 +51,7 @@ public class SeasonHRDerbySimulScene : SeasonSubScene
             // Same round still going: report the result once it has been played and not yet
             // scored. Otherwise the manager moved to a new round, so load it and simulate its
             // other matches.
-            if (playRoundNumber == (int)hrDerbyMgr.info.roundNumber)
+            if (playRoundNumber == hrDerbyMgr.info.roundNumber)
             {
                 if (playRound.isPlaying && !playRound.isResult)
                 {

@@ -29,7 +29,7 @@ public class SeasonMainMissionUI : UIBase
     /// </summary>
     public enum Type
     {
-        Season = (int)TabType.TeamMission,
+        Season = TabType.TeamMission,
     }
 
     TabType                     currentType = TabType.None;

@@ -202,7 +202,7 @@ public class SeasonMainTeamRecordUI : UIBase
         int totalGameCount = team.totalResult.gameCount;
 
         // 승률
-        float totalWinRate = (totalGameCount <= 0) ? 0.0f : (float)team.totalResult.winCount / (float)team.totalResult.rateCount;
+        float totalWinRate = (totalGameCount <= 0) ? 0.0f : (float)team.totalResult.winCount / team.totalResult.rateCount;
 
         // 가견 전 데이터들이 계산되어 있지 않을때 null로 나온다. // [모바일 응급 수정]
         if (float.IsNaN(totalWinRate))
@@ -259,7 +259,7 @@ public class SeasonMainTeamRecordUI : UIBase
         {
             return "0.00";
         }
-        return ((float)value / (float)count).ToString("0.00");
+        return ((float)value / count).ToString("0.00");
     }
 
     // ..end

@@ -102,7 +102,7 @@ public class SeasonMatchMissionComboUI : UIBase
 	{
 		// A zero or negative combo gives 0, so no division happens. A maxRound of 0 with a
 		// positive combo would give infinity.
-		float rate = 0 >= currCombo ? 0 : (float)currCombo / (float)maxRound;
+		float rate = 0 >= currCombo ? 0 : (float)currCombo / maxRound;
 
 		UIUtil.SetProgressBar(progressBar_Rate, rate, true);
 		progressBar_Rate.Start();

@@ -8,7 +8,7 @@ public class SeasonMatchResultScene : SeasonSubScene
 {
 	// Property
 	public Page resultPage {
-		get { return (Page)currPage; }
+		get { return currPage; }
 	}
 
 	// Member
@@ -101,7 +101,7 @@ public class SeasonMatchResultScene : SeasonSubScene
 	{
 		// Enum arithmetic: from ResultView (0) this gives None (-1), which means there is no
 		// earlier page.
-		var page = (Page)(currPage - 1);
+		var page = currPage - 1;
 		if (Page.None != page)
 		{
 			// Stepping back from RewardView after the pick lands on ResultView, since RewardPick
@@ -124,7 +124,7 @@ public class SeasonMatchResultScene : SeasonSubScene
 	{
 		// From ResultGrow (3) this gives Max (4), which ends the result screens and starts the
 		// next round.
-		var page = (Page)(currPage + 1);
+		var page = currPage + 1;
 		if (Page.Max != page)
 		{
 			// Skipping RewardPick moves straight to RewardView; it can never reach Max, because

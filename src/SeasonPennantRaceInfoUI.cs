@@ -137,7 +137,7 @@ public class SeasonPennantRaceInfoUI : UIBase
         // games fills it to 0.25.
         int progMatchCount = !seasonInfo.isPennantRaceResult ? seasonInfo.roundNumber : diffSetting.gameCount;
         // A game count of zero would divide by zero here.
-        UIUtil.SetProgressBar(uiProgressBar, (float)progMatchCount / (float)diffSetting.gameCount, true);    // 프로그레스바
+        UIUtil.SetProgressBar(uiProgressBar, (float)progMatchCount / diffSetting.gameCount, true);    // 프로그레스바
     }
 
     /// <summary>

@@ -194,20 +194,20 @@ public class SeasonPlayerRecordListItem : UIBase
     {
         if (isUserTeamMark == true)
         {
-            UIUtil.SetColor(sprite_RecordBG, (UIColor)CustomColor.Color_20);
+            UIUtil.SetColor(sprite_RecordBG, CustomColor.Color_20);
             // Only the first 8 record labels are recolored, so label_Record must hold at least 8
             // entries.
             for (int i = 0; i < 8; ++i)
-                UIUtil.SetColor(label_Record[i], (UIColor)CustomColor.Color_07);
+                UIUtil.SetColor(label_Record[i], CustomColor.Color_07);
         }
         else
         {
-            UIUtil.SetColor(sprite_RecordBG, (UIColor)CustomColor.Color_09);        
+            UIUtil.SetColor(sprite_RecordBG, CustomColor.Color_09);        
             for ( int i = 0; i < 8; ++i)
                 UIUtil.SetColor(label_Record[i], CustomColor.Color_04);
         }
 
-        UIUtil.SetColor(sprite_Rank, (UIColor)GetColorByRankBG(slotNo));
+        UIUtil.SetColor(sprite_Rank, GetColorByRankBG(slotNo));
     }
 
     /// <summary>
@@ -222,6 +222,6 @@ public class SeasonPlayerRecordListItem : UIBase
         else if (rank == 1)
             return new UIColor(170,141,83);
         else
-            return (UIColor)CustomColor.Color_08;        
+            return CustomColor.Color_08;        
     }    
 }

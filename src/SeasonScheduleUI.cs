@@ -118,10 +118,10 @@ public class SeasonScheduleUI : MonoBehaviour
 					// hidden.
 					if( ps.matchSchedule.matchInfos.Count <= i )
 						Itemlist[i].Hide();
-					else if( ps.isSeriesEnding && Singleton<SeasonManager>.Inst.roundNumber-1 == (int)i )
+					else if( ps.isSeriesEnding && Singleton<SeasonManager>.Inst.roundNumber-1 == i )
 						Itemlist[i].Apply(ps.matchSchedule.matchInfos[i], Singleton<SeasonManager>.Inst.userTeamID, false, false);
 					else
-						Itemlist[i].Apply(ps.matchSchedule.matchInfos[i], Singleton<SeasonManager>.Inst.userTeamID, Singleton<SeasonManager>.Inst.roundNumber-1 == (int)i, false);
+						Itemlist[i].Apply(ps.matchSchedule.matchInfos[i], Singleton<SeasonManager>.Inst.userTeamID, Singleton<SeasonManager>.Inst.roundNumber-1 == i, false);
 				}
 			}
 		}
@@ -212,7 +212,7 @@ public class SeasonScheduleUI : MonoBehaviour
 		UIUtil.SetLabel(label_match[1], max.ToString(), UIColor.WHITE);
 
 		// Progress is current over max with no guard for a max of zero.
-		slider_match.value = (float)current/(float)max;
+		slider_match.value = (float)current/max;
 
 		SetHrDerbyPos(max, bhomerunderby);
 	}
@@ -229,7 +229,7 @@ public class SeasonScheduleUI : MonoBehaviour
 			int sliderBarWidth =  slider_match.backgroundWidget.width;
 			// The marker is offset along the slider by index/max of its background width: index 72
 			// of 144 on a 400-pixel bar puts it 200 pixels from the slider's x.
-			float rate = sliderBarWidth * ((float)index/(float)seasonRoundMax);
+			float rate = sliderBarWidth * ((float)index/seasonRoundMax);
 			HrDerby.transform.localPosition = new Vector3(fPosY + rate, HrDerby.transform.localPosition.y);
 		}
 	}

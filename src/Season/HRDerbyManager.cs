@@ -63,7 +63,7 @@ namespace Season
                     if( origCard != null ) player = origCard.Clone();
                 }
                 if( player == null ) {
-                    player = PlayerFactory.BuildNewCard( rec.playerUID, (int)rec.enchant, 0 );
+                    player = PlayerFactory.BuildNewCard( rec.playerUID, rec.enchant, 0 );
                 }
 
                 ApplyRanker( player, index++, rec.teamID, ( rec.teamID == userTeamID ) );

@@ -119,7 +119,7 @@ namespace Season
 			loseCount = lose;
 			drawCount = draw;
 			winContinue = successive;
-			winRate = (0 < rateCount) ? (float)winCount / (float)rateCount : 0;
+			winRate = (0 < rateCount) ? (float)winCount / rateCount : 0;
 		}
 		/// <summary>
 		/// winContinue is signed: positive is a win streak, negative a losing streak, and a draw
@@ -151,7 +151,7 @@ namespace Season
 			}
 
 			// 승률
-			winRate = (0 < rateCount) ? (float)winCount / (float)rateCount : 0;
+			winRate = (0 < rateCount) ? (float)winCount / rateCount : 0;
 		}
 		public void ApplyPrevRanking(int rank)
 		{

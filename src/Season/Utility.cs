@@ -485,7 +485,7 @@ namespace Season
 					for( int i = 0; i < statusList.Length; i++ ){
 						// Byte i sets PlayerAddStat value i, so the table's byte order must follow
 						// the enum order.
-						player.trainingStatus.Set( (PlayerAddStat)i, (int)statusList[i] );
+						player.trainingStatus.Set( (PlayerAddStat)i, statusList[i] );
 					}
 					// Experience is replaced by the total required for the table's level.
 					player.trainingEXP = ManageLevelupExpTBL.GetTotalExpByLevel(player.cardKind, level );
