@@ -73,7 +73,7 @@ public class FriendListItem : UIDragScrollView
         UIUtil.SetLabel(this.label_name, this.data.friendName, null);
         // Team number is narrowed to a byte before lookup; a missing team entry leaves the
         // previous logo in place on a pooled row.
-        TeamListData data = TeamListTBL.GetData((int)Manage.Utility.GetTeamIDFromTeamNO((byte)this.data.friendTeamNo));
+        TeamListData data = TeamListTBL.GetData(Manage.Utility.GetTeamIDFromTeamNO((byte)this.data.friendTeamNo));
         if (data != null)
         {
             UIUtil.SetSprite(Manage.Utility.GetTeamSymbolAtlas_64(this.sprite_logo), data.teamLogo_Temp01, true);

@@ -59,7 +59,7 @@ public class FriendRelationListItem : UIDragScrollView
         this.data = _data;
         UIUtil.SetLabel(this.label_name, this.data.friendName, null);
 
-        TeamListData data = TeamListTBL.GetData((int)Manage.Utility.GetTeamIDFromTeamNO((byte)this.data.friendTeamNo));
+        TeamListData data = TeamListTBL.GetData(Manage.Utility.GetTeamIDFromTeamNO((byte)this.data.friendTeamNo));
         if (data != null)
         {
             UIUtil.SetSprite(Manage.Utility.GetTeamSymbolAtlas_64(this.sprite_logo), data.teamLogo_Temp01, true);

@@ -24,7 +24,7 @@ public class FriendShipMatchMain : VersusSubScene
 
         AppScene.Change((int)sceneType);
 
-        ui = sceneUI.ActiveFriendMainUI() as FriendShipMatchMainUI;
+        ui = sceneUI.ActiveFriendMainUI();
         ui.onRoasterChange = OnClickRosterChange;
         ui.onMatchStart = OnMatchStart;
         ui.onSpChange = OnClickSpChange;
@@ -62,7 +62,7 @@ public class FriendShipMatchMain : VersusSubScene
     {
         // Tells the user the friend left. Confirming goes back to the previous scene.
         MessageBoxUI.Open(MsgType.Ok, OnMsg, NotiType.Notification,
-            0, (int)TextID.VERSUS_912217_FRIEND_OUT_NOTIFICATE,
+            0, TextID.VERSUS_912217_FRIEND_OUT_NOTIFICATE,
             0, 0);
     }
     public void OnMsg(MsgID id)
@@ -80,7 +80,7 @@ public class FriendShipMatchMain : VersusSubScene
     {
         AppSound.PlayUISound(UIEffectSound.MenuSelect);
         MessageBoxUI.Open( MsgType.OkCancel, OnApplyPlayRoster, NotiType.Question ,
-             (int)TextID.Versus_911150_RosterChange_Title, (int)TextID.Versus_911151_RosterChange_Message,
+             TextID.Versus_911150_RosterChange_Title, TextID.Versus_911151_RosterChange_Message,
             0, 0  );
 
     }

@@ -154,7 +154,7 @@ public class FriendShipMatchMainUI : UIManager
         UIToggleEx toggle = inst.GetComponent<UIToggleEx>();
         UIUtil.SetLabel(toggle.textLabel, TextID.SETTING_912207_USER_SET, null);
         // Param 0 stands for the user-set stadium and always comes first in the list.
-        toggle.param = (int)0;
+        toggle.param = 0;
 
 
         foreach(KeyValuePair<int, StadiumData> pair in StadiumTBL.GetDicData())
@@ -166,7 +166,7 @@ public class FriendShipMatchMainUI : UIManager
             UIActionButton.Active(inst, pair.Value.uID, OnGround);
             toggle = inst.GetComponent<UIToggleEx>();
             UIUtil.SetLabel(toggle.textLabel, pair.Value.name, null);
-            toggle.param = (int)pair.Value.uID;
+            toggle.param = pair.Value.uID;
         }
 
         scroll.ResetPosition();
@@ -175,7 +175,7 @@ public class FriendShipMatchMainUI : UIManager
         // startsActive is set on every entry so only the current stadium comes up selected.
         for (int i = 0; i < Grid.transform.childCount; ++i)
         {
-            if ( (int)Grid.transform.GetChild(i).GetComponent<UIToggleEx>().param == (int)Singleton<VersusManager>.Inst.vsCurrent.setInfo.stadiumID )
+            if ( (int)Grid.transform.GetChild(i).GetComponent<UIToggleEx>().param == Singleton<VersusManager>.Inst.vsCurrent.setInfo.stadiumID )
             {
                 Grid.transform.GetChild(i).GetComponent<UIToggleEx>().startsActive = true;
             }
@@ -187,7 +187,7 @@ public class FriendShipMatchMainUI : UIManager
 
         for (int i = 0; i < Grid.transform.childCount; ++i)
         {
-            if ( (int)Grid.transform.GetChild(i).GetComponent<UIToggleEx>().param == (int)Singleton<VersusManager>.Inst.vsCurrent.setInfo.stadiumID )
+            if ( (int)Grid.transform.GetChild(i).GetComponent<UIToggleEx>().param == Singleton<VersusManager>.Inst.vsCurrent.setInfo.stadiumID )
             {
                 Grid.transform.GetChild(i).GetComponent<UIToggleEx>().value = true;
                 break;

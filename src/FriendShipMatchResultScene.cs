@@ -83,7 +83,7 @@ public class FriendShipMatchResultScene : VersusSubScene
 	{
 		// Stepping back from ResultView gives None, which shows a message and stays on the page
 		// instead of leaving the scene.
-		Page nextPage = (Page)currPage - 1;
+		Page nextPage = currPage - 1;
 		switch (nextPage)
 		{
 		case Page.None :
@@ -93,7 +93,7 @@ public class FriendShipMatchResultScene : VersusSubScene
 			if (this.isRewardPick)
 			{
 				// Skips the pick page going back, so RewardView returns straight to ResultView.
-				nextPage = (Page)nextPage - 1;
+				nextPage = nextPage - 1;
 			}
 			break;
 		}
@@ -104,7 +104,7 @@ public class FriendShipMatchResultScene : VersusSubScene
 	{
 		// Stepping past ResultGrow gives Max, which clears the versus status and loads the main
 		// menu.
-		Page nextPage = (Page)currPage + 1;
+		Page nextPage = currPage + 1;
 		switch (nextPage)
 		{
 		case Page.Max :
@@ -115,7 +115,7 @@ public class FriendShipMatchResultScene : VersusSubScene
 			if (isRewardPick)
 			{
 				// Skips the pick page going forward once a reward is picked.
-				nextPage = (Page)nextPage + 1;
+				nextPage = nextPage + 1;
 			}
 			break;
 		}

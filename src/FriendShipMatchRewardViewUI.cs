@@ -42,9 +42,9 @@ public class FriendShipMatchRewardViewUI : UIBase
 	private void SetRewardInfo(Match.GameReward reward)
 	{
 		// Each gold amount is shown together with the reward's event gold rate.
-		uiRewardResult.ApplyGold(912062, (double)reward.matchPoint, null, false, reward.eventGoldRate);
-		uiRewardMatch.ApplyGold(912063, (double)reward.activePoint, null, false, reward.eventGoldRate);
-		uiRewardAdd.ApplyGold(912064, (double)reward.additionPoint, null, false, reward.eventGoldRate);
+		uiRewardResult.ApplyGold(912062, reward.matchPoint, null, false, reward.eventGoldRate);
+		uiRewardMatch.ApplyGold(912063, reward.activePoint, null, false, reward.eventGoldRate);
+		uiRewardAdd.ApplyGold(912064, reward.additionPoint, null, false, reward.eventGoldRate);
 		// Assumes pickItem is set whenever a reward exists.
 		uiRewardPick.ApplyItem(912059, reward.pickItem.itemID, reward.pickItem.itemCount);
 	}

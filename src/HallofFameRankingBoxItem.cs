@@ -87,7 +87,7 @@ public class HallofFameRankingBoxItem : UIDragScrollView
 
         if (onClick != null)
         {
-            onClick((int)data.userkey, (byte)data.Division);
+            onClick(data.userkey, (byte)data.Division);
         }
     }
 }

@@ -145,7 +145,7 @@ public class MatchResultVsEffGradeUI : UIBase
         // EffectStep. When the type is Rank, GradeEff is never added, so from GapRanking this asks
         // for GradeEff; how the state manager treats an unregistered step decides whether
         // GradeIcon is reached.
-        stateMgr.ChangeState((EffectStep)stateMgr.currentState + 1);
+        stateMgr.ChangeState(stateMgr.currentState + 1);
     }
 
     //!< 준비

@@ -472,7 +472,7 @@ public class MatchResultVsPointGradeUI : UIBase
         {
             // Maps a point to a bar fraction, for example 300 of 1200 gives 0.25. Points at or
             // below 0 clamp to 0. maxPoint must be non-zero.
-            float rate = (0 >= goPoint) ? 0 : ((float)goPoint / (float)maxPoint);
+            float rate = (0 >= goPoint) ? 0 : ((float)goPoint / maxPoint);
             Vector3 vec3Pos = GetThumbPosition(uiPb, rate);
 
             ConvertPosition(go, vec3Pos);
@@ -902,7 +902,7 @@ public class MatchResultVsPointGradeUI : UIBase
     {
         // Advances by enum order. Leaving the last registered state would request EffectStep.End,
         // which has no state added.
-        stateMgr.ChangeState((EffectStep)(stateMgr.currentState + 1), true);
+        stateMgr.ChangeState(stateMgr.currentState + 1, true);
     }
 
     void OnTesting()

@@ -57,7 +57,7 @@ public class TurnVersusGradeInfo : MonoBehaviour
 
 		// Progress within the band, for example 150 points in a 100 to 200 band gives 0.5. A band
 		// whose min equals its max divides by zero.
-		slider_point.value = (float)(point - data.GradeMin) / (float)(data.GradeMax - data.GradeMin);
+		slider_point.value = (float)(point - data.GradeMin) / (data.GradeMax - data.GradeMin);
 
 		gameObject.SetActive(true);
 

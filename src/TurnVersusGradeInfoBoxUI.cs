@@ -75,7 +75,7 @@ public class TurnVersusGradeInfoBoxUI : UIBase
         SetItemReward(data);
         // When the emblem cannot be set from the atlas, the sprite is hidden instead of showing a
         // stale icon.
-        if (!Utility.SetGradeEmblemAtlas(sprite_grade, data.MainGradeIcon, (UnitEnum.IconSize)UnitEnum.IconSize.IconSize_64))
+        if (!Utility.SetGradeEmblemAtlas(sprite_grade, data.MainGradeIcon, UnitEnum.IconSize.IconSize_64))
             UIUtil.SetActive(sprite_grade, false);
 
         sprite_grade2.spriteName = data.SubGradeIcon;

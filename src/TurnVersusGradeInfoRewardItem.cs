@@ -29,7 +29,7 @@ public class TurnVersusGradeInfoRewardItem : UIBase
     //==================================================================//
     public void Apply(TurnVersusActivePointGrade data)
     {
-        if (!Utility.SetGradeEmblemAtlas(sprite_grade, data.MainGradeIcon, (UnitEnum.IconSize)UnitEnum.IconSize.IconSize_64))
+        if (!Utility.SetGradeEmblemAtlas(sprite_grade, data.MainGradeIcon, UnitEnum.IconSize.IconSize_64))
             UIUtil.SetActive(sprite_grade, false);
 
         sprite_grade2.spriteName = data.SubGradeIcon;

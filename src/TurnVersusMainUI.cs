@@ -195,7 +195,7 @@ public class TurnVersusMainUI : UIBase
                 // Names sort the grid: entries on the user's turn get prefix 0 and come first,
                 // then a higher inning gives a smaller key (inning 3 gives 253, inning 9 gives
                 // 247), then list order.
-                item.gameObject.name = string.Format("{0}_{1}_TurnVersusMatchItemUI_{2}", list[n].isMyTurn ? 0 : 1, (int)(256 - list[n].inning), n);
+                item.gameObject.name = string.Format("{0}_{1}_TurnVersusMatchItemUI_{2}", list[n].isMyTurn ? 0 : 1, 256 - list[n].inning, n);
             }
         }
 
@@ -223,7 +223,7 @@ public class TurnVersusMainUI : UIBase
         TurnVersusActivePointGrade data = TurnVersusActivePointGradeTBL.GetDataByPoint(Singleton<TurnVersusManager>.Inst.gradePoint);
         if (data == null) return;
 
-        if (!Utility.SetGradeEmblemAtlas(sprite_grade, data.MainGradeIcon, (UnitEnum.IconSize)UnitEnum.IconSize.IconSize_128))
+        if (!Utility.SetGradeEmblemAtlas(sprite_grade, data.MainGradeIcon, UnitEnum.IconSize.IconSize_128))
             UIUtil.SetActive(sprite_grade, false);
 
         sprite_grade2.spriteName = data.SubGradeIcon;
@@ -233,7 +233,7 @@ public class TurnVersusMainUI : UIBase
         UIUtil.SetLabel(label_curpoint, Singleton<TurnVersusManager>.Inst.gradePoint);
         // Fill is the position within the grade's range: with range 100–200 and 150 points, the
         // fill is 0.5. Equal GradeMin and GradeMax divide by zero in floating point.
-        slier_Point.value = (float)(Singleton<TurnVersusManager>.Inst.gradePoint - data.GradeMin) / (float)(data.GradeMax - data.GradeMin);
+        slier_Point.value = (float)(Singleton<TurnVersusManager>.Inst.gradePoint - data.GradeMin) / (data.GradeMax - data.GradeMin);
     }
     //--------------------------------------------------------------------------------------------------------------------------------------------//
     void SetSubSectionInfo()

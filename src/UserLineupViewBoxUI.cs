@@ -272,7 +272,7 @@ public class UserLineupViewBoxUI : UIBase
 
 		setInfo.SetLineupType (type);
 		
-		if ((int)setInfo.lineupType == (int)LineupBoxSetInfo.LineupType.Pitcher)	// Change_Pitcher
+		if (setInfo.lineupType == (int)LineupBoxSetInfo.LineupType.Pitcher)	// Change_Pitcher
 		{
 			// Both lineup types end up with no selection, which keeps this screen view-only.
 			setInfo.SetSelectType (LineupBoxSetInfo.SelectType.None);

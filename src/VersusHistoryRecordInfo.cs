@@ -73,7 +73,7 @@ public class VersusHistoryRecordInfo
             PitcherRecord pitcherRecord = info.userRecords.GetTeamPitcherRecord();  // 投手の情報
 
             // 勝率
-            float winRate = (float)info.winCount / (float)info.matchTotalCount;
+            float winRate = (float)info.winCount / info.matchTotalCount;
             // Three decimals, so 7 wins out of 10 matches shows as 0.700.
             SetTitleAndValue(recordType.WinRate, 900156, winRate.ToString("F3"));
 

@@ -147,7 +147,7 @@ public class VersusRateInfo
         get
         {
             var total = nWinCount + nLoseCount;
-            return 0 < total ? (float)nWinCount / (float)(total) : 0f;
+            return 0 < total ? (float)nWinCount / total : 0f;
         }
     }
     #endregion

@@ -256,15 +256,15 @@ public class VersusMainListItem : UIBase, IVersusMode
 	private void CulcProgressbarInfo(VersusUserGroupPointData data)
 	{
 		// Assumes the bar has a child named "Sprite_BG"; without it this line throws.
-		float width = (float)GameObjectUtil.FindChildComponentByName<UISprite>(pb_RankingPoint.transform, "Sprite_BG").width;
+		float width = GameObjectUtil.FindChildComponentByName<UISprite>(pb_RankingPoint.transform, "Sprite_BG").width;
 		// Tier span in points; a span of 0 divides by zero below.
 		int count = data.pointMax - data.pointMin;
 	
 		// 진행바
-		pb_RankingPoint.Set((float)(currVsInfo.nowRankPoint - data.pointMin) / (float)count, true);
+		pb_RankingPoint.Set((float)(currVsInfo.nowRankPoint - data.pointMin) / count, true);
 	
 		// 강등컷
-		float degradePos = (data.DegradePoint - data.pointMin) * (width / (float)count);
+		float degradePos = (data.DegradePoint - data.pointMin) * (width / count);
 		// A cut at the tier minimum puts the marker at 0, so it is hidden.
 		if(degradePos == 0)
 			sprite_Degrade.gameObject.SetActive(false);
@@ -276,7 +276,7 @@ public class VersusMainListItem : UIBase, IVersusMode
 		}
 
 		// 승급컷
-		float upgradePos = (data.UpgradePoint - data.pointMin) * (width / (float)count);
+		float upgradePos = (data.UpgradePoint - data.pointMin) * (width / count);
 
 		if (upgradePos == 0 || width == upgradePos)
 			sprite_Upgrade.gameObject.SetActive(false);

@@ -53,7 +53,7 @@ public class VsModeRankInfo
             if (0 >= nTotalPlay)
                 return 0.0f;
 
-            return (float)winCount / (float)nTotalPlay;
+            return (float)winCount / nTotalPlay;
         }
     }
 }

@@ -382,7 +382,7 @@ namespace Versus
 		/// </summary>
 		public static string GetRankIconName(eModeType type, int rank)
 		{
-			string modeName = ( (int)eModeType.Action == (int)type ) ? "A" : "S";
+			string modeName = ( (int)eModeType.Action == type ) ? "A" : "S";
 
 			if( 4 <= rank && 10 >= rank )
 			{
@@ -425,18 +425,18 @@ namespace Versus
 			switch( eType )
 			{
 			case eRankType.RankPoint:
-			case eRankType.ClassPoint:		return (byte)0; // point
+			case eRankType.ClassPoint:		return 0; // point
 
-			case eRankType.MaxSuccessive:	return (byte)1; // 연승
+			case eRankType.MaxSuccessive:	return 1; // 연승
 
-			case eRankType.HomeRun: return (byte)2; // 홈런
+			case eRankType.HomeRun: return 2; // 홈런
 
-			case eRankType.StrikeOut: return (byte)3; // 탈삼진
+			case eRankType.StrikeOut: return 3; // 탈삼진
 
-			case eRankType.Max:			return (byte)4;
+			case eRankType.Max:			return 4;
 			}
 
-			return (byte)0;
+			return 0;
 		}
 		public static eRankType ConvertToByteByRankType(byte btRankType)
 		{

@@ -23,7 +23,7 @@ namespace Versus
         /// <summary>
         /// Write-only helper for filling the roster from a byte field.
         /// </summary>
-        public byte btRoster { set { roster = (int)value; } }
+        public byte btRoster { set { roster = value; } }
     }
 
     public class MatchInfo
