@@ -126,7 +126,7 @@ public class CollectionData{
 		}
 		// With no slots this divides 0 by 0 and the percent is NaN. Example: 3 of 4 slots active
 		// gives 75.
-		OutPercent = (float)haveCardCount / (float)componentList.Count;
+		OutPercent = (float)haveCardCount / componentList.Count;
 		OutPercent = OutPercent * 100f;
 		return haveCardCount;
 	}

@@ -64,7 +64,7 @@ public class EquipBase
     /// max is 0, so a non-negative expReal reads 0.
     /// </summary>
     public int              exp { get { return maxExpPoint >= expReal ? expReal : maxExpPoint; } }
-    public float            expAmount { get { return 0 >= exp || null == partsData ? 0f : (float)exp / (float)partsData.maxExpPoint; } }
+    public float            expAmount { get { return 0 >= exp || null == partsData ? 0f : (float)exp / partsData.maxExpPoint; } }
     public int              expPrecent { get { return GetExpPercent(expAmount); } }
 
     public byte transcend { get; set; } 

@@ -10,7 +10,7 @@ public enum EQUIP_TYPE
 	CAP				= 2,	// .Equip
 	PITCHERSHOES	= 3,	// .Deck
 
-	MAX				= (int)PitcherEquipType.max,
+	MAX				= PitcherEquipType.max,
 }
 
 /// <summary>

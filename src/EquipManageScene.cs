@@ -26,7 +26,7 @@ public class EquipManageScene : TeamManageSubScene
 		RefreshUI.Register("EquipManageScene", RefreshType.Shop_Close, Adjust);
 
 		uiEquipManage = sceneUI.ActiveEquipManageUI();
-		if (null != (Object)uiEquipManage)
+		if (null != uiEquipManage)
 		{
 			uiEquipManage.onChange = ChangePage;
 		}
@@ -113,7 +113,7 @@ public class EquipManageScene : TeamManageSubScene
 	private void ChangePage(int type)
 	{
 		subSceneMgr.ChangeState((Type)type, false);
-		if ((Object)uiEquipManage != (Object)null)
+		if (uiEquipManage != null)
 		{
 			uiEquipManage.Apply(type);
 		}

@@ -51,6 +51,6 @@ public class EquipManageSceneUI : UIManager
 		AppSound.PlayUISound (UIEffectSound.MenuSelect);
 		// onChange is assigned by the scene on Enter, so before that a tap only plays the sound.
 		if (null != onChange)
-			onChange((int)type);
+			onChange(type);
 	}
 }

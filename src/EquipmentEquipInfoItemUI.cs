@@ -44,7 +44,7 @@ public class EquipmentEquipInfoItemUI : UIBase, ItemUnitUI.ToolTip
 	public void Awake()
 	{
 		// The icon helper must be initialised before Clear, because Clear hides its goItemRoot.
-		itemUnitUX.Init(new UIResc((UIBase)AppResc.uiItemUnit64EQ));
+		itemUnitUX.Init(new UIResc(AppResc.uiItemUnit64EQ));
 
 		Clear();
 	}

@@ -219,7 +219,7 @@ public class PlayerDetailBoxUI : UIBase
 	/// </summary>
 	public static PlayerDetailBoxUI OpenOtherDetail(int playerID, byte enchant = 1, int exp = 0)
 	{
-		PlayerBase playerBase = PlayerFactory.BuildNewCard(playerID, (int)enchant, exp);
+		PlayerBase playerBase = PlayerFactory.BuildNewCard(playerID, enchant, exp);
 		if (playerBase != null)
 		{
 			return PlayerDetailBoxUI.OpenDetail(playerBase, PlayerDetailBoxUI.Type.DefaltOnly);
@@ -301,7 +301,7 @@ public class PlayerDetailBoxUI : UIBase
 		}
 		else
 		{
-			playerBase = PlayerFactory.BuildNewCard(nUID, (int)btEnchant, 0);
+			playerBase = PlayerFactory.BuildNewCard(nUID, btEnchant, 0);
 		}
 		if (playerBase == null)
 		{

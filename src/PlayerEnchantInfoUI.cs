@@ -274,7 +274,7 @@ public class PlayerEnchantInfoUI : UIBase {
 	}
 
 	private void Refresh_EnchantChance () {
-		var data = (enchantChance >= 0) ? ManageEnchantPerStringTBL.GetData ((double)enchantChance) : null;
+		var data = (enchantChance >= 0) ? ManageEnchantPerStringTBL.GetData (enchantChance) : null;
 
 		if (data == null) { 
 			UIUtil.SetLabel (label_UpgradeChance, 925549, null);

@@ -581,7 +581,7 @@ public class PlayerEnchantScene : TeamManageSubScene
         PlayerBase pb = cardMgr.FindCard(uID);
         if(null != pb)
         {
-            PlayerDetailBoxUI box = PlayerDetailBoxUI.Open(uID, true, (byte)1, PlayerDetailBoxUI.Type.Defalut, 63);
+            PlayerDetailBoxUI box = PlayerDetailBoxUI.Open(uID, true, 1, PlayerDetailBoxUI.Type.Defalut, 63);
             if (null != box)
             {
             }

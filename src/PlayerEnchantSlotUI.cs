@@ -60,7 +60,7 @@ public class PlayerEnchantSlotUI : UIBase
 
         if (null == targetCard && null != targetCardPrefab)
         {
-            targetCard = GameObject.Instantiate(targetCardPrefab) as GameObject;
+            targetCard = GameObject.Instantiate(targetCardPrefab);
             // Assigning transform.parent keeps the world position. This is why the refresh methods
             // reset localPosition and localScale whenever a card is shown.
             targetCard.transform.parent = goTargetCardRoot.transform;
@@ -69,7 +69,7 @@ public class PlayerEnchantSlotUI : UIBase
 
         if (null == materialCard && null != materialCardPrefab)
         {
-            materialCard = GameObject.Instantiate(materialCardPrefab) as GameObject;
+            materialCard = GameObject.Instantiate(materialCardPrefab);
             materialCard.transform.parent = goMaterialCardRoot.transform;
             UIUtil.SetActive(materialCard, false);
         }

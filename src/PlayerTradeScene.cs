@@ -565,7 +565,7 @@ public class PlayerTradeScene : TeamManageSubScene
         if (null != pb)
         {
             PlayerDetailBoxUI.Open(
-                uID, true, (byte)1, PlayerDetailBoxUI.Type.Defalut, 63);
+                uID, true, 1, PlayerDetailBoxUI.Type.Defalut, 63);
         }
     }
 

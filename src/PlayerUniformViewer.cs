@@ -112,7 +112,7 @@ public class PlayerUniformViewer : MonoBehaviour {
 		
 		foreach (KeyValuePair<int, TeamUniformData> pair in hash_uniform) 
 		{
-			GameObject obj = GameObject.Instantiate(itemSRC) as GameObject;
+			GameObject obj = GameObject.Instantiate(itemSRC);
 		
 			if (null != obj)
 			{				

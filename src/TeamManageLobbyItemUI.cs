@@ -228,7 +228,7 @@ public class TeamManageLobbyItemUI : UIBase
             UIUtil.SetLabel(this.label_Overall, Manage.Utility.GetString(900912));
             // Overall is scaled against 150, so 120 fills the bar to 0.8; values above 150 are not
             // clamped here.
-            UIUtil.SetProgressBar(uiProgressInfo, (float)ovr / 150f);
+            UIUtil.SetProgressBar(uiProgressInfo, ovr / 150f);
         }
     }
 

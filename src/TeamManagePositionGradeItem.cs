@@ -33,7 +33,7 @@ public class TeamManagePositionGradeItem : UIBase
         // Fill ratio is overall over the table's stat maximum. For example, 90 over a maximum of
         // 120 gives 0.75. A maximum of 0 would divide by zero.
         if (null != uiSlider)
-            uiSlider.value  = (float)player.overall / (float)GameCommonTBL.GetData(GameCommonData.DefaultStatMax);
+            uiSlider.value  = (float)player.overall / GameCommonTBL.GetData(GameCommonData.DefaultStatMax);
     }
 
     // slider-bar color

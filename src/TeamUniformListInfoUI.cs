@@ -259,7 +259,7 @@ public class TeamUniformListInfoUI : UIBase
             else if (currUsedFilterType == TeamUniformUsedFilterType.NotUsed)
             {
                 // NotUsed drops state 0 and Keep and keeps everything else.
-                if ((int)state == 0 || state == ItemData.EquipItemState.Keep)
+                if (state == 0 || state == ItemData.EquipItemState.Keep)
                     continue;
                 else
                     _items.Add(item);

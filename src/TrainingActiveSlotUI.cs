@@ -284,7 +284,7 @@ public class TrainingActiveSlotUI : UIBase
 				int discountValue = Club.Utility.CalcBuff_Discount( trainingClearTime, ClubBuffType.Training_Time );
 				trainingClearTime -= discountValue;
 				
-				System.TimeSpan span 		= new System.TimeSpan(0, (int)trainingClearTime, 0);
+				System.TimeSpan span 		= new System.TimeSpan(0, trainingClearTime, 0);
 				SetRemainTime(span.TotalSeconds, span.Days, span.Hours, span.Minutes, span.Seconds, 10);
 			}
 		}
@@ -311,7 +311,7 @@ public class TrainingActiveSlotUI : UIBase
 
 			// labelColor is a ContentsColorTBL index: 20 for running or complete slots, 10 for
 			// idle ones.
-			UIUtil.SetColor(label_remainTime, ContentsColorTBL.GetUIColor((int)labelColor));
+			UIUtil.SetColor(label_remainTime, ContentsColorTBL.GetUIColor(labelColor));
 		}
 
 		private string GetTrainingStateText(TrainingSlotData slot)

@@ -185,7 +185,7 @@ public class TrainingCompletePopupUI : UIBase
 		{
 			// The card is created once and reused on later opens. It is parented under
 			// playerCardPos and reset to the origin at unit scale.
-			GameObject prefabObject = GameObject.Instantiate ( playerCardPrefab ) as GameObject;
+			GameObject prefabObject = GameObject.Instantiate ( playerCardPrefab );
 			if (null != prefabObject) 
 			{
 				playerCard = prefabObject.GetComponent<CardUI>();

@@ -144,7 +144,7 @@ public class TrainingListItemUI : UIBase
 	{
 		if( null == selectedPlayer )
 		{
-			GameObject obj = GameObject.Instantiate(cardPrefab) as GameObject;
+			GameObject obj = GameObject.Instantiate(cardPrefab);
 			// The transform is used before the null check below, so a failed instantiate throws
 			// here first.
 			obj.transform.parent = cardPos.transform;

@@ -62,7 +62,7 @@ public class TeamManageSceneUI : UIManager
 	{
 		// Each Active* call loads its prefab into a fixed slot and logs on failure, so callers
 		// must still check for a null return.
-		TeamManageLobbySceneUI ui = (TeamManageLobbySceneUI)Active<TeamManageLobbySceneUI>( (int)UIType.Lobby, new UIResc( "TeamManage/TeamManageLobbySceneUI" ) );
+		TeamManageLobbySceneUI ui = Active<TeamManageLobbySceneUI>( (int)UIType.Lobby, new UIResc( "TeamManage/TeamManageLobbySceneUI" ) );
 
 		if( ui == null )
 			Debug.LogErrorFormat( "[TEAM_MANAGE] RosterUI active is failed!" );
@@ -72,12 +72,12 @@ public class TeamManageSceneUI : UIManager
 
 	public TeamManageLobbySceneUI InactiveLobbySceneUI()
 	{
-		return (TeamManageLobbySceneUI)Inactive<TeamManageLobbySceneUI>( (int)UIType.Lobby );
+		return Inactive<TeamManageLobbySceneUI>( (int)UIType.Lobby );
 	}
 
 	public TeamManageRosterSceneUI ActiveRosterLineupUI()
 	{
-		TeamManageRosterSceneUI ui = (TeamManageRosterSceneUI)Active<TeamManageRosterSceneUI>( (int)UIType.RosterLineup, new UIResc( "TeamManage/TeamManageRosterSceneUI" ) );
+		TeamManageRosterSceneUI ui = Active<TeamManageRosterSceneUI>( (int)UIType.RosterLineup, new UIResc( "TeamManage/TeamManageRosterSceneUI" ) );
 
 		if( ui == null )
 			Debug.LogErrorFormat( "[TEAM_MANAGE] RosterUI active is failed!" );
@@ -87,12 +87,12 @@ public class TeamManageSceneUI : UIManager
 	
 	public TeamManageRosterSceneUI InactiveRosterLineupUI()
 	{
-		return (TeamManageRosterSceneUI)Inactive<TeamManageRosterSceneUI>( (int)UIType.RosterLineup );
+		return Inactive<TeamManageRosterSceneUI>( (int)UIType.RosterLineup );
 	}
 
 	public PlayerInvenSceneUI ActivePlayerInventoryUI()
 	{
-		PlayerInvenSceneUI ui = (PlayerInvenSceneUI)Active<PlayerInvenSceneUI>( (int)UIType.PlayerInven, new UIResc( "TeamManage/PlayerInvenSceneUI" ) );
+		PlayerInvenSceneUI ui = Active<PlayerInvenSceneUI>( (int)UIType.PlayerInven, new UIResc( "TeamManage/PlayerInvenSceneUI" ) );
 		
 		if( ui == null )
 			Debug.LogErrorFormat( "[TEAM_MANAGE] PlayerInvenSceneUI active is failed!" );
@@ -102,12 +102,12 @@ public class TeamManageSceneUI : UIManager
 
 	public PlayerInvenSceneUI InactivePlayerInventoryUI()
 	{
-		return (PlayerInvenSceneUI)Inactive<PlayerInvenSceneUI>( (int)UIType.PlayerInven );
+		return Inactive<PlayerInvenSceneUI>( (int)UIType.PlayerInven );
 	}
 
 	public PlayerTradeSceneUI ActivePlayerTradeUI() 
 	{
-		PlayerTradeSceneUI ui = (PlayerTradeSceneUI)Active<PlayerTradeSceneUI>( (int)UIType.PlayerTrade, new UIResc( "TeamManage/PlayerTradeSceneUI" ) );
+		PlayerTradeSceneUI ui = Active<PlayerTradeSceneUI>( (int)UIType.PlayerTrade, new UIResc( "TeamManage/PlayerTradeSceneUI" ) );
 
 		if( ui == null )
 			Debug.LogErrorFormat( "[TEAM_MANAGE] PlayerTradeUI active is failed!" );
@@ -117,12 +117,12 @@ public class TeamManageSceneUI : UIManager
 
 	public PlayerTradeSceneUI InactivePlayerTradeUI()
 	{
-		return (PlayerTradeSceneUI)Inactive<PlayerTradeSceneUI>( (int)UIType.PlayerTrade );
+		return Inactive<PlayerTradeSceneUI>( (int)UIType.PlayerTrade );
 	}
 
 	public PlayerUpgradeSceneUI ActivePlayerUpgradeUI() 
 	{
-		PlayerUpgradeSceneUI ui = (PlayerUpgradeSceneUI)Active<PlayerUpgradeSceneUI>( (int)UIType.PlayerUpgrade, new UIResc( "TeamManage/PlayerUpgradeSceneUI" ) );
+		PlayerUpgradeSceneUI ui = Active<PlayerUpgradeSceneUI>( (int)UIType.PlayerUpgrade, new UIResc( "TeamManage/PlayerUpgradeSceneUI" ) );
 		
 		if( ui == null )
 			Debug.LogErrorFormat( "[TEAM_MANAGE] PlayerUpgradeUI active is failed!" );
@@ -132,12 +132,12 @@ public class TeamManageSceneUI : UIManager
 	
 	public PlayerUpgradeSceneUI InactivePlayerUpgradeUI()
 	{
-		return (PlayerUpgradeSceneUI)Inactive<PlayerUpgradeSceneUI>( (int)UIType.PlayerUpgrade );
+		return Inactive<PlayerUpgradeSceneUI>( (int)UIType.PlayerUpgrade );
 	}
 
 	public PlayerEnchantSceneUI ActivePlayerEnchantUI() 
 	{
-		PlayerEnchantSceneUI ui = (PlayerEnchantSceneUI)Active<PlayerEnchantSceneUI>( (int)UIType.PlayerEnchant, new UIResc( "TeamManage/PlayerEnchantSceneUI" ) );
+		PlayerEnchantSceneUI ui = Active<PlayerEnchantSceneUI>( (int)UIType.PlayerEnchant, new UIResc( "TeamManage/PlayerEnchantSceneUI" ) );
 
 		if( ui == null )
 			Debug.LogErrorFormat( "[TEAM_MANAGE] PlayerEnchantSceneUI active is failed!" );
@@ -147,12 +147,12 @@ public class TeamManageSceneUI : UIManager
 
 	public PlayerEnchantSceneUI InactivePlayerEnchantUI()
 	{
-		return (PlayerEnchantSceneUI)Inactive<PlayerEnchantSceneUI>( (int)UIType.PlayerEnchant );
+		return Inactive<PlayerEnchantSceneUI>( (int)UIType.PlayerEnchant );
 	}
 
 	public TrainingSceneUI ActivePlayerTrainingUI() 
 	{
-		TrainingSceneUI ui = (TrainingSceneUI)Active<TrainingSceneUI>( (int)UIType.PlayerTraining, new UIResc( "TeamManage/TrainingSceneUI" ) );
+		TrainingSceneUI ui = Active<TrainingSceneUI>( (int)UIType.PlayerTraining, new UIResc( "TeamManage/TrainingSceneUI" ) );
 
 		if( ui == null )
 			Debug.LogErrorFormat( "[TEAM_MANAGE] PlayerTrainingUI active is failed!" );
@@ -162,12 +162,12 @@ public class TeamManageSceneUI : UIManager
 
 	public TrainingSceneUI InactivePlayerTrainingUI()
 	{
-		return (TrainingSceneUI)Inactive<TrainingSceneUI>( (int)UIType.PlayerTraining );
+		return Inactive<TrainingSceneUI>( (int)UIType.PlayerTraining );
 	}
 
 	public EquipManageSceneUI ActiveEquipManageUI() 
 	{
-		EquipManageSceneUI ui = (EquipManageSceneUI)Active<EquipManageSceneUI>( (int)UIType.EquipManage, new UIResc( "Equipment/EquipManageSceneUI" ) );
+		EquipManageSceneUI ui = Active<EquipManageSceneUI>( (int)UIType.EquipManage, new UIResc( "Equipment/EquipManageSceneUI" ) );
 
 		if( ui == null )
 			Debug.LogErrorFormat( "[TEAM_MANAGE] EquipManageUI active is failed!" );
@@ -177,12 +177,12 @@ public class TeamManageSceneUI : UIManager
 	
 	public EquipManageSceneUI InactiveEquipManageUI()
 	{
-		return (EquipManageSceneUI)Inactive<EquipManageSceneUI>( (int)UIType.EquipManage );
+		return Inactive<EquipManageSceneUI>( (int)UIType.EquipManage );
 	}
 
 	public TeamUniformSceneUI ActiveTeamUniformUI()
 	{
-		TeamUniformSceneUI ui = (TeamUniformSceneUI)Active<TeamUniformSceneUI>( (int)UIType.TeamUniform, new UIResc( "Equipment/TeamUniformSceneUI" ) );
+		TeamUniformSceneUI ui = Active<TeamUniformSceneUI>( (int)UIType.TeamUniform, new UIResc( "Equipment/TeamUniformSceneUI" ) );
 		
 		if( ui == null )
 			Debug.LogErrorFormat( "[TEAM_MANAGE_EQUIP] TeamUniformSceneUI active is failed!" );
@@ -192,12 +192,12 @@ public class TeamManageSceneUI : UIManager
 	
 	public TeamUniformSceneUI InactiveTeamUniformUI()
 	{
-		return (TeamUniformSceneUI)Inactive<TeamUniformSceneUI>( (int)UIType.TeamUniform );
+		return Inactive<TeamUniformSceneUI>( (int)UIType.TeamUniform );
 	}
 
 	public PlayerEquipmentSceneUI ActivePlayerEquipmentSceneUI() 
 	{
-		PlayerEquipmentSceneUI ui = (PlayerEquipmentSceneUI)Active<PlayerEquipmentSceneUI>( (int)UIType.PlayerEquip, new UIResc( "Equipment/PlayerEquipmentSceneUI" ) );
+		PlayerEquipmentSceneUI ui = Active<PlayerEquipmentSceneUI>( (int)UIType.PlayerEquip, new UIResc( "Equipment/PlayerEquipmentSceneUI" ) );
 
 		if( ui == null )
 			Debug.LogErrorFormat( "[TEAM_MANAGE_EQUIP] PlayerEquipSceneUI active is failed!" );
@@ -207,14 +207,14 @@ public class TeamManageSceneUI : UIManager
 	
 	public PlayerEquipmentSceneUI InactivePlayerEquipmentSceneUI()
 	{
-		return (PlayerEquipmentSceneUI)Inactive<PlayerEquipmentSceneUI>( (int)UIType.PlayerEquip );
+		return Inactive<PlayerEquipmentSceneUI>( (int)UIType.PlayerEquip );
 	}
 
 	public TeamUniformEquipmentSceneUI ActiveTeamUniformEquipmentSceneUI() 
 	{
 		// Shares the TeamUniform slot with ActiveTeamUniformUI, so the two screens occupy the same
 		// index and are not tracked separately.
-		TeamUniformEquipmentSceneUI ui = (TeamUniformEquipmentSceneUI)Active<TeamUniformEquipmentSceneUI>( (int)UIType.TeamUniform, new UIResc( "TeamManage/TeamUniformEquipmentSceneUI" ) );
+		TeamUniformEquipmentSceneUI ui = Active<TeamUniformEquipmentSceneUI>( (int)UIType.TeamUniform, new UIResc( "TeamManage/TeamUniformEquipmentSceneUI" ) );
 
 		if( ui == null )
 			Debug.LogErrorFormat( "[TEAM_MANAGE_EQUIP] TeamUniformSceneUI active is failed!" );
@@ -225,12 +225,12 @@ public class TeamManageSceneUI : UIManager
 	public TeamUniformEquipmentSceneUI InactiveTeamUniformEquipmentSceneUI()
 	{
 		// Uses the same TeamUniform slot as InactiveTeamUniformUI.
-		return (TeamUniformEquipmentSceneUI)Inactive<TeamUniformEquipmentSceneUI>( (int)UIType.TeamUniform );
+		return Inactive<TeamUniformEquipmentSceneUI>( (int)UIType.TeamUniform );
 	}
 	
 	public EquipUpgradeSceneUI ActiveEquipUpgradeSceneUI()
 	{
-		EquipUpgradeSceneUI ui = (EquipUpgradeSceneUI)Active<EquipUpgradeSceneUI>( (int)UIType.EquipUpgrade, new UIResc( "Equipment/EquipUpgradeSceneUI" ) );
+		EquipUpgradeSceneUI ui = Active<EquipUpgradeSceneUI>( (int)UIType.EquipUpgrade, new UIResc( "Equipment/EquipUpgradeSceneUI" ) );
 		
 		if( ui == null )
 			Debug.LogErrorFormat( "[TEAM_MANAGE_EQUIP] EquipUpgradeSceneUI active is failed!" );
@@ -240,7 +240,7 @@ public class TeamManageSceneUI : UIManager
 	
 	public EquipUpgradeSceneUI InactiveEquipUpgradeSceneUI()
 	{
-		return (EquipUpgradeSceneUI)Inactive<EquipUpgradeSceneUI>( (int)UIType.EquipUpgrade );
+		return Inactive<EquipUpgradeSceneUI>( (int)UIType.EquipUpgrade );
 	}
 }
 

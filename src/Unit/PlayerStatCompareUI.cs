@@ -263,22 +263,22 @@ namespace Unit
                         result = GetPitchStatAVG(player, statType, position);
                         break;
                     case PlayerAddStat.B_LContact:
-                        result = player.playerStatus.CalcBaseStatus(player.playerBase.GetStat(statType), conditionStat, GetPositionPenalty((int)positionStat, PositionPenaltyType.Lcontact_Penalty));
+                        result = player.playerStatus.CalcBaseStatus(player.playerBase.GetStat(statType), conditionStat, GetPositionPenalty(positionStat, PositionPenaltyType.Lcontact_Penalty));
                         break;
                     case PlayerAddStat.B_RContact:
-                        result = player.playerStatus.CalcBaseStatus(player.playerBase.GetStat(statType), conditionStat, GetPositionPenalty((int)positionStat, PositionPenaltyType.Rcontact_Penalty));
+                        result = player.playerStatus.CalcBaseStatus(player.playerBase.GetStat(statType), conditionStat, GetPositionPenalty(positionStat, PositionPenaltyType.Rcontact_Penalty));
                         break;
                     case PlayerAddStat.B_Power:
-                        result = player.playerStatus.CalcBaseStatus(player.playerBase.GetStat(statType), conditionStat, GetPositionPenalty((int)positionStat, PositionPenaltyType.Power_Penalty));
+                        result = player.playerStatus.CalcBaseStatus(player.playerBase.GetStat(statType), conditionStat, GetPositionPenalty(positionStat, PositionPenaltyType.Power_Penalty));
                         break;
                     case PlayerAddStat.B_Throw:
-                        result = player.playerStatus.CalcBaseStatus(player.playerBase.GetStat(statType), conditionStat, GetPositionPenalty((int)positionStat, PositionPenaltyType.Throw_Penalty));
+                        result = player.playerStatus.CalcBaseStatus(player.playerBase.GetStat(statType), conditionStat, GetPositionPenalty(positionStat, PositionPenaltyType.Throw_Penalty));
                         break;
                     case PlayerAddStat.B_Speed:
-                        result = player.playerStatus.CalcBaseStatus(player.playerBase.GetStat(statType), conditionStat, GetPositionPenalty((int)positionStat, PositionPenaltyType.Speed_Penalty));
+                        result = player.playerStatus.CalcBaseStatus(player.playerBase.GetStat(statType), conditionStat, GetPositionPenalty(positionStat, PositionPenaltyType.Speed_Penalty));
                         break;
                     case PlayerAddStat.B_Eye:
-                        result = player.playerStatus.CalcBaseStatus(player.playerBase.GetStat(statType), conditionStat, GetPositionPenalty((int)positionStat, PositionPenaltyType.Eye_Penalty));
+                        result = player.playerStatus.CalcBaseStatus(player.playerBase.GetStat(statType), conditionStat, GetPositionPenalty(positionStat, PositionPenaltyType.Eye_Penalty));
                         break;
                     case PlayerAddStat.B_Defense:
                         // At the penalty-marker position, defense is clamped to the global minimum

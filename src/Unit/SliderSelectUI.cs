@@ -42,7 +42,7 @@ namespace Unit
 		{
 			// When max equals min the rate is 1, so the slider sits at its end and the controls
 			// are turned off.
-			float rate = (max != min) ? (float)(value - min) / (float)(max - min) : 1.0f;
+			float rate = (max != min) ? (float)(value - min) / (max - min) : 1.0f;
 
 			return Setting(max, min, rate);
 		}
