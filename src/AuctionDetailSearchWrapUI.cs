@@ -139,11 +139,11 @@ public class AuctionDetailSearchWrapUI : UIBase
 				{
 					if (Config.isKBO || Config.isCPBL)
 					{
-						this.SetListItem(gameObject2, (int)teamGroupData.teamGroupNo, Manage.Utility.GetString(teamGroupData.teamNameShortNo));
+						this.SetListItem(gameObject2, teamGroupData.teamGroupNo, Manage.Utility.GetString(teamGroupData.teamNameShortNo));
 					}
 					else if (Config.isMLB)
 					{
-						this.SetListItem(gameObject2, (int)teamGroupData.teamGroupNo, Manage.Utility.GetString(teamGroupData.teamNameShortNo, 1));
+						this.SetListItem(gameObject2, teamGroupData.teamGroupNo, Manage.Utility.GetString(teamGroupData.teamNameShortNo, 1));
 					}
 				}
 			}
@@ -317,7 +317,7 @@ public class AuctionDetailSearchWrapUI : UIBase
 			GameObject gameObject2 = this.goPool.AddChild(obj);
 			if (null != gameObject2)
 			{
-				this.SetListItem(gameObject2, (int)current.teamGroupNo, (int)current.teamLeague, Manage.Utility.GetString(current.teamNameShortNo, 1));
+				this.SetListItem(gameObject2, current.teamGroupNo, current.teamLeague, Manage.Utility.GetString(current.teamNameShortNo, 1));
 			}
 			this.grid_Team.Reposition();
 		}

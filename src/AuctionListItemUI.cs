@@ -72,7 +72,7 @@ public class AuctionListItemUI : UIBase {
 	private void SetSelectPlayer( Auction.DefaultInfo info ) {
 		SetSelectPlayer( info.playerID, info.enchant );
 		this.price = info.price;
-        this.count = (int)info.count;
+        this.count = info.count;
 	}
 
     /// <summary> 선수정보 세팅 ( 투수, 타자 ) </summary>

@@ -47,7 +47,7 @@ public class ScoutEventInfo
             return;
         }
 
-        this.lstEvent[(int)(btScoutKind - 1)] = data;
+        this.lstEvent[btScoutKind - 1] = data;
     }
 
     /// <summary>
@@ -61,14 +61,14 @@ public class ScoutEventInfo
             return false;
         }
 
-        if (this.lstEvent[(int)(btScoutKind - 1)] == null)
+        if (this.lstEvent[btScoutKind - 1] == null)
         {
             return false;
         }
 
         bool isResult = false;
         // Only the exact HIT_ENABLE value counts as active. Any other byte reads as off.
-        if (this.lstEvent[(int)(btScoutKind - 1)].isActiveOverallEvent == (byte)SCOUTER_HIT_EVENT.HIT_ENABLE)
+        if (this.lstEvent[btScoutKind - 1].isActiveOverallEvent == (byte)SCOUTER_HIT_EVENT.HIT_ENABLE)
         {
             isResult = true;
         }
@@ -86,14 +86,14 @@ public class ScoutEventInfo
             return 0;
         }
 
-        if (this.lstEvent[(int)(btScoutKind - 1)] == null)
+        if (this.lstEvent[btScoutKind - 1] == null)
         {
             return 0;
         }
         
         // This is the bonus that GetSelectedScouterOverall adds to the table minimum, not the
         // minimum itself.
-        return (byte)this.lstEvent[(int)(btScoutKind - 1)].overallEventMin;
+        return this.lstEvent[btScoutKind - 1].overallEventMin;
     }
     
     /// <summary>
@@ -106,12 +106,12 @@ public class ScoutEventInfo
             return 0;
         }
 
-        if (this.lstEvent[(int)(btScoutKind - 1)] == null)
+        if (this.lstEvent[btScoutKind - 1] == null)
         {
             return 0;
         }
 
-        return (byte)this.lstEvent[(int)(btScoutKind - 1)].overallEventMax;
+        return this.lstEvent[btScoutKind - 1].overallEventMax;
     }
     
     /// <summary>

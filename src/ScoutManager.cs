@@ -429,7 +429,7 @@ using System.Collections.Generic;
 			if (scoutEventInfo.lstEvent == null)
 				return;
 
-			scoutEventInfo.lstEvent[(int)(scoutKind-1)] = eventData;
+			scoutEventInfo.lstEvent[scoutKind-1] = eventData;
 		}
 
 		public ScouterEvent GetScouterEventInfo( byte scoutKind )
@@ -440,7 +440,7 @@ using System.Collections.Generic;
 			if (scoutEventInfo.lstEvent == null)
 				return null;
 
-			return scoutEventInfo.lstEvent[(int)(scoutKind - 1)];
+			return scoutEventInfo.lstEvent[scoutKind - 1];
 		}
 
 		public byte GetScoutDispatchSaleByKind(byte scoutKind)
