@@ -185,7 +185,7 @@ public class DailyCheckBox
             {
                 // Writes into the table rows themselves; a day counts as checked when its day
                 // number is at or below the received count, e.g. count 3 checks days 1 to 3.
-                t.isCheck = (int)t.nDay <= attend_RecvCount;
+                t.isCheck = t.nDay <= attend_RecvCount;
             }
         }
 

@@ -184,7 +184,7 @@ public class GameModeItemUI : UIBase
 			}
 		}
 
-		SetEvnetInfo(seasonLobbyInfo.isEvent == (byte)1);
+		SetEvnetInfo(seasonLobbyInfo.isEvent == 1);
 	}
 	void SetTurnVersusMode(TurnVersusLobbyInfo info)
 	{
@@ -214,7 +214,7 @@ public class GameModeItemUI : UIBase
 		}
 		// Row 2 is shown with empty text here, not hidden.
 		SetDescInfo(2, string.Empty, string.Empty);
-		SetEvnetInfo(info.isEvent == (byte)1);
+		SetEvnetInfo(info.isEvent == 1);
 	}
 	void SetVersusSimul(VersusLobbyInfo info)
 	{
@@ -268,7 +268,7 @@ public class GameModeItemUI : UIBase
 			SetDescInfo(2, 901017, Manage.Utility.GetStringFormat(913051, Manage.Utility.GetMoneyText(nPoint)));
 		}
 
-		SetEvnetInfo(info.isSimulEvent == (byte)1);
+		SetEvnetInfo(info.isSimulEvent == 1);
 	}
 	void SetVersusAction(VersusLobbyInfo info)
 	{
@@ -316,7 +316,7 @@ public class GameModeItemUI : UIBase
 		{
 			SetDescInfo(2, 901017, Manage.Utility.GetStringFormat(913051, Manage.Utility.GetMoneyText(nPoint)));
 		}
-		SetEvnetInfo(info.isActionEvent == (byte)1);
+		SetEvnetInfo(info.isActionEvent == 1);
 	}
 	/// <summary>
 	/// Homerun shows "-" for both grade icons and leaves row 0 visible with empty text.
@@ -342,7 +342,7 @@ public class GameModeItemUI : UIBase
 
 		SetDescInfo( 2, 901017, Manage.Utility.GetStringFormat( 913051, Manage.Utility.GetMoneyText( info.nPoint ) ) );
 		
-		SetEvnetInfo( info.isEvent == (byte)1 );
+		SetEvnetInfo( info.isEvent == 1 );
 	}
 
 	void SetTitle( int stringID )

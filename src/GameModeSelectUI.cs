@@ -83,13 +83,13 @@ public class GameModeSelectUI : UIBase
 		if (sm != null)
 		{
 			// Season's event flag is read from SeasonManager rather than from info.
-			isActive = sm.lobbyInfo.isEvent == (byte)1;
+			isActive = sm.lobbyInfo.isEvent == 1;
 		}
 
-		if (info.turnVersusInfo.isEvent == (byte)1 ||
-			info.homerunInfo.isEvent == (byte)1 ||
-			info.versusInfo.isActionEvent == (byte)1 ||
-			info.versusInfo.isSimulEvent == (byte)1)
+		if (info.turnVersusInfo.isEvent == 1 ||
+			info.homerunInfo.isEvent == 1 ||
+			info.versusInfo.isActionEvent == 1 ||
+			info.versusInfo.isSimulEvent == 1)
 			isActive = true;
 
 		UIUtil.SetActive(go_EventGroup, isActive);

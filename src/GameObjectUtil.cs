@@ -126,7 +126,7 @@ public static class GameObjectUtil
 
     public static GameObject AddChild(Transform rootObj, GameObject prefab)
     {
-        GameObject go = GameObject.Instantiate(prefab) as GameObject;
+        GameObject go = GameObject.Instantiate(prefab);
 
         // Local position and scale are reset; rotation is kept as instantiated.
         go.transform.parent        = rootObj;

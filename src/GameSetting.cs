@@ -60,7 +60,7 @@ public class GameSetting
     /// </summary>
     public static int framerate = 60;
 
-    public static int failTutorialCount = (int)0; //실패회수 (총9회) -> 튜토리얼 정보회득
+    public static int failTutorialCount = 0; //실패회수 (총9회) -> 튜토리얼 정보회득
 
 	public static LANGUAGE Language;//언어 설정값
     public static LANGUAGE Name_Language= LANGUAGE.ENG;//언어 설정값:: 돔구장,선수명
@@ -218,7 +218,7 @@ public class GameSetting
         }
         if (FindSettingInt(SettingType.FailTutorialCount, out nRet))
         {
-            failTutorialCount = (int)nRet;
+            failTutorialCount = nRet;
         }
         //언어 ----------
 
@@ -301,25 +301,25 @@ public class GameSetting
         //Valume 및 사운드..
         if (FindSettingFloat(SettingType.Volume_BGM, out fRet))
         {
-            fVolume_BGM = (float)fRet;
+            fVolume_BGM = fRet;
         }
 
         if (FindSettingFloat(SettingType.Volume_EFFECT, out fRet))
         {
-            fVolume_EFFECT = (float)fRet;
+            fVolume_EFFECT = fRet;
             // UI volume has no key of its own; it always follows the effect volume.
-            fVolume_UI = (float)fRet;
+            fVolume_UI = fRet;
         }
 
        
         if (FindSettingFloat(SettingType.Volume_COMMENTARY, out fRet))
         {
-            fVolume_COMMENTARY = (float)fRet;
+            fVolume_COMMENTARY = fRet;
         }
 
         if (FindSettingFloat(SettingType.Volume_CHEERSONG, out fRet))
         {
-            fVolume_CHEERSONG = (float)fRet;
+            fVolume_CHEERSONG = fRet;
         }
 
         // Applied on every load, so any UpdateSetting call also reapplies the frame rate and keeps
@@ -335,7 +335,7 @@ public class GameSetting
         if (PlayerPrefs.HasKey(type.ToString()))
         {
 
-            int Ret = (int)PlayerPrefs.GetInt(type.ToString());
+            int Ret = PlayerPrefs.GetInt(type.ToString());
             // Any nonzero stored int counts as true.
             if (Ret == 0) Ret = 0;
             else Ret = 1;
@@ -351,7 +351,7 @@ public class GameSetting
         nRet = 0;
         if (PlayerPrefs.HasKey(type.ToString()))
         {
-            nRet = (int)PlayerPrefs.GetInt(type.ToString());
+            nRet = PlayerPrefs.GetInt(type.ToString());
             return true;
 
         }
@@ -377,7 +377,7 @@ public class GameSetting
         strRet = null;
         if (PlayerPrefs.HasKey(type.ToString()))
         {
-            strRet = (string)PlayerPrefs.GetString(type.ToString());
+            strRet = PlayerPrefs.GetString(type.ToString());
             return true;
 
         }

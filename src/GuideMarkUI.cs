@@ -84,7 +84,7 @@ public class GuideMarkUI : UIBase {
 
         //  Note ]  Resource Load
         if (null == gMarkRC)
-            gMarkRC = MakeUI<GuideMarkRC>(gameObject, new UIResc((UIBase)AppResc.guideMark));
+            gMarkRC = MakeUI<GuideMarkRC>(gameObject, new UIResc(AppResc.guideMark));
 
         if (null == gMarkRC) {
             // Debug.Break pauses the editor on a failed load.

@@ -50,8 +50,8 @@ public class HotTimeEvent
 		string hotEventName = null;
 		switch( (HOTTIME_EVENT_TYPE)btType )
 		{
-		case HOTTIME_EVENT_TYPE.Gold:       hotEventName = string.Format( "[dcdddd]{0} X{1}", Manage.Utility.GetString( 900936 ), (int)( (float)( 100 + nValue ) / 100.0f ) ); break;       //900936 골드
-		case HOTTIME_EVENT_TYPE.EXP:        hotEventName = string.Format( "[dcdddd]{0} X{1}", Manage.Utility.GetString( 900937 ), (int)( (float)( 100 + nValue ) / 100.0f ) ); break;       //900937 경험치
+		case HOTTIME_EVENT_TYPE.Gold:       hotEventName = string.Format( "[dcdddd]{0} X{1}", Manage.Utility.GetString( 900936 ), (int)( ( 100 + nValue ) / 100.0f ) ); break;       //900936 골드
+		case HOTTIME_EVENT_TYPE.EXP:        hotEventName = string.Format( "[dcdddd]{0} X{1}", Manage.Utility.GetString( 900937 ), (int)( ( 100 + nValue ) / 100.0f ) ); break;       //900937 경험치
 		case HOTTIME_EVENT_TYPE.PlayCount:  hotEventName = string.Format( "[dcdddd]{0} [d7ff00]{1}[dcdddd]/{2}", Manage.Utility.GetString( 900938 ), nPlayCount, nMaxCount ); break; //900938 플레이 기록
 		}
 		return hotEventName;

@@ -61,7 +61,7 @@ public class MailListItem : UIDragScrollView
         }
         else if( this.maildata.wRemainHour >= 24 )
         {
-            UIUtil.SetLabel(this.label[2], Utility.GetStringFormat(912006, new object[]{(int)(this.maildata.wRemainHour / 24), (this.maildata.wRemainHour%24)}));
+            UIUtil.SetLabel(this.label[2], Utility.GetStringFormat(912006, new object[]{this.maildata.wRemainHour / 24, (this.maildata.wRemainHour%24)}));
         }
         else if ( 12 < this.maildata.wRemainHour && this.maildata.wRemainHour < 24 )
         {

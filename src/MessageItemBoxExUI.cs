@@ -46,7 +46,7 @@ public class MessageItemBoxExUI : UIBase
             
             // Only one reward panel is active at a time. Any type other than Player is treated as
             // an item.
-            if ( (int)TYPE.Player == (int)type ) {
+            if ( (int)TYPE.Player == type ) {
 
                 retUI.reward_Item.SetActive( false );
                 retUI.reward_Player.SetActive( true );

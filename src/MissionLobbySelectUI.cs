@@ -94,6 +94,6 @@ public class MissionLobbySelectUI : UIBase
 
     public void OnClickEvent()
     {
-        Net.GProtocol.OnSend_R_EVENT_POPUP_INFO((byte)GameSetting.Language, (byte)0);
+        Net.GProtocol.OnSend_R_EVENT_POPUP_INFO((byte)GameSetting.Language, 0);
     }
 }

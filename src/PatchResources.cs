@@ -333,7 +333,7 @@ public class PatchResources : LoginState
 
             ulCurDownloadBytes += ulDownloadCompleteBytes;
 
-            sceneUI.UpdatePatch(((float)ulCurDownloadBytes / (float)GetTotlaDownloadBytes(lstPatchNeedData)) * 100f);
+            sceneUI.UpdatePatch(((float)ulCurDownloadBytes / GetTotlaDownloadBytes(lstPatchNeedData)) * 100f);
 
             if (Time.time - fTimeCheck > TIME_OUT)
             {

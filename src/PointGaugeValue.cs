@@ -111,7 +111,7 @@ public class PointGaugeValue
 
         // If two bounds are equal, the division produces Inf or NaN, and Clamp01 then forces the
         // result into range.
-        float value = ((float)(point - pointA) / (float)(pointB - pointA)) * gaugeAB + gaugeA;
+        float value = ((float)(point - pointA) / (pointB - pointA)) * gaugeAB + gaugeA;
         return Mathf.Clamp01(value);
     }
 }

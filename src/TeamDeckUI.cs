@@ -685,7 +685,7 @@ public class EffectCardDraft : UIBase
 
             for (int i = 0; i < cardObjList.Length; ++i)
             {
-                cardObjList[i] = Instantiate(dualCard) as DualCardItem;
+                cardObjList[i] = Instantiate(dualCard);
 
                 GameObject findCardPos = GameObjectUtil.FindChildByName(cardList[i], "CardPos");
                 if (null != findCardPos)

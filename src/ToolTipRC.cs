@@ -91,7 +91,7 @@ public class ToolTipRC : MonoBehaviour
 			}
 		}
 
-		GameObject go = (GameObject)GameObject.Instantiate(goPrefab);
+		GameObject go = GameObject.Instantiate(goPrefab);
 
 		if(null == go)
 		{

@@ -325,7 +325,7 @@ namespace Manage
                         num += base2.overall;
                     }
                 }
-                return (num / ((float) list.Count));
+                return (num / list.Count);
             }
             return 0f;
         }
@@ -682,7 +682,7 @@ namespace Manage
             }
             int totalExpByLevel = GetTotalExpByLevel(kind, level);
             int num3 = GetTotalExpByLevel(kind, level + 1);
-            return Mathf.Clamp01((float) (((float) (exp - totalExpByLevel)) / ((float) (num3 - totalExpByLevel))));
+            return Mathf.Clamp01((float) (((float) (exp - totalExpByLevel)) / (num3 - totalExpByLevel)));
         }
 
         public static StadiumData GetStadiumData(int stadiumID) => 
@@ -799,7 +799,7 @@ namespace Manage
                     // default branch uses == 0.
                     if (!isNameMark)
                     {
-                        str = GetMoneyText((long) nItemCount);
+                        str = GetMoneyText(nItemCount);
                     }
                     else if (nItemCount <= 0)
                     {
@@ -807,7 +807,7 @@ namespace Manage
                     }
                     else
                     {
-                        str = $"{GetMoneyText((long) nItemCount)} {GetString(itemData.itemName)}";
+                        str = $"{GetMoneyText(nItemCount)} {GetString(itemData.itemName)}";
                     }
                     break;
 
@@ -1856,9 +1856,9 @@ namespace Manage
         public static string GetPercentString(float value, int precision = 0)
         {
             string str = string.Empty;
-            float num = value * (((float) Math.Pow(10.0, (double) precision))) * 100f;
+            float num = value * (((float) Math.Pow(10.0, precision))) * 100f;
             int num2 = (int) num;
-            double num3 = Math.Pow(10.0, (double) -precision);
+            double num3 = Math.Pow(10.0, -precision);
             double num4 = num2 * num3;
             string format = "{0:F" + precision + "}%";
             return string.Format(format, num4);
@@ -1872,9 +1872,9 @@ namespace Manage
         public static string GetPercentString(int minValue, int maxValue, int precision = 0)
         {
             string str = string.Empty;
-            double num = Mathf.Clamp01((((float) minValue)) / ((float) maxValue));
-            int num2 = (int) (num * Math.Pow(10.0, (double) precision) * 100.0);
-            double num3 = Math.Pow(10.0, (double) -precision);
+            double num = Mathf.Clamp01((((float) minValue)) / maxValue);
+            int num2 = (int) (num * Math.Pow(10.0, precision) * 100.0);
+            double num3 = Math.Pow(10.0, -precision);
             double num4 = num2 * num3;
             string format = "{0:F" + precision + "}%";
             return string.Format(format, num4);
