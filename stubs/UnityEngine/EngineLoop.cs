@@ -914,7 +914,7 @@ namespace UnityEngine
                 if (IsPlaceable(ft) && !PrefabView.Empty(go, f.Name))
                 {
                     GameObject child = Child(go, f.Name, null, part);
-                    object placed = ft == typeof(GameObject) ? child : (object)child.GetComponent(ft);
+                    object placed = ft == typeof(GameObject) ? child : child.GetComponent(ft);
                     // a blank prefab's camera is its UI's (camera_UI): NGUI draws orthographically
                     if (placed is Camera camera)
                     {
@@ -944,7 +944,7 @@ namespace UnityEngine
                 GameObject child = Child(go, field + "[" + i + "]", sized, part);
                 if (placeable)
                 {
-                    items.SetValue(et == typeof(GameObject) ? child : (object)child.GetComponent(et), i);
+                    items.SetValue(et == typeof(GameObject) ? child : child.GetComponent(et), i);
                 }
                 else
                 {
@@ -1024,7 +1024,7 @@ namespace UnityEngine
             RemoveRoot(child);
             child.transform.m_parent = go.transform;
             go.transform.m_children.Add(child.transform);
-            return ft == typeof(GameObject) ? child : (object)child.GetComponent(ft);
+            return ft == typeof(GameObject) ? child : child.GetComponent(ft);
         }
 
         // A class of the game's own marked [Serializable] (not an engine object or a delegate).

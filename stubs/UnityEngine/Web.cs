@@ -22,7 +22,7 @@ namespace UnityEngine
                     using (HttpResponseMessage r = await Client.GetAsync(url, cancel))
                     {
                         byte[] body = await r.Content.ReadAsByteArrayAsync(cancel);
-                        return r.IsSuccessStatusCode ? (body, (string)null) : (body, string.Format("{0} {1}", (int)r.StatusCode, r.ReasonPhrase));
+                        return r.IsSuccessStatusCode ? (body, null) : (body, string.Format("{0} {1}", (int)r.StatusCode, r.ReasonPhrase));
                     }
                 }
                 catch (Exception ex)
