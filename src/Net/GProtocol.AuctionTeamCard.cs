@@ -52,8 +52,8 @@ namespace Net
                 {
                     // These two values must still be read so the reader moves past each progress
                     // entry and lands on the currency fields that follow.
-                    int uId         = reader.ReadInt32();
-                    int progress    = reader.ReadInt32();
+                    reader.ReadInt32(); // uId
+                    reader.ReadInt32(); // progress
                 }
 
                 // Completion counts are rechecked after every achievement in the packet has been

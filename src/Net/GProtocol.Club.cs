@@ -380,7 +380,7 @@ namespace Net
         {
             // The key is read only to consume it; the expel applies to this client regardless of
             // its value.
-            int userKey = reader.ReadInt32();      // userKey
+            reader.ReadInt32();      // userKey
 
             // 강제퇴출
             if (clubMgr.OnLeaveClub())
@@ -478,9 +478,9 @@ namespace Net
             {
                 byte month = reader.ReadByte();
                 byte day = reader.ReadByte();
-                byte clubInit = reader.ReadByte();
-                int DailyID = reader.ReadInt32();
-                int clubID = reader.ReadInt32();
+                reader.ReadByte(); // clubInit
+                reader.ReadInt32(); // DailyID
+                reader.ReadInt32(); // clubID
                 int exp = reader.ReadInt32();
                 int clubPoint = reader.ReadInt32();
 
@@ -544,7 +544,7 @@ namespace Net
                 clubMgr.userClub.clubBase.level = reader.ReadByte();      // 클럽 레벨
                 clubMgr.userClub.clubBase.maxMemberCnt = reader.ReadUInt32();  // 최대 인원수
                 // The cost is read only to keep the reader aligned with the reply.
-                int cost = reader.ReadInt32();      // 레벨업 비용
+                reader.ReadInt32();      // 레벨업 비용
             }
 
             return new Result(result);
@@ -688,9 +688,9 @@ namespace Net
                 // The fields below must be read in this exact order to match the reply layout.
                 int reContribution = reader.ReadInt32();
                 int reClubPoint = reader.ReadInt32();
-                int itemCount = reader.ReadInt32();
-                int expCount2 = reader.ReadInt32();
-                int clubPointCount = reader.ReadInt32();
+                reader.ReadInt32(); // itemCount
+                reader.ReadInt32(); // expCount2
+                reader.ReadInt32(); // clubPointCount
                 long clubExp = reader.ReadInt64();
                 long actionPoint = reader.ReadInt64();
                 long clubPoint = reader.ReadInt64();
@@ -715,8 +715,8 @@ namespace Net
                 byte itemCount2 = reader.ReadByte();
                 for (int idx = 0; idx < itemCount2; ++idx)
                 {
-                    int itemUID = reader.ReadInt32();
-                    int itemCount3 = reader.ReadInt32();
+                    reader.ReadInt32(); // itemUID
+                    reader.ReadInt32(); // itemCount3
                 }
             }
 
@@ -798,8 +798,8 @@ namespace Net
                 byte itemCount = reader.ReadByte();
                 for (int idx = 0; idx < itemCount; ++idx)
                 {
-                    int itemUID = reader.ReadInt32();
-                    int itemCount2 = reader.ReadInt32();
+                    reader.ReadInt32(); // itemUID
+                    reader.ReadInt32(); // itemCount2
                 }
             }
 

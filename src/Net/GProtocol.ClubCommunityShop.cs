@@ -779,7 +779,7 @@ namespace Net
             Club.Board.Line line = new Club.Board.Line();
             // The unique number is read only to keep the reader aligned; it is not stored on the
             // line.
-            int uNo = reader.ReadInt32(); // UNIQUE_NO
+            reader.ReadInt32(); // UNIQUE_NO
             line.idx = reader.ReadInt32(); // IDX
             line.writer = reader.ReadString(); // OWNER
             line.desc = reader.ReadString(); // DESC
@@ -1073,7 +1073,7 @@ namespace Net
                 // The field list is rebuilt from scratch on each successful reply, so fields
                 // missing from the reply disappear locally.
                 clubMgr.occupyMgr.myClub.fields.Clear();
-                byte remainSec = reader.ReadByte();     // REMAIN_TIME
+                reader.ReadByte();     // REMAIN_TIME
                 byte oGuardCount = reader.ReadByte();   // OWN_GUARD_COUNT
                 byte fieldCount = reader.ReadByte();    // FIELD_COUNT
 

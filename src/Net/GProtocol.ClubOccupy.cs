@@ -54,7 +54,7 @@ public static partial class GProtocol
 
 		if(( PACKET_RESULT_CODE)result == PACKET_RESULT_CODE.rcSUCCESS )	
 		{
-			int nCurrDay = reader.ReadInt32();	// nCurrDay = 현재 기준 날짜
+			reader.ReadInt32();	// nCurrDay = 현재 기준 날짜
 			// The count is a single byte, so at most 255 entries.
 			byte count = reader.ReadByte();		// count = 출석 인원
 
@@ -62,7 +62,7 @@ public static partial class GProtocol
 			{
 				int	  userID	= reader.ReadInt32();			// userID
 				// The name is read only to keep the reader aligned; only user IDs are returned.
-				string userName = reader.ReadString();			// userName
+				reader.ReadString();			// userName
 
 				teamNameList.Add(userID);	
 			}
@@ -266,8 +266,8 @@ public static partial class GProtocol
 			// others
 			int remainCash = reader.ReadInt32();
 			long remainGold = reader.ReadInt64();
-			long remainCPt = reader.ReadInt64();
-			long remainClubMoney = reader.ReadInt64();
+			reader.ReadInt64(); // remainCPt
+			reader.ReadInt64(); // remainClubMoney
 
 			// modifiable infos
 			clubMgr.clubBase.clubName = reader.ReadString();
@@ -401,7 +401,7 @@ public static partial class GProtocol
 
             occupy.stadiumID = reader.ReadInt32();
             // Read only to advance past the country byte.
-            short countryCode = reader.ReadByte();
+            reader.ReadByte(); // countryCode
             occupy.SetStadium();
 
             // idx is the field the user's club joined; it only counts when this stadium is also
@@ -725,7 +725,7 @@ public static partial class GProtocol
             GameLoader gameData = new GameLoader();
             // The occupy ID is read only to advance the reader; unlike match start, no stadium ID
             // is set from it.
-            int txxOccupyID = reader.ReadInt32();
+            reader.ReadInt32(); // txxOccupyID
             matchData.gameNo = reader.ReadInt32();
 
             gameData.playInning = reader.ReadByte();

@@ -435,8 +435,8 @@ namespace Net
                 for (int a = 0; a < readCount; ++a)
                 {
                     int no = reader.ReadByte();
-                    int uniqueID = reader.ReadInt32();
-                    int teamID = reader.ReadInt32();
+                    reader.ReadInt32(); // uniqueID
+                    reader.ReadInt32(); // teamID
                     int playerID = reader.ReadInt32();
                     byte enchant = reader.ReadByte();
                     int skillUID = reader.ReadInt32();
@@ -544,7 +544,7 @@ namespace Net
             byte btErrorCode = reader.ReadByte();
             if (btErrorCode == 0)
             {
-                int round = reader.ReadByte();
+                reader.ReadByte(); // round
                 int homePlayerNumber = reader.ReadByte();
                 int awayPlayerNumber = reader.ReadByte();
                 int homeSimulCount = reader.ReadInt32();
@@ -603,7 +603,7 @@ namespace Net
             byte btErrorCode = reader.ReadByte();
             if (btErrorCode == 0)
             {
-                int round = reader.ReadByte();
+                reader.ReadByte(); // round
                 int homePlayerNumber = reader.ReadByte();
                 int awayPlayerNumber = reader.ReadByte();
                 int homeHomerunCount = reader.ReadInt32();
@@ -611,7 +611,7 @@ namespace Net
                 int homeSimulCount = reader.ReadInt32();
                 int awaySimulCount = reader.ReadInt32();
 				int remainPlayingTime = reader.ReadInt32();
-                int simulProhibitionDuration = reader.ReadInt32();
+                reader.ReadInt32(); // simulProhibitionDuration
                 int prohibitionButtonType = reader.ReadInt32();
                 int prohibitionButtonCount = reader.ReadInt32();
 
@@ -765,7 +765,7 @@ namespace Net
             byte btErrorCode = reader.ReadByte();
             if (btErrorCode == 0)
             {
-                int score = reader.ReadInt32();
+                reader.ReadInt32(); // score
                 long userPoint = reader.ReadInt64();
                 int nextRound = reader.ReadByte();
 				
@@ -1114,7 +1114,7 @@ namespace Net
             if (btErrorCode == 0)
             {
                 rosterNo = reader.ReadByte();
-                int destUID = reader.ReadInt32();
+                reader.ReadInt32(); // destUID
                 PlayerPosition destPosition = (PlayerPosition)reader.ReadByte();
                 int dstPlayerID = reader.ReadByte();
                 int srcUID = reader.ReadInt32();

@@ -89,7 +89,6 @@ namespace Net
                 if (player == null)
                     return new Result(0, 1001);//Net_PlayerCardNotFind
 
-                PlayerEquipData playerEquipData = new PlayerEquipData();
                 resultInfo = new PlayerEquipResultInfo(player);
                 
                 byte cnt = reader.ReadByte();
@@ -148,11 +147,11 @@ namespace Net
 			{
                 int nNewUID = reader.ReadInt32();
                 int nItemID = reader.ReadInt32();
-                int nRemainTime = reader.ReadInt32();
+                reader.ReadInt32(); // nRemainTime
                 long nRPoint = reader.ReadInt64();
                 // nCash is read to keep the reader aligned but is not used. Cash_Change below is
                 // given nMoney instead.
-                int nCash = reader.ReadInt32();
+                reader.ReadInt32(); // nCash
                 long nMoney = reader.ReadInt64();
 
                 NewUid = nNewUID;
@@ -602,8 +601,6 @@ namespace Net
             byte result = reader.ReadByte();
 			if (result == 0)
 			{
-                int nEqBaseP = 0;
-                int nEqBaseGp = 0;
                 // The list is recreated only on success. On failure the caller's list is left
                 // untouched. UIDs that are not found locally are skipped and left out of the list.
                 _lstEquips = new List<EquipBase>();
@@ -762,8 +759,8 @@ namespace Net
                 f.clubKey = reader.ReadInt32();
                 // The wallpaper fields are read only to move the reader past them. They are not
                 // stored.
-                string wallPaperText = reader.ReadString();
-                int wallPaperIndex = reader.ReadInt32();
+                reader.ReadString(); // wallPaperText
+                reader.ReadInt32(); // wallPaperIndex
 
                 acceptList.Add(f);
             }
@@ -939,8 +936,8 @@ namespace Net
                 data.elapsedLoginTime = reader.ReadInt32();
                 data.btOnline = reader.ReadByte();
                 data.clubKey = reader.ReadInt32();
-                string wallPaperText = reader.ReadString();
-                int wallPaperIndex = reader.ReadInt32();
+                reader.ReadString(); // wallPaperText
+                reader.ReadInt32(); // wallPaperIndex
 
                 // An accepted friend moves from the Respond list into the Accept list. Note that
                 // this reply carries no send or receive flags, unlike the full list.

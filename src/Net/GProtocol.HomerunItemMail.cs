@@ -247,11 +247,11 @@ namespace Net
             info.SetRewardWeeklyIndex(weeklyIndex);
             int rank         = reader.ReadInt32();          //< 순위
             int homerun      = reader.ReadInt32();          //< 타도수
-            int point        = reader.ReadInt32();          //< 점수
+            reader.ReadInt32();          //< 점수
 
             // The record flag is read to keep the stream aligned but is never checked, so the
             // player's record is added even when the flag says no data.
-            byte dataExist  = reader.ReadByte();
+            reader.ReadByte(); // dataExist
             RankRecordInfo info1 = new RankRecordInfo(homerun, rank);
             info.AddMyRecord(info1);
 
@@ -486,9 +486,9 @@ namespace Net
 
             // These three int fields are read only to move past them; the long values after them
             // are what is kept as the remaining balances.
-            int distributeLevel = reader.ReadInt32();
-            int remainPoint = reader.ReadInt32();
-            int remainCash = reader.ReadInt32();
+            reader.ReadInt32(); // distributeLevel
+            reader.ReadInt32(); // remainPoint
+            reader.ReadInt32(); // remainCash
             openInfo.remainPoint = reader.ReadInt64();
             openInfo.remainCash = reader.ReadInt64();
             openInfo.remainMileage = reader.ReadInt64();
@@ -770,7 +770,7 @@ namespace Net
 
             // The result byte is not checked; the list is always parsed and OK is returned,
             // whatever the server says.
-            byte result = reader.ReadByte();
+            reader.ReadByte(); // result
             int     nMaxCount   = reader.ReadInt32();
             byte    nCurrentCount = reader.ReadByte();
 

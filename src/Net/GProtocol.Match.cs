@@ -786,7 +786,7 @@ namespace Net {
       public int dateIndex {
         set {
           this.dayInfo.SetDate(value);
-          var dateTime = new System.DateTime(this.dayInfo.year, this.dayInfo.month, this.dayInfo.day);
+          new System.DateTime(this.dayInfo.year, this.dayInfo.month, this.dayInfo.day);
         }
       }
       public System.DateTime dateTime { get { return this.dayInfo.dateTime; } }

@@ -288,8 +288,6 @@ namespace Net
 
                     //파티원 정보 갱신.
                     party.Refresh_UserInfo(fieldIdx, slotIdx, otherUser);
-
-                    var myUser = new Club.OccupyUser();
                 }
             }
             return new Result(nResult);
@@ -460,7 +458,7 @@ namespace Net
                     user.rewardPoint.draw = reader.ReadInt32();
                     user.rewardPoint.lose = reader.ReadInt32();
 
-                    int nTryCount = reader.ReadInt32();
+                    reader.ReadInt32(); // nTryCount
                     user.point.point = reader.ReadInt64();
                     user.point.win = reader.ReadInt32();
                     user.point.draw = reader.ReadInt32();
@@ -537,11 +535,11 @@ namespace Net
             if (nResult == 0)
             {
                 //주간기록 키
-                var b = (reader.ReadByte() == 1);
+                reader.ReadByte();
                 //주간기록 기간
-                int recordTime = reader.ReadInt32();
+                reader.ReadInt32(); // recordTime
                 //보상 포인트 구간
-                int nRewardIndex = reader.ReadByte();
+                reader.ReadByte(); // nRewardIndex
                 //요청 결과 전체 맴버수
                 byte nCount = reader.ReadByte();
                 //누적 MVP 데이터
@@ -812,8 +810,8 @@ namespace Net
                 // that follow.
                 for (int i = 0; i < nCount; i++)
                 {
-                    var nItemUID = reader.ReadInt32();
-                    var nItemCnt = reader.ReadInt32();
+                    reader.ReadInt32(); // nItemUID
+                    reader.ReadInt32(); // nItemCnt
                 }
 
                 byte nStatus = reader.ReadByte();

@@ -691,15 +691,15 @@ namespace Net
 				// Each match entry is read only to move the reader past it. The values are not
 				// applied here.
 				for( int i=0; i<matchCount; ++i ) {
-					int roundNumber = reader.ReadByte();
+					reader.ReadByte(); // roundNumber
 					int homeTeamID = reader.ReadInt32();
 						homeTeamID = seasonMgr.ConvertToUserTeamID( homeTeamID );
 					int awayTeamID = reader.ReadInt32();
 						awayTeamID = seasonMgr.ConvertToUserTeamID( awayTeamID );
-					int homeTeamScore = reader.ReadInt16();
-					int awayTeamScore = reader.ReadInt16();
-					int homePitcherUID = reader.ReadInt32();
-					int awayPitcherUID = reader.ReadInt32();
+					reader.ReadInt16(); // homeTeamScore
+					reader.ReadInt16(); // awayTeamScore
+					reader.ReadInt32(); // homePitcherUID
+					reader.ReadInt32(); // awayPitcherUID
 				}
 				
 				// The reply carries the series that comes next. Stepping back one gives the series

@@ -486,7 +486,7 @@ namespace Net
             byte pitcherLevel = reader.ReadByte();      // 레벨
             int cardNumber = reader.ReadInt32();        // 번호
             // This byte is read only to keep the stream aligned; its value is never used.
-            byte pitcherTrainLevel = reader.ReadByte(); // 훈련 강화 레벨
+            reader.ReadByte(); // 훈련 강화 레벨
 
             info.awayTeam.pitcher = PlayerFactory.BuildNewCard(pitcherUniqNo2, pitcherLevel, cardNumber);
             PlayerBase pitcher = info.awayTeam.pitcher;
@@ -627,7 +627,7 @@ namespace Net
                 cardNumber = reader.ReadInt32();
                 // Read and discarded to stay aligned with the away block layout, as in
                 // E_EXERCISE_INFO.
-                byte pitcherTrainLevel = reader.ReadByte();
+                reader.ReadByte(); // pitcherTrainLevel
                 // A zero user key means the slot is empty, so no pitcher card is built. The
                 // pitcher fields and the 14 training bytes are still read to keep the stream
                 // aligned.
@@ -686,13 +686,13 @@ namespace Net
 
             byte result = reader.ReadByte();
             // The kicked player's key is read to consume the packet but is not used.
-            int playerKey = reader.ReadInt32();
+            reader.ReadInt32(); // playerKey
             return new Result(result);
         }
 
         static public Result OnRecv_E_EXERCISE_PLAYER_KICK(PacketRead reader)
         {
-            byte result = reader.ReadByte();
+            reader.ReadByte(); // result
             return Result.OK;
         }
 
@@ -720,7 +720,7 @@ namespace Net
 
         static public Result OnRecv_E_EXERCISE_PLAYER_EXIT(PacketRead reader)
         {
-            int playerKey = reader.ReadInt32();
+            reader.ReadInt32(); // playerKey
             return Result.OK;
         }
 

@@ -105,8 +105,6 @@ namespace Net
       PacketWriter pw = netMgr.PacketEx(PROTOCOL_TYPE.R_TURNVERSUS_MATCH_INNING_END, PACKET_ENCRYPT_TYPE.pET_NONE);
 
       // 전송할 변수 초기화 
-      var matchInfo = turnVsMgr.GetMatchInfo(matchID);
-
       pw.Serialize((uint)gameMgr.gameKeeper.gameNo);
       // The match-end flag is 1 for ended and 0 otherwise.
       pw.Serialize((byte)(gameMgr.gameInfo.IsGameEnd() ? 1 : 0)); // 매치 종료 여부 
@@ -619,7 +617,7 @@ namespace Net
 
       int actionPoint = reader.ReadInt32();
       int winCount = reader.ReadInt32();
-      int drawCount = reader.ReadInt32();
+      reader.ReadInt32(); // drawCount
       int loseCount = reader.ReadInt32();
       int currSuccessive = reader.ReadInt32();
       int homerunCount = reader.ReadInt32();

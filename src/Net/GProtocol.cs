@@ -133,7 +133,7 @@ namespace Net
             userBase.SetMoney(E_GAME_MONEY.eGM_CASH, reader.ReadInt64());
             userBase.SetMoney(E_GAME_MONEY.eGM_MILEAGE, reader.ReadInt64());
 
-            byte AttendanceCnt = reader.ReadByte();
+            reader.ReadByte(); // AttendanceCnt
             byte VisitCnt = reader.ReadByte();
             userBase.nUserKey = reader.ReadInt32();
 
@@ -363,17 +363,15 @@ namespace Net
             }
             {
                 int i, j;
-                byte type;
                 int cardUID;
-                int cardID; // temp 효과 재현을 위해 index로 들어온다.
                 PlayerBase card;
                 for (i = reader.ReadByte(), j = 0; j < i; j++)
                 {
                     // Type and cardID are read only to advance the stream. Only cardUID decides
                     // which card is marked as training.
-                    type = reader.ReadByte();
+                    reader.ReadByte();
                     cardUID = reader.ReadInt32();
-                    cardID = reader.ReadInt32(); // temp 효과 재현을 위해 index로 들어온다.
+                    reader.ReadInt32(); // temp 효과 재현을 위해 index로 들어온다.
                     card = cardMgr.FindCard(cardUID);
                     if (card != null)
                         card.SetTrainingState(true);

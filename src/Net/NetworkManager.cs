@@ -238,9 +238,8 @@ public partial class NetworkManager : Singleton<NetworkManager>
         try
         {
             ushort protocol;
-            int ticket;
             byte[] body;
-            while (PacketFrame.Read(stream, key, out protocol, out ticket, out body))
+            while (PacketFrame.Read(stream, key, out protocol, out _, out body))
             {
                 ushort code = protocol;
                 byte[] data = body;
