@@ -861,11 +861,10 @@ namespace Match
 						{
 							if (gameInfo.isFoul == false && gameInfo.hitResult == HitResult.GroundBall)
 							{
-								Vector3 hitPos = Vector3.zero;
 								int meshAttrib = 0;
 								// A mesh attribute of 0 on collision is treated as the fence for
 								// the hit sound.
-								if (ballMgr.ballPhysics.IsCollision(out hitPos, out meshAttrib) && meshAttrib == 0) 
+								if (ballMgr.ballPhysics.IsCollision(out _, out meshAttrib) && meshAttrib == 0) 
 								{
 									gameSound.PlaySound(EffectSoundType.FenceHit);
 								}
@@ -2568,8 +2567,7 @@ namespace Match
 
 		public bool PlayDirection(IngameDirectionType type)
 		{
-			float playTime;
-			return PlayDirection(type, out playTime, false);
+			return PlayDirection(type, out _, false);
 		}
 		public bool PlayDirection(IngameDirectionType type, out float playTime, bool mirror = false, E_PLAYER_POSITION position = E_PLAYER_POSITION.TOTAL)
 		{

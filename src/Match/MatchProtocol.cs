@@ -251,9 +251,9 @@ namespace Match
 		/// </summary>
 		void Recv_E_PLAYER_STATUS(PacketRead reader)
 		{
-			int homeUserID = reader.ReadInt32();
+			reader.ReadInt32(); // homeUserID
 			MatchPlayerStatus homeMatchPlayerStatus = (MatchPlayerStatus)reader.ReadByte();
-			int awayUserID = reader.ReadInt32();
+			reader.ReadInt32(); // awayUserID
 			MatchPlayerStatus awayMatchPlayerStatus = (MatchPlayerStatus)reader.ReadByte();
 			
 			gameMgr.homeTeam.matchPlayerState = homeMatchPlayerStatus;
@@ -594,14 +594,13 @@ namespace Match
 			
 			// 선수상태
 			int changeCount = reader.ReadByte();
-			int changePlayerID = 0;
 			int beforePlayerID = 0;
 			int afterPlayerID = 0;
 
 			// The change list for the away team comes first, then the home team's.
 			for(int i=0; i<changeCount; ++i)
 			{
-				changePlayerID = reader.ReadInt32();
+				reader.ReadInt32(); // changePlayerID
 				beforePlayerID = reader.ReadInt32();
 				afterPlayerID = reader.ReadInt32();
 				gameMgr.awayTeam.ChangePlayer(beforePlayerID, afterPlayerID);	
@@ -610,19 +609,19 @@ namespace Match
 			changeCount = reader.ReadByte();
 			for(int i=0; i<changeCount; ++i)
 			{
-				changePlayerID = reader.ReadInt32();
+				reader.ReadInt32(); // changePlayerID
 				beforePlayerID = reader.ReadInt32();
 				afterPlayerID = reader.ReadInt32();
 				gameMgr.homeTeam.ChangePlayer(beforePlayerID, afterPlayerID);	
 			};
 			
 			// 주자
-			int firstRunner = reader.ReadInt32();
-			int secondRunner = reader.ReadInt32();
-			int thirdRunner = reader.ReadInt32();
-			int catcher = reader.ReadInt32();
-			int batter = reader.ReadInt32();
-			int pitcher = reader.ReadInt32();
+			reader.ReadInt32(); // firstRunner
+			reader.ReadInt32(); // secondRunner
+			reader.ReadInt32(); // thirdRunner
+			reader.ReadInt32(); // catcher
+			reader.ReadInt32(); // batter
+			reader.ReadInt32(); // pitcher
 			int afterPitcher = reader.ReadInt32();
 			int awayPitcher = reader.ReadInt32();
 			int homePitcher = reader.ReadInt32();
@@ -1243,15 +1242,11 @@ namespace Match
 					//펜스를 넘어가는 공
 					if(gameInfo.isFoul == false && gameMgr.gameInfo.hitResult == HitResult.Homerun)
 					{
-						UnityEngine.Vector3 impactPos = gameMgr.ballMgr.ballPhysics.GetImpactPosition(0);
-						float overFenceTime = gameMgr.ballMgr.ballPhysics.GetBallBounceItem(0).GetOverFenceTime();
 						DefenseAIUtility.SelectBaseCoverPlayer(gameMgr.ballMgr.ballPhysics);
 					}
 					//땅에 바로 맞고 펜스를 넘어가는 2루타
 					else if(gameInfo.isFoul == false && gameMgr.gameInfo.hitResult == HitResult.GroundDouble)
 					{
-						UnityEngine.Vector3 impactPos = gameMgr.ballMgr.ballPhysics.GetImpactPosition(0);
-						float impactTime = gameMgr.ballMgr.ballPhysics.GetBallBounceItem(0).GetImpactTime();
 						DefenseAIUtility.SelectBaseCoverPlayer(gameMgr.ballMgr.ballPhysics);
 					}
 					else
@@ -1797,7 +1792,6 @@ namespace Match
 				}
 			}
 			
-			List<xChangeData> packetChange = new List<xChangeData>();
 			int changeCount = reader.ReadByte();
 			for(int j = 0 ; j < changeCount; ++j)
 			{
@@ -1921,7 +1915,7 @@ namespace Match
 			byte batterIndex = reader.ReadByte(); // 타순
 			InningType attackTeam = (InningType)reader.ReadByte();
 			
-			int outCount = reader.ReadByte();
+			reader.ReadByte(); // outCount
 			ushort awayHits = reader.ReadUInt16();
 			ushort awayErrors = reader.ReadUInt16();
 			ushort awayWalks = reader.ReadUInt16();
@@ -2127,7 +2121,7 @@ namespace Match
 			UnityEngine.Debug.Log("Recv - "+PROTOCOL_TYPE_AX.E_BM_USER_OUT);
 
 			byte panelty = reader.ReadByte();
-			int	 time = reader.ReadInt32();
+			reader.ReadInt32(); // time
 			
 			gameInterface.paneltyType = panelty;
 			// A penalty of 2 switches the interface into view mode. Other values are only stored.

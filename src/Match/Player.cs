@@ -887,9 +887,8 @@ namespace Match
 			foreach(AnimationClip clip in myOverrideController.animationClips)
 			{
 				string[] arrAnimName = clip.name.Split('_');
-				int nParse;
 				
-				if(int.TryParse(arrAnimName[1], out nParse))
+				if(int.TryParse(arrAnimName[1], out _))
 				{
 					szUnique = arrAnimName[1];
 					break;

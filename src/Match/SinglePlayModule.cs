@@ -958,9 +958,6 @@ namespace Match
 			// 사구 여부 확인
 			gameInfo.isHitByPitch = playerMgr.CheckHitByPitch();
 
-			// 게임중에 쓸 변수
-			float batEye = attackTeam.curBatter.playerStatus.GetStatus( PlayerStatusType.B_BattingEye );
-			
 			// Power always plays the pitching effect. Best plays it on a 30% roll. Normal rolls
 			// against WaitTime, which is 10, so Normal plays it about 10% of the time. Changing
 			// WaitTime also changes this chance.

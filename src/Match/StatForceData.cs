@@ -113,11 +113,9 @@ namespace Match
             if (playerID <= 0)
                 return;
 
-            int[] positionData;
-
             if (bAway)
             {
-                if (awayPosition.TryGetValue(playerID, out positionData) == false)
+                if (awayPosition.TryGetValue(playerID, out _) == false)
                 {
                     // The array is stored as given, not copied, so later edits by the caller show
                     // through.
@@ -126,7 +124,7 @@ namespace Match
             }
             else
             {
-                if (homePosition.TryGetValue(playerID, out positionData) == false)
+                if (homePosition.TryGetValue(playerID, out _) == false)
                 {
                     homePosition.Add(playerID, position);
                 }

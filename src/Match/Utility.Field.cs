@@ -175,8 +175,7 @@ namespace Match
         // 바닥 확인: a floor mesh under the point, looked for from the sky.
         public static bool IsFloor(Vector3 pos)
         {
-            Vector3 floorPos;
-            return IsFloor(pos, out floorPos);
+            return IsFloor(pos, out _);
         }
 
         public static bool IsFloor(Vector3 pos, out Vector3 floorPos)
@@ -214,8 +213,7 @@ namespace Match
         public static float GetFenseDistance(Vector3 pos)
         {
             Vector3 flat = new Vector3(pos.x, 0.0f, pos.z);
-            Vector3 fencePos;
-            float fromHome = PhysicsUtil.GetFenceImpactDistance(Vector3.up, PhysicsUtil.XZNormalAngle(Vector3.zero, flat), out fencePos);
+            float fromHome = PhysicsUtil.GetFenceImpactDistance(Vector3.up, PhysicsUtil.XZNormalAngle(Vector3.zero, flat), out _);
             if (fromHome < 0.0f)
                 return float.MaxValue;
             return Mathf.Max(0.0f, fromHome - flat.magnitude);
@@ -225,8 +223,7 @@ namespace Match
         public static bool BallOutSide(Vector3 pos)
         {
             Vector3 flat = new Vector3(pos.x, 0.0f, pos.z);
-            Vector3 fencePos;
-            float fromHome = PhysicsUtil.GetFenceImpactDistance(Vector3.up, PhysicsUtil.XZNormalAngle(Vector3.zero, flat), out fencePos);
+            float fromHome = PhysicsUtil.GetFenceImpactDistance(Vector3.up, PhysicsUtil.XZNormalAngle(Vector3.zero, flat), out _);
             return 0.0f <= fromHome && fromHome < flat.magnitude;
         }
 

@@ -44,8 +44,7 @@ namespace Match
         // field's floor, so a motion never carries a fielder into a wall or the stands.
         public static void Move_PlayerPos_Check_Outside(Vector3 rootPosition, Player player)
         {
-            Vector3 floorPos;
-            if (IsFloor_NotCheckFromSky(player.GetPosition(), rootPosition, out floorPos))
+            if (IsFloor_NotCheckFromSky(player.GetPosition(), rootPosition, out _))
                 player.playerObject.transform.position = rootPosition;
         }
 
