@@ -94,13 +94,13 @@ public class ClubSceneProtocol : IProtocol
         case PROTOCOL_TYPE_CX.A_CLUB_BUFF_SHOP_BUY: OnRecv_Buff(GProtocol.OnRecv_A_CLUB_BUFF_SHOP_BUY(reader)); break;
         case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_LIST: OnRecv_A_CLUB_OCCUPY_PARTY_LIST(reader); break;
         case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_DETAIL: OnRecv_A_CLUB_OCCUPY_PARTY_DETAIL(reader); break;
-        case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_REGIST: { int f, s; OnRecv_Occupy(GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_REGIST(reader, out f, out s)); } break;
-        case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_REGIST_CANCLE: { int f, s; OnRecv_Occupy(GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_REGIST_CANCLE(reader, out f, out s)); } break;
-        case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_SEND: { int f, s, u, r; OnRecv_Occupy(GProtocol.OnRecv_A_CLUB_OCCUPY_CHANGE_SEND(reader, out f, out s, out u, out r)); } break;
-        case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_CANCLE: { int f, s, u; OnRecv_Occupy(GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_CHANGE_CANCEL(reader, out f, out s, out u)); } break;
-        case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_CONFIRM: { int f, s, u; OnRecv_Occupy(GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_CHANGE_CONFIRM(reader, out f, out s, out u)); } break;
-        case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_DENY: { int f, s, u; OnRecv_Occupy(GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_CHANGE_DENY(reader, out f, out s, out u)); } break;
-        case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTYMATCH_INFO: { int f, s; OnRecv_Field(GProtocol.OnRecv_A_CLUB_OCCUPY_PARTYMATCH_INFO(reader, out f, out s)); } break;
+        case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_REGIST: OnRecv_Occupy(GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_REGIST(reader, out _, out _)); break;
+        case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_REGIST_CANCLE: OnRecv_Occupy(GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_REGIST_CANCLE(reader, out _, out _)); break;
+        case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_SEND: OnRecv_Occupy(GProtocol.OnRecv_A_CLUB_OCCUPY_CHANGE_SEND(reader, out _, out _, out _, out _)); break;
+        case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_CANCLE: OnRecv_Occupy(GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_CHANGE_CANCEL(reader, out _, out _, out _)); break;
+        case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_CONFIRM: OnRecv_Occupy(GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_CHANGE_CONFIRM(reader, out _, out _, out _)); break;
+        case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTY_CHANGE_DENY: OnRecv_Occupy(GProtocol.OnRecv_A_CLUB_OCCUPY_PARTY_CHANGE_DENY(reader, out _, out _, out _)); break;
+        case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTYMATCH_INFO: OnRecv_Field(GProtocol.OnRecv_A_CLUB_OCCUPY_PARTYMATCH_INFO(reader, out _, out _)); break;
         case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_PARTYMATCH_NEW_MATCH: OnRecv_Field(GProtocol.OnRecv_A_CLUB_OCCUPY_PARTYMATCH_NEW_MATCH(reader)); break;
         case PROTOCOL_TYPE_CX.A_CLUB_OCCUPY_RECORD_CLUB: OnRecv_A_CLUB_OCCUPY_RECORD_CLUB(reader); break;
         default: GlobalProtocol.OnRecvMessageCX(pType, reader); break;
@@ -349,8 +349,7 @@ public class ClubSceneProtocol : IProtocol
 
     void OnRecv_A_CLUB_JOIN_RECV_CONFIRM(PacketRead reader)
     {
-        int joinUserKey;
-        OnRecv_Members(GProtocol.OnRecv_A_CLUB_JOIN_RECV_CONFIRM(reader, out joinUserKey));
+        OnRecv_Members(GProtocol.OnRecv_A_CLUB_JOIN_RECV_CONFIRM(reader, out _));
     }
 
     public void OnSend_R_CLUB_JOIN_RECV_DENY(List<int> userKeys, ClubMemberLevel authLevel)
@@ -367,8 +366,7 @@ public class ClubSceneProtocol : IProtocol
 
     void OnRecv_A_CLUB_QUIT(PacketRead reader)
     {
-        int clubKey;
-        Result result = GProtocol.OnRecv_A_CLUB_QUIT(reader, out clubKey);
+        Result result = GProtocol.OnRecv_A_CLUB_QUIT(reader, out _);
         if (!result.isOK)
         {
             OnError(result);
@@ -385,9 +383,7 @@ public class ClubSceneProtocol : IProtocol
 
     void OnRecv_A_CLUB_MEMBER_EXPEL(PacketRead reader)
     {
-        string userName;
-        int userKey;
-        OnRecv_Members(GProtocol.OnRecv_A_CLUB_MEMBER_EXPEL(reader, out userName, out userKey));
+        OnRecv_Members(GProtocol.OnRecv_A_CLUB_MEMBER_EXPEL(reader, out _, out _));
     }
 
     public void OnSend_R_CLUB_MEMBER_LEVEL_CHANGE(int userKey, ClubMemberLevel myAuthLevel, ClubMemberLevel authLevel)
@@ -483,8 +479,7 @@ public class ClubSceneProtocol : IProtocol
 
     void OnRecv_A_CLUB_ATTENDANCE_RECV(PacketRead reader)
     {
-        int rewardCP, rewardExp;
-        OnRecv_ClubPoint(GProtocol.OnRecv_A_CLUB_ATTENDANCE_RECV(reader, out rewardCP, out rewardExp));
+        OnRecv_ClubPoint(GProtocol.OnRecv_A_CLUB_ATTENDANCE_RECV(reader, out _, out _));
     }
 
     public void OnSend_R_CLUB_TOP_RANK(int pageNO)
@@ -529,8 +524,7 @@ public class ClubSceneProtocol : IProtocol
 
     void OnRecv_A_CLUB_MONEY_DONATE(PacketRead reader)
     {
-        GProtocol.ClubDonateRewardInfo info;
-        OnRecv_ClubPoint(GProtocol.OnRecv_A_CLUB_MONEY_DONATE(reader, out info));
+        OnRecv_ClubPoint(GProtocol.OnRecv_A_CLUB_MONEY_DONATE(reader, out _));
     }
 
     void OnRecv_ClubPoint(Result result)
@@ -642,8 +636,7 @@ public class ClubSceneProtocol : IProtocol
 
     void OnRecv_A_CLUB_OCCUPY_REGIST(PacketRead reader)
     {
-        GProtocol.OccupyRegistInfo info;
-        Result result = GProtocol.OnRecv_A_CLUB_OCCUPY_REGIST(reader, out info);
+        Result result = GProtocol.OnRecv_A_CLUB_OCCUPY_REGIST(reader, out _);
         OnRecv_Occupy(result);
         if (result.isOK)
             GProtocol.OnSend_R_CLUB_OCCUPY_INFO();
@@ -712,9 +705,7 @@ public class ClubSceneProtocol : IProtocol
 
     void OnRecv_A_CLUB_OCCUPY_PARTYMATCH_BLIND_OFF(PacketRead reader)
     {
-        int fieldIdx, slotIdx;
-        GProtocol.UseMoneyInfo info;
-        OnRecv_Field(GProtocol.OnRecv_A_CLUB_OCCUPY_PARTYMATCH_BLIND_OFF(reader, out fieldIdx, out slotIdx, out info));
+        OnRecv_Field(GProtocol.OnRecv_A_CLUB_OCCUPY_PARTYMATCH_BLIND_OFF(reader, out _, out _, out _));
     }
 
     void OnRecv_Field(Result result)

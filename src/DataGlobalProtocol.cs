@@ -174,9 +174,7 @@ public class DataGlobalProtocol : Singleton<DataGlobalProtocol>
 
 	private void OnRecv_E_ACHIEVEMENT_CHECK( PacketRead reader )
 	{
-		AchievementCheckInfo checkInfo = null;
-
-		GProtocol.OnRecv_E_ACHIEVEMENT_CHECK( reader, out checkInfo );
+		GProtocol.OnRecv_E_ACHIEVEMENT_CHECK( reader, out _ );
 
 		userBase.InitPrevExchange();
 	}
@@ -458,7 +456,6 @@ public class DataGlobalProtocol : Singleton<DataGlobalProtocol>
 			//	Exchange limit packge
 			for ( int i=0; i<expInfo.useItems.Count; ++i )
 			{
-				UseItemInfo info = expInfo.useItems[i];
 				userBase.InitPrevExchange();
 			}
 			//	Card Information Page Refresh
@@ -675,10 +672,9 @@ public class DataGlobalProtocol : Singleton<DataGlobalProtocol>
 
 	public bool OnRecv_A_AUCTION_BASEPRICE_EX(PacketRead reader)
 	{
-		Result result = Result.OK;
 		// A null reader means the cached path, so nothing is parsed.
 		if (reader != null)
-			result = GProtocol.OnRecv_A_AUCTION_BASEPRICE_EX(reader);
+			GProtocol.OnRecv_A_AUCTION_BASEPRICE_EX(reader);
 
 		RefreshUI.Action(RefreshType.Auction_Price);
 		return true;
@@ -710,8 +706,7 @@ public class DataGlobalProtocol : Singleton<DataGlobalProtocol>
 
 	public void OnRecv_E_AUCTION_ITEM_SOLD(PacketRead reader)
 	{
-		long yggMoney = 0;
-		Result result = GProtocol.OnRecv_E_AUCTION_ITEM_SOLD(reader, out yggMoney);
+		Result result = GProtocol.OnRecv_E_AUCTION_ITEM_SOLD(reader, out _);
 		if (result.isOK)
 		{
 			Manage.Utility.CheckNoticeMark_Auction(1);
@@ -859,8 +854,7 @@ public class DataGlobalProtocol : Singleton<DataGlobalProtocol>
 
 	public void OnRecv_E_CLUB_JOIN_FINISH(PacketRead reader)
 	{
-		int clubKey = 0;
-		Result result = GProtocol.OnRecv_E_CLUB_JOIN_FINISH(reader, out clubKey);
+		Result result = GProtocol.OnRecv_E_CLUB_JOIN_FINISH(reader, out _);
 		// Result 10 is accepted like 0, so the club info refreshes and a club connect is sent in
 		// both cases.
 		if (result.server == 0 || result.server == 10)
@@ -1413,7 +1407,7 @@ public class DataGlobalProtocol : Singleton<DataGlobalProtocol>
 		Packet.Unlock(PROTOCOL_TYPE.R_GET_TEAMNAME_BY_PID);
 		WaitingUI.Active( false);
 
-		string strTeamName = reader.ReadString();
+		reader.ReadString(); // strTeamName
 	}
 
 	public bool OnSend_R_Init(string playerID, string productID, string itemID, string phoneNumber = "")
@@ -1638,9 +1632,7 @@ public class DataGlobalProtocol : Singleton<DataGlobalProtocol>
 
 	private void OnRecv_E_GOOGLE_ACHIEVEMENT( PacketRead reader )
 	{
-		AchievementCheckInfo checkInfo = null;
-
-		GProtocol.OnRecv_E_GOOGLE_ACHIEVEMENT( reader, out checkInfo );
+		GProtocol.OnRecv_E_GOOGLE_ACHIEVEMENT( reader, out _ );
 	}
 	#endregion
 
@@ -1660,7 +1652,7 @@ public class DataGlobalProtocol : Singleton<DataGlobalProtocol>
 		Result result = GProtocol.OnRecv_A_EXERCISE_INVITE_SEND(reader);
 		if (result.isOK)
 		{
-			FriendMatchInviteBoxUI box = FriendMatchInviteBoxUI.Open(vsUserName, OnSend_R_EXERCISE_INVITE_SEND_CANCEL);
+			FriendMatchInviteBoxUI.Open(vsUserName, OnSend_R_EXERCISE_INVITE_SEND_CANCEL);
 			vsUserIndex = 0;
 			vsUserName = string.Empty;
 		}

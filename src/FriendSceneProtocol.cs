@@ -89,10 +89,9 @@ public class FriendSceneProtocol : IProtocol
 
     public void OnRecv_A_FRIEND_CONFIRM(PacketRead reader)
     {
-        FriendData data;
         // Accepting changes the friend count, so both the relation tab and the count are
         // refreshed.
-        if(Net.GProtocol.OnRecv_A_FRIEND_CONFIRM(reader, out data).server == 0)
+        if(Net.GProtocol.OnRecv_A_FRIEND_CONFIRM(reader, out _).server == 0)
         {
             FriendRelationScene scene = (FriendRelationScene)this.scene.sceneMgr.Find(FriendSubScene.Type.relation);
             scene.Apply();
@@ -110,8 +109,7 @@ public class FriendSceneProtocol : IProtocol
 
     public void OnRecv_A_FRIEND_REQUEST_DENY(PacketRead reader)
     {
-        FriendData data;
-        if(Net.GProtocol.OnRecv_A_FRIEND_REQUEST_DENY(reader, out data).server == 0)
+        if(Net.GProtocol.OnRecv_A_FRIEND_REQUEST_DENY(reader, out _).server == 0)
         {
             FriendRelationScene scene = (FriendRelationScene)this.scene.sceneMgr.Find(FriendSubScene.Type.relation);
             scene.Apply();
@@ -125,8 +123,7 @@ public class FriendSceneProtocol : IProtocol
 
     public void OnRecv_A_FRIEND_REQUEST_CANCEL(PacketRead reader)
     {
-        FriendData data;
-        if(Net.GProtocol.OnRecv_A_FRIEND_REQUEST_CANCEL(reader, out data).server == 0)
+        if(Net.GProtocol.OnRecv_A_FRIEND_REQUEST_CANCEL(reader, out _).server == 0)
         {
             FriendRelationScene scene = (FriendRelationScene)this.scene.sceneMgr.Find(FriendSubScene.Type.relation);
             scene.Apply();
@@ -162,8 +159,7 @@ public class FriendSceneProtocol : IProtocol
 
     void OnRecv_A_FRIEND_REQUEST(PacketRead reader)
     {
-        FriendData data;
-        Result result = Net.GProtocol.OnRecv_A_FRIEND_REQUEST(reader, out data);
+        Result result = Net.GProtocol.OnRecv_A_FRIEND_REQUEST(reader, out _);
 
         // Each nonzero server value is a distinct reason for refusal, shown in its own message
         // box.

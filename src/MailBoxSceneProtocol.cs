@@ -169,7 +169,6 @@ public class MailBoxSceneProtocol : IProtocol
                 userBase.Cash_Add(-info.obtainCash);
                 userBase.Mileage_Add(-info.obtainMileage);
 
-                int logType = 0;//저장로그타입
                 int popup = 0;
 
                 // ReceiveMail can leave mailList null, in which case no amounts are re-added and
@@ -179,7 +178,7 @@ public class MailBoxSceneProtocol : IProtocol
                     int reviewPopup = 0;
                     for(int loop=0;loop<mailList.Count; loop++)
                     {
-                        logType = CommonMailTypeTBL.GetMailLogType(mailList[loop].nMailType);
+                        CommonMailTypeTBL.GetMailLogType(mailList[loop].nMailType);
                         popup = CommonMailTypeTBL.GetMailPopup(mailList[loop].nMailType);
                         // When several mails ask for a popup, the last non-zero value wins; zero
                         // never overwrites an earlier one.
@@ -341,8 +340,7 @@ public class MailBoxSceneProtocol : IProtocol
 
     public void OnRecv_A_TEAM_CHANGE(PacketRead reader)
     {
-        int teamchangecount = 0;
-        Result result = GProtocol.OnRecv_A_TEAM_CHANGE(reader, out teamchangecount);
+        Result result = GProtocol.OnRecv_A_TEAM_CHANGE(reader, out _);
         if (result.isOK)
         {
             // The season state is reset before the main menu loads, so the new team starts from no
@@ -385,8 +383,7 @@ public class MailBoxSceneProtocol : IProtocol
     }
     public void OnRecv_A_ITEM_EXCHANGE(PacketRead reader)
     {
-        ExchangeResultInfo info;
-        Result result = GProtocol.OnRecv_A_ITEM_EXCHANGE(reader, out info);
+        Result result = GProtocol.OnRecv_A_ITEM_EXCHANGE(reader, out _);
         if (result.isOK)
         {
             (scene.sceneMgr.Find(MailBoxSubScene.Type.Exchange) as ItemExchangeScene).Refresh();

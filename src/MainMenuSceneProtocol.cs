@@ -89,7 +89,7 @@ public class MainMenuSceneProtocol : IProtocol {
 		
 		// Read only to keep the stream position in step with the packet layout; the value is not
 		// used.
-		byte btExpMode = reader.ReadByte ();
+		reader.ReadByte (); // btExpMode
 		byte btExpCandyCount = reader.ReadByte ();
 		// Both loops must read the exact field order and sizes the server writes, or every field
 		// after them is misread.
@@ -186,8 +186,6 @@ public class MainMenuSceneProtocol : IProtocol {
 			if (item == null)
 				return;
 
-			string strDay = string.Format (Utility.GetString(936027), btDay); // ~일차
-			
 			// Rebuild UI!!
 			DailyCheckBox.Adjust_CheckElement(btDay);
 

@@ -404,8 +404,7 @@ public class MissionSceneProtocol : IProtocol
 	{
 		List<int> dailyUIDs;
 		List<Club.MissionReward> daily, contribute;
-		int getContribute, nowContribute;
-		var result = Net.GProtocol.OnResv_A_CLUB_MISSION_REWARD(reader, out dailyUIDs, out daily, out contribute, out getContribute, out nowContribute);
+		var result = Net.GProtocol.OnResv_A_CLUB_MISSION_REWARD(reader, out dailyUIDs, out daily, out contribute, out _, out _);
 
 		switch (result.server)
 		{
@@ -470,8 +469,7 @@ public class MissionSceneProtocol : IProtocol
     {
         List<int> dailyUIDs;
         List<Club.MissionReward> daily, contribute;
-        int getContribute, nowContribute;
-        var result = Net.GProtocol.OnResv_A_CLUB_WEEKLY_MISSION_REWARD  (reader, out dailyUIDs, out daily, out contribute, out getContribute, out nowContribute);
+        var result = Net.GProtocol.OnResv_A_CLUB_WEEKLY_MISSION_REWARD  (reader, out dailyUIDs, out daily, out contribute, out _, out _);
 
         switch (result.server)
         {

@@ -695,9 +695,7 @@ public class PlayerRecruitSceneProtocol : IProtocol
 	//Auction - sold(event)
   public void OnRecv_E_AUCTION_ITEM_SOLD(PacketRead reader)
   {
-    Int64 tradeNo = 0;
-
-    if(GProtocol.OnRecv_E_AUCTION_ITEM_SOLD(reader, out tradeNo).isOK)
+    if(GProtocol.OnRecv_E_AUCTION_ITEM_SOLD(reader, out _).isOK)
     {
       Utility.CheckNoticeMark_Auction(1);
       if(null!=auctionScene) auctionScene.AdjustRegistCount(auctionMgr.registCount, auctionMgr.registCountMax);
@@ -942,8 +940,7 @@ public class PlayerRecruitSceneProtocol : IProtocol
 
 	void OnRecv_A_SCOUT_RELEASE(PacketRead reader)
 	{
-		byte btScoutKind = 0;
-		var res = GProtocol.OnRecv_A_SCOUT_RELEASE(reader, out btScoutKind);
+		var res = GProtocol.OnRecv_A_SCOUT_RELEASE(reader, out _);
 
 		switch(res.server)
 		{

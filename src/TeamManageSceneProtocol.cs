@@ -213,7 +213,7 @@ public class TeamManageSceneProtocol : IProtocol
     /// </summary>
     private void OnRecv_A_TRAINING_INFO(PacketRead reader)
     {
-        Result result = Net.GProtocol.OnRecv_A_TRAINING_INFO(reader);
+        Net.GProtocol.OnRecv_A_TRAINING_INFO(reader);
 
         this.scene.Refresh();
     }
@@ -231,14 +231,11 @@ public class TeamManageSceneProtocol : IProtocol
     /// </summary>
     private void OnRecv_A_TRAINING_SLOT_ADD(PacketRead reader)
     {
-        // The slot number stays -1 unless the reply sets it.
-        int openSlotNum = -1;
-
         // The previous-exchange state is reset before parsing so that changes from this reply are
         // tracked on their own.
         this.userBase.InitPrevExchange();
 
-        Result result = Net.GProtocol.OnRecv_A_TRAINING_SLOT_ADD(reader, out openSlotNum);
+        Result result = Net.GProtocol.OnRecv_A_TRAINING_SLOT_ADD(reader, out _);
 
         switch (result.code)
         {
@@ -394,7 +391,7 @@ public class TeamManageSceneProtocol : IProtocol
 
         this.userBase.InitPrevExchange();
 
-        Result result = Net.GProtocol.OnRecv_A_TRAINING_USE_ITEM(reader, out traningHourCurtailment);
+        Net.GProtocol.OnRecv_A_TRAINING_USE_ITEM(reader, out traningHourCurtailment);
 
         this.scene.Refresh();
 
@@ -417,7 +414,7 @@ public class TeamManageSceneProtocol : IProtocol
     /// </summary>
     private void OnRecv_A_TRAINING_CANCEL(PacketRead reader)
     {
-        Result result = Net.GProtocol.OnRecv_A_TRAINING_CANCEL(reader);
+        Net.GProtocol.OnRecv_A_TRAINING_CANCEL(reader);
 
         this.scene.Refresh();
     }
@@ -495,8 +492,7 @@ public class TeamManageSceneProtocol : IProtocol
             {
                 for (int i = 0; i < playerEquipResultInfo.lstUnequipItemID.Count; ++i)
                 {
-                    PlayerEquipData playerEquipData = null;
-                    if (Utility.GetEquipData(playerEquipResultInfo.lstUnequipItemID[i], out playerEquipData)) { }
+                    if (Utility.GetEquipData(playerEquipResultInfo.lstUnequipItemID[i], out _)) { }
                 }
             }
         }
@@ -621,8 +617,7 @@ public class TeamManageSceneProtocol : IProtocol
             {
                 this.userBase.InitPrevExchange();
 
-                PlayerEquipData playerEquipData = null;
-                if (Utility.GetEquipData(useItemInfo.itemData.nItemID, out playerEquipData)) { }
+                if (Utility.GetEquipData(useItemInfo.itemData.nItemID, out _)) { }
             }
         }
         else
@@ -941,9 +936,8 @@ public class TeamManageSceneProtocol : IProtocol
     private void OnRecv_A_EQUIP_ITEM_MIX(PacketRead reader)
     {
         int resItemUid;
-        List<int> resultUids;
 
-        var result = GProtocol.OnRecv_A_EQUIP_ITEM_MIX(reader, out resItemUid, out resultUids);
+        var result = GProtocol.OnRecv_A_EQUIP_ITEM_MIX(reader, out resItemUid, out _);
 
         if (result.isOK)
         {
@@ -1079,9 +1073,7 @@ public class TeamManageSceneProtocol : IProtocol
     /// </summary>
     private void OnRecv_A_TEAMCARD_TRADE_SELECT(PacketRead reader)
     {
-        TradeSelectInfo tradeSelectInfo = null;
-
-        Result result = Net.GProtocol.OnRecv_A_TEAMCARD_TRADE_SELECT(reader, out tradeSelectInfo);
+        Result result = Net.GProtocol.OnRecv_A_TEAMCARD_TRADE_SELECT(reader, out _);
 
         switch (result.server)
         {
@@ -1202,11 +1194,8 @@ public class TeamManageSceneProtocol : IProtocol
     private void OnRecv_A_TEAMCARD_TRADE_REOFFER(PacketRead reader)
     {
         List<TradeSuggestData> suggesList;  // 제시 거래 결과 리스트
-        // The TradeInfo allocated here is replaced by the out argument, so this instance is never
-        // read.
-        TradeInfo tradeInfo = new TradeInfo();
 
-        Result result = Net.GProtocol.OnRecv_A_TEAMCARD_TRADE_REOFFER(reader, out suggesList, out tradeInfo);
+        Result result = Net.GProtocol.OnRecv_A_TEAMCARD_TRADE_REOFFER(reader, out suggesList, out _);
 
         switch (result.server)
         {
@@ -1262,10 +1251,8 @@ public class TeamManageSceneProtocol : IProtocol
     {
         PlayerBase[] pBases = null;
         bool isSuccess = false;
-        bool getTendency = false;
-        int nChangeValue = 0;
 
-        Result result = Net.GProtocol.OnRecv_A_TEAMCARD_ENCHANT(reader, out pBases, out isSuccess, out getTendency, out nChangeValue);
+        Result result = Net.GProtocol.OnRecv_A_TEAMCARD_ENCHANT(reader, out pBases, out isSuccess, out _, out _);
 
         switch (result.server)
         {
@@ -2096,8 +2083,7 @@ public class TeamManageSceneProtocol : IProtocol
             // equipped item found locally.
             foreach (Net.EquipInfo equipInfo in lstEquipInfo)
             {
-                ItemData itemData = null;
-                if (itemMgr.GetItemByUniqueID(equipInfo.invenID, out itemData))
+                if (itemMgr.GetItemByUniqueID(equipInfo.invenID, out _))
                 {
                     this.userBase.InitPrevExchange();
                 }
@@ -2141,8 +2127,7 @@ public class TeamManageSceneProtocol : IProtocol
             // As in the equip reply, the list is read without a null check on success.
             foreach (Net.EquipInfo equipInfo in lstEquipInfo)
             {
-                ItemData itemData = null;
-                if (itemMgr.GetItemByUniqueID(equipInfo.invenID, out itemData))
+                if (itemMgr.GetItemByUniqueID(equipInfo.invenID, out _))
                 {
                     this.userBase.InitPrevExchange();
                 }

@@ -155,7 +155,6 @@ public class TurnVersusSceneProtocol : IProtocol
         Net.Result rst = Net.GProtocol.OnRecv_A_TURNVERSUS_MATCH_PLAY(reader, ref nMatchidx);
         if (rst.isOK)
         {
-            Match.TeamInfo aiteam = turnVsMgr.matchDataMgr.teamMgr.GetAITeam();
             TurnVersus.MatchInfo matchinfo = turnVsMgr.GetMatchInfo(nMatchidx);
             // When the server has no match info yet, the MatchStart sub-scene comes up. When it
             // already has it, the game loads directly.

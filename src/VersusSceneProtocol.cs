@@ -161,7 +161,7 @@ public class VersusSceneProtocol : IProtocol
             VersusInfo versusInfo = versusMgr.GetVersusInfo(types);
             if (null != versusInfo)
             {
-                VersusWeeklyRewardBoxUI ui = VersusWeeklyRewardBoxUI.Open(versusInfo);
+                VersusWeeklyRewardBoxUI.Open(versusInfo);
                 // Clearing the previous result after opening the box stops it being shown again.
                 versusInfo.SetPrevResult(false);
             }
@@ -523,7 +523,7 @@ public class VersusSceneProtocol : IProtocol
 								}
 							}
 						}
-						VersusInfo info = versusMgr.GetVersusInfo(versusMgr.curModeType);
+						versusMgr.GetVersusInfo(versusMgr.curModeType);
 						userBase.InitPrevExchange(); // #UserInfo
 		                break;
 
@@ -612,8 +612,7 @@ public class VersusSceneProtocol : IProtocol
 	private void OnRecv_E_MATCH_LATENCY(PacketRead reader)
 	{
 		uint requestedTime = 0;
-		uint serverTime = 0;
-		if (GProtocol.OnRecv_E_MATCH_LATENCY(reader, out requestedTime, out serverTime).isOK)
+		if (GProtocol.OnRecv_E_MATCH_LATENCY(reader, out requestedTime, out _).isOK)
 		{
 			// The requested time is echoed back unchanged so the server can measure round-trip
 			// latency; the server time is not used.
@@ -680,8 +679,7 @@ public class VersusSceneProtocol : IProtocol
 	// E_EXERCISE_READY
 	private void OnRecv_E_EXERCISE_READY(PacketRead reader)
 	{
-		byte btReady;
-		Result result = GProtocol.OnRecv_E_EXERCISE_READY(reader, out btReady);
+		Result result = GProtocol.OnRecv_E_EXERCISE_READY(reader, out _);
 		if (result.isOK)
 		{
 			if (null != friendMatchScene) friendMatchScene.Refresh();
