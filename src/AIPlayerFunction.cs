@@ -814,7 +814,6 @@ public class AIPlayerFunction {
 		Player runner2B = gameMgr.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_2B);
 		Player runner3B = gameMgr.playerMgr.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_3B);
 
-		bool bStealToggle1 = false;
 		bool bStealToggle2 = false;
 		bool bStealToggle3 = false;
 
@@ -829,7 +828,7 @@ public class AIPlayerFunction {
 		}
 		if (runner1B != null) {
 			if (runner2B == null || bStealToggle2)
-				if (bStealToggle1 = StealAICheck(E_PLAYER_POSITION.ePP_RUNNER_1B)) gameMgr.SetStealToggle(E_PLAYER_POSITION.ePP_RUNNER_1B, true);
+				if (StealAICheck(E_PLAYER_POSITION.ePP_RUNNER_1B)) gameMgr.SetStealToggle(E_PLAYER_POSITION.ePP_RUNNER_1B, true);
 
 		}
 	}

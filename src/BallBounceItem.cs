@@ -440,8 +440,6 @@ public class BallBounceItem
 
 	private void HomeRunWallCheck()	{
 		Vector3 v3Pos=Vector3.zero;
-		Vector3 dirO=Vector3.zero;
-		Vector3 v3Normal = Vector3.zero;
 		float fTime=0;
 		Attribute pickAttr = null;
 
@@ -457,7 +455,7 @@ public class BallBounceItem
 			temp = m_fImpactTime;
 		}
 
-		bool bCollision = CollisionCheck (mask, out fTime, out v3Pos, out dirO, out pickAttr, out v3Normal, temp);
+		bool bCollision = CollisionCheck (mask, out fTime, out v3Pos, out _, out pickAttr, out _, temp);
 
 		// A hit counts as a home run only if the invisible checker is hit first on both passes.
 		// The second pass includes visible walls, so a wall in front of the checker blocks the
@@ -467,7 +465,7 @@ public class BallBounceItem
 
 			// 2. 가시 충돌 체크
 			mask = PhysicsUtil.MakeLayer (GameObjectLayer.VisCollision, GameObjectLayer.InvCollision);
-			bool bCollision2 = CollisionCheck (mask, out fTime, out v3Pos, out dirO, out pickAttr, out v3Normal, temp);
+			bool bCollision2 = CollisionCheck (mask, out fTime, out v3Pos, out _, out pickAttr, out _, temp);
 			if (bCollision2 &&
 				pickAttr.m_MeshAttrib == MeshAttribute.HR_HomerunChecker) {
 
@@ -547,10 +545,9 @@ public class BallBounceItem
 
 		m_bUse = true;
 		m_fMaxTime = 0.0f;
-		Vector3 v3Throwaway = Vector3.zero;
 		// m_fMaxTime must be set before CalcGroundImpactPos, because CalcPosition uses it to clamp
 		// height.
-		CalcMaxY (out v3Throwaway, out m_fMaxTime);
+		CalcMaxY (out _, out m_fMaxTime);
 
 		if (!CalcGroundImpactPos(out m_fImpactTime, out m_v3ImpactPos))	{
 			m_fImpactLHDegree = 0.0f;
@@ -714,8 +711,7 @@ public class BallBounceItem
 
 	public float GetMaxY()	{
 		Vector3 v3Result = Vector3.zero;
-		float fTime = 0.0f;
-		CalcMaxY (out v3Result, out fTime);
+		CalcMaxY (out v3Result, out _);
 		return (v3Result.y);
 	}
 

@@ -604,9 +604,7 @@ public class BallPhysics : MonoBehaviour
     }
     public bool IsBounce( float fTime )
     {
-        int ii;
-
-        return IsBounce( fTime, out ii );
+        return IsBounce( fTime, out _ );
     }
     public bool IsRoll( float fTime, out int idx )
     {

@@ -532,8 +532,6 @@ public class CommentaryManager
                         float angle = gameMgr.gameInfo.LHValue;
                         float pow = gameMgr.gameInfo.hitForce;
 
-                        Vector3 startPos = gameMgr.ballMgr.ballPhysics.GetStartPos();
-
                         // Params 1 to 4 need a low, hard liner: LHValue 5 to 10 and hitForce of at
                         // least 300. The slower bands (Params 5 to 8) are reached only when none
                         // of the first four tests matched and the distance is 50 or less.

@@ -223,8 +223,7 @@ public partial class DefenseAI : PlayerAI
     void SetGroudCatchType(float fCatchTime, bool bReverseDir = false)
     {
         BALL_CATCH_HEIGHT catchHeight = GetBallCatchHeight(fCatchTime);
-        int refRollPathIndex = 0;
-        if (ballMgr.ballPhysics.IsRoll(fCatchTime, out refRollPathIndex))
+        if (ballMgr.ballPhysics.IsRoll(fCatchTime, out _))
             catchHeight = BALL_CATCH_HEIGHT.Ground;
 
         switch (catchHeight)
@@ -316,8 +315,7 @@ public partial class DefenseAI : PlayerAI
         height = vDestPos.y;
 
         BALL_CATCH_DIRECTION catchFB = Is_Forehand_Or_BackHand_Or_Front_Or_Back(m_TargetPos - m_vOrigPos);
-        int refRollPathIndex = 0;
-        if (ballMgr.ballPhysics.IsRoll(fBallReachTime, out refRollPathIndex))
+        if (ballMgr.ballPhysics.IsRoll(fBallReachTime, out _))
             height = 0;
 
         if(height < 0.4f)
@@ -392,13 +390,13 @@ public partial class DefenseAI : PlayerAI
                         }
                         else if (IsInFielder)
                         {
-                            // rndValue is drawn but does not decide the forehand motion;
+                            // A random value is drawn but does not decide the forehand motion;
                             // DOUBLE_STEP1 is always used here.
-                            float rndValue = Random.Range(0.0f, 1.0f + 1.0f);
+                            Random.Range(0.0f, 1.0f + 1.0f);
 
                             if (m_Manager.CurTime > ReachTime - 0.8f || m_Player.playerRole == E_PLAYER_POSITION.ePP_P)
                             {
-                                rndValue = Random.Range(1.0f + 0.01f, 1.0f + 1.0f);
+                                Random.Range(1.0f + 0.01f, 1.0f + 1.0f);
                             }
 
                             m_TargetPos = Utility.ExtendVector(m_vOrigPos, m_TargetPos, -0.5f);

@@ -35,7 +35,6 @@ public partial class DefenseAI : PlayerAI
 				AddValueDelegate(DefenseValueType.Run, true);
 				break;
 			case DEFENSE_ACTION.eDR_PITCHER_BACKUP:
-				int pitcher_backup_runnerBaseNum = -1;
 				if (m_Manager.playerMgr.runnerMgr.GetRunner(E_PLAYER_POSITION.ePP_RUNNER_3B) != null)
 				{
 					if (m_Manager.HitBallCatchType == HITBALL_CATCH_TYPE.OutfieldHit_Long ||
@@ -80,10 +79,6 @@ public partial class DefenseAI : PlayerAI
 				// pitcher stands behind the base as seen from the thrower.
 				m_TargetPos = Utility.ExtendVector(m_Manager.BallCatchTargetPosition, Utility.GetBasePos((int)ActionBase), 10.0f);
 				float pitcher_backup_tp_dist = Vector3.Distance(m_vOrigPos, m_TargetPos);
-				// The value set on pitcher_backup_runnerBaseNum depends on handedness, but this
-				// method does not read it again after setting it.
-				if (ActionBase == DEFENSE_ACTION_BASE.Base3)
-					pitcher_backup_runnerBaseNum = m_Player.isLeftHand ? 6 : 5;
 
 				ReachTime = Calc_ReachTime_WithAccelerate(pitcher_backup_tp_dist, -1.0f, -1.0f);
 				StartRunAndStop(ReachTime, -1, false);
@@ -464,7 +459,6 @@ public partial class DefenseAI : PlayerAI
 				{
 					m_TargetPos = Utility.GetBasePos((int)ActionBase);
 					m_vOrigPos = m_Player.GetFootStepPos_YZero();
-					float base_cover_move_dist = Vector3.Distance(m_vOrigPos, m_TargetPos);
 
 					StartTime += 2.0f;
 				}
@@ -899,10 +893,9 @@ public partial class DefenseAI : PlayerAI
 			case DEFENSE_ACTION.eDR_CATCH_BALL_DELAY_STEP:
 				m_ThrowCheckTick = m_Manager.CurTime;
 				Vector3 stepCheckPos = Match.Utility.ExtendVector(m_vOrigPos, m_TargetPos, 0.5f);
-				Vector3 floorPos;
 				// If there is no floor 0.5 units past the target, the step target is pulled 0.5
 				// units back so the fielder does not step off the field.
-				if (!Match.Utility.IsFloor_NotCheckFromSky(stepCheckPos, out floorPos))
+				if (!Match.Utility.IsFloor_NotCheckFromSky(stepCheckPos, out _))
 				{
 					m_TargetPos = Match.Utility.ExtendVector(m_vOrigPos, m_TargetPos, -0.5f);
 				}

@@ -280,7 +280,6 @@ public partial class DefenseAI : PlayerAI
         // Only a throw already in progress turns into the delay step. The step moves two units
         // ahead of where the player faces and ends 1.5 seconds from now.
         if (this.CurAction == DEFENSE_ACTION.eDR_THROW_BALL){
-            int throwType = m_Player.parameter.GetParameterINT( E_DEF_ANIMATOR_PARAM.ThrowType.ToString() );
             {
                 Vector3 dstPos = m_Player.GetPosition() + (m_Player.playerObject.transform.forward * 2.0f);
                 SetAction( DEFENSE_ACTION.eDR_THROW_BALL_DELAY_STEP, dstPos, m_Manager.CurTime + 1.5f, DEFENSE_ACTION.eDR_NONE );

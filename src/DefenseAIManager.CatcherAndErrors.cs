@@ -507,7 +507,6 @@ public partial class DefenseAIManager {
             // 잔여 시간에 대해서 롤링을 적용
             Vector3 impactPos = Ball.GetPosition(fErrorTime);
             float mass = Ball.GetMass();
-            float impactLHDegree = fLH;
             float impactLRDegree = fLR;
             float impactForce = PhysicsUtil.ConvertForce(force);
             Quaternion rotate = Quaternion.Euler(0.0f, impactLRDegree, 0.0f);

@@ -65,7 +65,6 @@ public partial class DefenseAIManager
                         var Res1B = playerMgr.runnerMgr.GetRunner(playerMgr.runnerMgr.GetRunnerAheadToBase(1));
                         if (Res1B != null)
                         {
-                            var IfeetBuffer = 0f;
                             var buffer2 = 0f;
                             var IsThrow1 = false;
                             var IsTag1B = false;
@@ -80,7 +79,7 @@ public partial class DefenseAIManager
                             }
                             else
                             {
-                                IsThrow1 = _ThrowOutPossible(Thrower, Res1B, 1, out IfeetBuffer) == true;
+                                IsThrow1 = _ThrowOutPossible(Thrower, Res1B, 1, out _) == true;
                             }
 
                             if (_ThrowOutPossible(Thrower, Target3B, 3, out buffer2))
@@ -145,8 +144,6 @@ public partial class DefenseAIManager
                         var Res1B = playerMgr.runnerMgr.GetRunner(playerMgr.runnerMgr.GetRunnerAheadToBase(1));
                         if (Res2B != null && Res1B != null)
                         {
-                            var IfeetBuffer = 0f;
-                            var SFeetBuffer = 0f;
                             var buffer2 = 0f;
                             var IsThrow1 = false;
                             var IsThrow2 = false;
@@ -163,7 +160,7 @@ public partial class DefenseAIManager
                             }
                             else
                             {
-                                IsThrow2 = _ThrowOutPossible(Thrower, Res1B, 1, out SFeetBuffer) == true;
+                                IsThrow2 = _ThrowOutPossible(Thrower, Res1B, 1, out _) == true;
                             }
 
                             if (TagDoPlayer != null && TagDoPlayer.m_Player.playerRole == FindBasePlayer(DEFENSE_ACTION_BASE.Base2))
@@ -173,7 +170,7 @@ public partial class DefenseAIManager
                             }
                             else
                             {
-                                IsThrow1 = _ThrowOutPossible(Thrower, Res2B, 2, out IfeetBuffer);
+                                IsThrow1 = _ThrowOutPossible(Thrower, Res2B, 2, out _);
                             }
 
                             if (_ThrowOutPossible(Thrower, ResH, 4, out buffer2))
@@ -243,7 +240,6 @@ public partial class DefenseAIManager
                         }
                         else if (Res2B != null && Res1B == null)
                         {
-                            var IfeetBuffer = 0f;
                             var buffer2 = 0f;
                             var IsThrow2 = false;
                             var IsTag2B = false;
@@ -255,7 +251,7 @@ public partial class DefenseAIManager
                             }
                             else
                             {
-                                IsThrow2 = _ThrowOutPossible(Thrower, Res2B, 2, out IfeetBuffer);
+                                IsThrow2 = _ThrowOutPossible(Thrower, Res2B, 2, out _);
                             }
 
                             if (_ThrowOutPossible(Thrower, ResH, 4, out buffer2))
@@ -290,7 +286,6 @@ public partial class DefenseAIManager
                         }
                         else if (Res2B == null && Res1B != null)
                         {
-                            var SbaseBuffer = 0f;
                             var buffer2 = 0f;
                             var IsThrow1 = false;
                             var IsTag1B = false;
@@ -302,7 +297,7 @@ public partial class DefenseAIManager
                             }
                             else
                             {
-                                IsThrow1 = _ThrowOutPossible(Thrower, Res1B, 1, out SbaseBuffer) == true;
+                                IsThrow1 = _ThrowOutPossible(Thrower, Res1B, 1, out _) == true;
                             }
 
                             if (_ThrowOutPossible(Thrower, ResH, 4, out buffer2))

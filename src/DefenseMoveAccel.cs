@@ -89,7 +89,6 @@ public class DefenseMoveAccel : DefenseMove
     private void UpdateAcceleration(float fTime)
     {
         if (SetPos == null) return;
-        var vector = m_AccelEndPos - m_StartPos;
         var num = m_AccelEndTime - m_StartTime;
         var num2 = m_Speed / num;
         var num3 = fTime - m_StartTime;

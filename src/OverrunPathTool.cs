@@ -411,7 +411,6 @@ public class OverrunPathTool : MonoBehaviour
         Vector3 vDstTmp = vTmpEnd;
         Vector3 vMidTmp = vTmpMid;
         Vector3 vOverrunTmp = vSrcTmp;
-        float fDistTmp = fTmpDist;
         float fReachTimeTmp = Vector3.Distance(vSrcTmp, vDstTmp) * 10f / 100f;
 
         Gizmos.color = Color.red;
@@ -423,7 +422,6 @@ public class OverrunPathTool : MonoBehaviour
         Vector3 vPointPosTmp = Vector3.zero;
         float fStartTmp = 0f;
         float fEndTmp = fReachTimeTmp;
-        float fTotalDistTmp = 0;
         for (float ftime = fStartTmp; ftime < fEndTmp; ftime += 0.01f)
         {
             float ratio = (ftime - fStartTmp) / (fEndTmp - fStartTmp);
@@ -434,7 +432,6 @@ public class OverrunPathTool : MonoBehaviour
 
             vPointPosTmp = pos1 + pos2 + pos3;
 
-            fTotalDistTmp += Vector3.Distance(vBeforeTmp, vPointPosTmp);
             Gizmos.DrawLine(vBeforeTmp, vPointPosTmp);
             vBeforeTmp = vPointPosTmp;
         }

@@ -606,7 +606,6 @@ public class PlayerAIAttack : PlayerAI
 
 		Vector3 StartPosition = Match.Utility.GetBasePos(startBase);
 		Vector3 EndPosition = Match.Utility.GetBasePos(startBase + 1);
-		float f = Vector3.Distance(StartPosition, EndPosition);
 		Vector3 dir = EndPosition - StartPosition;
 		dir.Normalize();
 
@@ -1442,7 +1441,6 @@ public class PlayerAIAttack : PlayerAI
 			}
 		}
 
-		bool isPassSide = true;
 		bool isPassSide2 = false;
 		if (Match.Instance.gameMgr.gameInfo.outCount < 3)//인플레이 상황에 있을때 
 		{
@@ -1501,10 +1499,6 @@ public class PlayerAIAttack : PlayerAI
 						dugoutPos = new Vector3(thirdBaseCoord.x, dugoutPos.y,0);
 					}
 				}
-			}
-			else if (m_Player.aiAttack.targetBase == 2)
-			{
-				isPassSide = false;
 			}
 		}
 
@@ -2222,8 +2216,6 @@ public class PlayerAIAttack : PlayerAI
 		isCompete = 0.3f >= Mathf.Abs(fThrowTime - RemainTime);
 		if (isCompete)
 		{
-			bool isFarBase = Vector3.Distance(m_Player.GetPosition(), Match.Utility.GetBasePos(targetBase)) < 6.0f;
-
 			if (Match.Instance.gameMgr.gameCamera.cameraType != CameraType.BatterLinkCamera_R
 			&& Match.Instance.gameMgr.gameCamera.cameraType != CameraType.BatterLinkCamera_L)
 			{
@@ -2247,8 +2239,7 @@ public class PlayerAIAttack : PlayerAI
 		{
 			case 1: Match.Instance.gameMgr.PlayDirection(IngameDirectionType.Contend_base1); break;
 			case 4:
-				float fDummy;
-				Match.Instance.gameMgr.PlayDirection(IngameDirectionType.Contend_home, out fDummy, false, m_Player.playerRole);
+				Match.Instance.gameMgr.PlayDirection(IngameDirectionType.Contend_home, out _, false, m_Player.playerRole);
 				break;
 		}
 	}
@@ -2335,7 +2326,6 @@ public class PlayerAIAttack : PlayerAI
 		}
 
 		// 이동중 거리/사활 판단
-		bool isBack2Throw = nextBase > currentBase + 1;
 		float fRunPath = Vector3.Distance(Match.Utility.GetBasePos(currentBase), Match.Utility.GetBasePos(currentBase + 1));
 		float fRunDist = Vector3.Distance(m_Player.GetPosition(), Match.Utility.GetBasePos(currentBase + 1));
 
@@ -2861,7 +2851,6 @@ public class PlayerAIAttack : PlayerAI
 			float fStart = 0;
 			float fEnd = fNumSteps;
 			float mu2 = 0;
-			float fDist = 0;
 			for (float v = fStart; v < fEnd; v = v + 0.01f)
 			{
 				float val = Vector3.Distance(p1, firstHalfwayPos);
@@ -2879,7 +2868,6 @@ public class PlayerAIAttack : PlayerAI
 					Vector3 p22 = p1 * ratio * ratio;
 					prevPos = p02 + p12 + p22;
 				}
-				fDist += Vector3.Distance(lastPos, prevPos);
 				Gizmos.DrawLine(lastPos, prevPos);
 				lastPos = prevPos;
 			}
@@ -2890,7 +2878,6 @@ public class PlayerAIAttack : PlayerAI
 		Vector3 p2_2 = overrunDugout.vMid;
 
 		Vector3 lastPos_2 = p0_2;
-		float fStartD_2 = overrunDugout.fDist;
 		float fNumSteps_2 = Vector3.Distance(p0_2, p1_2) * 10 / 100;
 
 		Gizmos.color = Color.red;
@@ -2898,11 +2885,9 @@ public class PlayerAIAttack : PlayerAI
 		Gizmos.DrawLine(p2_2, p1_2);
 
 		Gizmos.color = Color.yellow;
-		Vector3 firstHalfwayPos_2 = p0_2;
 		Vector3 prevPos_2 = Vector3.zero;
 		float fStart_2 = 0;
 		float fEnd_2 = fNumSteps_2;
-		float fDist_2 = 0;
 		for (float v = fStart_2; v < fEnd_2; v = v + 0.01f)
 		{
 			float ratio = (v - fStart_2) / (fNumSteps_2 - fStart_2);
@@ -2911,7 +2896,6 @@ public class PlayerAIAttack : PlayerAI
 			Vector3 p22 = p1_2 * ratio * ratio;
 			prevPos_2 = p02 + p12 + p22;
 
-			fDist_2 += Vector3.Distance(lastPos_2, prevPos_2);
 			Gizmos.DrawLine(lastPos_2, prevPos_2);
 			lastPos_2 = prevPos_2;
 		}

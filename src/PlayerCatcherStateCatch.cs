@@ -47,9 +47,8 @@ public class PlayerCatcherStateCatch : PlayerStateMachineBase
         // Also requires aiDefense, because catch states are only used on defenders.
         if (m_Player == null || m_Player.aiDefense == null) { return; }
 
-        int ismv = -1;
         // The catch-finish match is computed, but nothing is done when it matches.
-        if ((ismv = Array.IndexOf(m_nMotionCatch_DE, stateInfo.fullPathHash)) != -1)
+        if (Array.IndexOf(m_nMotionCatch_DE, stateInfo.fullPathHash) != -1)
         {
         }
     }

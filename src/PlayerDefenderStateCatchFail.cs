@@ -26,8 +26,7 @@ public class PlayerDefenderStateCatchFail : PlayerStateMachineBase
         else
         {
             Vector3 pos = animator.rootPosition;
-            Vector3 falsePos;
-            if (Match.Utility.IsFloor(Match.Utility.ExtendVector(m_Player.GetPosition(), pos, 0.5f), out falsePos) == false)
+            if (Match.Utility.IsFloor(Match.Utility.ExtendVector(m_Player.GetPosition(), pos, 0.5f), out _) == false)
                 pos = m_Player.GetPosition();
 
             m_Player.SetPosition(pos);

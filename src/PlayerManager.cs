@@ -652,11 +652,9 @@ public class PlayerManager{
 
     public void AddPlayerHash(bool bHomeTeam, int nPlayerID, bool bLeft, bool bAtk, UnityEngine.GameObject go)
     {
-        UnityEngine.GameObject p_go;
-
         // The key is the team list plus player ID; bLeft and bAtk are ignored by the lookup, so a
         // duplicate ID is not added again.
-        int nIndex = GetPlayerObject(bHomeTeam, nPlayerID, bLeft, bAtk, out p_go);
+        int nIndex = GetPlayerObject(bHomeTeam, nPlayerID, bLeft, bAtk, out _);
 
         if (nIndex == -1)
         {
@@ -1220,10 +1218,9 @@ public class PlayerManager{
         {
             if (gameInfo.hitResult == HitResult.Homerun)
             {
-                float fImpactZeroTime = 0;
                 // For home runs the ground-level crossing position, with y forced to 0, is used as
                 // the distance, because the impact calculation differs too much from it.
-                var vecImpactLow = ballMgr.ballPhysics.GetYPos(0, 0f, out fImpactZeroTime);
+                var vecImpactLow = ballMgr.ballPhysics.GetYPos(0, 0f, out _);
                 // 홈런일때와 여기서 계산하는 값이 차이가 너무 나서 이 계산을 우선해야함.
                 vecImpactLow.y = 0;
                 gameInfo.impactDistance = vecImpactLow.magnitude;
@@ -2143,7 +2140,6 @@ public class PlayerManager{
             return false;
         }
 
-        float hitLHDegree = physics.GetLHDegree();
         float hitLRDegree = physics.GetLRDegree();
 
 

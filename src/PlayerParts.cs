@@ -528,10 +528,9 @@ public class PlayerParts
     {
         foreach (var each in listParts[(int)eType])
         {
-            EquipPartsData find;
             // Tool mode replaces whatever part already fills the same slot type, so the viewer can
             // swap items. In game, only an exact duplicate UID is rejected.
-            if (player.bTool && GetEquipPartsData(eType, stData.eParts, out find))
+            if (player.bTool && GetEquipPartsData(eType, stData.eParts, out _))
             {
                 DeleteParts(eType, stData.eParts); listParts[(int)eType].Add(stData);
                 return true;
@@ -775,8 +774,7 @@ public class PlayerParts
                     bool bsearch = Utility.IsLeftHand(true, player.playerBase.batterHand);
                     if (true == bsearch)
                     {
-                        EquipPartsData outParts;
-                        bool findOriginHand = GetEquipPartsData(PartsType.Catcher, PlayerEquipParts.handR, out outParts);
+                        bool findOriginHand = GetEquipPartsData(PartsType.Catcher, PlayerEquipParts.handR, out _);
                         if (false == findOriginHand)
                             EquipParts(PartsType.Catcher, 30700000 + player.playerBase.playerData.human % 10);
 
@@ -1002,7 +1000,6 @@ public class PlayerParts
         if (false == player.bTool)
         {
             int nReplaceShoes = uniform.nShoes;
-            int nAdd = -1;
 
             Dictionary<PlayerEquipParts, int> atkHash = null, defHash = null;
             bool isEnemyTeam = false;
@@ -1021,7 +1018,7 @@ public class PlayerParts
                 {
                     if (0 < atkHash.Count)
                     {
-                        nReplaceShoes = ReplaceEquipItem(atkHash, nReplaceShoes, out nAdd);
+                        nReplaceShoes = ReplaceEquipItem(atkHash, nReplaceShoes, out _);
                     }
                 }
             }
@@ -1031,7 +1028,7 @@ public class PlayerParts
                 {
                     if (0 < defHash.Count)
                     {
-                        nReplaceShoes = ReplaceEquipItem(defHash, nReplaceShoes, out nAdd);
+                        nReplaceShoes = ReplaceEquipItem(defHash, nReplaceShoes, out _);
                     }
                 }
             }

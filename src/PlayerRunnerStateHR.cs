@@ -31,8 +31,7 @@ public class PlayerRunnerStateHR : PlayerStateMachineBase
 
         ShadowUpdateChecker(stateInfo.fullPathHash);
 
-        int ismv = -1;
-        if ((ismv = Array.IndexOf(runnerHome, stateInfo.fullPathHash)) != -1)
+        if (Array.IndexOf(runnerHome, stateInfo.fullPathHash) != -1)
         {
             // 홈베이스에 있는걸로 강제 보정
             m_Player.SetPosition(Match.Utility.GetBasePos(0), false, false);

@@ -524,9 +524,6 @@ public class ScaleTool : MonoBehaviour
 
 			string[] split = null;
 
-			Vector3 pos		= Vector3.zero;
-			Vector3 scale	= Vector3.zero;
-
 			for( int j = 0; j < arrayCount; j++ )
 			{
 				string buffer = sr.ReadLine();

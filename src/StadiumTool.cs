@@ -338,7 +338,6 @@ public class StadiumTool : MonoBehaviour {
 	public void Export() {
 		List<StadiumOption> listStadiumOption = new List<StadiumOption>();
 
-		int nStadium = 0;
 		foreach (KeyValuePair<string, GameObject[]> stadium in hash) {
 			// Length - 1 leaves out slot 3, the unsuffixed child; index j becomes the graphic
 			// quality level.
@@ -427,8 +426,6 @@ public class StadiumTool : MonoBehaviour {
 
 				listStadiumOption.Add(stadiumOption);
 			}
-			
-			nStadium++;
 		}
 
 
@@ -827,8 +824,6 @@ public class StadiumTool : MonoBehaviour {
 		StreamReader reader = new StreamReader(stream, Encoding.UTF8);
 		
 		string[] tokens = null;
-		Vector3 position = Vector3.zero;
-		Vector3 localScale = Vector3.zero;
 		string szString = reader.ReadLine();
 		// Split takes the first char of ",", i.e. a plain comma split.
 		tokens = szString.Split(","[0]);

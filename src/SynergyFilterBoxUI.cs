@@ -54,7 +54,6 @@ public class SynergyFilterBoxUI : UIBase
 
         ClearPool();
 
-        int count = 0;
         GameObject goChild = null;
 
         // 전체 보기
@@ -67,7 +66,6 @@ public class SynergyFilterBoxUI : UIBase
                 uiItem.Init();
                 uiItem.Apply(0, curfilter);
                 uiItem.onFilter = OnFilter;
-                count += 1;
             }
         }
         // 년도 보기
@@ -86,7 +84,6 @@ public class SynergyFilterBoxUI : UIBase
                         uiItem.Init();
                         uiItem.Apply(year, curfilter);
                         uiItem.onFilter = OnFilter;
-                        count += 1;
                     }
                 }
                 // The grid is repositioned after each year row is added, not only once at the end.

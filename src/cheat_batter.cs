@@ -160,7 +160,6 @@ public class cheat_batter : cheatBase
 
         // 파일 쓰기
         StreamWriter sw = new StreamWriter(fileName, false);
-        StringBuilder sb = new StringBuilder();
 
         foreach (var pair in hashHitpos)
         {
