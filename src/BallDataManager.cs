@@ -82,7 +82,7 @@ public class BallDataManager
         // The version line is parsed only to check it is a number; the layout below never changes
         // because of it.
         string line = reader.ReadLine();
-        int version = int.Parse(line);
+        int.Parse(line); // version
 
         line = reader.ReadLine();
         int amount = int.Parse(line);

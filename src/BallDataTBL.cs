@@ -71,7 +71,7 @@ public class BallDataTBL : Singleton<BallDataTBL>, ITable
 	private bool LoadDataFromStream(StreamReader reader, bool isAI)
 	{
 		string line = reader.ReadLine();
-		int ballCount = int.Parse(line);
+		int.Parse(line); // ballCount
 
 		line = reader.ReadLine();
 		int max = int.Parse(line);

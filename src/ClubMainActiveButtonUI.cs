@@ -176,7 +176,7 @@ public class ClubMainActiveButtonUI : UIBase
  
             case BtnType.Donate:        // 기부
                 {
-                    ClubDonateBoxUI ui = ClubDonateBoxUI.Open(); 
+                    ClubDonateBoxUI.Open(); 
                 }
                 break; 
         }

@@ -48,8 +48,6 @@ public class ClubMainBuffUI : UIBase
     /// </summary>
     public void Refrsh()
     {
-        int unLockSlotCount = clubMgr.buffs.unLockSlotCount;
-        int maxSlotCount = Singleton<ClubBuffSlotTBL>.Inst.maxSlotcount;
     }
 
     #region On...

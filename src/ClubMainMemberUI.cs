@@ -346,8 +346,6 @@ public class ClubMainMemberUI : UIBase
 		/// </summary>
 		public void ApplyFilter(ClubMemberLevel filter)
 		{
-			List<Club.User> lstFilter = new List<Club.User>();
-
 			if(clubMembers != null &&
 			   1 <= clubMembers.Count)
 			{

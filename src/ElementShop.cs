@@ -186,8 +186,7 @@ public class ElementShop : MonoBehaviour
             return;
         }
 
-        System.Collections.Generic.List<PlayerBase> list;
-        if (Manage.Utility.GetMarketPlayerList(goodsData.itemUID, out list))
+        if (Manage.Utility.GetMarketPlayerList(goodsData.itemUID, out _))
         {
             UIUtil.SetActive(btn_PlayerList, true);
             UIUtil.SetButton(btn_PlayerList, true,

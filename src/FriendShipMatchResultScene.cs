@@ -169,7 +169,7 @@ public class FriendShipMatchResultScene : VersusSubScene
 		// first in the away slot.
 		TeamRecord awayRecord = !homeTeam.isUserTeam ? gameResult.awayTeamRecord : gameResult.homeTeamRecord;
 		TeamRecord homeRecord = !homeTeam.isUserTeam ? gameResult.homeTeamRecord : gameResult.awayTeamRecord;
-		VersusMatchRecordBoxUI matchInfoBox = VersusMatchRecordBoxUI.Open (gameResult.gameSituation, awayRecord, homeRecord, awayTeam.teamName, homeTeam.teamName );
+		VersusMatchRecordBoxUI.Open (gameResult.gameSituation, awayRecord, homeRecord, awayTeam.teamName, homeTeam.teamName );
 	}
 
 	private void OnPickItem()
@@ -188,7 +188,7 @@ public class FriendShipMatchResultScene : VersusSubScene
 		if (null == cardBase)
 			return ;
 
-		PlayerDetailBoxUI boxUI = PlayerDetailBoxUI.Open(cardBase, null, PlayerDetailBoxUI.Type.Ability);
+		PlayerDetailBoxUI.Open(cardBase, null, PlayerDetailBoxUI.Type.Ability);
 	}
 	
 	private void OnClickEquip(int uID)

@@ -32,7 +32,6 @@ public class FriendShipMatchResultViewUI : MatchResultGroupUI
 		Match.TeamInfo awayTeam		= versusMgr.matchDataMgr.teamMgr.awayTeam;
 		Match.TeamInfo homeTeam		= versusMgr.matchDataMgr.teamMgr.homeTeam;
 		Match.GameResult gameResult = versusMgr.matchDataMgr.gameResult;
-		VersusInfo vsInfo			= versusMgr.vsFriendly;
 
 		if (groupResultBoard.isValid)		groupResultBoard.uiObject.Apply(awayTeam, homeTeam, gameResult.gameScore);
 		if (groupScoreBoard.isValid)		groupScoreBoard.uiObject.Apply(awayTeam, homeTeam, gameResult.gameScore);

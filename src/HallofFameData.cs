@@ -133,8 +133,7 @@ public class HallofFameManager  : Singleton<HallofFameManager>
 			m_WeeklyList.Add(weekly,weeklydic);
 		}
 
-		List<HallofFameRankingData> t_datalist = null;
-		if(weeklydic.TryGetValue(type,out t_datalist))
+		if(weeklydic.TryGetValue(type,out _))
 		{
 			weeklydic.Remove(type);
 		}

@@ -25,7 +25,7 @@ public class HallofFameRewardBox : UIBase {
         // Builds one row per hall-of-fame category known to the manager, so the grid never holds
         // more rows than there are categories.
         for (int i = 0; i < Singleton<HallofFameManager>.Inst.GetData().Count; i++) {
-            GameObject itemgo = pool.AddChild(Grid.gameObject);
+            pool.AddChild(Grid.gameObject);
         }
 
         UIUtil.SetLabel(label[0], 954022);

@@ -50,7 +50,7 @@ public class HallofFameWeeklyRankingBox : UIBase {
         }
 
         for (int i = 0; i < 20; i++) {
-            GameObject itemgo = pool_reward.AddChild(Grid_reward.gameObject);
+            pool_reward.AddChild(Grid_reward.gameObject);
         }
 
         UIUtil.SetLabel(label[0], 954013);

@@ -72,7 +72,7 @@ public class ImageFxUI : UIBase
 			panel.depth = depth;
 		}
 
-		ImageFxUI fx = go.AddComponent<ImageFxUI>();
+		go.AddComponent<ImageFxUI>();
 
 		return go;
 	}

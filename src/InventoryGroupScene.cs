@@ -524,8 +524,7 @@ public partial class InventoryGroupUI : UIBase
             return;
         }
 
-        List<PlayerBase> marketList = null;
-        if (Manage.Utility.GetMarketPlayerList(SelectedItemData.nItemID, out marketList))
+        if (Manage.Utility.GetMarketPlayerList(SelectedItemData.nItemID, out _))
         {
             UIUtil.SetActive(btn_PlayerList, true);
             UIUtil.SetButton(btn_PlayerList, true, Manage.Utility.GetString(936428));

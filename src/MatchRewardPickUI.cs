@@ -175,8 +175,6 @@ public class MatchRewardPickUI : UIBase
             OpenItems(select.slotIndex, false);
         }
 
-        var shuffled = this.lstSlotUI.OrderBy(x => Guid.NewGuid());
-
         Invoke("OnHideStep", 1f);
     }
 

@@ -143,7 +143,6 @@ public class MatchRewardViewFrameUI : UIBase
         {
             if (0 == i)
             {
-                ItemUnit item = itemUnits[0];
                 valueText = Manage.Utility.GetItemName(itemUnits[0].itemID, itemUnits[0].itemCount, true);
             }
             else
@@ -202,7 +201,6 @@ public class MatchRewardViewFrameUI : UIBase
         {
             if (0 == i)
             {
-                ItemUnit item = itemUnits[0];
                 valueText = Manage.Utility.GetItemName(itemUnits[0].itemID, itemUnits[0].itemCount, true);
             }
             else if (maxCount <= i)

@@ -328,7 +328,6 @@ public class MissionPackageListItemUI : UIBase
 			}
 			else
 			{
-				int totalStep = packageData.lstTBLData.Count;
 				if (!packageData.isCompletedMission && mgr.IsEnableTakeMissionReward(packageData.UID, missionStep) == MissionPackage_StepState.Lock)
 				{
 					isLock = true;

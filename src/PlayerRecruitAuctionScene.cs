@@ -392,7 +392,7 @@ public class PlayerRecruitAuctionScene : PlayerRecruitSubScene
     {
         var player = PlayerFactory.BuildNewCard(playerID, enchant, 0);
 
-        var detailUI = PlayerDetailBoxUI.Open(player, null, PlayerDetailBoxUI.Type.DefaltOnly);
+        PlayerDetailBoxUI.Open(player, null, PlayerDetailBoxUI.Type.DefaltOnly);
     }
 
     /// <summary>
@@ -556,6 +556,6 @@ public class PlayerRecruitAuctionScene : PlayerRecruitSubScene
 
         if (null == pb) { return; }
 
-        var detailUI = PlayerDetailBoxUI.Open(pb, null, PlayerDetailBoxUI.Type.Defalut, 63, 0);
+        PlayerDetailBoxUI.Open(pb, null, PlayerDetailBoxUI.Type.Defalut, 63, 0);
     }
 }

@@ -140,7 +140,7 @@ public class PlayerRecruitPlayerPieceScene : PlayerRecruitSubScene
         if( item == null ) return;
 
         //캐릭터 상세 정보 호출
-        var playerDetailUI = PlayerDetailBoxUI.Open( item.playerUID, false, item.enchant, PlayerDetailBoxUI.Type.DefaltOnly );
+        PlayerDetailBoxUI.Open( item.playerUID, false, item.enchant, PlayerDetailBoxUI.Type.DefaltOnly );
     }
 
     /// <summary>

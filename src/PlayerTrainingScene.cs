@@ -347,6 +347,6 @@ public class PlayerTrainingScene : TeamManageSubScene
 
     private void OnClick_PlayerDetail(int uID)
     {
-        var ui = PlayerDetailBoxUI.Open(uID, true);
+        PlayerDetailBoxUI.Open(uID, true);
     }
 }

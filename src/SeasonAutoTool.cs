@@ -29,9 +29,8 @@ public static class SeasonAutoTool
         if (null == userTeamInfo)
             return false;
 
-        List<PlayerBase> needStatChangePlayers;
         int countContractedAway;
-        Manage.Utility.GetRecharterPlayerList(userTeamInfo, 5, out needStatChangePlayers, out countContractedAway);
+        Manage.Utility.GetRecharterPlayerList(userTeamInfo, 5, out _, out countContractedAway);
         if (0 < countContractedAway)
             return false;
 

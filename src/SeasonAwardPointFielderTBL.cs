@@ -35,7 +35,6 @@ public class SeasonAwardPointFielderTBL : Singleton<SeasonAwardPointFielderTBL>,
         // adds one band to every list, all five lists always keep the same length.
         while (tr.ReadLine(out datas))
 		{
-			TeamGroupData data = new TeamGroupData();
 			int index = 0;
 
             FloatRecordPoint   avg = new FloatRecordPoint();

@@ -56,7 +56,6 @@ public class SeasonCreateScene : SeasonSubScene
 		{
 			// An unknown level gives an empty name in the message.
 			string name		= string.Empty;
-			string gameCount	= string.Empty;
 			
 			SeasonSettingDifficult difficult = Season.Utility.GetSeasonDifficultData( seasonMgr.createInfo.btNewSeasonLevel );
 			if( null != difficult )

@@ -91,9 +91,6 @@ public class SeasonLevelSelectUI : UIBase
         // than appending.
         ClearListItem();
 
-        int cnt = info.lstCreateInfo.Count;
-
-
         foreach (Season.CreateBaseInfo data in info.lstCreateInfo.Values)
         {
             if (info != null)

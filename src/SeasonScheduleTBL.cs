@@ -109,7 +109,7 @@ public class SeasonScheduleTBL : Singleton<SeasonScheduleTBL>, ITable
 		{
 			int index = 0;
 
-			int diff = int.Parse(tables[index++]);
+			int.Parse(tables[index++]); // diff
 			SeasonScheduleData data = new SeasonScheduleData();
 
 			data.round = byte.Parse(tables[index++]);

@@ -72,8 +72,6 @@ public class SynergyFilterItemUI : FrameFilterSortItem
 
         UIUtil.SetLabel(label_Name, GetFilterName(), null);
 
-        UnityEngine.Color labelColor = GetColorByLabel(currSelType);
-
         UIUtil.SetColor(label_Name, GetColorByLabel(currSelType));
     }
 

@@ -76,13 +76,12 @@ public class TurnVersusResult : TurnVersusSubScene
 
         currPage = page;
 
-        bool isActive = false;
         switch (page)
         {
             case Page.ResultView:
                 // matchResultUI is used without a null check, so Enter must have found the result
                 // UI.
-                isActive = matchResultUI.ActiveResultView(turnVsMgr);
+                matchResultUI.ActiveResultView(turnVsMgr);
                 break;
         }
     }

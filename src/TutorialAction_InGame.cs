@@ -243,8 +243,6 @@ public class TutorialAction_InGame : TutorialAction
             if (Match.Instance.gameMgr.gameInfo.isGameStop == false)
                 return;
 
-            float addedTime = (Singleton<GameGlobal>.Inst.hitMotionTime / Match.Instance.gameMgr.gameInfo.ballSpeed);
-
             UnityEngine.Vector3 splineball = (UnityEngine.Vector3)Match.Instance.gameMgr.ballMgr.splineZeroPos;
             UnityEngine.Vector3 batterpoint = Match.GameUtil.NGUIWorldToWorld(batterUI.batterPointUI.transform.position);
 

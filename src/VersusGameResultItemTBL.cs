@@ -42,7 +42,7 @@ public class VersusGameResultItemTBL : Singleton<VersusGameResultItemTBL>, ITabl
 			// g_mailType is parsed but not used in the key; the result column fills the low
 			// slot.
 			int g_result	= int.Parse(tokens[index++]);
-			int g_mailType	= int.Parse(tokens[index++]);
+			int.Parse(tokens[index++]); // g_mailType
             int g_itemUID = int.Parse(tokens[index++]);
 			// Two columns between the item ID and the value are skipped without being parsed.
 			index++;	index++; 

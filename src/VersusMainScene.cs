@@ -174,7 +174,7 @@ public class VersusMainScene : VersusSubScene
 
 				scene.RefreshUI();
 
-				VersusWeeklyRewardBoxUI ui = VersusWeeklyRewardBoxUI.Open (versusMgr.vsAction);
+				VersusWeeklyRewardBoxUI.Open (versusMgr.vsAction);
 				break;
 			
 			case Versus.eModeType.Simulation:
@@ -182,7 +182,7 @@ public class VersusMainScene : VersusSubScene
 
 				scene.RefreshUI();
 
-				VersusWeeklyRewardBoxUI uiSim = VersusWeeklyRewardBoxUI.Open (versusMgr.vsSimulation);
+				VersusWeeklyRewardBoxUI.Open (versusMgr.vsSimulation);
 				break;
 		}
 

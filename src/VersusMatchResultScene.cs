@@ -175,7 +175,7 @@ public class VersusMatchResultScene : VersusSubScene {
         TeamRecord teamRec = homeTeam.isUserTeam ? gameResult.homeTeamRecord : gameResult.awayTeamRecord;
         TeamRecord otherRec = homeTeam.isUserTeam ? gameResult.awayTeamRecord : gameResult.homeTeamRecord;
 
-        var ui = VersusMatchRecordBoxUI.Open(gameResult.gameSituation, teamRec, otherRec, awayTeam.teamName, homeTeam.teamName);
+        VersusMatchRecordBoxUI.Open(gameResult.gameSituation, teamRec, otherRec, awayTeam.teamName, homeTeam.teamName);
     }
 
 	/// <summary>

@@ -163,7 +163,7 @@ public class VersusModeScene : VersusSubScene
     {
         if (setInfo.vsInfo.isPrevResultValid)
         {
-            VersusWeeklyRewardBoxUI uiBoxReward = VersusWeeklyRewardBoxUI.Open(setInfo.vsInfo);
+            VersusWeeklyRewardBoxUI.Open(setInfo.vsInfo);
 
             OnLog_VersusEndLog(setInfo.modeType);
         }

@@ -1855,7 +1855,6 @@ namespace Manage
         /// </summary>
         public static string GetPercentString(float value, int precision = 0)
         {
-            string str = string.Empty;
             float num = value * (((float) Math.Pow(10.0, precision))) * 100f;
             int num2 = (int) num;
             double num3 = Math.Pow(10.0, -precision);
@@ -1871,7 +1870,6 @@ namespace Manage
         /// </summary>
         public static string GetPercentString(int minValue, int maxValue, int precision = 0)
         {
-            string str = string.Empty;
             double num = Mathf.Clamp01((((float) minValue)) / maxValue);
             int num2 = (int) (num * Math.Pow(10.0, precision) * 100.0);
             double num3 = Math.Pow(10.0, -precision);

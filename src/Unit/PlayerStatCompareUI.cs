@@ -146,7 +146,6 @@ namespace Unit
                 // gets a higher or lower mark.
                 int stat_L = player_L == null ? 0 : player_L.GetStat(statType);
                 int stat_R = player_R == null ? 0 : player_R.GetStat(statType);
-                int compare = Compare(stat_L, stat_R);
 
                 if (item_LStat != null)
                 {
