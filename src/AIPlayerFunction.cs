@@ -587,8 +587,7 @@ public class AIPlayerFunction {
 		pitchPos.y += fZoneY;							//! 스트라이크존 윗쪽 기준으로 offset 보정
 		
 		// Fixed depth of -1 for the target point.
-		Vector3 retVal = new Vector3(pitchPos.x, pitchPos.y, -1);
-		return retVal;
+		return new Vector3(pitchPos.x, pitchPos.y, -1);
 	}
 	
 	//! 투구 구속에 따른 도달 시간

@@ -79,10 +79,9 @@ public class AppString : Singleton<AppString>
     public static string GetPlayerString(int stringID, int contryType = 0)
     {
         // Table에서 찾고,
-        string text = StringPlayerTBL.GetString(stringID, contryType);
         // No file-list fallback here. Whatever the player table returns, including null or empty,
         // goes straight to the caller.
-        return text;
+        return StringPlayerTBL.GetString(stringID, contryType);
     }
 
 }

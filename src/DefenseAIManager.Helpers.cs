@@ -181,9 +181,7 @@ public partial class DefenseAIManager {
         // Fallback when no bounce or roll point can be reached: run time to where the ball ends up
         // at the end of its live time, plus the delay.
         float fDistanceRet = Vector3.Distance(Ball.GetPosition(Ball.GetLiveTime()), vPlayerPos);
-        float fResult = player.Calc_ReachTime_WithAccelerate(fDistanceRet) + fDelay;
-
-        return fResult;
+        return player.Calc_ReachTime_WithAccelerate(fDistanceRet) + fDelay;
     }
     private void BackupDetailTime(DefenseAI player, Vector3 DelayPos, BallBounceItem Ball, Vector3 vPos, Vector3 vDiff, float fTime, float fDelay, out float fDetailTime) {
         Vector3 v3DelayPosYZero = DelayPos;

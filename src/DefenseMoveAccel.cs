@@ -41,8 +41,7 @@ public class DefenseMoveAccel : DefenseMove
             {
                 num2 = EndTime - StartTime;
                 num3 = 0.5f * num * num2 * num2;
-                var value = Match.Utility.SetVectorDist(m_StartPos, m_AccelEndPos, num3);
-                m_EndPos = value;
+                m_EndPos = Match.Utility.SetVectorDist(m_StartPos, m_AccelEndPos, num3);
             }
         }
 
@@ -82,8 +81,7 @@ public class DefenseMoveAccel : DefenseMove
         var vector = m_EndPos - m_AccelEndPos;
         var num = fTime - m_AccelEndTime;
         var num2 = m_EndTime - m_AccelEndTime;
-        var value = m_AccelEndPos + vector * (num / num2);
-        SetPos(value);
+        SetPos(m_AccelEndPos + vector * (num / num2));
     }
 
     private void UpdateAcceleration(float fTime)
@@ -93,7 +91,6 @@ public class DefenseMoveAccel : DefenseMove
         var num2 = m_Speed / num;
         var num3 = fTime - m_StartTime;
         var num4 = 0.5f * num2 * num3 * num3;
-        var value = Match.Utility.SetVectorDist(m_StartPos, m_AccelEndPos, num4);
-        SetPos(value);
+        SetPos(Match.Utility.SetVectorDist(m_StartPos, m_AccelEndPos, num4));
     }
 }

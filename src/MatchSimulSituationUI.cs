@@ -301,8 +301,7 @@ public class MatchSimulSituationUI : UIBase, IGameStateUI {
 			return null;
 		}
 
-		MatchSituationInfoUI ui = go.GetComponent<MatchSituationInfoUI>();
-		return ui;
+		return go.GetComponent<MatchSituationInfoUI>();
 	}
 	private void RepositionSituation() {
 		if (grid_temp != null) {

@@ -401,9 +401,7 @@ public class PlayerEnchantInfoUI : UIBase {
 
 	private int GetProtectCost (PlayerBase pb)
 	{
-		int cost = ManageEnchantProtectTBL.GetCashCost (pb.cardKind, pb.price);
-
-		return cost;
+		return ManageEnchantProtectTBL.GetCashCost (pb.cardKind, pb.price);
 	}
 
 

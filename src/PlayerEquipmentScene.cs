@@ -388,9 +388,7 @@ public class PlayerEquipmentScene : TeamManageSubScene, EquipManageScene.IRefres
 		setInfo.SetSelectEquip(null);
 
 		// Only equipment not worn by any player is listed.
-		List<EquipBase> ebs = equipMgr.GetNoneEquips();
-
-		return ebs;
+		return equipMgr.GetNoneEquips();
 	}
 
 	private void OnEquip()

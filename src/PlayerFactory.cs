@@ -13,8 +13,7 @@ public class PlayerFactory
 		}
 
 		// 만들기
-		PlayerBase cardInfo = new PlayerBase(uniqueID, playerData);
-		return cardInfo;
+		return new PlayerBase(uniqueID, playerData);
 	}
 
 	// 뉴카드 생성

@@ -286,9 +286,7 @@ public class Spline
     {
 
         // 스플라인 곡선 만들기, 0~1?
-        Vector3 tmpPos = FindSplinePoint(fDelta);
-
-        return tmpPos;
+        return FindSplinePoint(fDelta);
     }
 
     public void OnDrawGizmos()

@@ -47,8 +47,7 @@ public class GameMoney
         public long GetChangedValue()
         {
             // E.g. snapshot 500 and current 650 gives 150; a spend gives a negative result.
-            long result = current - previous;
-            return result;
+            return current - previous;
         }
     }
 
@@ -212,8 +211,7 @@ public class UserBase : Singleton<UserBase>
 
     public long GetChangeMoney(E_GAME_MONEY type)
     {
-        long value = Money.GetChangedValue(type);
-        return value;
+        return Money.GetChangedValue(type);
     }
 
     public long GetPrevMoney(E_GAME_MONEY type)

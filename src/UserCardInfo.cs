@@ -91,8 +91,7 @@ public class UserCardInfo
     {
         // Returns whatever the list builds for this uniqueID; the summary says an existing card is
         // updated rather than duplicated.
-        PlayerBase pNewCard = this.cards.BuildCard(uniqueID, playerID, enchant);
-        return pNewCard;
+        return this.cards.BuildCard(uniqueID, playerID, enchant);
     }
 
     /// <summary>

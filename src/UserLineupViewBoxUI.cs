@@ -433,9 +433,7 @@ public class UserLineupViewBoxUI : UIBase
 	public static UserLineupViewBoxUI Open ()
 	{
 		// Returns the box opened by MainUI; the caller then supplies the data through ApplyLineup.
-		UserLineupViewBoxUI box = MainUI.ActiveUI<UserLineupViewBoxUI>(UI.UserLineupViewBox, new UIResc("BoxUI/UserLineupViewBoxUI"));
-		
-		return box;
+		return MainUI.ActiveUI<UserLineupViewBoxUI>(UI.UserLineupViewBox, new UIResc("BoxUI/UserLineupViewBoxUI"));
 	}
 
 	// 로스터 변경 이후.. Data 갱신을 위한.. 함수 | UserInfo 갱신 후 Open 하면... var data apply..를 하면.. 현재창..갱신처리..

@@ -203,8 +203,7 @@ public class LineupBoxSetInfo
         {
             // Keyed by roster number rather than contents type, so all contents sharing a roster
             // share the DH choice; it defaults to DH on.
-            bool b = PlayerPrefs.GetInt(string.Format("{0}_LineupView_DH", rosterNo), 1) != 0 ? true : false;
-            return b;
+            return PlayerPrefs.GetInt(string.Format("{0}_LineupView_DH", rosterNo), 1) != 0 ? true : false;
         }
         private set
         {

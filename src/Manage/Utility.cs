@@ -1913,8 +1913,7 @@ namespace Manage
 
                 case Match.GameMode.HomerunMode:
                 {
-                    RealRecord record = new RealRecord(player.playerBase);
-                    return record;
+                    return new RealRecord(player.playerBase);
                 }
             }
             if (!player.isPitcher)
@@ -2232,8 +2231,7 @@ namespace Manage
             }
             foreach (RulePlayerMarketListData data3 in list)
             {
-                PlayerBase item = PlayerFactory.BuildNewCard(data3.playerUID, 1, 0);
-                players.Add(item);
+                players.Add(PlayerFactory.BuildNewCard(data3.playerUID, 1, 0));
             }
             return true;
         }

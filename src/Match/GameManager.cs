@@ -1216,8 +1216,7 @@ namespace Match
 						if (superiority > GameConfigTBL.GetData(GameConfigType.StatCompareMin))
 						{
 							superiority = Mathf.Min(superiority, GameConfigTBL.GetData(GameConfigType.StatCompareMax)) / GameConfigTBL.GetData(GameConfigType.StatCompareMax);
-							float temp = Mathf.Lerp(GameConfigTBL.GetData(GameConfigType.StatCompareOffsetMin), GameConfigTBL.GetData(GameConfigType.StatCompareOffsetMax), superiority);
-							f += temp;
+							f += Mathf.Lerp(GameConfigTBL.GetData(GameConfigType.StatCompareOffsetMin), GameConfigTBL.GetData(GameConfigType.StatCompareOffsetMax), superiority);
 
 							if (attackTeam.isAI )
 							{

@@ -186,8 +186,7 @@ namespace Match
 
 				if(moveTick < reachTime)
 				{
-					Vector3 result = startPos + (goalPos - startPos) * (moveTick/reachTime);
-					SetPosition(result, true);
+					SetPosition(startPos + (goalPos - startPos) * (moveTick/reachTime), true);
 				}
 				else
 				{

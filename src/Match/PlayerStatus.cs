@@ -244,9 +244,7 @@ namespace Match
             float xMax = xMin + WidthPerCell;
             float yMax = yMin + hegitPerCell;
 
-            Vector2 targetPos = new Vector2(UnityEngine.Random.Range(xMin, xMax), UnityEngine.Random.Range(yMin, yMax));
-            
-            return targetPos;
+            return new Vector2(UnityEngine.Random.Range(xMin, xMax), UnityEngine.Random.Range(yMin, yMax));
         }
 
         /// <summary>

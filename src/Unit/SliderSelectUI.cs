@@ -185,14 +185,12 @@ namespace Unit
 
 		public int CurrValue()
 		{
-			int value = CalculateValue(slider_Value.value);
-			return value;
+			return CalculateValue(slider_Value.value);
 		}
 
 		public int CurrValue(float sliderValue)
 		{
-			int value = CalculateValue(sliderValue);
-			return value;
+			return CalculateValue(sliderValue);
 		}
 
 		public float GetCurrSliderValue()

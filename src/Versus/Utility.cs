@@ -187,9 +187,7 @@ namespace Versus
 		{
 
 			// Returns the table's own list, not a copy.
-			List<ItemUnit> result = VersusDefineTBL.GetData().weeklyGoalClearReward;
-
-			return result;
+			return VersusDefineTBL.GetData().weeklyGoalClearReward;
 		}
 
 		public static List<ItemUnit> GetWeeklyGoldRewardItemList()
