@@ -96,10 +96,9 @@ namespace GameServer
                 try
                 {
                     ushort protocol;
-                    int ticket;
                     byte[] body;
                     Session session = new Session();
-                    while (PacketFrame.Read(stream, packetKey, out protocol, out ticket, out body))
+                    while (PacketFrame.Read(stream, packetKey, out protocol, out _, out body))
                     {
                         string name = Enum.GetName(codes, (int)protocol);
                         Log("{0}: <- {1} ({2}), {3} bytes: {4}", kind, name ?? "unknown", protocol, body.Length, Convert.ToHexString(body));
