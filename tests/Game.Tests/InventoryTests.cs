@@ -175,7 +175,7 @@ namespace Game.Tests
         {
             Fresh();
             LoadItems();
-            GProtocol.OnRecv_E_CARD_OPEN(Reply(7001, (byte)1, 401, 10000003, (byte)1, (byte)30, 0, 0L, (byte)0), out CardOpenInfo open);
+            GProtocol.OnRecv_E_CARD_OPEN(Reply(7001, (byte)1, 401, 10000003, (byte)1, (byte)30, 0, 0L, (byte)0), out _);
 
             PlayerExpResultInfo expInfo = null;
             Assert.True(GProtocol.OnRecv_A_TEAMCARD_USE_EXPITEM(Reply(
@@ -220,8 +220,7 @@ namespace Game.Tests
             // The reply: no equip spent, items 501 and 502 with the counts left.
             var result = new GProtocol.EquipExpUpResultInfo();
             Assert.True(GProtocol.OnRecv_A_EQUIP_EXPUP(Reply((byte)0, 77, (byte)0, (byte)2, 501, 0, 502, 8, 0), ref result).isOK);
-            ItemData item;
-            Assert.False(itemMgr.GetItemByUniqueID(501, out item));
+            Assert.False(itemMgr.GetItemByUniqueID(501, out _));
             Assert.Equal(8, itemMgr.GetItemByItemID(9002).nStackCount);
 
             // Throwing items away: the server's count left stands; an item not held is an error.

@@ -142,7 +142,7 @@ namespace Game.Tests
         {
             RunSeason("season-end", log =>
             {
-                SeasonScene scene = OpenSeason();
+                OpenSeason();
                 Transform match = EngineLoop.FindPath(Main + "/SeasonStateInfoGroup/SeasonMatchWaitingStateGroup", false);
                 Assert.Equal(Manage.Utility.GetStringFormat(911021, 2), match.Find("label_RoundNumber").GetComponent<UILabel>().text);
                 // TeamGroupTBL's full names: 979303 Seoul Comets, 979314 Busan Rockets

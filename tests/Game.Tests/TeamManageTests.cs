@@ -155,10 +155,9 @@ namespace Game.Tests
             int contact = target.GetStat(PlayerAddStat.B_LContact, target.playerStatus.overallFlag);
 
             PlayerBase[] cards;
-            bool success, tendency;
-            int change;
+            bool success;
             Result result = GProtocol.OnRecv_A_TEAMCARD_ENCHANT(Reply((byte)0, 26, 27, (byte)1, (byte)2, 0, (byte)0, 0, 900L),
-                out cards, out success, out tendency, out change);
+                out cards, out success, out _, out _);
 
             Assert.True(result.isOK);
             Assert.True(success);
