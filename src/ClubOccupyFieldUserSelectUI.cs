@@ -110,7 +110,7 @@ public class ClubOccupyFieldUserSelectUI : UIBase
         {
             // These two values are read again inside SetMoneyIcon, which also sets the button
             // text.
-            ClubOccupyDefineTBL.GetData(ClubOccupyDefine.MatchPlayerInfoOpenMoneyType);
+            int moneyType = ClubOccupyDefineTBL.GetData(ClubOccupyDefine.MatchPlayerInfoOpenMoneyType);
             int moneyCount = ClubOccupyDefineTBL.GetData(ClubOccupyDefine.MatchPlayerInfoOpenMoney);
             SetMoneyIcon();
             UIUtil.SetButton(button_Info, true, Manage.Utility.GetMoneyText(moneyCount));

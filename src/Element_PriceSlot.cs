@@ -60,8 +60,8 @@ public class Element_PriceSlot : MonoBehaviour
         UIUtil.SetColor(sprite_BG, CustomColor.Color_07);
         UIUtil.SetToggle(toggle, true);
 
-        // The row is not used here; SetGoodsType fetches it again.
-        ItemTBL.GetData(goods.itemUID);
+        // Unused below; SetGoodsType fetches the same row again.
+        ItemTBLData itemData = ItemTBL.GetData(goods.itemUID);
 
         SetAmountText(slotData,isDayLimit);
         // Runs after SetAmountText and overwrites its label text, so the final text depends on

@@ -169,6 +169,7 @@ public class MailBoxSceneProtocol : IProtocol
                 userBase.Cash_Add(-info.obtainCash);
                 userBase.Mileage_Add(-info.obtainMileage);
 
+                int logType = 0;//저장로그타입
                 int popup = 0;
 
                 // ReceiveMail can leave mailList null, in which case no amounts are re-added and
@@ -178,7 +179,7 @@ public class MailBoxSceneProtocol : IProtocol
                     int reviewPopup = 0;
                     for(int loop=0;loop<mailList.Count; loop++)
                     {
-                        CommonMailTypeTBL.GetMailLogType(mailList[loop].nMailType);
+                        logType = CommonMailTypeTBL.GetMailLogType(mailList[loop].nMailType);
                         popup = CommonMailTypeTBL.GetMailPopup(mailList[loop].nMailType);
                         // When several mails ask for a popup, the last non-zero value wins; zero
                         // never overwrites an earlier one.

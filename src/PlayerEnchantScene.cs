@@ -451,7 +451,7 @@ public class PlayerEnchantScene : TeamManageSubScene
             return;
         }
 
-        ManageEnchantPerTBL.GetData(targetPB.cardKind, targetPB.playerEnchant);
+        EnchantPerData enchantData = ManageEnchantPerTBL.GetData(targetPB.cardKind, targetPB.playerEnchant);
 
         // 보호
         if (protectPlayer && userBase.GetMoney(E_GAME_MONEY.eGM_CASH) < GetProtectCost(targetPB))

@@ -120,7 +120,7 @@ public class TeamUniformEquipmentScene : TeamManageSubScene, EquipManageScene.IR
 			App.Utility.Assert(itemData.xEquipSlot[rosterNo]);
 			this.tmpUnEquipRosterNo = rosterNo;
 			this.tmpUnEquipInvenID = invenID;
-			ManageUniformSpecTBL.GetBuffInfo(itemData.nItemEffValue);
+			UniformBuffData buffInfo = ManageUniformSpecTBL.GetBuffInfo(itemData.nItemEffValue);
 			MessageBoxUI.Open(MsgType.OkCancel, new dgMsgInvoke(this.UnEquipUniform), NotiType.Question, Manage.Utility.GetString(929001), Manage.Utility.GetStringFormat(929016, new object[]
 			{
 				Manage.Utility.GetString(929054)

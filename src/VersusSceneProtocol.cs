@@ -523,7 +523,7 @@ public class VersusSceneProtocol : IProtocol
 								}
 							}
 						}
-						versusMgr.GetVersusInfo(versusMgr.curModeType);
+						VersusInfo info = versusMgr.GetVersusInfo(versusMgr.curModeType);
 						userBase.InitPrevExchange(); // #UserInfo
 		                break;
 

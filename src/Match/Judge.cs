@@ -179,8 +179,6 @@ namespace Match
 			
 			if( newPos.y < 0f ) {
 				newPos.y = 0F;
-			} else {
-				newPos.y = newPos.y;
 			}
 			newPos.y = newPos.y + 0.05f;
 			
