@@ -68,8 +68,8 @@ public enum PROTOCOL_TYPE_AX
     N_MATCH_LEAD,
     E_MATCH_LEAD,
     /// <summary>
-    /// These placeholders hold 10044 and 10045 so the codes after them keep their values. Don't
-    /// remove them.
+    /// These placeholders hold 10043 and 10044 (not the numbers their names give) so the codes
+    /// after them keep their values. Don't remove them.
     /// </summary>
     NOT_USED_10044,
     NOT_USED_10045,
