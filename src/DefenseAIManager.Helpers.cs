@@ -159,8 +159,8 @@ public partial class DefenseAIManager {
             Vector3 v3BackPosYZero = new Vector3(listBackFrontBaseCatcableRangePsotion[count].x,
                 0f, listBackFrontBaseCatcableRangePsotion[count].z);
             Vector3 v3DistancePerOneTenth = (v3BackPosYZero - v3FronPosYZero) / 10;
-            for (int foo = 0; foo < 10; foo++) {
-                Vector3 v3PerOneTenthPosYZero = v3FronPosYZero + v3DistancePerOneTenth * foo;
+            for (int doIndex = 0; doIndex < 10; doIndex++) {
+                Vector3 v3PerOneTenthPosYZero = v3FronPosYZero + v3DistancePerOneTenth * doIndex;
                 float fDistance = Vector3.Distance(Ball.GetBallRollItem(count).GetStartPos(), v3PerOneTenthPosYZero);
                 float fReachTime = Ball.GetBallRollItem(count).CalcZPosTime(fDistance) + Ball.GetBallRollItem(count).GetStartTime();
                 if (fReachTime < DefenseConst_No_TBL.Min_Normal_Catch_Time) {

@@ -10,7 +10,7 @@ using UnityEngine;
 public class PlayerEquipViewerEquipSelectScene : PlayerEquipViewerSubScene
 {
 	private ResourceCacheManager		resourceMgr = null;
-	private GameObject					aaa = null;
+	private GameObject					viewerObject = null;
 	public PlayerEquipViewerEquipSelectSceneUI	uiEquipSelect { get; private set; }
     public PlayerViewer					viewer { get; private set; }
 
@@ -43,8 +43,8 @@ public class PlayerEquipViewerEquipSelectScene : PlayerEquipViewerSubScene
 	{
 		// The viewer needs a host GameObject, created once per scene instance and kept across
 		// Enter and Exit.
-		aaa = new GameObject();
-		if( null == viewer )	viewer = aaa.AddComponent<PlayerViewer>();
+		viewerObject = new GameObject();
+		if( null == viewer )	viewer = viewerObject.AddComponent<PlayerViewer>();
 
         if( resourceMgr == null )	resourceMgr = new ResourceCacheManager(); 
 		LoadData();

@@ -124,13 +124,13 @@ public class PlayerRunnerStateReach : PlayerStateMachineBase
             return;
         }
 
-        int ismv = -1;
-        if ((ismv = Array.IndexOf(mSliding, stateInfo.fullPathHash)) != -1)
+        int stateIndex = -1;
+        if ((stateIndex = Array.IndexOf(mSliding, stateInfo.fullPathHash)) != -1)
         {  // 슬라이딩 - 1B HB
             Match.Instance.gameMgr.gameSound.PlaySound(EffectSoundType.RunnerSliding);
             // Index 2 is the base-touch home slide, whose effect sits forward and lower than the
             // other slides.
-            if (ismv != 2)
+            if (stateIndex != 2)
                 Match.Instance.gameMgr.playerMgr.runnerMgr.SetActiveRunEffect(m_Player.playerRole, true, true, new Vector3(0, -0.5f, 0f));
             else
                 Match.Instance.gameMgr.playerMgr.runnerMgr.SetActiveRunEffect(m_Player.playerRole, true, true, new Vector3(1.2f, -0.6f, 0f));
@@ -172,13 +172,13 @@ public class PlayerRunnerStateReach : PlayerStateMachineBase
             }
         }
 
-        int ismv = -1;
+        int stateIndex = -1;
         // Indexes 4 and 6 are home-plate safe slides, which go to the home-reach walk; every other
         // entry is an out or a safe slide that leads to the dugout.
-        if ((ismv = Array.IndexOf(mDugOutMove, stateInfo.fullPathHash)) != -1)
+        if ((stateIndex = Array.IndexOf(mDugOutMove, stateInfo.fullPathHash)) != -1)
         {
             m_Player.RepositionFootStep(false);
-            if (ismv == 4 || ismv == 6)
+            if (stateIndex == 4 || stateIndex == 6)
             {
                 m_Player.aiAttack.overrunDugout.vSrc = m_Player.GetPosition();
                 m_Player.parameter.SetParameterTRIGGER(E_PARAMETER_ATTACKER.tSlowMove.ToString(), false);
@@ -252,16 +252,16 @@ public class PlayerRunnerStateReach : PlayerStateMachineBase
             return;
         }
 
-        int ismv = -1;
-        // ismv is assigned only when the earlier checks fail; for the lead slide or the long safe
+        int stateIndex = -1;
+        // stateIndex is assigned only when the earlier checks fail; for the lead slide or the long safe
         // run it stays -1 and no rotation is applied.
-        if (mLeadSliding == stateInfo.fullPathHash || mBreakRun == stateInfo.fullPathHash || (ismv = Array.IndexOf(mDugOutMove, stateInfo.fullPathHash)) != -1
+        if (mLeadSliding == stateInfo.fullPathHash || mBreakRun == stateInfo.fullPathHash || (stateIndex = Array.IndexOf(mDugOutMove, stateInfo.fullPathHash)) != -1
             || stateInfo.fullPathHash == mFinishDE || stateInfo.fullPathHash == mFinishSafe || stateInfo.fullPathHash == mFinishSafeHB 
             || Array.IndexOf(compete1B, stateInfo.fullPathHash) != -1 || stateInfo.fullPathHash == mFinishSafeEnd)
         {
             m_Player.SetPosition(animator.rootPosition);
 
-            if (stateInfo.fullPathHash == mFinishSafe || ismv != -1)
+            if (stateInfo.fullPathHash == mFinishSafe || stateIndex != -1)
             {
                 m_Player.playerObject.transform.rotation = animator.rootRotation;
             }

@@ -725,7 +725,7 @@ public static partial class GProtocol
             GameLoader gameData = new GameLoader();
             // The occupy ID is read only to advance the reader; unlike match start, no stadium ID
             // is set from it.
-            reader.ReadInt32(); // txxOccupyID
+            reader.ReadInt32(); // occupyID
             matchData.gameNo = reader.ReadInt32();
 
             gameData.playInning = reader.ReadByte();
