@@ -190,10 +190,9 @@ public class BallBounceItem
 	}
 
 	private	Vector3		CalcNoWind(float fTime)	{
-		// Despite its name, this holds the cosine, so velX is the horizontal share of launch
-		// speed.
-		float sin = Mathf.Cos (m_fLHDegree * Mathf.Deg2Rad);
-		float velX = m_fVelocity * sin;
+		// The cosine, so velX is the horizontal share of launch speed.
+		float cos = Mathf.Cos (m_fLHDegree * Mathf.Deg2Rad);
+		float velX = m_fVelocity * cos;
 		// Horizontal distance under constant deceleration: the mean of start and current speed
 		// times elapsed time. Example: velX 20, m_fAirResist 2, t 3 gives (20 + 14) / 2 * 3 = 51.
 		float lenZ = (velX - (m_fAirResist * fTime) + velX) / 2.0f * fTime;

@@ -273,10 +273,9 @@ public partial class DefenseAI : PlayerAI
 				// The dive then falls 0.9 units short of that point, so the miss visibly lands
 				// beside the ball.
 				m_TargetPos = ballMgr.ballPhysics.GetPosition(ReachTime);
-				// Although named as a time, this value is a distance: the straight-line gap minus
-				// 0.9.
-				float diving_miss_ReachTime = Vector3.Distance(m_vOrigPos, m_TargetPos) - 0.9f;
-				m_TargetPos = Match.Utility.SetVectorDist(m_vOrigPos, m_TargetPos, diving_miss_ReachTime);
+				// The straight-line gap minus 0.9.
+				float diving_miss_Distance = Vector3.Distance(m_vOrigPos, m_TargetPos) - 0.9f;
+				m_TargetPos = Match.Utility.SetVectorDist(m_vOrigPos, m_TargetPos, diving_miss_Distance);
 
 				BALL_CATCH_DIRECTION missType = Is_Forehand_Or_BackHand_Or_Front_Or_Back(m_TargetPos - m_vOrigPos);
 				if (missType == BALL_CATCH_DIRECTION.ForeHand)

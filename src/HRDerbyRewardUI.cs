@@ -169,9 +169,9 @@ public class HRDerbyRewardUI : UIBase, Match.IGameStateUI
             }
         }
 
-        // Despite the name, this becomes true once any milestone is within the count; only then is
-        // the list scrolled to those items instead of reset.
-        bool isnull = false;
+        // True once any milestone is within the count; only then is the list scrolled to those
+        // items instead of reset.
+        bool isReached = false;
         if (0 < count)
         {
             for (int i = 0; i < uiScrollView.Count; ++i)
@@ -192,7 +192,7 @@ public class HRDerbyRewardUI : UIBase, Match.IGameStateUI
                 // in list order decides the final position.
                 if (ui.hrCount <= count)
                 {
-                    isnull = true;
+                    isReached = true;
                     if (ui.isMove)
                     {
                         ui.MoveCenter();
@@ -202,7 +202,7 @@ public class HRDerbyRewardUI : UIBase, Match.IGameStateUI
 
         }
 
-        if(!isnull)
+        if(!isReached)
         {
             uiScrollView.ResetPosition();
         }

@@ -644,10 +644,10 @@ namespace Net
             Packet.Unlock(PROTOCOL_TYPE.R_EQUIPEVENT_INFO);
             WaitingUI.Active(false);
 
-			// Despite its name, this byte is the number of event entries that follow. There is no
-			// result byte, and this handler always reports success.
-			byte jobType = reader.ReadByte();
-			for (int i = 0; i < jobType; ++i)
+			// The number of event entries that follow. There is no result byte, and this handler
+			// always reports success.
+			byte eventCount = reader.ReadByte();
+			for (int i = 0; i < eventCount; ++i)
 			{
 				byte equipType = reader.ReadByte();
 				int itemNo = reader.ReadInt32();

@@ -858,7 +858,7 @@ namespace Net
             }
         }
 
-        public static Result OnRecv_A_DAILY_UPDATE_COMEBACK(PacketRead reader, ref byte attendanceCnt, ref int rewardItemCnt, ref int rewardCnt)
+        public static Result OnRecv_A_DAILY_UPDATE_COMEBACK(PacketRead reader, ref byte attendanceCnt, ref int rewardItemID, ref int rewardCnt)
         {
             Packet.Unlock(PROTOCOL_TYPE.R_DAILY_UPDATE_COMEBACK);
             WaitingUI.Active(false);
@@ -867,9 +867,9 @@ namespace Net
             if (returnType == 0)
             {
                 attendanceCnt = reader.ReadByte();
-                // Despite its name, rewardItemCnt receives the same Int32 field that the
-                // attendance reply reads as the item ID.
-                rewardItemCnt = reader.ReadInt32();
+                // rewardItemID receives the same Int32 field that the attendance reply reads as
+                // the item ID.
+                rewardItemID = reader.ReadInt32();
                 rewardCnt = reader.ReadInt32();
                 long curPoint = reader.ReadInt64();
                 long curCash = reader.ReadInt64();
