@@ -137,9 +137,9 @@ namespace Club
         }
 
         /// <summary>
-        /// Despite the name, this removes the last element. An empty list throws.
+        /// Removes the last element. An empty list throws.
         /// </summary>
-        public   void RemoveFirst()
+        public   void RemoveLast()
         {
             if (lstDesc == null)
                 return;

@@ -791,7 +791,7 @@ namespace Net
             // stays at 50 once reached.
             if (50 <= clubMgr.community.chatting.Count)
             {
-                clubMgr.community.chatting.RemoveFirst();
+                clubMgr.community.chatting.RemoveLast();
             }
 
             clubMgr.community.chatting.Add(line);
