@@ -303,13 +303,13 @@ namespace Season
 		// AIのチームデッキのキャラ取得
 		static public TeamDeck.IDs GetSeasonDifficultAITeamDeck(int level)
 		{
-			TeamDeck.IDs stuffID = new TeamDeck.IDs();
+			TeamDeck.IDs deckIDs = new TeamDeck.IDs();
 			SeasonSettingDifficult difficultData = GetSeasonDifficultData (level);
 			// Without difficulty data the deck IDs stay as freshly constructed.
 			if (difficultData != null) {
-				stuffID.SetDeckID(difficultData.aiTeamDeck);
+				deckIDs.SetDeckID(difficultData.aiTeamDeck);
 			}
-			return stuffID;
+			return deckIDs;
 		}
 
 		// 試合のスタジアムの情報を取得
