@@ -71,17 +71,17 @@ public class OptionLanguageSelectBoxUI : UIBase
     {
         Unit.StringUIs.SetLabel(stringUIs, (int)Unit.StringUI.Title, 991076);
         Unit.StringUIs.SetLabel(stringUIs, (int)Unit.StringUI.Sub_Title, 991077);
-        // The name-language rows use a different ID order than the game-language rows; each row
-        // keeps its own mapping.
+        // Each language row shows its language's name, 991025 + its GameSetting.LANGUAGE value, as
+        // the common options screen does.
         Unit.StringUIs.SetLabel(stringUIs, (int)Unit.StringUI.Name_Language, 900081);
         Unit.StringUIs.SetLabel(stringUIs, (int)Unit.StringUI.Language_Korean, 991025);
-        Unit.StringUIs.SetLabel(stringUIs, (int)Unit.StringUI.Language_English, 991028);
+        Unit.StringUIs.SetLabel(stringUIs, (int)Unit.StringUI.Language_English, 991026);
         Unit.StringUIs.SetLabel(stringUIs, (int)Unit.StringUI.Language_Japanese, 991027);
         Unit.StringUIs.SetLabel(stringUIs, (int)Unit.StringUI.Language_taiwan, 991029);
-        Unit.StringUIs.SetLabel(stringUIs, (int)Unit.StringUI.Language_China, 991026);
+        Unit.StringUIs.SetLabel(stringUIs, (int)Unit.StringUI.Language_China, 991028);
         Unit.StringUIs.SetLabel(stringUIs, (int)Unit.StringUI.Name_Language_Korean, 991025);
-        Unit.StringUIs.SetLabel(stringUIs, (int)Unit.StringUI.Name_Language_English, 991027);
-        Unit.StringUIs.SetLabel(stringUIs, (int)Unit.StringUI.Name_Language_Japanese, 991026);
+        Unit.StringUIs.SetLabel(stringUIs, (int)Unit.StringUI.Name_Language_English, 991026);
+        Unit.StringUIs.SetLabel(stringUIs, (int)Unit.StringUI.Name_Language_Japanese, 991027);
     }
 
     /// <summary>
