@@ -51,10 +51,10 @@ public class DailyMissionUI : UIBase
             go.GetComponent<DailyMissionItem>().Apply(datalist[i], action);
 
         }
-        // Resets the scroll before repositioning the grid, so a shorter list does not stay
-        // scrolled past its end.
-        Scroll.ResetPosition();
+        // Repositions the grid before resetting the scroll, so the scroll works out its bounds from
+        // the new rows and a shorter list does not stay scrolled past its end.
         Grid.Reposition();
+        Scroll.ResetPosition();
 
         // Enabled from the manager's reward count rather than from the list passed in.
         button_Allreceive.isEnabled = (MissionDailyManager.Inst.GetRewardCount() == 0) ? false : true;
