@@ -153,9 +153,9 @@ public class DailyCheckUI : UIBase
         if(m_dailyList == null)
             return;
 
-        SetScrollViewState(true);
+        SetScrollViewState(false);
         // Old elements go back to the pool before the list is rebuilt, and the scroll view stays
-        // disabled while the grid is rearranged.
+        // disabled while the elements are added, then is turned back on.
         goPool_Daily.Remove(grid_List.gameObject);
         dailyObjList.Clear();
 
@@ -177,7 +177,7 @@ public class DailyCheckUI : UIBase
         }
 
         grid_List.repositionNow = true;
-        SetScrollViewState(false);
+        SetScrollViewState(true);
     }
 
     // Enable on scrollview. script.

@@ -114,7 +114,7 @@ public class NewDailyCheckUI : UIBase
         this.dailyObjList.Clear();
 
         // Scrolling is off while cells are added and repositioned, then turned back on.
-        this.SetScrollViewState(true);
+        this.SetScrollViewState(false);
 
         for (int i = 0; i < m_dailyList.Count; i++)
         {
@@ -134,7 +134,7 @@ public class NewDailyCheckUI : UIBase
 
         this.grid_List.repositionNow = true;
 
-        this.SetScrollViewState(false);
+        this.SetScrollViewState(true);
     }
 
     void SetScrollViewState(bool state)

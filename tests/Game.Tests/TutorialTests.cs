@@ -132,7 +132,7 @@ namespace Game.Tests
         /// <summary>
         /// A new team's main menu asks the tutorial question when its attendance box closes: the
         /// menu's N_DAILY_UPDATE is answered with the attendance notice mark and E_DAILY_UPDATE for
-        /// a new user, which open the box.
+        /// a new user, which open the box on the new user's page, its list free to scroll.
         /// </summary>
         [Fact]
         public void NewTeamsAttendanceBoxAsksTheTutorialOnClose()
@@ -161,6 +161,7 @@ namespace Game.Tests
 
                     SceneManager.LoadScene("MainMenuScene");
                     Run(() => EngineLoop.FindPath("MainUI/DailyCheckBoxUI(Clone)", false) != null, net, 30000);
+                    Assert.True(EngineLoop.FindPath("MainUI/DailyCheckBoxUI(Clone)/newDailyCheckGroup/sv", false).GetComponent<UIScrollView>().enabled);
                     EngineLoop.FindPath("MainUI/DailyCheckBoxUI(Clone)", false).SendMessage("OnClickClose");
 
                     Transform box = EngineLoop.FindPath("MainUI/MessageBox(Clone)", false);
