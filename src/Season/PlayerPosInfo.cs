@@ -36,8 +36,9 @@ public class PlayerPosInfo
     }
 
     /// <summary>
-    /// When points tie with the leader, the user's team wins. With leader points of 50, 50, 40, a
-    /// user player at the second 50 is chosen, but one at 40 is not.
+    /// When points tie with the leader, the user's team wins among players as qualified as the
+    /// leader. With leader points of 50, 50, 40, a user player at the second 50 is chosen, but one
+    /// at 40 is not, nor an unqualified one at any points when the leader qualified.
     /// </summary>
     public PlayerPoint GetFirstPlayer(int userTeamID)
     {
@@ -52,7 +53,7 @@ public class PlayerPosInfo
         {
             for (int index = 1; index < players.Count; index++ )
             {
-                if (players[index].point < rval.point)
+                if (players[index].satisfy != rval.satisfy || players[index].point < rval.point)
                     break;
 
                 if (players[index].teamID == userTeamID)

@@ -208,6 +208,22 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// A position award ranks qualified players first: the Rockets' catcher, with the at-bats
+        /// of two games, wins it over the user's catcher without them, at the same points.
+        /// </summary>
+        [Fact]
+        public void PositionAwardGoesToTheQualifiedLeaderOverTheUsersUnqualifiedPlayer()
+        {
+            var rockets = new BatterRecord(10000017, 10000017, 2);
+            rockets.SetRecord(BatterRecord.Type.Bat, 7);
+            var catchers = new Season.PlayerPosInfo(PlayerPosition.C);
+            catchers.AddPlayer(Season.PlayerPoint.GetFielderPoint(rockets, 2, false));
+            catchers.AddPlayer(Season.PlayerPoint.GetFielderPoint(new BatterRecord(1, 10000001, 1), 2, true));
+            catchers.RankSorting();
+            Assert.Same(rockets, catchers.GetFirstPlayer(1).record);
+        }
+
+        /// <summary>
         /// The season at the home-run derby's round (tests/data/season-derby): the derby's rankers
         /// come from both teams' records, the quick derby simulates the other pairings and sends
         /// the user's round, and the server's counts (the user out in round 1 with 3 home runs)
