@@ -329,12 +329,12 @@ public class DailyCheckUI : UIBase
     // 아이템 받기 버튼
     public void OnClick_OkAndEffPlay(MsgID id)
     {
-        // The element is looked up at key m_LoginCount - 1, so count 0 and counts at or above the
-        // element count are skipped.
-        if (m_LoginCount == 0 || m_LoginCount >= dailyObjList.Count)
+        // Today's element is keyed m_LoginCount (days are keyed from 1), so count 0 and counts
+        // above the element count are skipped.
+        if (m_LoginCount == 0 || m_LoginCount > dailyObjList.Count)
             return;
 
-        GameObject obj = GameObjectUtil.FindChildByName(dailyObjList[m_LoginCount - 1], "Eff_Check");
+        GameObject obj = GameObjectUtil.FindChildByName(dailyObjList[m_LoginCount], "Eff_Check");
         if (null != obj)
         {
             obj.SetActive(true);
