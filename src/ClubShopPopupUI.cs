@@ -92,7 +92,6 @@ public class ClubShopPopupUI : UIBase
         ApplyScrollView();
         ApplyStrings();
         RefreshSimpleInfo();
-        Active_MainBar( true );
     }
 
     void                                ApplyScrollView()
@@ -316,6 +315,9 @@ public class ClubShopPopupUI : UIBase
         this.curCategory = (GoodsCategory)openCategory;
 
         SetActive( true );
+        // The bars are taken once, on opening: a later refresh's Apply would record the shop's
+        // own bar, or a shop opened over it, as the one to restore.
+        Active_MainBar( true );
 
         // Apply runs whenever a Club_ShopRefresh is raised while the popup stays open.
         RefreshUI.Register( "ClubShopRefresh", RefreshType.Club_ShopRefresh, Apply );

@@ -235,6 +235,33 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The club shop opened from the main view, then the top bar's shop over it, whose list
+        /// refreshes the club shop too: each back closes one shop, giving back the bar it was
+        /// opened over, and the main view gets its own.
+        /// </summary>
+        [Fact]
+        public void ClubShopGivesBackTheMainViewsBarAfterARefresh()
+        {
+            Run(FriendTests.DataDir("club-member"), (net, log) =>
+            {
+                EnterAsMember(net);
+                Singleton<GoodsManager>.Inst.Initialize();
+                EngineLoop.FindPath("MainUI/ClubSceneUI(Clone)/ClubMainSceneUI(Clone)/MyInfoUI(Clone)", true).SendMessage("OnClickShop");
+                Frames(net, () => log.ToString().Contains("-> A_SHOP_CLUB_LIST"));
+                EngineLoop.FindPath("MainUI/MainTopUI(Clone)", true).SendMessage("OnStarShop");
+                Frames(net, () => log.ToString().Contains("-> A_SHOP_LIST"));
+                UILabel title = EngineLoop.FindPath("MainUI/MainBottomUI(Clone)/label_Title", true).GetComponent<UILabel>();
+                Assert.Equal(Manage.Utility.GetString(936392), title.text);
+
+                EngineLoop.FindPath("MainUI/MainBottomUI(Clone)", true).SendMessage("OnLeftClick");
+                Assert.Equal(Manage.Utility.GetString(970283), title.text);
+                EngineLoop.FindPath("MainUI/MainBottomUI(Clone)", true).SendMessage("OnLeftClick");
+                Assert.Equal(Manage.Utility.GetString(970428), title.text);
+                Assert.False(MainUI.IsActiveUI(UI.ClubShopPopupUI));
+            });
+        }
+
+        /// <summary>
         /// The club's buff slots are as many as ClubLevelUpTBL's largest count once the login has
         /// loaded the tables (LoginScene starts before them).
         /// </summary>
