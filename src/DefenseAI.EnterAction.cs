@@ -1323,9 +1323,10 @@ public partial class DefenseAI : PlayerAI
 						case DEFENSE_ACTION.eDR_BASE_FAST_COVER_WITHOUT_DELAY:
 						case DEFENSE_ACTION.eDR_BASE_REACHING:
 						case DEFENSE_ACTION.eDR_BASE_REACH_END:
-							// Slightly reversed naming: when the motion starts after base arrival,
-							// the animation plays normally. Otherwise it starts 0.1 seconds before
-							// the catch and folds into the waiting types 12 or 13.
+							// When the motion starts after base arrival, the animation plays
+							// normally. Otherwise FastBaseCatch is set (no WaitBaseCatch on arrival),
+							// and the motion starts 0.1 seconds before the catch, folded into the
+							// waiting types 12 or 13.
 							if (MotionStartTime > BaseReachTime)
 							{
 								m_Player.parameter.SetParameterBOOL(E_DEF_ANIMATOR_PARAM.FastBaseCatch.ToString(), 0);
@@ -1334,7 +1335,7 @@ public partial class DefenseAI : PlayerAI
 							{
 								// BaseReachTime이 지난 것은 빨리 대기하고있는 동작을 수행해라..
 								MotionStartTime = m_Manager.CatchTargetTime - 0.1f;
-								m_Player.parameter.SetParameterBOOL(E_DEF_ANIMATOR_PARAM.FastBaseCatch.ToString(), 0);
+								m_Player.parameter.SetParameterBOOL(E_DEF_ANIMATOR_PARAM.FastBaseCatch.ToString(), 1);
 								switch (CatchType)
 								{
 									case 2:
