@@ -73,6 +73,7 @@ namespace Game.Tests
                 GamePlaySceneUI ui = EngineLoop.FindPath("MainUI/GamePlaySceneUI(Clone)", true).GetComponent<GamePlaySceneUI>();
 
                 int pressed = -1, pitches = 0, swings = 0;
+                float speed = 0f;
                 Run(net, 150000, () =>
                 {
                     StateType state = game.GetGameState();
@@ -95,6 +96,8 @@ namespace Game.Tests
                         ui.uiBatterCtrl.button_Swing.OnActionPress();
                         swings++;
                     }
+                    if (state == StateType.ThrowEnd && game.defenseTeam.isMyTeam && pitching.ballPickerUI.gameObject.activeSelf)
+                        speed = info.ballSpeed;
                     return season.status == SeasonStatus.MatchFinish;
                 }, () => $"{game.GetGameState()} {info.inning} {info.inningType} outs {info.outCount} {info.awayScore}:{info.homeScore} {info.hitResult} frame {Time.frameCount}");
 
@@ -102,6 +105,11 @@ namespace Game.Tests
                 Assert.Equal(InningType.Top, info.inningType);
                 Assert.Equal(3, info.outCount);
                 Assert.True(mine == FieldType.Home ? pitches >= 1 : swings >= 1);
+                // the pitcher screen's ball picker shows the speed of the last pitch it showed, in
+                // miles an hour under the MLB setting
+                if (mine == FieldType.Home)
+                    Assert.Equal($"{Mathf.RoundToInt(GameUtil.CalcPitchSpeedForUI(speed) / 1.609344f)} mph",
+                        EngineLoop.FindPath("MainUI/GamePlaySceneUI(Clone)/PitcherUI(Clone)/BallPickerUI(Clone)/label_BallSpeed", true).GetComponent<UILabel>().text);
             });
         }
 
